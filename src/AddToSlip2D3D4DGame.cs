@@ -337,7 +337,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
     /// </summary>
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string betsStr = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betLists = bets.ToArray()

@@ -46,7 +46,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole slip is sent at once as JSON. An empty slip still sends an empty betLists.
         string strBet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
@@ -382,7 +382,7 @@ public class AddToSlipBebas2DGame : GameIDManager
 
     public void MyAddMask()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string strBet = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()

@@ -434,12 +434,12 @@ public class AddToSlipJituGame : GameIDManager
         }
         else if (numBet[2] != -1)
         {
-            _all = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            _all = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             numType = 103;
         }
         else if (numBet[3] != -1)
         {
-            _all = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            _all = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             numType = 104;
         }
 
@@ -468,7 +468,7 @@ public class AddToSlipJituGame : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
         // The whole slip is sent in one JSON message; bets is not cleared here.
         _send.betLists = bets.ToArray();
@@ -480,7 +480,7 @@ public class AddToSlipJituGame : GameIDManager
 
     public void submitSlipBets()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET _send = new LotteryProto.CS_SUBS_SEND_BET();
         _send.betLists = bets.ToArray();
         string _ss = JsonUtility.ToJson(_send);

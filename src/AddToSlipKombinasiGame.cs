@@ -466,7 +466,7 @@ public class AddToSlipKombinasiGame : GameIDManager
     //发送下注信息
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string bet = UnityEngine.JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         mn.bax(mn.sm, false);
         mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, bet);

@@ -116,7 +116,7 @@ public class AddToSlipShioGame : GameIDManager
     /// </summary>
     public override void SendMsgBuyOld()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole slip is serialized and sent as a single message, and the loader is shown while
         // it is in flight.
         string sin = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
@@ -329,7 +329,7 @@ public class AddToSlipShioGame : GameIDManager
             // up.
             index++;
 
-            type.options[index].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + t));
+            type.options[index].text = Singleton<LocManager>.GetInstance().GetText((LocKey)(43 + t));
             type.options[index].image = UIGame40Root.GetInstance().shioName[t];
 
             // shioBt[k] holds the bet type for dropdown option k + 1; Update reads it back that

@@ -3,7 +3,7 @@ using Firebase.Messaging;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class Boot : RenteZo<Boot>
+public partial class Boot : Singleton<Boot>
 {
     public void StartDownload()
     {

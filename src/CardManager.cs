@@ -395,11 +395,11 @@ public class CardManager : MonoBehaviour
 	}
 	private void Start()
 	{
-		strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
+		strPassTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 	}
 	private void InitPassTitle()
 	{
-		strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
+		strPassTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 	}
 	private IEnumerator dealCard()
 	{
@@ -411,7 +411,7 @@ public class CardManager : MonoBehaviour
 		if (dealCardNum == 13)
 		{
 			yield return new WaitForSeconds(1f);
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
 			CardDataManager.GetInstance().ShowAllCard();
 			SetBtnFalse();
 			UsingNowCardsAreNotInteractable();
@@ -435,7 +435,7 @@ public class CardManager : MonoBehaviour
 			yield break;
 		}
 		yield return new WaitForSeconds(1f);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_SortCard));
 		CardDataManager.GetInstance().ShowAllCard();
 		SetBtnFalse();
 		UsingNowCardsAreNotInteractable();
@@ -456,7 +456,7 @@ public class CardManager : MonoBehaviour
 	private void OnClickGroupImage(GameObject objLbtn, UnityEngine.EventSystems.PointerEventData pei)
 	{
 		Debug.Log("点击组合卡组111111111111111111111");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
 		CardDataManager.GetInstance().InitGroup();
 		string parentName = objLbtn.transform.parent.name;
@@ -678,7 +678,7 @@ public class CardManager : MonoBehaviour
 	}
 	private void OnHeadClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		GameObject panel = mn.baw(mn.ut, mr.xh);
 		if (panel != null)
 		{
@@ -691,7 +691,7 @@ public class CardManager : MonoBehaviour
 	}
 	private void OnClickStakes()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		GameObject panel = mn.baw(mn.ut, mr.xh);
 		if (panel == null)
 		{
@@ -1231,7 +1231,7 @@ public class CardManager : MonoBehaviour
 	private void OnClickGroupCard(GameObject a, UnityEngine.EventSystems.PointerEventData c)
 	{
 		Debug.Log("点击组合卡组111111111111111111111");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_HandUpCard));
 		UpCard.Clear();
 		CardDataManager.GetInstance().InitGroup();
 		string name = a.transform.parent.name;
@@ -1359,7 +1359,7 @@ public class CardManager : MonoBehaviour
 			Debug.Log("上家发下来的牌是" + mustHaveCard);
 			mustHaveCard = CardDataManager.GetInstance().OutLargeAndSmallCard(mustHaveCard);
 			Debug.Log("转换后的mustHaveCard" + mustHaveCard);
-			str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+			str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
 			// CARD_TYPE_SHOW is indexed with suits 2 and 3 swapped and shifted to zero-based,
 			// matching the swap used when cards are sent. A converted card of 312 shows rank 12
 			// with name index 1.
@@ -1406,7 +1406,7 @@ public class CardManager : MonoBehaviour
 			Debug.Log("没有能大于上家的牌");
 		}
 		HideFivCard();
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 	}
 	public void MyHandCardIsNotPass(bool canPass, int[] leftCards, Big2Proto.enCTCardType leftType, int mustCard)
 	{
@@ -1436,7 +1436,7 @@ public class CardManager : MonoBehaviour
 			// with the server encoding: suit 1 maps to index 0, suit 3 to index 1, and suit 2 to
 			// index 2.
 			int suitIndex = (suit == 3) ? 2 : (suit == 2) ? 3 : suit;
-			str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+			str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
 			str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[suitIndex - 1]);
 			mMustCardTitle.GetComponent<Text>().text = str;
 			mMustCardTitleS.GetComponent<Text>().text = str;
@@ -1462,7 +1462,7 @@ public class CardManager : MonoBehaviour
 		SetHintBtn(CardDataManager.GetInstance().MThanL);
 		Debug.Log(CardDataManager.GetInstance().MThanL ? "当前牌的状态下 有能大于上家的牌" : "没有能大于上家的牌");
 		HideFivCard();
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 	}
 	public void MyHandCardIfIsPassWithTrue(bool isPassOne, int num = 13)
 	{
@@ -1800,14 +1800,14 @@ public class CardManager : MonoBehaviour
 			{
 				timeD--;
 				time = 0f;
-				strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
+				strPassTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 				// Thresholds are checked from the smallest up, so only the tightest band applies.
 				// At 3 s or less the tick sound plays every second and the ring turns red; at 5 s
 				// or less it turns orange; at 7 s or less, yellow-green. Only headCDS changes
 				// colour.
 				if (countD <= 3f)
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
 					headCDS.GetComponent<Image>().color = Color.red;
 				}
 				else if (countD <= 5f)
@@ -1852,12 +1852,12 @@ public class CardManager : MonoBehaviour
 		{
 			timeD--;
 			time = 0f;
-			strPassTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
+			strPassTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_PassTitle);
 			// Smallest threshold first: 3 s or less is red with a sound, 5 s or less is orange, 7
 			// s or less is yellow-green.
 			if (countD <= 3f)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMEOne));
 				headCDSImage.color = Color.red;
 			}
 			else if (countD <= 5f)
@@ -1886,7 +1886,7 @@ public class CardManager : MonoBehaviour
 		// When the player can only pass, the pass title shows and only Pass is enabled.
 		passTitle.SetActive(true);
 		passTitleS.SetActive(true);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 		SetPlayBtn(false);
 		SetHintBtn(false);
 		SetPassBtn(true);
@@ -1899,7 +1899,7 @@ public class CardManager : MonoBehaviour
 		mySendCard = false;
 		passTitle.SetActive(true);
 		passTitleS.SetActive(true);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_TIMES));
 		SetPlayBtn(false);
 		SetHintBtn(false);
 		SetPassBtn(true);
@@ -2211,7 +2211,7 @@ public class CardManager : MonoBehaviour
 		{
 			// Only the entry for the logged-in account is applied. If none matches, nothing
 			// changes.
-			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id == r.chairStatusList[i].playerid)
+			if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id == r.chairStatusList[i].playerid)
 			{
 				myName.text = info.name;
 				Debug.Log("11111111111111111111111111111111111");
@@ -2242,7 +2242,7 @@ public class CardManager : MonoBehaviour
 	{
 		foreach (Big2Proto.ChairStatus chair in status.chairStatusList)
 		{
-			if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id != chair.playerid)
+			if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id != chair.playerid)
 			{
 				continue;
 			}

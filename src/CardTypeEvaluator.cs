@@ -189,7 +189,7 @@ public class CardTypeEvaluator
 		{
 			// Hand types 2 to 10 map in order to word IDs 154 to 162. Types 0 and 1 have no name
 			// and return an empty string.
-			result = RenteZo<LocManager>.GetInstance().GetText((LocKey)(num - 2 + 154));
+			result = Singleton<LocManager>.GetInstance().GetText((LocKey)(num - 2 + 154));
 		}
 		return result;
 	}
@@ -211,7 +211,7 @@ public class CardTypeEvaluator
 		}
 		else
 		{
-			result = RenteZo<LocManager>.GetInstance().GetText((LocKey)(num - 2 + 154));
+			result = Singleton<LocManager>.GetInstance().GetText((LocKey)(num - 2 + 154));
 		}
 		return result;
 	}

@@ -131,7 +131,7 @@ public class CardTypeJudgeLogic
         KEY_POINTGAME5_WIN_TYPE key = CardTypeJudgeLogic.Get(cards);
         if (key != LocKey.KEY_NONE)
         {
-            return RenteZo<LocManager>.GetInstance().btv(key);
+            return Singleton<LocManager>.GetInstance().btv(key);
         }
         return string.Empty;
     }

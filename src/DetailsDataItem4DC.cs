@@ -152,7 +152,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             // Uses slots 0 and 1 for betNumber[0] and [1].
             for (int l = 0; l < 2; l++) {
@@ -162,7 +162,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             // Uses slots 1 and 2 for betNumber[0] and [1].
             for (int m = 1; m < 3; m++) {
@@ -172,7 +172,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             // Uses slots 2 and 3 for betNumber[0] and [1]. A bet of "37" puts 3 in slot 2 and 7 in
@@ -197,13 +197,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oiz.betNumber;
@@ -341,7 +341,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -350,7 +350,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -359,7 +359,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -380,13 +380,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
@@ -530,7 +530,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -539,7 +539,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -548,7 +548,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -569,13 +569,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = a.betNumber;
@@ -697,7 +697,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 3:
         case 23:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             typeText.fontSize = 25;
             for (int l = 0; l < 2; l++) {
                 itemNum[l].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -706,7 +706,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 4:
         case 24:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             typeText.fontSize = 25;
             for (int m = 1; m < 3; m++) {
                 itemNum[m].transform.Find("TextNum").gameObject.SetActive(value: true);
@@ -715,7 +715,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             break;
         case 5:
         case 25:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             typeText.fontSize = 25;
 
             for (int n = 2; n < 4; n++) {
@@ -736,13 +736,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
             break;
         case 103:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;
             break;
         case 104:
-            typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             typeText.gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").gameObject.SetActive(value: true);
             itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = oix.betNumber;

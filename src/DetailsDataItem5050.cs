@@ -62,16 +62,16 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
         switch (index)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -91,10 +91,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -203,10 +203,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -282,10 +282,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 
@@ -367,10 +367,10 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
                 typeT.text = typeA[(_itemInfo.betType - 801) / 4].ToString();
                 break;
             case "HEAD":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case "TAIL":
-                typeT.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                typeT.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
 

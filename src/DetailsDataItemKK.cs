@@ -120,16 +120,16 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
         switch (index)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -151,10 +151,10 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
                 result = "Kop";
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
         return result;

@@ -107,7 +107,7 @@ internal static class DragonNewUtility
     {
         int value = off ? 1 : 0;
         PlayerPrefs.SetInt(mr.wu, value);
-        RenteZo<SoundManager>.GetInstance().refreshBgMute();
+        Singleton<SoundManager>.GetInstance().refreshBgMute();
     }
 
     internal static bool IsSoundOn()

@@ -15,16 +15,16 @@ internal class FiveDragonNewLoc : LocManagerBase
     /// </summary>
     internal override void Init()
     {
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGONNEW, FenbeNex.Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
-        this.languageItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONNEWItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragonNew, FenbeNex.Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
-        this.soundItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonNewItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolNew, FenbeNex.Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
-        this.symbolItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolNewItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPoolNew, FenbeNex.Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
-        this.symbolPoolItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolNewItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbabilityNew, FenbeNex.Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
-        this.reelProbabilityItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityNewItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGONNEW, FenbeNex.Language_FIVEDRAGONNEWItem>("Language_fivedragonnew", false, false);
+        this.languageItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONNEWItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragonNew, FenbeNex.Sound_FiveDragonNewItem>("5DragonNewSound", false, false);
+        this.soundItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonNewItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolNew, FenbeNex.Dragon_SymbolNewItem>("DragonNewSymbols", false, false);
+        this.symbolItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolNewItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPoolNew, FenbeNex.Dragon_SymbolPoolNewItem>("DragonNewSymbolPool", false, false);
+        this.symbolPoolItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolNewItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbabilityNew, FenbeNex.Dragon_ReelProbabilityNewItem>("DragonNewReelProbability", false, false);
+        this.reelProbabilityItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityNewItem>();
     }
     /// <summary>
     /// An index past the end of the sound table yields "xx" instead of throwing; a negative index

@@ -369,7 +369,7 @@ public class Game1 : GameIDManager {
     }
 
     void SendBetsData(){
-    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
     // Only the rows gathered by the last SendMsgBuyOld call are sent, so SendMsgBuyOld must run first.
     LotteryProto.CS_SUBS_SEND_BET Message = new LotteryProto.CS_SUBS_SEND_BET ();
 	for (int i = 0; i < bets.Count; ++i)

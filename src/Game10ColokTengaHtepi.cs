@@ -50,7 +50,7 @@ public class Game10ColokTengaHtepi : GameIDManager
 
     private void SendBets()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The whole bets list built by the last check is sent in one message, so it must be filled
         // by bdhx or SendMsgBuyOld before this runs.
         string text = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET

@@ -121,7 +121,7 @@ public class Game11Dasar : GameIDManager
 
 
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         //变换一下结构
         string Key = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
@@ -402,7 +402,7 @@ public class Game11Dasar : GameIDManager
     }
     void SendbetInfo()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         //变换一下结构
         string Key = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });

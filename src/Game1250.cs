@@ -213,7 +213,7 @@ public class Game1250 : GameIDManager
     }
     void SendMSGType()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // bets is read here, when the dialog is answered, not when it opened; a later confirm that
         // clears bets changes what is sent.

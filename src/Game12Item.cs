@@ -246,16 +246,16 @@ public class Game12Item : MonoBehaviour
 		switch (index)
 		{
 		case 0:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+			result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
 			break;
 		case 1:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+			result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
 			break;
 		case 2:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+			result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
 			break;
 		case 3:
-			result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+			result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
 			break;
 		}
 		return result;

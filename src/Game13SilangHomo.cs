@@ -377,7 +377,7 @@ public class Game13SilangHomo : GameIDManager
     private void SendBets()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // The bets list is serialized as it stands when the player confirms, so it must not change
         // between the dialog and this call.

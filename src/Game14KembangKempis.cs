@@ -348,7 +348,7 @@ public class Game14KembangKempis : GameIDManager
     /// </summary>
     void SendConfirmReq()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The bets list is serialized as it stands after the latest confirm check.
         string jsonString =
             JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() {betLists = bets.ToArray()});

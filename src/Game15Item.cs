@@ -770,8 +770,8 @@ public class Game15Item : MonoBehaviour
             // keys and 2–3 use the K keys, each offset by j.
             for (int j = 0; j < typeObj[i].options.Count - 1; j++)
             {
-                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
+                typeObj[i].options[j].text = Singleton<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;
@@ -929,8 +929,8 @@ public class Game15Item : MonoBehaviour
         {
             for (int j = 0; j < typeObj[i].options.Count - 1; j++)
             {
-                typeObj[i].options[j].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
-                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
+                typeObj[i].options[j].text = Singleton<LocManager>.GetInstance().GetText((LocKey)(j >= 2 ? j + 56 : j + 60));
+                typeObj[i].transform.Find("ImageGuess/Text").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_GUESS);
             }
         }
         txtOdds.verticalOverflow = VerticalWrapMode.Overflow;

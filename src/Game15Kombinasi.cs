@@ -252,7 +252,7 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void sendMessage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string cmd_ChampionRace = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {
             betLists = bets.ToArray()
@@ -269,8 +269,8 @@ public class Game15Kombinasi : GameIDManager
     /// </summary>
     private void sendMessage2()
     {
-        string sound = RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(sound);
+        string sound = Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(sound);
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);

@@ -349,7 +349,7 @@ public class Game16QuickBet : GameIDManager
             UIGame40Root.GetInstance().hko(value);
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET data = new LotteryProto.CS_SUBS_SEND_BET();
         LotteryProto.oneBet m_bets = new LotteryProto.oneBet();
         m_bets.countryType = UIGame40Root.GetInstance().curCountryId;

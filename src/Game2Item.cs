@@ -184,7 +184,7 @@ public class Game2Item : MonoBehaviour {
         }
         else if (numBet[3] != -1 && numBet[2] != -1 && numBet[1] == -1 && numBet[0] == -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+            numT = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
             numType = 5;
             curDisNum = discT.disc_2d;
             
@@ -192,14 +192,14 @@ public class Game2Item : MonoBehaviour {
         }
         else if (numBet[3] == -1 && numBet[2] != -1 && numBet[1] != -1 && numBet[0] == -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+            numT = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
             numType = 4;
             curDisNum = discT.disc_2d;
             
         }
         else if (numBet[3] == -1 && numBet[2] == -1 && numBet[1] != -1 && numBet[0] != -1)
         {
-            numT = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+            numT = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
             numType = 3;
             curDisNum = discT.disc_2d;
         }

@@ -51,7 +51,7 @@ public class Game2Special : GameIDManager
     /// </summary>
     void SendMessage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Every entry in bets goes into one request, serialised with JsonUtility.
         string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
         {

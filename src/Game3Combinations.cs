@@ -580,7 +580,7 @@ public class Game3Combinations : GameIDManager
 
     private void SendBetMsg() //投注按钮发送给后台
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         LotteryProto.CS_SUBS_SEND_BET sendBetMsg = new LotteryProto.CS_SUBS_SEND_BET();
         sendBetMsg.betLists = oneBet.ToArray(); //发送的阵列
         string sendString = JsonUtility.ToJson(sendBetMsg);
@@ -814,7 +814,7 @@ public class Game3Combinations : GameIDManager
                 UITipsPage tipsPage = objTips.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string sendText = RenteZo<LocManager>.GetInstance().GetText(illegalNO);
+                    string sendText = Singleton<LocManager>.GetInstance().GetText(illegalNO);
                     tipsPage.SetContent(sendText, 1.0f);
                 }
             }

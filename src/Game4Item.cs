@@ -107,15 +107,15 @@ public class Game4Item : MonoBehaviour
         switch (nowType)
         {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
                 curNeedType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
                 curNeedType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
                 curNeedType += 5;
                 break;
             default:
@@ -289,15 +289,15 @@ public class Game4Item : MonoBehaviour
         switch (nowType)
         {
             case 0:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_FRONT);
                 curNeedType += 3;
                 break;
             case 1:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_MIDDLE1);
                 curNeedType += 4;
                 break;
             case 2:
-                txtType.transform.Find("TYPEM").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
+                txtType.transform.Find("TYPEM").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_REAR);
                 curNeedType += 5;
                 break;
             default:

@@ -312,7 +312,7 @@ public class Game5Colok : GameIDManager
 
 	private void Send_Bet()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 		string json = JsonUtility.ToJson(new CS_SUBS_SEND_BET
 		{
 			betLists = bets.ToArray()

@@ -539,14 +539,14 @@ public class Game5ColokItem : MonoBehaviour
         }
         else if (numBet[2] != -1)
         {
-            type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+            type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
             txtType.fontSize = 25;
             numType = 103;
             curDisNum = discT.disc_normal;
         }
         else if (numBet[3] != -1)
         {
-            type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+            type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
             numType = 104;
             curDisNum = discT.disc_normal;
         }

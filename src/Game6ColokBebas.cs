@@ -374,7 +374,7 @@ public class Game6ColokBebas : GameIDManager
 
 	private void SendBets()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 		// The same open call is made with mn.sm before the bet message is sent with game id "40".
 		mn.bax(mn.sm, false);

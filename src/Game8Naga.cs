@@ -151,7 +151,7 @@ public class Game8Naga : GameIDManager
 
     private void SendBetCmd()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The rows checked in SendMsgBuyOld or OnBetAll are serialized here; clicking confirm sends
         // whatever bets held at that moment.
         string data = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET()

@@ -354,7 +354,7 @@ public class Game9ColokShio : GameIDManager
 
     private void SendBetRequest()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The bet list is serialized with JsonUtility, so oneBet's fields must be serializable for
         // Unity.
         string s = JsonUtility.ToJson(new CS_SUBS_SEND_BET{betLists =bets.ToArray()});

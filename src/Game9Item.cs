@@ -148,7 +148,7 @@ public class Game9Item : MonoBehaviour
 		{
 			int shioIndex = value - 501;
 			optionIndex++;
-			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
+			type.options[optionIndex].text = Singleton<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
 			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			// shioBt is only appended to, so calling this twice leaves stale entries ahead of the
 			// new ones.
@@ -379,7 +379,7 @@ public class Game9Item : MonoBehaviour
 		{
 			int shioIndex = value - 501;
 			optionIndex++;
-			type.options[optionIndex].text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
+			type.options[optionIndex].text = Singleton<LocManager>.GetInstance().GetText((LocKey)(43 + shioIndex));
 			type.options[optionIndex].image = UIGame40Root.GetInstance().shioName[shioIndex];
 			shioBt.Add(value);
 		}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class GameManager : RenteZo<GameManager>
+public partial class GameManager : Singleton<GameManager>
 {
 	public enum MessageType
 	{
@@ -199,9 +199,9 @@ public partial class GameManager : RenteZo<GameManager>
 	public void Init()
 	{
 		// The localisation, login and lobby managers are started before the game list is chosen.
-		RenteZo<LocManager>.GetInstance().Init();
-		RenteZo<LoginManager>.GetInstance().Init();
-		RenteZo<LobbyManager>.GetInstance().Init();
+		Singleton<LocManager>.GetInstance().Init();
+		Singleton<LoginManager>.GetInstance().Init();
+		Singleton<LobbyManager>.GetInstance().Init();
 		this.InitGameNames();
 	}
 
@@ -302,7 +302,7 @@ public partial class GameManager : RenteZo<GameManager>
 		{
 			mn.bas(mn.zt());
 		}
-		string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+		string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
 		string empty = string.Empty;
 		// A message of exactly "0" leaves the text empty, so only the prefix (if any) is shown.
 		// Any other integer string is treated as a LocKey and localised; non-numeric text is shown
@@ -312,7 +312,7 @@ public partial class GameManager : RenteZo<GameManager>
 			int num = 0;
 			if (int.TryParse(message, out num))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetText((LocKey)num);
+				empty = Singleton<LocManager>.GetInstance().GetText((LocKey)num);
 			}
 			else
 			{
@@ -385,7 +385,7 @@ public partial class GameManager : RenteZo<GameManager>
 			int locKey = 0;
 			if (int.TryParse(text, out locKey))
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetText((LocKey)locKey);
+				empty = Singleton<LocManager>.GetInstance().GetText((LocKey)locKey);
 			}
 			else
 			{

@@ -6,13 +6,13 @@ using System.Reflection;
 using UnityEngine;
 
 #region InGame
-public class GameRes : RenteZo<GameRes>
+public class GameRes : Singleton<GameRes>
 {
     Dictionary<Type, object> loadedRes = new Dictionary<Type, object>();
 
     void InitRes()
     {
-        RenteZo<LocManager>.GetInstance().Init();
+        Singleton<LocManager>.GetInstance().Init();
 	}
 
     /// <summary>
@@ -62,7 +62,7 @@ public class GameRes : RenteZo<GameRes>
 
     public static void Init()
     {
-        RenteZo<GameRes>.GetInstance().InitRes();
+        Singleton<GameRes>.GetInstance().InitRes();
     }
 }
 #endregion

@@ -189,7 +189,7 @@ public class GameSlipItem : MonoBehaviour
         // Bet types start at 501, so type 501 takes sprite 0 and localisation key 43, and each
         // following type moves one step along both.
         itemNum[0].GetComponent<Image>().sprite = UIGame40Root.GetInstance().animalSprite[_info.betType - 501];
-        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(_info.betType - 501 + 43));
+        itemNum[0].transform.Find("TextName").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText((LocKey)(_info.betType - 501 + 43));
     }
 
     private void InitItem40413(LotteryProto.oneBet _info)
@@ -266,10 +266,10 @@ public class GameSlipItem : MonoBehaviour
                 result = "Kop";
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
         return result;
@@ -284,16 +284,16 @@ public class GameSlipItem : MonoBehaviour
         switch (_i)
         {
             case 0:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Big);
                 break;
             case 1:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Small);
                 break;
             case 2:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_ODD);
                 break;
             case 3:
-                result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
+                result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Even);
                 break;
         }
         return result;
@@ -335,10 +335,10 @@ public class GameSlipItem : MonoBehaviour
                 typeText.text = "Kop";
                 break;
             case 103:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
+                typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Head);
                 break;
             case 104:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
+                typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_Tail);
                 break;
         }
     }
@@ -449,7 +449,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 3:
             case 23:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+                typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
                 typeText.fontSize = 35;
                 for (int m = 0; m < 2; m++)
                 {
@@ -459,7 +459,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 4:
             case 24:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+                typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
                 typeText.fontSize = 35;
                 for (int n = 1; n < 3; n++)
                 {
@@ -469,7 +469,7 @@ public class GameSlipItem : MonoBehaviour
                 break;
             case 5:
             case 25:
-                typeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+                typeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
                 typeText.fontSize = 35;
                 for (int i2 = 2; i2 < 4; i2++)
                 {

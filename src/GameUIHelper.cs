@@ -182,7 +182,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wu, value);
-		RenteZo<SoundManager>.GetInstance().refreshBgMute();
+		Singleton<SoundManager>.GetInstance().refreshBgMute();
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wt, value);
-		RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+		Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
 	}
 
 	/// <summary>
@@ -248,7 +248,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wu, value);
-		RenteZo<SoundManager>.GetInstance().refreshBgMute();
+		Singleton<SoundManager>.GetInstance().refreshBgMute();
 	}
 
 	/// <summary>
@@ -293,7 +293,7 @@ internal static class GameUIHelper
 	{
 		int value = muted ? 1 : 0;
 		PlayerPrefs.SetInt(mr.wt, value);
-		RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+		Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
 	}
 
 	internal static bool CheckSoundEnabled()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class GlobalEventNotify : RenteZo<GlobalEventNotify>
+public class GlobalEventNotify : Singleton<GlobalEventNotify>
 {
     /// <summary>
     /// Event ids must lie in 0 to 44; any other id throws IndexOutOfRangeException.

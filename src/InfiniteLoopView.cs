@@ -188,7 +188,7 @@ class InfiniteLoopView : MonoBehaviour {
     void refreshListItemState()
     {
         // With no ignore list, every item is kept.
-        if (RenteZo<LoginManager>.GetInstance().HotGameIds == null || RenteZo<LoginManager>.GetInstance().HotGameIds.Length == 0) return;
+        if (Singleton<LoginManager>.GetInstance().HotGameIds == null || Singleton<LoginManager>.GetInstance().HotGameIds.Length == 0) return;
 
         var ivItemObjectLst = GetComponentsInChildren<InfiniteLoopViewItem>();
         if (ivItemObjectLst != null)
@@ -201,9 +201,9 @@ class InfiniteLoopView : MonoBehaviour {
                 if (ivItemObjectLst[i].gameObject.name == "17")
                 {
                     needExcept = false;
-                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; except++)
+                    for (int except = 0; except < Singleton<LoginManager>.GetInstance().HotGameIds.Length; except++)
                     {
-                        if (RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 17 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 18 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 19 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 20 || RenteZo<LoginManager>.GetInstance().HotGameIds[except] == 21)
+                        if (Singleton<LoginManager>.GetInstance().HotGameIds[except] == 17 || Singleton<LoginManager>.GetInstance().HotGameIds[except] == 18 || Singleton<LoginManager>.GetInstance().HotGameIds[except] == 19 || Singleton<LoginManager>.GetInstance().HotGameIds[except] == 20 || Singleton<LoginManager>.GetInstance().HotGameIds[except] == 21)
                         {
                             needExcept = true;
                             break;
@@ -217,9 +217,9 @@ class InfiniteLoopView : MonoBehaviour {
                 && !ivItemObjectLst[i].gameObject.name.EndsWith("_dontdestroy"))
                 {
                     needExcept = false;
-                    for (int except = 0; except < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; except++)
+                    for (int except = 0; except < Singleton<LoginManager>.GetInstance().HotGameIds.Length; except++)
                     {
-                        if (RenteZo<LoginManager>.GetInstance().HotGameIds[except].ToString().Equals(ivItemObjectLst[i].gameObject.name))
+                        if (Singleton<LoginManager>.GetInstance().HotGameIds[except].ToString().Equals(ivItemObjectLst[i].gameObject.name))
                         {
                             needExcept = true;
                             break;
@@ -312,12 +312,12 @@ class InfiniteLoopView : MonoBehaviour {
         //初始化
         m_ItemLst.ForEach(_infiniteloopviewitem => { _infiniteloopviewitem.InitNew(false); });
 
-        if (RenteZo<LoginManager>.GetInstance().NewIconGameIds != null)
+        if (Singleton<LoginManager>.GetInstance().NewIconGameIds != null)
         {
             //设置
-            for (int i = 0; i < RenteZo<LoginManager>.GetInstance().NewIconGameIds.Length; i++)
+            for (int i = 0; i < Singleton<LoginManager>.GetInstance().NewIconGameIds.Length; i++)
             {
-                var tempRI = m_ItemLst.Find(_infiniteloopviewitem => _infiniteloopviewitem.gameObject.name.CompareTo(RenteZo<LoginManager>.GetInstance().NewIconGameIds[i].ToString()) == 0);
+                var tempRI = m_ItemLst.Find(_infiniteloopviewitem => _infiniteloopviewitem.gameObject.name.CompareTo(Singleton<LoginManager>.GetInstance().NewIconGameIds[i].ToString()) == 0);
                 if (tempRI != null) tempRI.InitNew(true);
             }
         }
@@ -325,7 +325,7 @@ class InfiniteLoopView : MonoBehaviour {
 
         // The start item is the one named after CenterGameId; -1 when none matches, later
         // clamped in Init.
-        m_iStartIndex = m_ItemLst.FindIndex(_infiniteloopviewitem => _infiniteloopviewitem.name.CompareTo(RenteZo<LoginManager>.GetInstance().CenterGameId.ToString()) == 0);
+        m_iStartIndex = m_ItemLst.FindIndex(_infiniteloopviewitem => _infiniteloopviewitem.name.CompareTo(Singleton<LoginManager>.GetInstance().CenterGameId.ToString()) == 0);
     }
 
     /// <summary>
@@ -701,7 +701,7 @@ class InfiniteLoopView : MonoBehaviour {
         // still moving.
         if (m_bIsTweenNow) return;  //动画过程屏蔽点击响应。
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (!involveGame(_strName)) return;
 
         //此操作只针对大厅场景
@@ -715,10 +715,10 @@ class InfiniteLoopView : MonoBehaviour {
         var bgo = true;
         // When a different game is still marked as current, a box naming it is shown and the
         // launch is refused. The same game, or no game, lets it go through.
-        if (!string.IsNullOrEmpty(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) && _strGameName.CompareTo(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()) != 0)
+        if (!string.IsNullOrEmpty(Singleton<LobbyManager>.GetInstance().GetCurrentGameId()) && _strGameName.CompareTo(Singleton<LobbyManager>.GetInstance().GetCurrentGameId()) != 0)
         {
-            var strTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME);
-            strTips = strTips.Replace("{GAMENAME}", mr.bee(RenteZo<LobbyManager>.GetInstance().GetCurrentGameId()));
+            var strTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME);
+            strTips = strTips.Replace("{GAMENAME}", mr.bee(Singleton<LobbyManager>.GetInstance().GetCurrentGameId()));
             GameManager.ShowMessage(strTips, GameManager.MessageType.enType_Box, string.Empty);
             bgo = false;
         }

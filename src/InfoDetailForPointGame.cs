@@ -108,14 +108,14 @@ public class InfoDetailForPointGame : MonoBehaviour
             {
                 // The panel is hidden only in the tween callback, so it stays visible for the full
                 // 0.5s of delay plus slide.
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosX(_maxWidth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
 
@@ -192,14 +192,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosY(-_maxHeighth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosX(_maxWidth, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate ()
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
 
@@ -210,7 +210,7 @@ public class InfoDetailForPointGame : MonoBehaviour
     /// </summary>
     private void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 
         OnClose();
     }

@@ -5,7 +5,7 @@ using ClientProto;
 /// <summary>
 /// Unity客户端消息收发管理器
 /// </summary>
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     public int ServerIndex
     {
@@ -54,7 +54,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_QUERY_TRANS_WINLOSE data = ba.Parse<ClientProto.SC_CMD_QUERY_TRANS_WINLOSE>();
         TransAllEvent arg = new TransAllEvent();
         arg.transWinLose = data;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(22, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(22, arg);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             smallGameStart = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             nf = body
         };
         CheckLogicSeq(body.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -185,7 +185,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             nd = body
         };
         CheckLogicSeq(body.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betConfirm = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -223,7 +223,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             gameStart = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             dealing = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -261,7 +261,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             sendBet2X = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -280,7 +280,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betUndo = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betConfirm = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -318,7 +318,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             pi = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -337,7 +337,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betError = body
         };
       
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -356,7 +356,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             roomList = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(31, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(31, arg);
     }
 
     /// <summary>
@@ -374,7 +374,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             roomList = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(40, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(40, arg);
     }
 
     /// <summary>
@@ -393,7 +393,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             roomList = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(32, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(32, arg);
 
     }
 
@@ -407,7 +407,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT data = ba.Parse<ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT>();
         RoomPlayerCountEvent arg = new RoomPlayerCountEvent();
         arg.roomPlayerCount = data;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(17, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(17, arg);
     }
 
     /// <summary>
@@ -425,7 +425,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subCmd = 8,
             leave = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
 
     }
 
@@ -445,7 +445,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             gameStart = body
         };
         CheckLogicSeq(arg.gameStart.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -463,7 +463,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ni = JsonUtility.FromJson<DominoProto.SC_SUBS_GAME_START>(data.body.privatedata)
         };
         CheckLogicSeq(arg.ni.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -482,7 +482,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             stopBet = body
         };
         CheckLogicSeq(body.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -501,7 +501,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             willSameGame = body
         };
         CheckLogicSeq(body.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -520,7 +520,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             nf = body
         };
         CheckLogicSeq(body.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             args.nl = body;
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, args);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, args);
     }
 
     /// <summary>
@@ -552,7 +552,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_WIN_NUMBER_LOTTERY data = ba.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
         if (data != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(43, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(43, data);
         }
     }
 
@@ -571,7 +571,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subCmd = 15,
             refreshBalance = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
 
@@ -634,7 +634,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             betClear = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -652,7 +652,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subCmd = 7,
             gameResult = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
 
     }
 
@@ -682,7 +682,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_DOING_BANK_WITHDRAW data = ba.Parse<ClientProto.SC_CMD_DOING_BANK_WITHDRAW>();
         BankDepositEvent arg = new BankDepositEvent();
         arg.withdraw = data;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(21, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(21, arg);
     }
 
     /// <summary>
@@ -695,7 +695,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         ClientProto.SC_CMD_DOING_BANK_DEPOSIT data = ba.Parse<ClientProto.SC_CMD_DOING_BANK_DEPOSIT>();
         BankDepositEvent arg = new BankDepositEvent();
         arg.deposit = data;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(21, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(21, arg);
     }
 
     /// <summary>
@@ -714,7 +714,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             sameGame = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -733,7 +733,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             gameDealing = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     private void HandleSicboRoomBackLobby(NetPacket ba)
@@ -749,16 +749,16 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             backLobby = body
         };
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     private void LoadChatItems()
     {
         // 聊天内容初始化
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
 
-        List<FenbeNex.ChatCommonItem> commonlist = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
+        List<FenbeNex.ChatCommonItem> commonlist = Singleton<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
 
         if (commonlist != null)
         {
@@ -768,7 +768,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             }
         }
 
-        List<FenbeNex.ChatEmojItem> emojList = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatEmojItem>();
+        List<FenbeNex.ChatEmojItem> emojList = Singleton<GameRes>.GetInstance().GetList<FenbeNex.ChatEmojItem>();
 
         if (emojList != null)
         {
@@ -794,7 +794,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subCmd = 2,
             holdCard = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
     }
 
     /// <summary>
@@ -812,7 +812,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             subCmd = 20,
             roomGameLog = body
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, arg);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, arg);
 
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using FenbeNex;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager> {
+public partial class LobbyManager : Singleton<LobbyManager> {
     #region 消息
 
     /// <summary>
@@ -26,7 +26,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // Every in-game handler in this file fires on event id 9. Listeners tell messages apart by
         // the event class and its type field. Where a handler's registration is shown, type equals
         // the sub id it is registered under (leave is sub 8 here).
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 8,
             gameStart = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -147,11 +147,11 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             // mBackLoginReason keeps whatever value it held before.
             if (response.reason > 0)
             {
-                RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText((LocKey)response.reason);
+                Singleton<LoginManager>.GetInstance().mBackLoginReason = Singleton<LocManager>.GetInstance().GetText((LocKey)response.reason);
             }
             else if (response.reasonStr != null && response.reasonStr.Length > 0)
             {
-                RenteZo<LoginManager>.GetInstance().mBackLoginReason = GameManager.GetLocalizedText(response.reasonStr);
+                Singleton<LoginManager>.GetInstance().mBackLoginReason = GameManager.GetLocalizedText(response.reasonStr);
             }
             // The reason is stored before the state change so it is already set when the login
             // state is entered.
@@ -176,7 +176,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // handlers that call CheckLogicSeq update it; the others pass their payload on without
         // touching it.
         CheckLogicSeq(info.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         var response = packet.Parse<SC_SUBS_LOBBY_WORD_7POKER>();
         var info = response.word;
         // The marquee text is fired on event 26 without any null or empty check.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(26, info);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(26, info);
     }
 
     /// <summary>
@@ -289,7 +289,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             roomList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(34, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(34, use);
     }
 
     /// <summary>
@@ -325,7 +325,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             roomList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(42, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(42, use);
     }
 
     /// <summary>
@@ -343,7 +343,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 5,
             sameGame = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -360,7 +360,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.subCmd = 4;
         use.willLobby = info;
         CheckLogicSeq(info.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -377,7 +377,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.nc = 12;
         use.nm = info;
         CheckLogicSeq(info.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -397,7 +397,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             roomList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(37, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(37, use);
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 13,
             gambleSelect = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -432,7 +432,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.subCmd = 6;
         use.compCardsRes = info;
         CheckLogicSeq(info.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -452,7 +452,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             nc = 4,
             pe = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -470,7 +470,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             nc = 5,
             pf = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 17,
             betError = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -511,7 +511,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+                string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
                 // The callback is built once and reused, so every notice dialog shares the same
                 // OnLobbyReturn delegate.
                 if (NoticeCallback == null)
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 9,
             stopBet = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -556,7 +556,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 13,
             ballList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -574,7 +574,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             nc = 10,
             ph = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -604,7 +604,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 8,
             gameStart = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     private void IgnoreMessageA(NetPacket packet)
@@ -627,7 +627,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             nc = 18,
             nt = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -644,7 +644,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.subCmd = 10;
         use.gameDealing = info;
         CheckLogicSeq(info.logicSeq);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -667,7 +667,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             // The sequence is forwarded to listeners on event 10 but is not checked here, unlike
             // the card and bet handlers.
             use.logicSeq = response.body.logicSeq;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(10, use);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(10, use);
         }
     }
 
@@ -700,7 +700,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.subCmd = 8;
         use.gameStatus = info;
         // This handler fires without calling CheckLogicSeq, unlike the other Dadu handlers shown.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -718,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 12,
             backLobby = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -736,7 +736,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 11,
             countryList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -754,7 +754,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             bankNameLength = response
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(20, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(20, use);
     }
 
     /// <summary>
@@ -802,7 +802,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
                 use.gameHistory.Add(body.body.hisList[i]);
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(11, use);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(11, use);
         }
     }
 
@@ -821,7 +821,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             roomList = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(40, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(40, use);
     }
 
     public int GetLogicSeq()
@@ -845,7 +845,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         use.sendHandCard = res;
         CheckLogicSeq(res.logicSeq);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -863,7 +863,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 1,
             sendBet = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -912,7 +912,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 5,
             sameGame = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -930,7 +930,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 15,
             setAutoTimes = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -949,7 +949,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 15,
             setAutoTimes = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     public void SetLogicSeq(int value)
@@ -968,7 +968,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         // The whole parsed response is forwarded on event 21; any result handling is left to the
         // listeners.
         var info = packet.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(21, new BankDepositEvent() { deposit = info});
+        Singleton<GlobalEventNotify>.GetInstance().Fire(21, new BankDepositEvent() { deposit = info});
     }
 
     /// <summary>
@@ -1005,7 +1005,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 1,
             gameStart = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     private void IgnoreMessageB(NetPacket packet)
@@ -1028,7 +1028,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
             subCmd = 19,
             holdReel = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, use);
     }
 
     /// <summary>
@@ -1046,7 +1046,7 @@ public partial class LobbyManager : RenteZo<LobbyManager> {
         {
             roomDetail = info,
         };
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(33, use);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(33, use);
     }
     #endregion
 }

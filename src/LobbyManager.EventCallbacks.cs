@@ -3,7 +3,7 @@ using ClientProto;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     public string _identityId { get { return SessionToken; } }
 
@@ -31,7 +31,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // value is updated by the time handlers react to the cards.
             CheckLogicSeq(dealCard.logicSeq);
             //发送stage事件和handMessage事件
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -44,7 +44,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Roulette history and roulette game start share one event type and differ only by
             // value: 15 for history, 8 for start.
             RouletteEvent eventMes = new RouletteEvent() { subCmd = 15, historyDetail = dealCard };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -85,7 +85,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 subCmd = 1,
                 gameStart = gameStart
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -100,7 +100,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
          
             BankNameLengthEvent eventMes = new BankNameLengthEvent();
             eventMes.bank = body;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(20, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(20, eventMes);
         }
     }
 
@@ -124,7 +124,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             CheckLogicSeq(sendBet.logicSeq);
 
     //发送stage事件和handMessage事件
-    RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+    Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -140,7 +140,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CLEAR betClear = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(gameBody.body.privatedata);
             // Bet clearing is tagged 4 on the shared gameplay channel.
             OglokEvent eventMes = new OglokEvent() { subCmd = 4, betClear = betClear };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -196,7 +196,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var gameBody = _msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST queryRoomConfig = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(gameBody.body.privatedata);
             OglokRoomListEvent eventMes = new OglokRoomListEvent() { roomList = queryRoomConfig };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(31, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(31, eventMes);
         }
     }
 
@@ -215,7 +215,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 subCmd = 8,
                 gameStart = gameStart
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventMes);
         }
     }
 
@@ -228,7 +228,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_QUERY_TRANS_ALL logList = body as ClientProto.SC_CMD_QUERY_TRANS_ALL;
             TransAllEvent eventMes = new TransAllEvent();
             eventMes.transAll = logList;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(22, eventMes);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(22, eventMes);
         }
     }
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     /// <summary>
     /// Handles row history for game "13", sub-command 14. The payload is RouletteProto row history
@@ -22,7 +22,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SicboEvent notify = new SicboEvent() { subCmd = 14, @rowHistory = data };
             // Every game message in this file is fired on event 9. Only the event type and nc tell
             // them apart.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
 
@@ -42,7 +42,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.willLobby = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
 
@@ -69,7 +69,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.compCardsRes = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -83,7 +83,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _outcome = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_STOP_BET data = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_STOP_BET>(_outcome.body.privatedata);
             SicboEvent notify = new SicboEvent() { subCmd = 9, stopBet = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -117,7 +117,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             DrariTia.SC_SUBS_GAME_STATUS data = JsonUtility.FromJson<DrariTia.SC_SUBS_GAME_STATUS>(_result.body.privatedata);
             AduQEvent notify = new AduQEvent() { subCmd = 8, gameStatus = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -130,7 +130,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(_result.body.privatedata);
             RouletteEvent notify = new RouletteEvent() { subCmd = 1, sendBet = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -150,7 +150,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.willStandup = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -165,7 +165,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             BankDepositEvent eventData;
             eventData = new BankDepositEvent();
             eventData.insertBank = _result;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(21, eventData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(21, eventData);
         }
     }
     /// <summary>
@@ -179,7 +179,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             BankNameLengthEvent eventData;
             eventData = new BankNameLengthEvent();
             eventData.withdraw = _result;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(20, eventData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(20, eventData);
         }
     }
     /// <summary>
@@ -192,7 +192,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BandarQProto.SC_SUBS_SHOW_CARD data = JsonUtility.FromJson<BandarQProto.SC_SUBS_SHOW_CARD>(_result.body.privatedata);
             BandarQEvent notify = new BandarQEvent() { subCmd = 13, showCard = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -211,7 +211,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.setFull = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -246,7 +246,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = a.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail data = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(_result.body.privatedata);
             SicboEvent notify = new SicboEvent() { subCmd = 15, historyDetail = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -260,7 +260,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_UNDO data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(_result.body.privatedata);
             RouletteEvent notify = new RouletteEvent() { subCmd = 3, betUndo = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -273,7 +273,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_SEND_BET_2X data = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET_2X>(_result.body.privatedata);
             SicboEvent notify = new SicboEvent() { subCmd = 6, sendBet2X = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -553,7 +553,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             obj = new DominoEvent();
             obj.nc = 8;
             obj.nj = recieve;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     /// <summary>
@@ -570,7 +570,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             notify = new JokerPokerEvent();
             notify.subCmd = 12;
             notify.gambleSelectStart = data;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -594,7 +594,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_SEND_BET_2X data = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(_result.body.privatedata);
             RouletteEvent notify = new RouletteEvent() { subCmd = 6, sendBet2X = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -618,7 +618,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             }
         }
         // Event 7 carries a null payload, so listeners get no stand-up data from the event itself.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(7, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(7, null);
     }
     /// <summary>
     /// nc 7 matches sub-command 7 of game "13", where this handler is registered. The payload goes
@@ -631,7 +631,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SICBOProto.SC_SUBS_GAME_RESULET data = JsonUtility.FromJson<SICBOProto.SC_SUBS_GAME_RESULET>(_result.body.privatedata);
             SicboEvent notify = new SicboEvent() { subCmd = 7, gameResult = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -650,7 +650,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.setFull = data;
             //刷新最大logicSeq
             CheckLogicSeq(data.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -664,7 +664,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY data = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(_result.body.privatedata);
             SicboEvent notify = new SicboEvent() { subCmd = 14, @rowHistory = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
     /// <summary>
@@ -683,7 +683,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.sendHandCard = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -693,8 +693,8 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int ResolveSeatChair()
     {
-        ClientProto.AccountBaseInfo accountinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body _enter_room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.AccountBaseInfo accountinfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body _enter_room = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         // A stored chair at or above maxmember cannot be a seat in this room, so state is reset to
         // 0 before the member search. With maxmember 4, a stored chair of 4 is reset and a stored
         // chair of 3 is kept.
@@ -760,7 +760,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventRoleData.willStandup = recieve;
             //刷新最大logicSeq
             CheckLogicSeq(recieve.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventRoleData);
         }
     }
     /// <summary>
@@ -774,7 +774,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _outcome = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_REFRESH_BALANCE recieve = JsonUtility.FromJson<CashCoveProto.SC_SUBS_REFRESH_BALANCE>(_outcome.body.privatedata);
             CashCoveEvent eventCashCove = new CashCoveEvent() { subCmd = 17, refreshBalance = recieve };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventCashCove);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventCashCove);
         }
     }
     /// <summary>
@@ -787,7 +787,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE _result = evt.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_GAME_START data = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(_result.body.privatedata);
             SuperDragonEvent notify = new SuperDragonEvent() { subCmd = 1, gameStart = data };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, notify);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, notify);
         }
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     /// <summary>
     /// Big2 bet notice (game 14, sub 2). The game payload arrives as a JSON string in
@@ -30,7 +30,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // with logicSeq has already happened by the time any screen sees this notice. Keep the
             // two calls in this order.
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -41,9 +41,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     public int GetOwnChairIndex()
     {
-        ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
-        ClientProto.SC_CMD_ROOM_ENTER_body room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body room = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         ClientProto.RoomMember[] members = room.memberlist;
 
@@ -86,7 +86,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 sameGame = notice
             };
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -109,7 +109,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.gameStart = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
    /// <summary>
@@ -124,9 +124,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_CHECK_BALANCE resp = msg.Parse<ClientProto.SC_CMD_CHECK_BALANCE>();
 
             //查询金额返回
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(resp.body.balance);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(resp.body.balance);
             Debug.LogError("balanceGet:"+ resp.body.balance);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
         }
     }  
     
@@ -149,7 +149,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.compCardsRes = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -176,7 +176,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.subCmd = 8;
             data.leave = notice;
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -198,7 +198,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // above is the only effect.
             if (resp != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(44, resp);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(44, resp);
             }
 
         }
@@ -222,7 +222,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.nh = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
         /// <summary>
@@ -244,7 +244,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             // Room lists go out on their own event id, with the body in roomList, rather than on the
             // shared game event 9.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(40, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(40, data);
         }
     }
 
@@ -257,7 +257,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         RoomStandUpEvent data = new RoomStandUpEvent();
         data.mv = code;
         data.mw = body;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(13, data);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(13, data);
     }
 
     /// <summary>
@@ -279,7 +279,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.nm = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -300,7 +300,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.nc = 8;
             data.nj = notice;
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -321,7 +321,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 gameStart = notice
             };
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -342,7 +342,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.stopBet = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -364,7 +364,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 refreshBalance = notice
             };
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -386,7 +386,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 betConfirm = notice
             };
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -407,7 +407,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.willLobby = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 
@@ -427,7 +427,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 roomList = body
             };
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(24, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(24, data);
         }
     }
 
@@ -449,7 +449,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             data.compCards = notice;
 
             CheckLogicSeq(notice.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, data);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, data);
         }
     }
 

@@ -8,7 +8,7 @@ using Firebase.Messaging;
 using UnityEngine.Purchasing;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     #region 通知接收
     /// <summary>
@@ -24,7 +24,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// save completed.
 			JokerPokerEvent resultObj = new JokerPokerEvent ();
 			resultObj.subCmd = 17;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
         }
     }
 
@@ -44,7 +44,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.subCmd = 16;
 			resultObj.gmMessage = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance ().Fire (9, resultObj);
+			Singleton<GlobalEventNotify>.GetInstance ().Fire (9, resultObj);
 		}
     }
 
@@ -60,7 +60,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TransAllEvent resultObj = new TransAllEvent ();
 			resultObj.transWinLose = returnResultObj;
 			// Withdraw win/lose results use event 22, not the shared event 9 channel.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(22, resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(22, resultObj);
 
         }
     }
@@ -91,12 +91,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     resultObj = new JokerPokerEvent();
                     resultObj.subCmd = 20;	//游戏交易记录
                     resultObj.roomGameLog = subData;
-                    RenteZo<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
+                    Singleton<GlobalEventNotify>.GetInstance().Fire(9, resultObj);
                 }
                 else
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL subData = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(retBody.body.subMsg);
-                    RenteZo<GlobalEventNotify>.GetInstance().Fire(11, subData);
+                    Singleton<GlobalEventNotify>.GetInstance().Fire(11, subData);
                 }
             }
             else
@@ -124,7 +124,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The logic sequence is passed to CheckLogicSeq before the event is raised. Listeners of event 9
             // therefore see it already recorded.
             CheckLogicSeq(broadCast.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -143,7 +143,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			broadCast.subCmd = 16;
 			broadCast.ballHistory = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
     }
 
@@ -158,7 +158,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		CommandPacket broadCast = new CommandPacket();
 		broadCast.nc = 14;
 		broadCast.pj = null;
-		RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
+		Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
     }
 
     /// <summary>
@@ -186,7 +186,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     resultObj.gameHistory.Add(returnResultObj.body.hisList[i]);
                 }
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
             else
             {
@@ -211,7 +211,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			LotteryEvent resultObj = new LotteryEvent ();
 			resultObj.subCmd = 12;
 			resultObj.roomBackLobby = broadCast; 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -229,7 +229,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			DominoEvent resultObj = new DominoEvent ();
 			resultObj.nc = 9;
 			resultObj.nk = broadCast; 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -245,7 +245,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SlotInfoEvent resultObj = new SlotInfoEvent();
 			resultObj.slotList = returnResultObj.body.soltList;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(35, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(35, (object)resultObj);
         }
     }
 
@@ -262,7 +262,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             if (returnResultBody != null)
             {
 				// The parsed object itself is the payload of event 43, with no wrapper.
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(43, (object)returnResultBody);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(43, (object)returnResultBody);
             }
             else
             {
@@ -312,7 +312,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.subCmd = 11;
             resultObj.addChips = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -333,7 +333,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.subCmd = 3;
             resultObj.willSameGame = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
     }
@@ -353,7 +353,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.nc = 2;
             resultObj.ne = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -376,7 +376,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new BandarQEvent();
             resultObj.subCmd = 8;
             resultObj.gameStatus = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -392,7 +392,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_SUBS_LOBBY_WORD_7POKER retobj = a.Parse<ClientProto.SC_SUBS_LOBBY_WORD_7POKER>();
             string noticeMsg = retobj.word;
             // Only the word text is sent on event 26, not the wrapper object.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(26, noticeMsg);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(26, noticeMsg);
         }
     }
 
@@ -419,7 +419,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new SuperDragonEvent();
             resultObj.subCmd = 8;
             resultObj.leave = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
     }
@@ -438,7 +438,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new SuperDragonEvent();
             resultObj.subCmd = 15;
             resultObj.setAutoTimes = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -456,7 +456,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj = new MailReadEvent();
 			resultObj.mailRead = broadCast;
 			// Mail read state goes out on event 25, wrapped in gl.qd.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(25, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(25, (object)resultObj);
         }
 
     }
@@ -477,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // nc 8 is reused across games. The wrapper type (fk, fm, fb) is what tells listeners
             // apart on event 9.
             resultObj.ot = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -497,7 +497,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.nc = 14;
             resultObj.nn = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -519,7 +519,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			broadCast.subCmd = 16;
 			broadCast.ballHistory = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
 
     }
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CashCoveEvent resultObj = new CashCoveEvent ();
 			resultObj.subCmd = 10;
 			resultObj.changeBet = broadCast;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -571,7 +571,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The sequence is recorded before the pot update is raised, the same as other
             // sequenced pushes.
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
 
     }
@@ -605,7 +605,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new RouletteEvent();
             resultObj.subCmd = 4;
             resultObj.betClear = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -643,7 +643,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new CommandPacket();
             resultObj.nc = 1;
             resultObj.nv = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -725,7 +725,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new BandarQEvent();
             resultObj.subCmd = 8;
             resultObj.gameStatus = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -755,7 +755,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     resultObj.gameHistory.Add(returnResultObj.body.hisList[i]);
                 }
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(11, (object)resultObj);
             }
             else
             {
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.subCmd = 18;
 			resultObj.refreshBalance = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 9, resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 9, resultObj );
 		}
 	}
 
@@ -805,7 +805,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.subCmd = 5;
             resultObj.sendBet = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 
         }
 
@@ -825,7 +825,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent broadCast = new OglokEvent ();
 			broadCast.subCmd = 13;
 			broadCast.ballList = subData;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)broadCast);
         }
 
     }
@@ -970,7 +970,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj = new BirdsPartyEvent();
             resultObj.subCmd = 18;
             resultObj.refreshBalance = broadCast;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1065,7 +1065,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         }
         roomEnterBody.memberlist = members.ToArray();
         // Event 6 carries no payload. Listeners must read the updated memberlist themselves.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(6, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(6, null);
     }
 
     /// <summary>
@@ -1083,7 +1083,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.subCmd = 8;
             resultObj.compCards8 = broadCast;
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1103,7 +1103,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             resultObj.stopBet = broadCast;
             // The stop-bet sequence is recorded through bqv before listeners react.
             CheckLogicSeq(broadCast.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
         }
     }
 
@@ -1113,7 +1113,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
     /// </summary>
     private static void HandleNetNotify(MessageBoxResult netEvent)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
         mn.bas(mn.zt());
     }
 
@@ -1136,7 +1136,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.subCmd = 14;
 			resultObj.rowHistory = subData;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)resultObj);
 		}
 
 	}
@@ -1157,7 +1157,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 			// Deposit and withdraw queries both use event 20. Listeners check whether pu or pv is
 			// set to know which one arrived.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
 		}
 
 	}
@@ -1176,7 +1176,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// Shares event 20 with the deposit query. pv is set here and pu is left empty.
 			resultObj.withdraw = returnResultObj;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 20, (object)resultObj );
 		}
 	}
 
@@ -1190,7 +1190,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.insertBank = returnResultObj;
 
 			// Bank insert results go out on event 21, apart from the event 20 queries.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 21, (object)resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 21, (object)resultObj );
 		}
 	}
 	/// <summary>
@@ -1214,7 +1214,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// event id alone.
 			resultObj.roomList = broadCast;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 32, (object)resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 32, (object)resultObj );
 		}
 	}
 
@@ -1227,7 +1227,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			resultObj.rule =  returnResultObj;
 			 
 			// The bank rule is passed whole on event 28 inside gm.qe.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire( 28, resultObj );
+			Singleton<GlobalEventNotify>.GetInstance().Fire( 28, resultObj );
 		}
 	}
 	#endregion

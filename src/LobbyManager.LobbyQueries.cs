@@ -3,7 +3,7 @@ using UnityEngine;
 using ClientProto;
 
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
 
 	void HandleDragons5BalanceRefresh(NetPacket packet)
@@ -22,7 +22,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nt = data;
 			// Every per-game handler here fires on channel 9, so listeners tell messages apart by
 			// event type and subCmd. Each handler fills only the field that belongs to its subCmd.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -36,7 +36,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new RouletteEvent();
 			evt.subCmd = 13;
 			evt.queryHistory = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -50,7 +50,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new CashCoveEvent();
 			evt.subCmd = 2;
 			evt.smallGameStart = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -71,7 +71,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// handlers call CheckLogicSeq. The balance, history, change-bet and hold-reel handlers
 			// here fire without it.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -88,7 +88,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new LotteryEvent();
 			evt.subCmd = 14;
 			evt.refreshBalance = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -105,7 +105,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In BandarQ the send-bet, dealing and hand-card messages are all checked against the
 			// sequence before they are fired.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -121,7 +121,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// The parsed data goes straight into the event, so the sequence number is read back
 			// from evt.gameStart instead of from a local variable.
 			CheckLogicSeq(evt.ni.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -135,7 +135,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new Poker7Event();
 			evt.subCmd = 13;
 			evt.roomBackLobby = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -150,7 +150,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 10;
 			evt.gameDealing = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -179,7 +179,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					evt.gameHistory.Add(history.body.hisList[i]);
 				}
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}
 		}
 
@@ -210,7 +210,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RoomPlayerCountEvent evt;
 			evt = new RoomPlayerCountEvent();
 			evt.roomPlayerCount = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(17, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(17, evt);
 		}
 	}
 	void HandleSicboHistory(NetPacket packet)
@@ -223,7 +223,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SicboEvent();
 			evt.subCmd = 13;
 			evt.queryHistory = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -237,7 +237,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new BirdsPartyEvent();
 			evt.subCmd = 10;
 			evt.changeBet = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -254,7 +254,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In AduQ the compare-cards and game-start messages go through the sequence check,
 			// while show-card does not.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -267,7 +267,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankNameLengthEvent evt;
 			evt = new BankNameLengthEvent();
 			evt.bonus = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(20, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(20, evt);
 		}
 
 	}
@@ -282,7 +282,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 7;
 			evt.gameStart = data;
 			CheckLogicSeq(evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 	void HandleSuperDragonHoldReel(NetPacket packet)
@@ -295,7 +295,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SuperDragonEvent();
 			evt.subCmd = 19;
 			evt.holdReel = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -320,7 +320,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					evt.gameHistory.Add(history.body.hisList[i]);
 				}
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}
 		}
 
@@ -337,7 +337,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new CommandPacket();
 			evt.nc = 6;
 			evt.pg = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -351,7 +351,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SakongEvent();
 			evt.subCmd = 8;
 			evt.gameStatus = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -372,7 +372,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In Domino the send-bet and public-card messages go through the sequence check, while
 			// the last-card message does not.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -390,7 +390,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 4;
 			evt.ng = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -404,7 +404,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SuperDragonDeluxeEvent();
 			evt.subCmd = 19;
 			evt.holdReel = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -420,7 +420,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsRoomListEvent evt;
 			evt = new BirdsRoomListEvent();
 			evt.roomList = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(40, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(40, evt);
 		}
 
 	}
@@ -434,7 +434,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SuperDragonEvent();
 			evt.subCmd = 10;
 			evt.changeBet = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -455,7 +455,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 1;
 			evt.gameStart = data;
 			CheckLogicSeq(evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -469,7 +469,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SicboEvent();
 			evt.subCmd = 4;
 			evt.betClear = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -483,7 +483,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new BirdsPartyEvent();
 			evt.subCmd = 15;
 			evt.setAutoTimes = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -496,7 +496,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TransAllEvent evt;
 			evt = new TransAllEvent();
 			evt.transAll = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(22, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(22, evt);
 		}
 
 	}
@@ -524,7 +524,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new BirdsPartyEvent();
 			// The event carries no payload; listeners get only subCmd 19 on a BirdsPartyEvent.
 			evt.subCmd = 19;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -538,7 +538,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new CommandPacket();
 			evt.nc = 13;
 			evt.pj = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -552,7 +552,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new RouletteEvent();
 			evt.subCmd = 4;
 			evt.betClear = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -574,11 +574,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// On failure the server's errmsg is appended straight after the localized prefix
 				// with no separator. For example, a prefix "Failed:" and errmsg "too short" give
 				// "Failed:too short".
-				tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + result.body.errmsg;
+				tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_FAIL) + result.body.errmsg;
 			}
 			else
 			{
-				tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_OK);
+				tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_OK);
 			}
 			// If the tips page or its UITipsPage component is missing, the tip is dropped
 			// silently, but the success branch below still closes the form.
@@ -610,7 +610,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SlotInfoEvent evt;
 			evt = new SlotInfoEvent();
 			evt.slotList = data.body.soltList;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(35, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(35, evt);
 		}
 
 	}
@@ -629,7 +629,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new DominoEvent();
 			evt.nc = 16;
 			evt.no = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -647,7 +647,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 11;
 			evt.cancelAutoPlay = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -675,7 +675,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SicboEvent();
 			evt.subCmd = 10;
 			evt.gameDealing = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -689,7 +689,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new DaduEvent();
 			evt.subCmd = 8;
 			evt.gameStatus = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -702,7 +702,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			MailReadEvent evt;
 			evt = new MailReadEvent();
 			evt.mailRead = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(25, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(25, evt);
 		}
 
 	}
@@ -719,7 +719,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In Texas both the notice-bet and game-start messages go through the sequence check
 			// before they are fired.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -736,7 +736,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In Sakong the hand-card message goes through the sequence check, while the
 			// game-status message does not.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -751,7 +751,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.willSameGame = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -773,7 +773,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// In Dadu the stop-bet and will-same-game messages go through the sequence check,
 			// while the game-status message does not.
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -787,7 +787,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new AduQEvent();
 			evt.subCmd = 13;
 			evt.showCard = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -802,7 +802,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 2;
 			evt.ne = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -816,7 +816,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new SicboEvent();
 			evt.subCmd = 17;
 			evt.betError = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -831,7 +831,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 1;
 			evt.sendHandCard = data;
 			CheckLogicSeq(data.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}
@@ -844,7 +844,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			NumberGameLeaveEvent evt;
 			evt = new NumberGameLeaveEvent();
 			evt.leaveLobby = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(30, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(30, evt);
 		}
 
 	}
@@ -876,7 +876,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new CommandPacket();
 			evt.nc = 15;
 			evt.pk = data;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 
 	}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
 	/// <summary>
 	/// Turns a marquee packet into one queued string: game id (or "0" when null), then the text,
@@ -26,7 +26,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					if (gameMessage.body.gameid != "6" && gameMessage.body.gameid != "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -35,14 +35,14 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					{
 						// Games 30 and 6 use the extra string table instead of the main one. Game
 						// 30 takes the amount from parameter 4 rather than 2.
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[4]);
 					}
 					else
 					{
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -75,7 +75,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 					}
@@ -113,7 +113,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -148,12 +148,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
 							}
 							// When the winner is not the logged-in account, the text gets the
 							// numeric type and a backtick in front. For example, type 3 gives "3`"
 							// + text. The game id is added in front of that later.
-							if (!gameMessage.body.szParamList[0].Equals(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.name))
+							if (!gameMessage.body.szParamList[0].Equals(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.name))
 							{
 								text = cardType + "`" + text;
 							}
@@ -183,7 +183,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
+						text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -195,7 +195,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			{
 				if (gameMessage.body.szParamList.Length > 2)
 				{
-					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
+					text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
 					text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 					text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 					text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -228,7 +228,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 						else
@@ -267,7 +267,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -303,7 +303,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
+						text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -367,7 +367,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 4;
 			evt.ng = sendBet;
 			CheckLogicSeq(sendBet.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -387,7 +387,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.jackpotMsg.body = new ClientProto.SC_CMD_JACKPOT_PUSH_body();
 			evt.jackpotMsg.body.coin = queryJackpot.body.jackpot;
 			evt.jackpotMsg.body.name = queryJackpot.body.name;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(4, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(4, (object)evt);
 		}
 	}
 
@@ -402,7 +402,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				subCmd = 16,
 				betError = betError
 			};
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -416,7 +416,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new DominoEvent();
 			evt.nc = 9;
 			evt.nk = preSelection;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -431,7 +431,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				subCmd = 15,
 				setAutoTimes = autoTimes
 			};
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -446,7 +446,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankNameLengthEvent bankEvent;
 			bankEvent = new BankNameLengthEvent();
 			bankEvent.history = bankStatus;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(20, (object)bankEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(20, (object)bankEvent);
 		}
 	}
 
@@ -464,7 +464,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				nc = 3,
 				pd = jackpotPool
 			};
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -479,7 +479,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 5;
 			evt.nh = compCards;
 			CheckLogicSeq(compCards.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -501,7 +501,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 2;
 			evt.callIn = callIn;
 			CheckLogicSeq(callIn.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -532,7 +532,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 4;
 			evt.sendBet = sendBet;
 			CheckLogicSeq(sendBet.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -547,7 +547,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				subCmd = 9,
 				stopBet = stopBet
 			};
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -568,21 +568,21 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					if (gameMessage.body.gameid != "6" && gameMessage.body.gameid != "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
 					}
 					else if (gameMessage.body.gameid == "30")
 					{
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[4]);
 					}
 					else
 					{
-						text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
+						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -612,7 +612,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 					}
@@ -647,7 +647,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -678,9 +678,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)(34 + cardType - 1)));
 							}
-							if (!gameMessage.body.szParamList[0].Equals(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.name))
+							if (!gameMessage.body.szParamList[0].Equals(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.name))
 							{
 								text = cardType + "`" + text;
 							}
@@ -706,7 +706,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
+						text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -718,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			{
 				if (gameMessage.body.szParamList.Length > 2)
 				{
-					text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
+					text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_WINBIG);
 					text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 					text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 					text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
@@ -749,7 +749,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetText((LocKey)keyIndex));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetText((LocKey)keyIndex));
 							}
 						}
 						else
@@ -788,7 +788,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 							}
 							else
 							{
-								text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
+								text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetDominoLanguage((LanguageType_Domino)cardType));
 							}
 						}
 					}
@@ -824,7 +824,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						{
 							cardType = GetLogicSeq();
 						}
-						text = text.Replace("{CARDTYPE}", RenteZo<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
+						text = text.Replace("{CARDTYPE}", Singleton<LocManager>.GetInstance().GetPokerGame((EnumPoker)cardType));
 					}
 					else
 					{
@@ -879,7 +879,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 7;
 			evt.compCards = compCards;
 			CheckLogicSeq(compCards.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -892,7 +892,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		evt = new SitDownEvent();
 		evt.resultCode = resultCode;
 		evt.sitDownBody = sitDownBody;
-		RenteZo<GlobalEventNotify>.GetInstance().Fire(12, (object)evt);
+		Singleton<GlobalEventNotify>.GetInstance().Fire(12, (object)evt);
 	}
 
 	/// <summary>
@@ -924,7 +924,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new Poker7Event();
 			evt.subCmd = 13;
 			evt.roomBackLobby = backLobby;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -939,7 +939,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				subCmd = 15,
 				historyDetail = historyDetail
 			};
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -949,9 +949,9 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 	/// </summary>
 	private void LoadChatResources()
 	{
-		RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
-		RenteZo<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
-		List<FenbeNex.ChatCommonItem> commonItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
+		Singleton<GameRes>.GetInstance().Load<FenbeNex.ChatCommon, FenbeNex.ChatCommonItem>("ChatCommon", false, false);
+		Singleton<GameRes>.GetInstance().Load<FenbeNex.ChatEmoj, FenbeNex.ChatEmojItem>("ChatEmoj", false, false);
+		List<FenbeNex.ChatCommonItem> commonItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.ChatCommonItem>();
 		if (commonItems != null)
 		{
 			for (int i = 0; i < commonItems.Count; i++)
@@ -959,7 +959,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				chatCommonItems[commonItems[i].mID] = commonItems[i];
 			}
 		}
-		List<FenbeNex.ChatEmojItem> emojItems = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.ChatEmojItem>();
+		List<FenbeNex.ChatEmojItem> emojItems = Singleton<GameRes>.GetInstance().GetList<FenbeNex.ChatEmojItem>();
 		if (emojItems != null)
 		{
 			for (int j = 0; j < emojItems.Count; j++)
@@ -983,7 +983,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 5;
 			evt.nh = compCards;
 			CheckLogicSeq(compCards.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -997,7 +997,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt = new TexasEvent();
 			evt.nc = 9;
 			evt.nk = preSelection;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -1012,7 +1012,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 12;
 			evt.nm = potList;
 			CheckLogicSeq(potList.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, (object)evt);
 		}
 	}
 
@@ -1027,11 +1027,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_CHANGE_NICKNAME changeNickname = packet.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
 			if (changeNickname.body.result)
 			{
-				ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+				ClientProto.AccountBaseInfo accountBaseInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 				// The cached account name is updated before event 3 fires, so listeners that read
 				// it see the new nickname.
 				accountBaseInfo.name = changeNickname.body.nickName;
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(3, null);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(3, null);
 			}
 			else
 			{
@@ -1042,7 +1042,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
 					if (tipsPage != null)
 					{
-						tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
+						tipsPage.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
 					}
 				}
 			}

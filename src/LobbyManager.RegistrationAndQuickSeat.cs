@@ -8,7 +8,7 @@ using OGLOKProto;
 using SAKONGProto;
 using UnityEngine;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     /// <summary>
     /// Connects server pushes to handlers. There are two kinds of key. Lobby commands use a
@@ -436,7 +436,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             };
             // Channel 9 is shared by every game's events. Listeners tell them apart by the event
             // class (OglokEvent, SakongEvent and so on) and its subMsgId.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, oglokEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, oglokEvent);
         }
     }
 
@@ -465,12 +465,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                         subCmd = 20,
                         roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG
                     };
-                    RenteZo<GlobalEventNotify>.GetInstance().Fire(9, jokerPokerEvent);
+                    Singleton<GlobalEventNotify>.GetInstance().Fire(9, jokerPokerEvent);
                 }
                 else
                 {
                     JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL sC_SUBS_QUERY_ROOM_HISTROY_DETAIL = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(sC_CMD_SINGLG_GAME_GLOBAL_MSG.body.subMsg);
-                    RenteZo<GlobalEventNotify>.GetInstance().Fire(11, sC_SUBS_QUERY_ROOM_HISTROY_DETAIL);
+                    Singleton<GlobalEventNotify>.GetInstance().Fire(11, sC_SUBS_QUERY_ROOM_HISTROY_DETAIL);
                 }
             }
         }
@@ -510,7 +510,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             sakongEvent = new SakongEvent();
             sakongEvent.subCmd = 8;
             sakongEvent.gameStatus = gameStatus;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, sakongEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, sakongEvent);
         }
     }
 
@@ -534,7 +534,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // listeners handle the event. JsonUtility leaves fields missing from the JSON at their
             // defaults, so a payload without logicSeq stores 0 here.
             CheckLogicSeq(willSameGame.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, sakongEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, sakongEvent);
         }
     }
 
@@ -551,7 +551,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             dict = new LormelixEvent();
             dict.subCmd = 19;
             dict.holdReel = holdReel;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, dict);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, dict);
         }
     }
 
@@ -568,7 +568,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             {
                 subCmd = 19
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, dict);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, dict);
         }
     }
 
@@ -587,7 +587,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 nc = 1,
                 nv = gameStart
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, commandPacket);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, commandPacket);
         }
     }
 
@@ -622,7 +622,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_WIN_WINNER_LOTTERY sC_WIN_WINNER_LOTTERY = packet.Parse<SC_WIN_WINNER_LOTTERY>();
             if (sC_WIN_WINNER_LOTTERY != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(44, sC_WIN_WINNER_LOTTERY);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(44, sC_WIN_WINNER_LOTTERY);
             }
         }
     }
@@ -678,7 +678,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 subCmd = 6,
                 sendBet2X = sendBet2x
             };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, oglokEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, oglokEvent);
         }
     }
 
@@ -695,7 +695,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             lotteryEvent = new LotteryEvent();
             lotteryEvent.subCmd = 12;
             lotteryEvent.roomBackLobby = sC_SUBS_ROOM_BACKLOBBY;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, lotteryEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, lotteryEvent);
         }
     }
 
@@ -718,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Same order as the Sakong path: ReservedSeat is updated before Fire, so listeners
             // read the new value. A payload without logicSeq stores 0.
             CheckLogicSeq(willStandup.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, daduEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, daduEvent);
         }
     }
 }

@@ -7,7 +7,7 @@ using FenbeNex;
 /// <summary>
 /// 大厅管理器
 /// </summary>
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     /// <summary>
     /// 大厅初始化协议事件
@@ -299,7 +299,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // messageId 10 marks the broadcast bet change for SuperDragonDeluxeEvent listeners.
             eventBody.subCmd = 10;
             eventBody.changeBet = sc_subs_broad_change_bet;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -314,7 +314,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // like that message.
             eventBody.subCmd = 2;
             eventBody.betConfirm = sc_subs_send_bet_confim;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -328,7 +328,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // messageId 8 marks a leave message for CashCoveEvent listeners on channel 9.
             eventBD.subCmd = 8;
             eventBD.leave = sc_subs_leave;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
         }
     }
 
@@ -359,7 +359,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // The sequence number is checked before the event fires, so the check has already run
             // when listeners see the event.
             CheckLogicSeq(eventSakong_Game_Start_Body.gameStart.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventSakong_Game_Start_Body);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventSakong_Game_Start_Body);
         }
     }
 
@@ -424,7 +424,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // The box has only a confirm button; OnLobbyReturn is passed as its callback.
                     comNode.ShowMessage(
                     MessageBoxType.enMessageBoxType_OK
-                    , RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
+                    , Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , message.word
                     , OnLobbyReturn);
                 }
@@ -440,7 +440,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_QUERY_JACKPOT_WINLIST recMsg = messsage.Parse<SC_CMD_QUERY_JACKPOT_WINLIST>();
             JackpotWinListEvent data = new JackpotWinListEvent();
             data.winListMessage = recMsg;
-            GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
+            GlobalEventNotify instance = Singleton<GlobalEventNotify>.GetInstance();
             // Channel 15 receives the whole parsed win list with no further processing.
             instance.Fire(15, data);
         }
@@ -457,7 +457,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // messageId 12 marks the gamble-select start inside the shared channel 9.
             eventBody.nc = 12;
             eventBody.pi = sc_subs_gamble_select_start;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -497,7 +497,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventBody.roomList = sc_subs_query_roomlist;
             // The room list goes to channel 40 without a messageId; the event type alone
             // identifies it.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(40, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(40, eventBody);
         }
     }
 
@@ -515,7 +515,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventBody.gameStart = sCSubsGameStart;
             // Checked before firing, as in the other game-start handlers.
             CheckLogicSeq(sCSubsGameStart.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -556,7 +556,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // Event 8 fires with a null payload before the reply is parsed. Its listeners
             // therefore run on every room-enter reply, success or failure, and must not read the
             // argument.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(8, null);
             SC_CMD_ROOM_ENTER received_msg = message.Parse<SC_CMD_ROOM_ENTER>();
             if (received_msg.body.result)
             {
@@ -566,10 +566,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // home state.
                 string gameid = received_msg.body.gameid;
                 // 没有Game资源
-                if (!RenteZo<GameManager>.GetInstance().HasGame(gameid))
+                if (!Singleton<GameManager>.GetInstance().HasGame(gameid))
                 {
                     mn.bas(mn.sn);
-                    string tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
+                    string tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     // The localized template carries {GAMENAME} and {HC} placeholders. The game
                     // name from GameNameLookup goes into the first, and {HC} becomes a line break.
                     tip = tip.Replace("{GAMENAME}", mr.bee(gameid));
@@ -590,7 +590,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     }
                     else
                     {
-                        RenteZo<LoginManager>.GetInstance().mBackLoginReason = tip;
+                        Singleton<LoginManager>.GetInstance().mBackLoginReason = tip;
 
                         StateMachine.ChangeState("CStateLogin", false);
                     }
@@ -600,7 +600,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 
                 bool isFind = false;
-                string[] gameIds = RenteZo<GameManager>.GetInstance().GameNames;
+                string[] gameIds = Singleton<GameManager>.GetInstance().GameNames;
                 for (int j = 0; j < gameIds.Length; j++)
                 {
                     // A CompareTo result of 0 is taken as equality of the two id strings.
@@ -618,7 +618,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     // reply for a supported game resets it to null.
                     pendingGameId = received_msg.body.gameid;
                     StateMachine.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(pendingGameId)));
+                    Singleton<LobbyManager>.GetInstance().PendingMessage(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(pendingGameId)));
                 }
                 else
                 {
@@ -633,7 +633,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     {
                         Debug.LogError("reEnter:" + message);
                         EmptyEvent e = new EmptyEvent();
-                        RenteZo<GlobalEventNotify>.GetInstance().Fire(14, e);
+                        Singleton<GlobalEventNotify>.GetInstance().Fire(14, e);
                     }
                     else if (StateMachine.GetCurrentStateName() != "CStateLogin")
                     {
@@ -657,7 +657,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                         // "12" shows the text for (Loc)12, while "Room full" is shown unchanged.
                         if (int.TryParse(received_msg.body.errmsg, out result))
                         {
-                            tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)result), 1f);
+                            tipsPage.SetContent(Singleton<LocManager>.GetInstance().GetText((LocKey)result), 1f);
                         }
                         else
                         {
@@ -702,7 +702,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     msgQueryGameHistory.historyList.Add(received_obj.betList[i]);
                 }
 
-                GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
+                GlobalEventNotify instance = Singleton<GlobalEventNotify>.GetInstance();
                 // Channel 11 is shared with GameHistoryEvent from HandleGameHistory2, so listeners
                 // must tell the two event types apart.
                 instance.Fire(11, msgQueryGameHistory);
@@ -722,7 +722,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // messageId 1 matches lottery sub 1, the bet reply.
             obj.subCmd = 1;
             obj.sendBet = send_bet_response;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     #endregion
@@ -737,7 +737,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             // messageId 8 marks a leave message for BirdsPartyEvent listeners on channel 9.
             eventBD.subCmd = 8;
             eventBD.leave = sc_subs_leave;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
         }
     }
 
@@ -753,7 +753,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventBD.gameDealing = sCsubsGameDealing;
             // The sequence number is checked before listeners on channel 9 run.
             CheckLogicSeq(sCsubsGameDealing.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBD);
         }
     }
 
@@ -779,7 +779,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             string word = message.word;
             // Channel 26 receives a plain string here but an SC_CMD_LOBBY_WORD_GAME_body in
             // HandleLobbyWordGame. Its listeners must check which payload type they were given.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(26, word);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(26, word);
         }
     }
 
@@ -796,7 +796,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             OglokEvent eventBody = new OglokEvent();
             eventBody.subCmd = 12;
             eventBody.backLobby = sc_subs_room_backlobby;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -818,7 +818,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     msgQueryGameHistory.gameHistory.Add(query.body.hisList[i]);
                 }
 
-                GlobalEventNotify instance = RenteZo<GlobalEventNotify>.GetInstance();
+                GlobalEventNotify instance = Singleton<GlobalEventNotify>.GetInstance();
                 // Channel 11 also carries LotteryHistoryEvent from HandleLotteryHistory.
                 instance.Fire(11, msgQueryGameHistory);
             }
@@ -832,7 +832,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SC_CMD_LOBBY_WORD_GAME message = msg.Parse<SC_CMD_LOBBY_WORD_GAME>();
             SC_CMD_LOBBY_WORD_GAME_body name = message.body;
             // The same channel 26 that receives a plain string from HandleLobbyWordPoker7.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(26, name);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(26, name);
         }
     }
 
@@ -847,7 +847,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             eventBody.subCmd = 2;
             eventBody.sendBet = sc_subs_send_bet;
             CheckLogicSeq(sc_subs_send_bet.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, eventBody);
         }
     }
 
@@ -858,11 +858,11 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         if (msg != null)
         {
             SC_CMD_CHANGE_HEAD received_msg = msg.Parse<SC_CMD_CHANGE_HEAD>();
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             // The cached account info is changed in place before event 3 fires, so listeners that
             // read it see the new icon.
             accountInfo.icon = received_msg.body.headicon;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(3, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(3, null);
         }
     }
 }

@@ -5,7 +5,7 @@ using ClientProto;
 /// <summary>
 /// 大厅逻辑 处理大厅内信息的拿取交互等
 /// </summary>
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     void HandleBankDeposit(NetPacket packData)
     {

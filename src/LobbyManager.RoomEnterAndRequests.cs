@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
 	private string SessionToken = string.Empty;
 
@@ -136,7 +136,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// CheckLogicSeq runs before Fire, so listeners on channel 9 get the event only after
 			// the logicSeq check. Handlers without logicSeq skip this step.
 			this.CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -152,7 +152,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CommandPacket evt = new CommandPacket();
 			evt.nc = 5;
 			evt.pf = sC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -165,7 +165,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CommandPacket evt = new CommandPacket();
 			evt.nc = 6;
 			evt.pg = sC_SUBS_GAME_SMALLGAME_SELECT_DRAGON;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -180,7 +180,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST sC_CMD_QUERY_JACKPOT_WINLIST = packet.Parse<ClientProto.SC_CMD_QUERY_JACKPOT_WINLIST>();
 			JackpotWinListEvent evt = new JackpotWinListEvent();
 			evt.winListMessage = sC_CMD_QUERY_JACKPOT_WINLIST;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(15, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(15, evt);
 		}
 	}
 
@@ -193,7 +193,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CommandPacket evt = new CommandPacket();
 			evt.nc = 3;
 			evt.pd = sC_SUBS_UPDATE_JACKPOT_POOL;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -209,7 +209,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CashCoveProto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			CashCoveRoomListEvent evt = new CashCoveRoomListEvent();
 			evt.roomList = sC_SUBS_QUERY_ROOMLIST;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(38, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(38, evt);
 		}
 	}
 
@@ -222,7 +222,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CashCoveEvent evt = new CashCoveEvent();
 			evt.subCmd = 17;
 			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -235,7 +235,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CashCoveEvent evt = new CashCoveEvent();
 			evt.subCmd = 10;
 			evt.changeBet = sC_SUBS_BROAD_CHANGE_BET;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -248,7 +248,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			CashCoveEvent evt = new CashCoveEvent();
 			evt.subCmd = 18;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -262,7 +262,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			JokerPokerEvent evt = new JokerPokerEvent();
 			evt.subCmd = 14;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -273,7 +273,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY sC_SUBS_LEAVE_NUMBERGAME_LOBBY = packet.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
 			NumberGameLeaveEvent evt = new NumberGameLeaveEvent();
 			evt.leaveLobby = sC_SUBS_LEAVE_NUMBERGAME_LOBBY;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(30, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(30, evt);
 		}
 	}
 
@@ -287,7 +287,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 14;
 			evt.nn = sC_SUBS_ADD_CHIPS;
 			this.CheckLogicSeq(sC_SUBS_ADD_CHIPS.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -301,7 +301,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 1;
 			evt.callIn = sC_SUBS_CALL_IN;
 			this.CheckLogicSeq(sC_SUBS_CALL_IN.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -314,7 +314,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonDeluxeEvent evt = new SuperDragonDeluxeEvent();
 			evt.subCmd = 8;
 			evt.leave = sC_SUBS_LEAVE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -326,7 +326,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_JACKPOT_BUY_FALSE sC_CMD_JACKPOT_BUY_FALSE = packet.Parse<ClientProto.SC_CMD_JACKPOT_BUY_FALSE>();
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(16, null);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(16, null);
 		}
 	}
 
@@ -340,7 +340,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 11;
 			evt.addChips = sC_SUBS_ADD_CHIPS;
 			this.CheckLogicSeq(sC_SUBS_ADD_CHIPS.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -353,7 +353,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsPartyEvent evt = new BirdsPartyEvent();
 			evt.subCmd = 8;
 			evt.leave = sC_SUBS_LEAVE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -366,7 +366,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Big2Event evt = new Big2Event();
 			evt.subCmd = 6;
 			evt.gameStatus = sC_SUBS_GAME_STATUS;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -380,7 +380,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 5;
 			evt.gameStart = sC_SUBS_GAME_START;
 			this.CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -395,7 +395,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 5;
 			evt.willStandup = sC_SUBS_WILL_STANDUP;
 			this.CheckLogicSeq(sC_SUBS_WILL_STANDUP.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -408,7 +408,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonEvent evt = new SuperDragonEvent();
 			evt.subCmd = 18;
 			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -425,7 +425,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 10;
 			evt.gameDealing = sc_SUBS_GAME_DEALING;
 			this.CheckLogicSeq(sc_SUBS_GAME_DEALING.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -439,7 +439,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 3;
 			evt.nf = sC_SUBS_NOTICE_BET;
 			this.CheckLogicSeq(sC_SUBS_NOTICE_BET.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -449,7 +449,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			CommandPacket evt = new CommandPacket();
 			evt.nc = 19;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -463,7 +463,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 2;
 			evt.sendBet = sC_SUBS_SEND_BET;
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -477,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			LotteryEvent evt = new LotteryEvent();
 			evt.subCmd = 1;
 			evt.sendBet = sC_SUBS_SEND_BET;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -495,7 +495,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			LotteryEvent evt = new LotteryEvent();
 			evt.subCmd = 14;
 			evt.refreshBalance = sC_SUBS_REFRESH_BALANCE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -510,7 +510,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 11;
 			evt.cancelAutoPlay = sC_SUBS_CANCEL_AUTOPLAY;
 			this.CheckLogicSeq(sC_SUBS_CANCEL_AUTOPLAY.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -524,7 +524,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.sendBet = sC_SUBS_SEND_BET;
 			this.CheckLogicSeq(sC_SUBS_SEND_BET.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -539,7 +539,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		{
 			UnityEngine.Debug.LogError("TIME:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
 			mn.bas(mn.sm);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(8, null);
 			ClientProto.SC_CMD_ROOM_ENTER sC_CMD_ROOM_ENTER = packet.Parse<ClientProto.SC_CMD_ROOM_ENTER>();
 			// The failure branch below closes sm and sn and shows errmsg in a tips page. The
 			// success branch walks two separate checks, each of which can stop the switch into the
@@ -550,10 +550,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// First check: if bgb rejects the game id, a load-error text is built and the
 				// method returns early. roomEnterBody and pendingGameId are left untouched on that
 				// path.
-				if (!RenteZo<GameManager>.GetInstance().HasGame(text))
+				if (!Singleton<GameManager>.GetInstance().HasGame(text))
 				{
 					mn.bas(mn.sn);
-					string text2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
+					string text2 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
 					text2 = text2.Replace("{GAMENAME}", mr.bee(text));
 					// {HC} in the localized text becomes a line break. {GAMENAME} is filled from
 					// GameNameLookup using the raw game id.
@@ -571,7 +571,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					}
 					else
 					{
-						RenteZo<LoginManager>.GetInstance().mBackLoginReason = text2;
+						Singleton<LoginManager>.GetInstance().mBackLoginReason = text2;
 						StateMachine.ChangeState("CStateLogin", false);
 					}
 					return;
@@ -580,7 +580,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// Second check: the game id must appear in the bfy array. string.CompareTo is
 				// culture-sensitive, so a match means current-culture equality, not ordinal
 				// equality. An empty array always takes the not-found branch.
-				string[] array = RenteZo<GameManager>.GetInstance().GameNames;
+				string[] array = Singleton<GameManager>.GetInstance().GameNames;
 				foreach (string text3 in array)
 				{
 					if (text3.CompareTo(sC_CMD_ROOM_ENTER.body.gameid) == 0)
@@ -597,7 +597,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					// PendingMessage.
 					this.pendingGameId = sC_CMD_ROOM_ENTER.body.gameid;
 					StateMachine.ChangeState("CStateHome", false);
-					RenteZo<LobbyManager>.GetInstance().PendingMessage(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(this.pendingGameId)));
+					Singleton<LobbyManager>.GetInstance().PendingMessage(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_STILL_AT_GAME).Replace("{GAMENAME}", mr.bee(this.pendingGameId)));
 				}
 				else
 				{
@@ -611,7 +611,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					if (StateMachine.GetCurrentStateName() == "CStateGame")
 					{
 						UnityEngine.Debug.LogError("reEnter:" + packet);
-						RenteZo<GlobalEventNotify>.GetInstance().Fire(14, default(EmptyEvent));
+						Singleton<GlobalEventNotify>.GetInstance().Fire(14, default(EmptyEvent));
 					}
 					else if (StateMachine.GetCurrentStateName() != "CStateLogin")
 					{
@@ -635,7 +635,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 						int num = 0;
 						if (int.TryParse(sC_CMD_ROOM_ENTER.body.errmsg, out num))
 						{
-							component.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)num), 1f);
+							component.SetContent(Singleton<LocManager>.GetInstance().GetText((LocKey)num), 1f);
 						}
 						else
 						{
@@ -698,7 +698,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Big2Proto.SC_SUBS_QUERY_ROOMLIST sC_SUBS_QUERY_ROOMLIST = JsonUtility.FromJson<Big2Proto.SC_SUBS_QUERY_ROOMLIST>(sC_CMD_GAME_MESSAGE.body.privatedata);
 			Big2RoomListEvent evt = new Big2RoomListEvent();
 			evt.roomList = sC_SUBS_QUERY_ROOMLIST;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(34, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(34, evt);
 		}
 	}
 
@@ -712,7 +712,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 7;
 			evt.gameStart = sC_SUBS_GAME_START;
 			this.CheckLogicSeq(sC_SUBS_GAME_START.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -750,15 +750,15 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// leaves the amount untouched, while the state handling below still runs.
 				if (sC_CMD_ROOM_BACKLOBBY.body.jetton > -999999999L)
 				{
-					RenteZo<LoginManager>.GetInstance().SetAllCoin(sC_CMD_ROOM_BACKLOBBY.body.jetton);
+					Singleton<LoginManager>.GetInstance().SetAllCoin(sC_CMD_ROOM_BACKLOBBY.body.jetton);
 				}
 				// The switch to CStateHome and the pending reason happen only from CStateGame. In
 				// any other state a successful back-lobby reply only updates jetton.
 				if (StateMachine.GetCurrentStateName() == "CStateGame")
 				{
 					StateMachine.ChangeState("CStateHome", false);
-					RenteZo<LobbyManager>.GetInstance().PendingMessage(GameManager.GetLocalizedText(sC_CMD_ROOM_BACKLOBBY.body.reason));
-					UnityEngine.Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+					Singleton<LobbyManager>.GetInstance().PendingMessage(GameManager.GetLocalizedText(sC_CMD_ROOM_BACKLOBBY.body.reason));
+					UnityEngine.Debug.LogError("backReason444:" + Singleton<LobbyManager>.GetInstance().GetBackReason() + ":");
 				}
 			}
 		}
@@ -773,7 +773,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent();
 			evt.subCmd = 16;
 			evt.betError = sC_SUBS_BET_ERROR;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -786,7 +786,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SicboEvent evt = new SicboEvent();
 			evt.subCmd = 15;
 			evt.historyDetail = sC_SUBS_QUERY_HISTORY_Detail;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -815,7 +815,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				{
 					evt.historyList.Add(sC_SUBS_QUERY_LOTTERY_HISTORY.betList[i]);
 				}
-				RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evt);
+				Singleton<GlobalEventNotify>.GetInstance().Fire(11, evt);
 			}
 		}
 	}
@@ -829,7 +829,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent();
 			evt.subCmd = 20;
 			evt.roomGameLog = sC_SUBS_QUERY_ROOM_GAME_LOG;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -842,7 +842,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent();
 			evt.subCmd = 19;
 			evt.jackpot = sC_SUBS_QUERY_JACKPOT;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -855,7 +855,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent();
 			evt.subCmd = 13;
 			evt.gambleSelect = sC_SUBS_GAMBLE_SELECT;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 
@@ -868,7 +868,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent();
 			evt.subCmd = 8;
 			evt.leave = sC_SUBS_LEAVE;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(9, evt);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(9, evt);
 		}
 	}
 }

@@ -8,7 +8,7 @@ using ClientProto;
 /// 接收消息类
 /// 收到消息后，调用GlobalEventNotify分发事件
 /// </summary>
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     public int SeatIndex
     {

@@ -5,7 +5,7 @@ using FenbeNex;
 
 //大厅游戏数据管理
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
     void OnDominoAddChips(NetPacket ev)
     {
@@ -21,7 +21,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnBandarQSendHandCard(NetPacket ev)
     {
@@ -38,7 +38,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnOglokSendBetConfirm(NetPacket ev)
     {
@@ -53,7 +53,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.betConfirm = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnSuperDragonDeluxeChangeBet(NetPacket ev)
     {
@@ -68,7 +68,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.changeBet = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void NotifyRoomStandUp(int chairId, ClientProto.SC_CMD_ROOM_STANDUP_body body)
@@ -76,7 +76,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var wd = new RoomStandUpEvent();
         wd.mv = chairId;
         wd.mw = body;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(13, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(13, wd);
     }
 
     void OnRouletteRowHistory3(NetPacket ev)
@@ -90,7 +90,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.rowHistory = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     
     void OnPoker7SendBet(NetPacket ev)
@@ -106,7 +106,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         CheckLogicSeq(evp.logicSeq);
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnAduQGameStatus(NetPacket ev)
     {
@@ -120,7 +120,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameStatus = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     //聊天内容
@@ -141,7 +141,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var transdata = ev.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
             var wd = new TransAllEvent();
             wd.transAll = transdata;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(23, wd);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(23, wd);
         }
     }
     void OnSuperDragonGameStart(NetPacket ev)
@@ -156,7 +156,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameStart = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnSuperDragonLeave(NetPacket ev)
@@ -171,7 +171,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.leave = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     public void SetRoomEnterBody(ClientProto.SC_CMD_ROOM_ENTER_body body)
@@ -198,7 +198,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             }
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(8, null);
     }
 
     void OnChangePassword(NetPacket ev)
@@ -227,7 +227,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameResult = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBig2SendHandCard(NetPacket ev)
@@ -245,7 +245,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBirdsPartyChangeBet(NetPacket ev)
@@ -260,7 +260,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.changeBet = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnTexasIsOnline(NetPacket ev)
@@ -290,7 +290,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.setAutoTimes = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnLormelixLeave(NetPacket ev)
@@ -305,7 +305,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.leave = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnEventNineteen(NetPacket ev)
@@ -314,7 +314,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
         var wd = new CommandPacket();
         wd.nc = 19;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnRouletteQueryHistory(NetPacket ev)
@@ -329,7 +329,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.queryHistory = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnRouletteRoomListQueried(NetPacket ev)
@@ -342,7 +342,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             var e = new RoomListEvent();
             e.roomList = evp;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(29, e);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(29, e);
         }
     }
 
@@ -371,7 +371,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.sendBet = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnDragons5SetAutoTimes(NetPacket ev)
@@ -386,7 +386,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.pk = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBirdsPartyRefreshBalance(NetPacket ev)
@@ -401,7 +401,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.refreshBalance = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnOglokGameDealing2(NetPacket ev)
@@ -417,7 +417,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameDealing = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnAduQAddChips2(NetPacket ev)
@@ -434,7 +434,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     public int GetCurrentChair()
@@ -461,7 +461,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnSicboSendBet2x(NetPacket ev)
     {
@@ -475,7 +475,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.sendBet2X = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnRoomStandUpResult(NetPacket ev)
@@ -494,7 +494,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             }
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(7, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(7, null);
     }
 
     void OnQueryRoomList(NetPacket ev)
@@ -505,7 +505,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_ROOMLIST>();
             var wd = new QueryRoomListEvent();
             wd.roomlist = tt;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(1, wd);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(1, wd);
         }
     }
 
@@ -564,7 +564,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameStart = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBirdsPartySmallGameStart2(NetPacket ev)
@@ -579,7 +579,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.smallGameStart = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBig2NoticeBet(NetPacket ev)
@@ -597,7 +597,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     public void RequestAutoSitDown(string gameid, int openPt, int playerCount, int isFast)
@@ -629,7 +629,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.stopBet = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnSicboRoomBackLobby(NetPacket ev)
     {
@@ -643,7 +643,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.backLobby = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnSakongAddChips(NetPacket ev)
@@ -661,7 +661,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnDaduGameStart(NetPacket ev)
@@ -679,7 +679,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnSuperDragonDeluxeLeave(NetPacket ev)
@@ -694,7 +694,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.leave = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnDragons5QueryRoomList(NetPacket ev)
@@ -708,7 +708,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
             var e = new Dragons5RoomListEvent();
             e.roomList = evp;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(37, e);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(37, e);
         }
     }
 
@@ -727,7 +727,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnSakongCompCards2(NetPacket ev)
@@ -745,7 +745,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
     void OnLormelixGameStart(NetPacket ev)
     {
@@ -759,7 +759,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.gameStart = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnBandarQCompCards(NetPacket ev)
@@ -776,7 +776,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         CheckLogicSeq(evp.logicSeq);
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     void OnNoOpEvent(NetPacket ev)
@@ -796,12 +796,12 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         wd.sendBet2X = evp;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(9, wd);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(9, wd);
     }
 
     static void OnSessionReset(MessageBoxResult result)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
         mn.bas(mn.bau());
     }
 
@@ -814,7 +814,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         var evp = tt.body;
 
         //通知消息
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(26, evp);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(26, evp);
     }
 
     void OnQueryGameHistory(NetPacket ev)
@@ -832,7 +832,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     evp.gameHistory.Add(tt.body.hisList[i]);
                 }
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, evp);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(11, evp);
             }
         }
     }
@@ -860,7 +860,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 ClientProto.AccountBaseInfo accData = LoginManager.GetInstance().GetAccountBaseInfo();
                 accData.name = tt.body.nickName;
 
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(3, null);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(3, null);
             }
             else
             {
@@ -871,7 +871,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     var nameBox = go.GetComponent<UITipsPage>();
                     if (nameBox != null)
                     {
-                        nameBox.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
+                        nameBox.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NICKNAME_ALREADY_EXIST), 1f);
                     }
                 }
             }

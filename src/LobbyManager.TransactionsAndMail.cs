@@ -16,7 +16,7 @@ using SAKONGProto;
 using SuperDragonDeluxeProto;
 using SICBOProto;
 using Big2Proto;
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
 
 	/// <summary>
@@ -43,7 +43,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		leaveEvent.nc = 14;
 		leaveEvent.ot = null;
 
-		RenteZo<GlobalEventNotify>.GetInstance().Fire (9, leaveEvent );
+		Singleton<GlobalEventNotify>.GetInstance().Fire (9, leaveEvent );
 	}
 
 	/// <summary>
@@ -57,7 +57,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			TransAllEvent winLoseEvent = new TransAllEvent();
 			winLoseEvent.transWinLose =msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (22, winLoseEvent );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (22, winLoseEvent );
 		}
 	}
 
@@ -71,7 +71,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankRuleEvent ruleEvent = new BankRuleEvent ();
 			ruleEvent.rule = msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (28, ruleEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Fire (28, ruleEvent);
 		}
 	}
 	#region 修改密码
@@ -175,7 +175,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 		roomEnterBody.memberlist=  ls.ToArray ();
 
 		// The event carries null; the updated list lives only in roomEnterBody.memberlist.
-		RenteZo<GlobalEventNotify>.GetInstance().Fire(6, null );
+		Singleton<GlobalEventNotify>.GetInstance().Fire(6, null );
 	}
 	void OnGameHistoryReceived(NetPacket mcb)
 	{
@@ -197,7 +197,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					evv.gameHistory.Add (msg.body.hisList [i]);
 				}
 
-				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
+				Singleton<GlobalEventNotify>.GetInstance().Fire (11, evv );
 			
 			}
 		}
@@ -220,7 +220,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					evv.gameHistory.Add (msg.body.hisList [i]);
 				}
 
-				RenteZo<GlobalEventNotify>.GetInstance().Fire (11, evv );
+				Singleton<GlobalEventNotify>.GetInstance().Fire (11, evv );
 
 			}
 		}
@@ -239,7 +239,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RoomListEvent m_msg = new RoomListEvent () ;
 			m_msg.roomList = ssq;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (29, m_msg );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (29, m_msg );
 		}
 	}
 
@@ -279,7 +279,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 				// value replaces it, including zero or a small negative. For example, -5 is set,
 				// but -999999999 is not.
 				if (msg.body.jetton > -999999999) {
-					RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.body.jetton);
+					Singleton<LoginManager>.GetInstance().SetAllCoin(msg.body.jetton);
 				
 				}
 
@@ -290,10 +290,10 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 					StateMachine.ChangeState ("CStateHome",false);
 					// The reason is queued rather than shown here, after ChangeState has been
 					// requested.
-					RenteZo<LobbyManager>.GetInstance().PendingMessage( GameManager.GetLocalizedText(msg.body.reason));
+					Singleton<LobbyManager>.GetInstance().PendingMessage( GameManager.GetLocalizedText(msg.body.reason));
 
 
-					UnityEngine.Debug.LogError ("backReason444:"+RenteZo<LobbyManager>.GetInstance().GetBackReason()+":");
+					UnityEngine.Debug.LogError ("backReason444:"+Singleton<LobbyManager>.GetInstance().GetBackReason()+":");
 				}
 			}
 		}
@@ -309,7 +309,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 
 			// The bank name length reply is delivered on event 20, so listeners for that
 			// event receive this message.
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (20, lengthEvent );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (20, lengthEvent );
 		}
 	}
 
@@ -321,7 +321,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BankDepositEvent m_msg = new BankDepositEvent () ;
 			m_msg.withdraw = msg;
 
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (21, m_msg );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (21, m_msg );
 		}
 	}
 
@@ -343,7 +343,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// SuperDragon, SuperDragonDeluxe, Sicbo, BirdsParty and Roulette handlers and
 			// OnBig2GameStatus never call it.
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -356,7 +356,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -369,7 +369,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -384,7 +384,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 11;
 			evt.addChips = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -397,7 +397,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -412,7 +412,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -425,7 +425,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -438,7 +438,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 9;
 			evt.stopBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -451,7 +451,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -465,7 +465,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -477,7 +477,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.subCmd = 10;
 			evt.gameDealing = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -489,7 +489,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.subCmd = 4;
 			evt.betClear = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -501,7 +501,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.subCmd = 9;
 			evt.stopBet = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -513,7 +513,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.subCmd = 5;
 			evt.sameGame = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -525,7 +525,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			JokerPokerEvent evt = new JokerPokerEvent ();
 			evt.subCmd = 19;
 			evt.jackpot = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -539,7 +539,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.gameStart = ssq;
 			// logicSeq is read through evt.gameStart, which is the same object as ssq.
 			CheckLogicSeq (evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -551,7 +551,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			// The payload is never parsed and the event carries only type 14. Nothing fires when
 			// the packet is null.
 			evt.subCmd = 14;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -563,7 +563,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			CommandPacket evt = new CommandPacket ();
 			evt.nc = 10;
 			evt.ph = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -576,7 +576,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 7;
 			evt.gameStart = ssq;
 			CheckLogicSeq (evt.gameStart.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -589,7 +589,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 1;
 			evt.sendHandCard = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -602,7 +602,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -616,7 +616,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -629,7 +629,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.willSameGame = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -642,7 +642,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 4;
 			evt.willLobby = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -656,7 +656,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 5;
 			evt.willStandup = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -669,7 +669,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 10;
 			evt.gameDealing = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -681,7 +681,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonEvent evt = new SuperDragonEvent ();
 			evt.subCmd = 19;
 			evt.holdReel = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -693,7 +693,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonEvent evt = new SuperDragonEvent ();
 			evt.subCmd = 15;
 			evt.setAutoTimes = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -705,7 +705,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SuperDragonDeluxeEvent evt = new SuperDragonDeluxeEvent ();
 			evt.subCmd = 18;
 			evt.refreshBalance = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -718,7 +718,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.nc = 4;
 			evt.ng = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -730,7 +730,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			SicboEvent evt = new SicboEvent ();
 			evt.subCmd = 1;
 			evt.sendBet = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -742,7 +742,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			BirdsPartyEvent evt = new BirdsPartyEvent ();
 			evt.subCmd = 2;
 			evt.smallGameStart = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -754,7 +754,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			Big2Event evt = new Big2Event ();
 			evt.subCmd = 6;
 			evt.gameStatus = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -767,7 +767,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			evt.subCmd = 3;
 			evt.sendBet = ssq;
 			CheckLogicSeq (ssq.logicSeq);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -779,7 +779,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.subCmd = 14;
 			evt.rowHistory = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -791,7 +791,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.subCmd = 7;
 			evt.gameResult = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -803,7 +803,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			OglokEvent evt = new OglokEvent ();
 			evt.subCmd = 15;
 			evt.historyDetail = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 
@@ -815,7 +815,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
 			RouletteEvent evt = new RouletteEvent ();
 			evt.subCmd = 12;
 			evt.backLobby = ssq;
-			RenteZo<GlobalEventNotify>.GetInstance().Fire (9, evt );
+			Singleton<GlobalEventNotify>.GetInstance().Fire (9, evt );
 		}
 	}
 }

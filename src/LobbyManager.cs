@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using ClientProto;
 
-public partial class LobbyManager : RenteZo<LobbyManager>
+public partial class LobbyManager : Singleton<LobbyManager>
 {
 
     /// <summary>
@@ -73,7 +73,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST sqRlist = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             var obj = new RoomListEventArgs { roomList = sqRlist };
             // Room lists for this game go out on event 40, not on the shared per-game event 9.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(40, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(40, obj);
         }
     }
     private void OnPoker7RoomList2(NetPacket p)
@@ -86,7 +86,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var obj = new Poker7RoomListEvent { roomList = sl };
             // Poker7 room lists use their own event 24, separate from the SuperDragonDeluxe
             // channel.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(24, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(24, obj);
         }
     }
     private void OnSakongSendHandCard(NetPacket p)
@@ -101,7 +101,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             CheckLogicSeq(jsonObj.logicSeq);
             // Event 9 is shared by every game's message. Listeners tell the messages apart by the
             // event type and its what field.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnQueryTransAll(NetPacket p)
@@ -110,7 +110,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             ClientProto.SC_CMD_QUERY_TRANS_ALL body = p.Parse<ClientProto.SC_CMD_QUERY_TRANS_ALL>();
             var obj = new TransAllEvent { transAll = body };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(22, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(22, obj);
         }
     }
 
@@ -131,37 +131,37 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 // Game 17 uses CommandPacket with what 17, while game 18 below uses what 19.
                 // Listeners depend on these exact values.
                 var obj = new CommandPacket() { nc = 17, pl = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "18")
             {
                 CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 var obj = new CashCoveEvent() { subCmd = 19, historyDetail = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "19")
             {
                 SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 var obj = new SuperDragonEvent() { subCmd = 17, historyDetail = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "20")
             {
                 SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 var obj = new SuperDragonDeluxeEvent() { subCmd = 17, historyDetail = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "21")
             {
                 BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 var obj = new BirdsPartyEvent() { subCmd = 17, historyDetail = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "25")
             {
                 LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL clsData = JsonUtility.FromJson<LormelixProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
                 var obj = new LormelixEvent() { subCmd = 17,  historyDetail = clsData };
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
             }
             else if (msg.body.gameId == "30")
             {
@@ -182,7 +182,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             var obj = new OglokEvent { subCmd = 1, sendBet = ossb };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnJokerPokerGambleSelectStart(NetPacket p)
@@ -192,7 +192,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(msg.body.privatedata);
             var obj = new JokerPokerEvent() { subCmd = 12, gambleSelectStart = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     /// <summary>
@@ -234,7 +234,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_BET_ERROR ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_BET_ERROR>(msg.body.privatedata);
             var obj = new OglokEvent { subCmd = 16, betError = ossb };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     /// <summary>
@@ -249,7 +249,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
             var obj = new AduQEvent() { subCmd = 5, willStandup = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     /// <summary>
@@ -262,7 +262,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_GAME_RESULET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
             var obj = new OglokEvent { subCmd = 7, gameResult = ossb };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnTexasSendHandCard(NetPacket p)
@@ -273,7 +273,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             var obj = new TexasEvent() { nc = 1, nd = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -383,7 +383,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         }
         // Event 8 fires after every sit-down reply, including a null packet and a failed result.
         // Listeners must not assume success.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(8, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(8, null);
     }
 
     private void OnDaduGameStart2(NetPacket p)
@@ -395,7 +395,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var obj = new DaduEvent() { subCmd = 7, gameStart = jsonObj };
             // Reads logicSeq through obj.startADU, the same object as jsonObj.
             CheckLogicSeq(obj.gameStart.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -410,7 +410,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(msg.body.privatedata);
             var obj = new Poker7Event() { subCmd = 1, callIn = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -421,7 +421,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_UPDATE_PRESELECTION>(msg.body.privatedata);
             var obj = new DominoEvent() { nc = 10 , nl = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -444,7 +444,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_SHOW_LAST_CARD>(msg.body.privatedata);
             print("--------get from message last card------------");
             var obj = new DominoEvent() { nc = 16, no = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnDragons5GambleSelect(NetPacket p)
@@ -454,7 +454,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAMBLE_SELECT>(msg.body.privatedata);
             var obj = new CommandPacket() { nc = 13, pj = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnDragons5GameStartJackpot(NetPacket p)
@@ -464,7 +464,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Dragons5Proto.SC_SUBS_GAME_START_JACKPOT obj = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_GAME_START_JACKPOT>(msg.body.privatedata);
             var objBroast = new CommandPacket { nc = 4, pe = obj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
         }
     }
 
@@ -488,7 +488,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_GAME_STOP_BET obj = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
             var objBroast = new RouletteEvent { subCmd = 9, stopBet = obj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, objBroast);
         }
     }
     public void RequestTransAll(int page)
@@ -539,7 +539,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY robj = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
             var obj = new OglokEvent { subCmd = 14, rowHistory = robj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnGameHistory(NetPacket p)
@@ -560,7 +560,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                     lh.gameHistory.Add(msg.body.hisList[i]);
                 }
                 // History lists are published on event 11, separate from the per-game event 9.
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, lh);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(11, lh);
             }
         }
     }
@@ -580,7 +580,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     lh.gameHistory.Add(msg.body.hisList[i]);
                 }
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, lh);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(11, lh);
             }
         }
     }
@@ -593,7 +593,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_ADD_CHIPS>(msg.body.privatedata);
             var obj = new AduQEvent() { subCmd = 11, addChips = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnJokerPokerGmMessage(NetPacket p)
@@ -603,7 +603,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(msg.body.privatedata);
             var obj = new JokerPokerEvent() { subCmd = 16, gmMessage = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -615,7 +615,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<DrariTia.SC_SUBS_WILL_LOBBY>(msg.body.privatedata);
             var obj = new AduQEvent() { subCmd = 4, willLobby = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnJackpotBuyFalse(NetPacket p)
@@ -624,7 +624,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             p.Parse<ClientProto.SC_CMD_JACKPOT_BUY_FALSE>();
             // Event 16 carries a null payload. Listeners learn only that the purchase was refused.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(16, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(16, null);
         }
     }
     private void OnIsOnlineQuery(NetPacket p)
@@ -659,7 +659,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET kssb = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(msg.body.privatedata);
             var obj = new SuperDragonEvent { subCmd = 10, changeBet = kssb };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     /// <summary>
@@ -672,7 +672,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             OGLOKProto.SC_SUBS_SEND_BET ossb = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             var obj = new OglokEvent { subCmd = 1, sendBet = ossb };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -691,7 +691,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     lh.gameHistory.Add(msg.body.hisList[i]);
                 }
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, lh);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(11, lh);
             }
         }
     }
@@ -704,7 +704,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(msg.body.privatedata);
             var obj = new TexasEvent() { nc = 8, nj = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnGameHistoryRecords(NetPacket p)
@@ -722,7 +722,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
                 {
                     lh.gameHistory.Add(msg.body.hisList[i]);
                 }
-                RenteZo<GlobalEventNotify>.GetInstance().Fire(11, lh);
+                Singleton<GlobalEventNotify>.GetInstance().Fire(11, lh);
             }
         }
     }
@@ -736,7 +736,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<DominoProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             var obj = new DominoEvent() { nc = 1, nd = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnPoker7SendHandCard(NetPacket p)
@@ -747,7 +747,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             var obj = new Poker7Event() { subCmd = 6, sendHandCard = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnRouletteDealing(NetPacket p)
@@ -757,7 +757,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var msg = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var jsonObj = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
             var obj = new RouletteEvent() { subCmd = 10, dealing = jsonObj };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
     private void OnBig2WillStandup(NetPacket p)
@@ -769,7 +769,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
             var jsonObj = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
             var obj = new Big2Event() { subCmd = 8, willStandup = jsonObj };
             CheckLogicSeq(jsonObj.logicSeq);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 
@@ -808,7 +808,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         p = new SitDownEvent();
         p.resultCode = chair;
         p.sitDownBody = body;
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(12, p);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(12, p);
     }
 
     private void OnGameSignal(NetPacket p)
@@ -817,7 +817,7 @@ public partial class LobbyManager : RenteZo<LobbyManager>
         {
             // No payload is read from the packet. Listeners receive only what 18 on event 9.
             var obj = new CashCoveEvent() { subCmd = 18 };
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(9, obj);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(9, obj);
         }
     }
 }

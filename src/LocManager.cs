@@ -8,7 +8,7 @@ using UnityEngine;
 /// them. Text lookups pick a column by the language currently chosen in the dropdown. Sound lookups
 /// index a table by enum value.
 /// </summary>
-public class LocManager : RenteZo<LocManager>
+public class LocManager : Singleton<LocManager>
 {
     private Dictionary<LocKey, LocalizationItem> m_LocalizationDic = new Dictionary<LocKey, LocalizationItem>();
 
@@ -78,119 +78,119 @@ public class LocManager : RenteZo<LocManager>
     {
         // The Localization table is loaded here, but it is read back only at the end of Init, into
         // m_LocalizationDic.
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Localization, FenbeNex.LocalizationItem>("Localization", false, false);
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language, FenbeNex.LanguageItem>("language", false, false);
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Localization, FenbeNex.LocalizationItem>("Localization", false, false);
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language, FenbeNex.LanguageItem>("language", false, false);
         // Each GetList call follows the Load of the same item type. The pair order matters because
         // GetList is keyed by item type, not by file name.
-        this.m_GeneralLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.LanguageItem>();
+        this.m_GeneralLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.LanguageItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Domino, FenbeNex.Language_DominoItem>("language_domino", false, false);
-        this.m_DominoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_DominoItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.DominoSound, FenbeNex.DominoSoundItem>("Domino99Sound", false, false);
-        this.m_DominoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.DominoSoundItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_Domino, FenbeNex.Language_DominoItem>("language_domino", false, false);
+        this.m_DominoLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_DominoItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.DominoSound, FenbeNex.DominoSoundItem>("Domino99Sound", false, false);
+        this.m_DominoSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.DominoSoundItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_7Poker, FenbeNex.Language_7PokerItem>("language_7poker", false, false);
-        this.m_7PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_7PokerItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SevenPoker, FenbeNex.Sound_SevenPokerItem>("7pokerSound", false, false);
-        this.m_7PokerSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SevenPokerItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_7Poker, FenbeNex.Language_7PokerItem>("language_7poker", false, false);
+        this.m_7PokerLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_7PokerItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_SevenPoker, FenbeNex.Sound_SevenPokerItem>("7pokerSound", false, false);
+        this.m_7PokerSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_SevenPokerItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_CasinoRoulette, FenbeNex.Language_CasinoRouletteItem>("Language_casinoroulette", false, false);
-        this.m_CasinoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_CasinoRouletteItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_Roulette, FenbeNex.Sound_RouletteItem>("RouletteSound", false, false);
-        this.m_RouletteSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_RouletteItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_CasinoRoulette, FenbeNex.Language_CasinoRouletteItem>("Language_casinoroulette", false, false);
+        this.m_CasinoLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_CasinoRouletteItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_Roulette, FenbeNex.Sound_RouletteItem>("RouletteSound", false, false);
+        this.m_RouletteSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_RouletteItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_OGLOK, FenbeNex.Language_OGLOKItem>("Language_oglok", false, false);
-        this.m_OGLOKLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_OGLOKItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_OGLOK, FenbeNex.Sound_OGLOKItem>("OGLOKSound", false, false);
-        this.m_OGLOKSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_OGLOKItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_OGLOK, FenbeNex.Language_OGLOKItem>("Language_oglok", false, false);
+        this.m_OGLOKLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_OGLOKItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_OGLOK, FenbeNex.Sound_OGLOKItem>("OGLOKSound", false, false);
+        this.m_OGLOKSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_OGLOKItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SICBO, FenbeNex.Language_SICBOItem>("Language_sicbo", false, false);
-        this.m_SICBOLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SICBOItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SICBO, FenbeNex.Sound_SICBOItem>("SICBOSound", false, false);
-        this.m_SICBOSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SICBOItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_SICBO, FenbeNex.Language_SICBOItem>("Language_sicbo", false, false);
+        this.m_SICBOLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_SICBOItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_SICBO, FenbeNex.Sound_SICBOItem>("SICBOSound", false, false);
+        this.m_SICBOSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_SICBOItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderDaDu, FenbeNex.Language_BanderDaDuItem>("Language_BanderDaDu", false, false);
-        this.m_BanderDaDuLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderDaDuItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderDaDu, FenbeNex.Sound_BanderDaDuItem>("BanderDaDuSound", false, false);
-        this.m_BanderDaDuSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderDaDuItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_BanderDaDu, FenbeNex.Language_BanderDaDuItem>("Language_BanderDaDu", false, false);
+        this.m_BanderDaDuLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderDaDuItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderDaDu, FenbeNex.Sound_BanderDaDuItem>("BanderDaDuSound", false, false);
+        this.m_BanderDaDuSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderDaDuItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderQ, FenbeNex.Language_BanderQItem>("Language_BanderQ", false, false);
-        this.m_BanderQLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderQItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderQ, FenbeNex.Sound_BanderQItem>("BanderQSound", false, false);
-        this.m_BanderQSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderQItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_BanderQ, FenbeNex.Language_BanderQItem>("Language_BanderQ", false, false);
+        this.m_BanderQLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderQItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderQ, FenbeNex.Sound_BanderQItem>("BanderQSound", false, false);
+        this.m_BanderQSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderQItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_VelviRo, FenbeNex.Language_VelviRoItem>("Language_VelviRo", false, false);
-        this.m_VelviRoLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_VelviRoItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_VelviRo, FenbeNex.Sound_VelviRoItem>("VelviRoSound", false, false);
-        this.m_VelviRoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_VelviRoItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_VelviRo, FenbeNex.Language_VelviRoItem>("Language_VelviRo", false, false);
+        this.m_VelviRoLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_VelviRoItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_VelviRo, FenbeNex.Sound_VelviRoItem>("VelviRoSound", false, false);
+        this.m_VelviRoSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_VelviRoItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BanderSK, FenbeNex.Language_BanderSKItem>("Language_BanderSK", false, false);
-        this.m_BanderSKLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderSKItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderSK, FenbeNex.Sound_BanderSKItem>("BanderSKSound", false, false);
-        this.m_BanderSKSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderSKItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_BanderSK, FenbeNex.Language_BanderSKItem>("Language_BanderSK", false, false);
+        this.m_BanderSKLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_BanderSKItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_BanderSK, FenbeNex.Sound_BanderSKItem>("BanderSKSound", false, false);
+        this.m_BanderSKSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_BanderSKItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Big2, FenbeNex.Language_Big2Item>("Language_Big2", false, false);
-        this.m_Big2LanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_Big2Item>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BigTwo, FenbeNex.Sound_BigTwoItem>("BigTwoSound", false, false);
-        this.m_BigTwoSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BigTwoItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_Big2, FenbeNex.Language_Big2Item>("Language_Big2", false, false);
+        this.m_Big2LanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_Big2Item>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_BigTwo, FenbeNex.Sound_BigTwoItem>("BigTwoSound", false, false);
+        this.m_BigTwoSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_BigTwoItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_Symbol, FenbeNex.Dragon_SymbolItem>("DragonSymbols", false, false);
-        this.m_DragonSymbolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbability, FenbeNex.Dragon_ReelProbabilityItem>("DragonReelProbability", false, false);
-        this.m_DragonReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPool, FenbeNex.Dragon_SymbolPoolItem>("DragonSymbolPool", false, false);
-        this.m_DragonSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragon, FenbeNex.Sound_FiveDragonItem>("5DragonSound", false, false);
-        this.m_DragonSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGON, FenbeNex.Language_FIVEDRAGONItem>("Language_fivedragon", false, false);
-        this.m_DragonLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_Symbol, FenbeNex.Dragon_SymbolItem>("DragonSymbols", false, false);
+        this.m_DragonSymbolItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_ReelProbability, FenbeNex.Dragon_ReelProbabilityItem>("DragonReelProbability", false, false);
+        this.m_DragonReelProbabilityItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_ReelProbabilityItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Dragon_SymbolPool, FenbeNex.Dragon_SymbolPoolItem>("DragonSymbolPool", false, false);
+        this.m_DragonSymbolPoolItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Dragon_SymbolPoolItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_FiveDragon, FenbeNex.Sound_FiveDragonItem>("5DragonSound", false, false);
+        this.m_DragonSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_FiveDragonItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_FIVEDRAGON, FenbeNex.Language_FIVEDRAGONItem>("Language_fivedragon", false, false);
+        this.m_DragonLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_FIVEDRAGONItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Cashcove_Symbol, FenbeNex.Cashcove_SymbolItem>("CashCoveSymbols", false, false);
-        this.m_CashcoveSymbolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Cashcove_SymbolItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.CashCove_ReelProbability, FenbeNex.CashCove_ReelProbabilityItem>("CashCoveReelProbability", false, false);
-        this.m_CashcoveReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.CashCove_ReelProbabilityItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.CashCove_SymbolPool, FenbeNex.CashCove_SymbolPoolItem>("CashCoveSymbolPool", false, false);
-        this.m_CashcoveSymbolPoolItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.CashCove_SymbolPoolItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_CASHCOVE, FenbeNex.Language_CASHCOVEItem>("Language_cashcove", false, false);
-        this.m_CashcoveLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_CASHCOVEItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_CashCove, FenbeNex.Sound_CashCoveItem>("CashCoveSound", false, false);
-        this.m_CashcoveSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_CashCoveItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Cashcove_Symbol, FenbeNex.Cashcove_SymbolItem>("CashCoveSymbols", false, false);
+        this.m_CashcoveSymbolItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Cashcove_SymbolItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.CashCove_ReelProbability, FenbeNex.CashCove_ReelProbabilityItem>("CashCoveReelProbability", false, false);
+        this.m_CashcoveReelProbabilityItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.CashCove_ReelProbabilityItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.CashCove_SymbolPool, FenbeNex.CashCove_SymbolPoolItem>("CashCoveSymbolPool", false, false);
+        this.m_CashcoveSymbolPoolItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.CashCove_SymbolPoolItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_CASHCOVE, FenbeNex.Language_CASHCOVEItem>("Language_cashcove", false, false);
+        this.m_CashcoveLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_CASHCOVEItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_CashCove, FenbeNex.Sound_CashCoveItem>("CashCoveSound", false, false);
+        this.m_CashcoveSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_CashCoveItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SDDELUXE, FenbeNex.Language_SDDELUXEItem>("Language_sddeluxe", false, false);
-        this.m_SDDeluxeLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SDDELUXEItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SDDeluxe, FenbeNex.Sound_SDDeluxeItem>("SDDeluxeSound", false, false);
-        this.m_SDDeluxeSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SDDeluxeItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_SDDELUXE, FenbeNex.Language_SDDELUXEItem>("Language_sddeluxe", false, false);
+        this.m_SDDeluxeLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_SDDELUXEItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_SDDeluxe, FenbeNex.Sound_SDDeluxeItem>("SDDeluxeSound", false, false);
+        this.m_SDDeluxeSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_SDDeluxeItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_SUPERDRAGON, FenbeNex.Language_SUPERDRAGONItem>("Language_superdragon", false, false);
-        this.m_SuperDragonLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_SUPERDRAGONItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_SUPERDRAGON, FenbeNex.Language_SUPERDRAGONItem>("Language_superdragon", false, false);
+        this.m_SuperDragonLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_SUPERDRAGONItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_SuperDragon, FenbeNex.Sound_SuperDragonItem>("SuperDragonSound", false, false);
-        this.m_SuperDragonSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_SuperDragonItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_SuperDragon, FenbeNex.Sound_SuperDragonItem>("SuperDragonSound", false, false);
+        this.m_SuperDragonSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_SuperDragonItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_BirdsParty, FenbeNex.Sound_BirdsPartyItem>("BirdsPartySound", false, false);
-        this.m_BirdsPartySoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_BirdsPartyItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_BirdsParty, FenbeNex.Sound_BirdsPartyItem>("BirdsPartySound", false, false);
+        this.m_BirdsPartySoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_BirdsPartyItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_BirdsParty, FenbeNex.Language_BirdsPartyItem>("Language_birdsparty", false, false);
-        this.m_BirdsPartyLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_BirdsPartyItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_BirdsParty, FenbeNex.Language_BirdsPartyItem>("Language_birdsparty", false, false);
+        this.m_BirdsPartyLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_BirdsPartyItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_FivePoker, FenbeNex.Sound_FivePokerItem>("5pokerSound", false, false);
-        this.m_5PokerSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_FivePokerItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_5Poker, FenbeNex.Language_5PokerItem>("Language_5Poker", false, false);
-        this.m_5PokerLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_5PokerItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_FivePoker, FenbeNex.Sound_FivePokerItem>("5pokerSound", false, false);
+        this.m_5PokerSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_FivePokerItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_5Poker, FenbeNex.Language_5PokerItem>("Language_5Poker", false, false);
+        this.m_5PokerLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_5PokerItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Language_Lottery, FenbeNex.Language_LotteryItem>("Language_Lottery", false, false);
-        this.m_LotteryLanguageItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Language_LotteryItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_Lottery, FenbeNex.Sound_LotteryItem>("LotterySound", false, false);
-        this.m_LotterySoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_LotteryItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Language_Lottery, FenbeNex.Language_LotteryItem>("Language_Lottery", false, false);
+        this.m_LotteryLanguageItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Language_LotteryItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_Lottery, FenbeNex.Sound_LotteryItem>("LotterySound", false, false);
+        this.m_LotterySoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_LotteryItem>();
 
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.LormelixGems_ReelProbability, FenbeNex.LormelixGems_ReelProbabilityItem>("LormelixGemsProbability", false, false);
-        this.m_LormelixGemsReelProbabilityItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.LormelixGems_ReelProbabilityItem>();
-        RenteZo<GameRes>.GetInstance().Load<FenbeNex.Sound_LormelixGems, FenbeNex.Sound_LormelixGemsItem>("LormelixGemsSound", false, false);
-        this.m_LormelixGemsSoundItem = RenteZo<GameRes>.GetInstance().GetList<FenbeNex.Sound_LormelixGemsItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.LormelixGems_ReelProbability, FenbeNex.LormelixGems_ReelProbabilityItem>("LormelixGemsProbability", false, false);
+        this.m_LormelixGemsReelProbabilityItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.LormelixGems_ReelProbabilityItem>();
+        Singleton<GameRes>.GetInstance().Load<FenbeNex.Sound_LormelixGems, FenbeNex.Sound_LormelixGemsItem>("LormelixGemsSound", false, false);
+        this.m_LormelixGemsSoundItem = Singleton<GameRes>.GetInstance().GetList<FenbeNex.Sound_LormelixGemsItem>();
 
         // Fills the dictionary from the Localization rows. A row's mID is cast straight to
         // LocKey, so the mID values must match the enum values.
-        var _tmpLanguageList = RenteZo<GameRes>.GetInstance().GetList<LocalizationItem>();
+        var _tmpLanguageList = Singleton<GameRes>.GetInstance().GetList<LocalizationItem>();
         if (_tmpLanguageList != null)
         {
             for (int i = 0; i < _tmpLanguageList.Count; i++)

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using System.Security.Cryptography.X509Certificates;
 using ClientProto;
 
-public sealed class LoginManager : RenteZo<LoginManager>
+public sealed class LoginManager : Singleton<LoginManager>
 {
     #region  一键登录
     public string mBackLoginReason = string.Empty;
@@ -424,7 +424,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     public void ReqLogin(string username, string password, bool isLoginTwice = false)
     {
         Debug.LogError("APPiD:" + Application.identifier);
-        RenteZo<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
+        Singleton<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
         mn.bax(mn.sn, false);
 
@@ -457,11 +457,11 @@ public sealed class LoginManager : RenteZo<LoginManager>
     {
         mn.bax(mn.sn, false);
 
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
 
         StateMachine.ChangeState("CStateHome", false);
 
-        RenteZo<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
+        Singleton<LoginManager>.GetInstance().QueryCurrentFixRoom("4");
     }
     #endregion
 
@@ -532,7 +532,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
                 var tipsPage = go.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_SUCCESS), 1f);
+                    tipsPage.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_SUCCESS), 1f);
                 }
             }
 
@@ -570,7 +570,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
         string gameid = body.body.gameid;
         string roomid = body.body.roomid;
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(gameid, roomid, -1L);
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(gameid, roomid, -1L);
     }
 
     private void _OnServerListRes(NetPacket pack)
@@ -670,13 +670,13 @@ public sealed class LoginManager : RenteZo<LoginManager>
 
                 if (!MbIsShowRecharge())
                 {
-                    if (RenteZo<LobbyManager>.GetInstance().GetCurrentGameId() != null)
+                    if (Singleton<LobbyManager>.GetInstance().GetCurrentGameId() != null)
                     {
                         StateMachine.ChangeState("CStateGame", false);
                     }
                     else
                     {
-                        RenteZo<LoginManager>.GetInstance().EnterLobby();
+                        Singleton<LoginManager>.GetInstance().EnterLobby();
                     }
                 }
                 else
@@ -684,19 +684,19 @@ public sealed class LoginManager : RenteZo<LoginManager>
                     if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID &&
                     Application.platform != RuntimePlatform.WindowsPlayer)
                     {
-                        if (RenteZo<LobbyManager>.GetInstance().GetCurrentGameId() != null)
+                        if (Singleton<LobbyManager>.GetInstance().GetCurrentGameId() != null)
                         {
                             StateMachine.ChangeState("CStateGame", false);
                         }
                         else
                         {
-                            RenteZo<LoginManager>.GetInstance().EnterLobby();
+                            Singleton<LoginManager>.GetInstance().EnterLobby();
                         }
 
                     }
                     else if (IsShowRechargeAuto || IsSkin12_1() || IsSkin11_1() || IsSkin5_1() || IsSkin6_1() || IsSkin15_1() || IsSkin16_1())
                     {
-                         RenteZo<LoginManager>.GetInstance().EnterLobby();
+                         Singleton<LoginManager>.GetInstance().EnterLobby();
                     }
                     else
                     {
@@ -728,7 +728,7 @@ public sealed class LoginManager : RenteZo<LoginManager>
     /// </summary>
     public void ReqGetUrlAD()
     {
-        RenteZo<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
+        Singleton<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
         mn.bax(mn.sn, false);
 
@@ -805,8 +805,8 @@ public sealed class LoginManager : RenteZo<LoginManager>
                             Debug.LogError("loginRes.body.updateUrl:" + loginRes.body.updateUrl);
                             updateUrl = loginRes.body.updateUrl;
                             messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
+                                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
                                 new OnSelected(_OnLoginRED));
                         }
                         else

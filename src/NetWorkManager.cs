@@ -135,7 +135,7 @@ public static partial class NetWorkManager
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    component.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+                    component.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
                 }
             }
         }
@@ -195,7 +195,7 @@ public static partial class NetWorkManager
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
                 if (component != null)
                 {
-                    component.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
+                    component.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOGINPAGE_CONNECT_ERROR), 1f);
                 }
             }
         }
@@ -208,8 +208,8 @@ public static partial class NetWorkManager
         cs_CMD_RECONNECT_LOGIN.cmd = 52;
         cs_CMD_RECONNECT_LOGIN.body = new CS_CMD_RECONNECT_LOGIN_body();
         cs_CMD_RECONNECT_LOGIN.body.gameid = "4";
-        cs_CMD_RECONNECT_LOGIN.body.playerId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
-        cs_CMD_RECONNECT_LOGIN.body.token = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().token;
+        cs_CMD_RECONNECT_LOGIN.body.playerId = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        cs_CMD_RECONNECT_LOGIN.body.token = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().token;
         string text = JsonUtility.ToJson(cs_CMD_RECONNECT_LOGIN);
         // Setting this flag makes OnUpdate hold off retries and heartbeats until
         // ClearReconnectLoginWait is called or the three second deadline passes.
@@ -361,7 +361,7 @@ public static partial class NetWorkManager
                         if (StateMachine.GetCurrentStateName() != "CStateLogin")
                         {
                             mn.bas(mn.sm);
-                            RenteZo<LoginManager>.GetInstance().mBackLoginReason = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
+                            Singleton<LoginManager>.GetInstance().mBackLoginReason = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
                             StateMachine.ChangeState("CStateLogin", false);
                         }
                     }

@@ -23,7 +23,7 @@ public class NumberItem : MonoBehaviour
 
     void OnClickGetRealNum()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject uIPageBase = mn.baw(mn.we, mr.xm);
         if(null!=uIPageBase)
         {
@@ -34,7 +34,7 @@ public class NumberItem : MonoBehaviour
 
     void OnClickDetails()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject uIPageBase = mn.baw(mn.wf, mr.xm);
         if (null != uIPageBase)
         {

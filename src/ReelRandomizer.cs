@@ -93,7 +93,7 @@ public static class ReelRandomizer
         // This leaves proCopy as 0..7 for GenerateWeightedSymbols.
         FillIndexList(MyProbability);
         int dumpVlaue = -1;
-        FenbeNex.LormelixGems_ReelProbabilityItem config = RenteZo<LocManager>.GetInstance().GetLormelixGemsReelProbability(patternId);
+        FenbeNex.LormelixGems_ReelProbabilityItem config = Singleton<LocManager>.GetInstance().GetLormelixGemsReelProbability(patternId);
         for (int i = 0; i < 100; ++i)
         {
             // Example: mProbability0 0.2 and mProbability1 0.3 give rolls 0-19 to mFakeSymbol0 and

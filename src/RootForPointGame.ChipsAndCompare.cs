@@ -13,12 +13,12 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     void openChatPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);
         }
-        GameObject roomuiGo = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+        GameObject roomuiGo = PointGame.UGUIHelper.SpawnObject(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameChatPagePrefab);
         if (roomuiGo != null)
         {
             PointGame.UIPointChatPage uiPointChat = roomuiGo.GetComponent<PointGame.UIPointChatPage>();
@@ -51,7 +51,7 @@ public partial class RootForPointGame : MonoBehaviour
             mTurnBar.ResetBarPosition();
         // Only the entry whose CharId matches this id updates the local chip balance; other
         // players' totals are not stored here.
-        int roomCharId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();//自己的id
+        int roomCharId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();//自己的id
         DominoProto.PotCmpRes[] potCmpRes = msg.GameResult;
         if (potCmpRes == null)
             Debug.LogError("2.后台数据错误！！！");
@@ -61,7 +61,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 if (msg.AllPlayerCmpRes[i].CharId == roomCharId)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.AllPlayerCmpRes[i].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(msg.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }

@@ -13,7 +13,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void onu(int eventId, object eventData)
     {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-        int iChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int iChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         RoomStandUpEvent standUpEvent = (RoomStandUpEvent)eventData;
         if (ProcessNeedRevertGame(standUpEvent.mw.logicSeq)) return;
         int chair = standUpEvent.mv;
@@ -28,7 +28,7 @@ public partial class RootForPointGame : MonoBehaviour
             _OnGame4BuyJackpotClick();
             opc(mAddChipsButton, false);
         }
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberList = roomBody.memberlist;
         for (int i = 0; i < memberList.Length; i++)
         {
@@ -67,12 +67,12 @@ public partial class RootForPointGame : MonoBehaviour
     private void bodx(DominoProto.SC_SUBS_SEND_BET bet, bool writeHistory = true)
     {
         one();
-        PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
+        PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
         long betCount = bet.betCount;
         int betType = bet.betType;
         int iCharId = bet.iCharId;
         long totalJetton = bet.totalJetton;
-        int myChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (writeHistory)
         {
             // An empty stack (totalJetton <= 0) is logged as history type 3, which is all-in,
@@ -86,10 +86,10 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 mTurnBar.ResetBarPosition();
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
             if (betType == 1)
             {
-                DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+                DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                 // After a fold the add-chips button turns back on only while the stack is below
                 // the room's maxGold.
                 if (fixRoomInfo.maxGold > bet.totalJetton)
@@ -100,39 +100,39 @@ public partial class RootForPointGame : MonoBehaviour
         }
         if (betType == 1)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
             m_3DController.FoldPlayerCard(iCharId, true);
             mGamePlayerList[iCharId].ChangePlayerStateToFold();
         }
         if (betType == 2)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
         }
         else if (betType == 4)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 8)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 5)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 7)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (betType == 6)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         // A stack of exactly zero also plays the all-in sound, on top of the sound for the bet
         // type.
         if (totalJetton == 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
         mGamePlayerList[iCharId].SetCurrentChips(totalJetton, true);
         mGamePlayerList[iCharId].SetBetActionWithShowFloatChip((enTPBetState)betType, betCount, false);
@@ -164,7 +164,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bocz()
     {
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int iMyChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (iMyChairId >= 0)
         {
             mn.bas(mn.bac());
@@ -188,20 +188,20 @@ public partial class RootForPointGame : MonoBehaviour
     private void bods(DominoProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int i = addChips.iCharId;
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int iMyChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         AddMoveHistoryAddChips(mGamePlayerList[i].GetName(), addChips.addToJetton);
         _UpateStartGameUI(false);
         m_3DController.ChangeToChips(i);
         if (iMyChairId == i)
         {
-            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
             // Once the stack reaches maxGold, the button is switched off and the page is closed.
             if (fixRoomTexasInfo.maxGold <= addChips.addToJetton)
             {
                 opc(mAddChipsButton, false);
                 mn.bas(mn.bac());
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(addChips.allPacketJetton);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(addChips.allPacketJetton);
         }
         mGamePlayerList[i].SetCurrentChips(addChips.addToJetton, false);
         m_3DController.SyncPlayerStack(i, addChips.allPacketJetton);
@@ -227,7 +227,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ono(DominoProto.SC_SUBS_COMP_CARDS_RES compareResult)
     {
         DominoProto.CmpPlayer[] curCmpResArray = compareResult.AllPlayerCmpRes;
-        int iMyChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int iMyChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int j = 0; j < mGamePlayerList.Count; j++)
         {
             mGamePlayerList[j].ClearEndInfo();
@@ -264,16 +264,16 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private void bocp()
     {
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, ProcessSCUpdateRoomData);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, ont);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, OnReconnectClearChips);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, oog);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, onu);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, ProcessSelfChairChange);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, ProcessUpdateFund);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, ProcessUpdateFund);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, ProcessSCUpdateRoomData);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, ont);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, OnReconnectClearChips);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, oog);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, onu);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, ProcessSelfChairChange);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, ProcessUpdateFund);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, ProcessUpdateFund);
         }
         if (mGameResultControl != null)
         {
@@ -377,9 +377,9 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void bofs()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mFixRoomTexasInfoCache == null) return;
-        GameObject curPage = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
+        GameObject curPage = PointGame.UGUIHelper.SpawnObject(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
         if (curPage != null)
         {
             UIPointJackpotPage jackpotPage = curPage.GetComponent<UIPointJackpotPage>();
@@ -391,11 +391,11 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void oou()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-        long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         DominoProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomBody.roomInfo.fixRoomPrivate);
-        int curChairID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int curChairID = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // Players with no seat get no take-coin page.
         if (curChairID < 0) return;
         long jettons = mGamePlayerList[curChairID].GetChipShowNum();
@@ -429,7 +429,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().QueryJackpot();
+            Singleton<LobbyManager>.GetInstance().QueryJackpot();
         }
         if (mCheckCardEndTime > 0)
         {
@@ -438,7 +438,7 @@ public partial class RootForPointGame : MonoBehaviour
             // cleared.
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+                string str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 // The seconds are rounded up, so 2.1 seconds left reads as 3.
                 mCheckCardTimeText.text = str.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
@@ -512,19 +512,19 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToLandscapeLeft = true;
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
         mSendHandCard = null;
         mGamePlayerList.Clear();
         mPublicPokerList.Clear();
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, ProcessSCUpdateRoomData);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ont);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, OnReconnectClearChips);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, oog);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, onu);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, ProcessSelfChairChange);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, ProcessUpdateFund);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, ProcessUpdateFund);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, ProcessSCUpdateRoomData);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, ont);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(10, OnReconnectClearChips);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, oog);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, onu);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, ProcessSelfChairChange);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(4, ProcessUpdateFund);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(16, ProcessUpdateFund);
         mGameResultControl.OnShowPlayerCard += new PointGame.UIPointResultControl.ShowPlayerCardHandler(ono);
         mGameResultControl.OnShowPot += new PointGame.UIPointResultControl.ShowPotHandler(OnPkOrAllCmp);
         mGameResultControl.OnEnd += new PointGame.UIPointResultControl.EndHandler(onq);
@@ -533,9 +533,9 @@ public partial class RootForPointGame : MonoBehaviour
         // A query time of -1 makes the first Update fire a jackpot query at once, then every 10
         // seconds.
         mNextQueryJeackPotTime = -1;
-        RenteZo<LobbyManager>.GetInstance().SetState(-1);
+        Singleton<LobbyManager>.GetInstance().SetState(-1);
         omd();
-        RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+        Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
     public int omh()
     {
@@ -592,7 +592,7 @@ public partial class RootForPointGame : MonoBehaviour
             Debug.LogError("Wrong!!! no BetType:" + betType);
             return;
         }
-        string curStr = RenteZo<LocManager>.GetInstance().GetText(curMoveHistroyType);
+        string curStr = Singleton<LocManager>.GetInstance().GetText(curMoveHistroyType);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, amount.ToString());
         AddMoveHistory(curStr);
@@ -622,7 +622,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void oog(int eventId, object eventData)
     {
         SitDownEvent sitDownEvent = (SitDownEvent)eventData;
-        int curChaid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int curChaid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // The local player's own sit-down only records the name. It returns before the sequence
         // check, so it does not move mLogicSeq.
         if (curChaid == sitDownEvent.resultCode)
@@ -644,14 +644,14 @@ public partial class RootForPointGame : MonoBehaviour
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
                 if (messageBox != null)
                 {
-                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnCloseMessageBox);
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), OnCloseMessageBox);
                 }
             }
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
         RoomMember newmember = sitDownEvent.sitDownBody.member;
-        SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberList = roomBody.memberlist;
         bool isNewOne = false;
         for (int i = 0; i < memberList.Length; i++)
@@ -680,16 +680,16 @@ public partial class RootForPointGame : MonoBehaviour
         // rebuilt from the room body. Other seats update only their own view.
         if (mGamePlayerList.Count < 1)
         {
-            ProcessPlayerLayout(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+            ProcessPlayerLayout(Singleton<LobbyManager>.GetInstance().RoomEnterBody());
             if (mIsGameStart)
                 mGamePlayerList[chair].PlayerFold();
         }
         else
         {
-            AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            AccountBaseInfo account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
             if (account.id == newmember.id)
             {
-                ProcessPlayerLayout(RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+                ProcessPlayerLayout(Singleton<LobbyManager>.GetInstance().RoomEnterBody());
                 if (mIsGameStart)
                     mGamePlayerList[chair].PlayerFold();
             }
@@ -786,7 +786,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     private void boez(string playerName, int historyKey, long money, long fee, int unused, int[] cards)
     {
-        string curStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)historyKey);
+        string curStr = Singleton<LocManager>.GetInstance().GetText((LocKey)historyKey);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
         curStr = curStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(money));
         string cardStr = string.Empty;

@@ -32,7 +32,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void _OnGame4BuyJackpotClick()
     {
         // A negative position hides both buttons. Any seat from 0 upward shows them.
-        int pos = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int pos = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (pos < 0)
         {
             mGame4BuyJackpot.gameObject.SetActive(false);
@@ -55,17 +55,17 @@ public partial class RootForPointGame : MonoBehaviour
         // value wins over check.
         if (bShowCheck)
         {
-            noticeBet = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
+            noticeBet = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
 
         if (callValue > 0)
         {
-            noticeBet = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            noticeBet = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
 
         if (iAllInVal > 0)
         {
-            noticeBet = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
+            noticeBet = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
         }
 
         return noticeBet;
@@ -74,7 +74,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void TweenNumberText(long toAllNum, Text numText, bool playSound, bool jump, Action callBack = null, float time = 0.5f)
     {
         long curStart = 0;
-        if (numText.text != RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
+        if (numText.text != Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
         {
             // Counting starts from the number now on screen, with commas removed. When the label
             // shows the all-in text, the count starts from 0 instead.
@@ -125,7 +125,7 @@ public partial class RootForPointGame : MonoBehaviour
         mPreSelectIndex = 0;
         one();
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStart.gameUniqueId;
+        mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStart.gameUniqueId;
         // The label text is always set, but it is shown only for ids greater than 0.
         if (gameStart.gameUniqueId <= 0)
         {
@@ -191,7 +191,7 @@ public partial class RootForPointGame : MonoBehaviour
         m_3DController.Sync_deskchips(mAllGameChip);
         mLastTurnBuyJackPotValue.gameObject.SetActive(false);
         HandleStartGame(gameStart.gameUniqueId);
-        int seat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int seat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (mGame4BuyJackpot != null)
         {
             mGame4BuyJackpot.Init();
@@ -203,12 +203,12 @@ public partial class RootForPointGame : MonoBehaviour
             mGamePlayerList[gameStart.playerIdList[i].charId].SetPlaying(true);
             if (seat == gameStart.playerIdList[i].charId)
             {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStart.playerIdList[i].allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(gameStart.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + gameStart.playerIdList[i].lastTurnBuyJackpot + ":" + gameStart.playerIdList[i].thisTurnBuyJackpot);
                 if (gameStart.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + gameStart.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + gameStart.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -290,12 +290,12 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.MoveDealerIcon(gameStart.button, true);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     private void _ProcessGameStatus(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
     {
-        int seat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int seat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < gameStatus.chairStatusList.Length; i++)
         {
             if (gameStatus.chairStatusList[i].charId != seat && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != 1)
@@ -456,13 +456,13 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleClickReadmeButton()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject obj = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
+        GameObject obj = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGamePagePrefab);
         if (obj != null)
         {
             UIPointBackPage page = obj.GetComponent<UIPointBackPage>();
@@ -613,17 +613,17 @@ public partial class RootForPointGame : MonoBehaviour
         // Same precedence as _NoticeBack: all-in, then call, then check.
         if (bShowCheck)
         {
-            noticeBet = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
+            noticeBet = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
 
         if (callValue > 0)
         {
-            noticeBet = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            noticeBet = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
 
         if (iAllInVal > 0)
         {
-            noticeBet = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
+            noticeBet = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), iAllInVal);
         }
 
         return noticeBet;
@@ -682,7 +682,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
 
                 TweenNumberText(mAllGameChip, mTableJackPotText, true, false);
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
                 m_3DController.CollectPoolToPlayer(firstWinPlayerUI.GetCharId(), winChip, chip, cmpPlayerList[i].feeJetton, true);
             }
         }
@@ -781,13 +781,13 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleClickChat()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0);
         }
 
-        GameObject obj = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+        GameObject obj = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
         if (obj != null)
         {
             UIPointChatPage page = obj.GetComponent<UIPointChatPage>();
@@ -854,7 +854,7 @@ public partial class RootForPointGame : MonoBehaviour
         midText = GetEmptyChouMa(oriChips != 0);
         if (oriChips != 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -872,7 +872,7 @@ public partial class RootForPointGame : MonoBehaviour
                oly();
             }
         });
-        CountBalanceNumber(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+        CountBalanceNumber(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
     private void HandleUpdateRoomDataEvent(int cmd, object obj)
@@ -887,8 +887,8 @@ public partial class RootForPointGame : MonoBehaviour
         mn.bas(mn.zt());
         if (result == MessageBoxResult.OK)
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().bfm(mGameID);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            Singleton<GameManager>.GetInstance().bfm(mGameID);
             mn.bax(mn.sn, false);
             // The back-to-lobby request is sent as JSON with cmd 32, after the lobby page has been
             // pushed.
@@ -903,8 +903,8 @@ public partial class RootForPointGame : MonoBehaviour
         // The result stays true when the account or room info is missing, or when the account id
         // is not in the member list.
         bool isNeedBack = true;
-        ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body body = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (accountInfo != null && body != null)
         {
             string roleId = accountInfo.id;
@@ -938,7 +938,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void HandleStartGame(int gameCount)
     {
-        string strRecord = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+        string strRecord = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
         // The game count replaces the placeholder key in the localized line, and a newline is
         // appended before it goes into the history.
         strRecord = strRecord.Replace(MOVEHIS_KEY_GAMENUM, gameCount.ToString());

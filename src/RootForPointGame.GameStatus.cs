@@ -20,7 +20,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	void OnOpenHistoryClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
 		if (mHisdtoryAnimator != null) {
 			mHisdtoryAnimator.Play ("ui_quan", 0,0);
@@ -33,7 +33,7 @@ public partial class RootForPointGame : MonoBehaviour
 			Debug.Log ("Game4ArrivedMainScene");
 		}
 		mOpenHistoryPageTimes++;
-		GameObject go = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
+		GameObject go = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
 		mn.bax(mn.sn, false);
 		if (go != null) {
 			UIPointHistoryPage w = go.GetComponent<UIPointHistoryPage> ();
@@ -69,7 +69,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void MessageReceived(int eventtype, object arg)
 	{
-		ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+		ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
 	}
 
 	private TweenCallback mOnCompleteTween;
@@ -101,7 +101,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// Public cards are destroyed before the pots are replayed, so chips added to the centre
 		// below land on an empty table.
 		m_3DController.HideMidCards (true);
-		mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
+		mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + gameStatus.gameUniqueId;
 
 		// A zero unique id means no room number is shown, though the text was already built above.
 		if (gameStatus.gameUniqueId <= 0) {
@@ -163,7 +163,7 @@ public partial class RootForPointGame : MonoBehaviour
 		Debug.LogError ("allGameChip:" + mAllGameChip);
 
 		//设置自己
-		int charId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+		int charId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
 		for (int i = 0; i < mGamePlayerList.Count; i++) {
 			mGamePlayerList[i].ShowPlayerTurnAni(false, null, false);
@@ -227,7 +227,7 @@ public partial class RootForPointGame : MonoBehaviour
 			// Marks the local account's seat as playing-image when it is seated but sitting out
 			// this hand.
 			if(mIsGameStart) {
-				AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
+				AccountBaseInfo accountInfo = Singleton<LoginManager> .GetInstance().GetAccountBaseInfo();
 				for (int i = 0; i < mGamePlayerList.Count; i++) {
 					if (mGamePlayerList [i].HasPlayer () && !mGamePlayerList [i].IsPlaying () && mGamePlayerList [i].GetID () == accountInfo.id) {
 						mGamePlayerList [i].SetFoldCard (true);
@@ -267,7 +267,7 @@ public partial class RootForPointGame : MonoBehaviour
 						if (gameStatus.chairStatusList [i].betType == 1) {
 							// For the local player's betType 1, the all-in button is offered only
 							// when the room's max gold exceeds the chips already put in.
-							DominoProto.FixRoomTexasInfo currInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+							DominoProto.FixRoomTexasInfo currInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 							if (currInfo.maxGold > gameStatus.chairStatusList [i].totalJetton) {
 								SetInteractable (mAddChipsButton, true);
 							}
@@ -277,7 +277,7 @@ public partial class RootForPointGame : MonoBehaviour
 						if(gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
 						{
 							mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-							mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
+							mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) +  gameStatus.chairStatusList[i].lastTurnBuyJackpot;
 						} else {
 							mLastTurnBuyJackPotValue.gameObject.SetActive(false);
 						}
@@ -321,7 +321,7 @@ public partial class RootForPointGame : MonoBehaviour
 				bodq (null, gameStatus.leftSendCardTime, gameStatus.gamePlayingStatus < 4);
 			}
 			//设置上次操作
-			int myId =RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+			int myId =Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 			if (gameStatus.noticeBet != null && myId == gameStatus.curOpChair) {
 				NoticeBet (gameStatus.noticeBet);
 			}
@@ -357,13 +357,13 @@ public partial class RootForPointGame : MonoBehaviour
 			if (gameStatus.chairStatusList [i].charId == charId) {
 				haveSelf = true;
 				Debug.Log ("---set coin " + i + "  total is " + gameStatus.chairStatusList [i].allPacketJetton);
-				RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStatus.chairStatusList [i].allPacketJetton);
+				Singleton<LoginManager>.GetInstance().SetAllCoin(gameStatus.chairStatusList [i].allPacketJetton);
 				break;
 			}
 		}
 		if (!haveSelf && gameStatus.myAllPackageMoney >=0) {
 			Debug.Log ("---set coin " + charId + "  total is " + gameStatus.myAllPackageMoney);
-			RenteZo<LoginManager>.GetInstance().SetAllCoin(gameStatus.myAllPackageMoney);
+			Singleton<LoginManager>.GetInstance().SetAllCoin(gameStatus.myAllPackageMoney);
 		}
 		// Cleared last, after the public cards have been rebuilt from the snapshot.
 		mPublicPokerList.Clear ();
@@ -375,7 +375,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnRecharge()
 	{
-		int num = RenteZo<LobbyManager>.GetInstance ().GetMySeatIndex();
+		int num = Singleton<LobbyManager>.GetInstance ().GetMySeatIndex();
 		if(num < 0)
 		{
 			mGame4BuyJackpot.gameObject.SetActive(false);
@@ -392,7 +392,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnAddChipsMoveHistory(string playerName,long addValue)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+		string history = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
 		history = history.Replace(MOVEHIS_KEY_NAME,playerName);
 		history = history.Replace(MOVEHIS_KEY_MONEY,addValue.ToString());
 		WriteMoveHistory(history);
@@ -422,7 +422,7 @@ public partial class RootForPointGame : MonoBehaviour
 	/// </summary>
 	private void OnGameStart(int gameId)
 	{
-		string history = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
+		string history = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_GAME_START);
 		history = history.Replace(MOVEHIS_KEY_GAMENUM, gameId.ToString());
 		history += "\n";
 		WriteMoveHistory(history);
@@ -506,7 +506,7 @@ public partial class RootForPointGame : MonoBehaviour
 
 	private void OnChatReceive(string content)
 	{
-		string sitdown = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+		string sitdown = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
 		sitdown = sitdown.Replace(MOVEHIS_KEY_NAME, content);
 		WriteMoveHistory (sitdown);
 	}
@@ -565,7 +565,7 @@ public partial class RootForPointGame : MonoBehaviour
 		// The sitting player is logged to history; the local player and seats already at the same
 		// logic sequence stop here without touching the layout.
 		SitDownEvent kk = (SitDownEvent)arg;
-		int myId = RenteZo<LobbyManager>.GetInstance ().GetMySeatIndex();
+		int myId = Singleton<LobbyManager>.GetInstance ().GetMySeatIndex();
 		if (myId == kk.resultCode) {
 			OnChatReceive (kk.sitDownBody.member.name);
 			return;
@@ -586,16 +586,16 @@ public partial class RootForPointGame : MonoBehaviour
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();
 				if(script != null)
 				{
-					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new OnSelected(OnCloseMessageBox));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),new OnSelected(OnCloseMessageBox));
 				}
 			}
 
 			//error
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PLAYER_SIT));
 		ClientProto.RoomMember kkMv = kk.sitDownBody.member;
-		ClientProto.SC_CMD_ROOM_ENTER_body cg = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body cg = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 		ClientProto.RoomMember[] rms = cg.memberlist;
 		bool isExist = false;
 		// Updates the room's member entry in place, or grows the array by one to append a new
@@ -619,14 +619,14 @@ public partial class RootForPointGame : MonoBehaviour
 		// A full layout rebuild happens with no players yet or when the local account sat down;
 		// otherwise only that seat is filled.
 		if (mGamePlayerList.Count < 1) {
-			ProcessPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+			ProcessPlayerLayout (Singleton<LobbyManager>.GetInstance().RoomEnterBody());
 			if (mIsGameStart) {
 				mGamePlayerList [SitdownId].PlayerFold ();
 			}
 		} else {
-			AccountBaseInfo accountInfo = RenteZo<LoginManager> .GetInstance().GetAccountBaseInfo();
+			AccountBaseInfo accountInfo = Singleton<LoginManager> .GetInstance().GetAccountBaseInfo();
 			if (accountInfo.id == kkMv.id) {
-				ProcessPlayerLayout (RenteZo<LobbyManager>.GetInstance().RoomEnterBody());
+				ProcessPlayerLayout (Singleton<LobbyManager>.GetInstance().RoomEnterBody());
 				if(mIsGameStart) {
 					mGamePlayerList [SitdownId].PlayerFold ();
 				}
@@ -711,7 +711,7 @@ public partial class RootForPointGame : MonoBehaviour
 					mAllGameChip = 0;
 				}
 				TweenNumberText(mAllGameChip, mTableJackPotText, true, false, null, 0.5f);
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));
 				m_3DController.CollectPoolToPlayer (pl.GetCharId(), winValue, betValue ,cmpPlayerList[i].feeJetton,true);
 			}
 		}

@@ -33,7 +33,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void AddMoveHistoryStandUp(string name)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+    string str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
     str = str.Replace(MOVEHIS_KEY_NAME, name);
     AddMoveHistory(str);
   }
@@ -49,7 +49,7 @@ public partial class RootForPointGame : MonoBehaviour
     long curStart = 0;
     // The text may hold the localized all-in label instead of a number; then the tween starts from
     // 0 because the label cannot be parsed.
-    if (text.text != RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
+    if (text.text != Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN))
     {
       curStart = long.Parse(text.text.Replace(",", string.Empty));
     }
@@ -115,7 +115,7 @@ public partial class RootForPointGame : MonoBehaviour
       if (!gameObject.name.ToLower().EndsWith("v"))
       {
         mNextQueryJeackPotTime = Time.time + 10;
-        RenteZo<LobbyManager>.GetInstance().QueryJackpot();
+        Singleton<LobbyManager>.GetInstance().QueryJackpot();
       }
     }
 
@@ -125,7 +125,7 @@ public partial class RootForPointGame : MonoBehaviour
       // is within mCountAllTime; otherwise the label is blanked.
       if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
       {
-        string szCheckCardTimeTxt = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+        string szCheckCardTimeTxt = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
         mCheckCardTimeText.text = szCheckCardTimeTxt.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
       }
       else
@@ -139,7 +139,7 @@ public partial class RootForPointGame : MonoBehaviour
   private int GetPointMaxLocationCount()
   {
     int locationMaxCount = 0;
-    ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
     // Returns the first open seat, by seat order, that no member sits on; it stays 0 when there is
     // no room body or every open seat is taken.
     if (roomBody != null)
@@ -203,7 +203,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void AddMoveHistoryRemoveOneOPEN(string pName, int pType, long pKeepMoney, long pFee, int count, int[] cards)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText((LocKey)pType);
+    string str = Singleton<LocManager>.GetInstance().GetText((LocKey)pType);
     str = str.Replace(MOVEHIS_KEY_NAME, pName);
     str = str.Replace(MOVEHIS_KEY_MONEY, mp.bds(pKeepMoney));
     string sCardStr = string.Empty;
@@ -283,7 +283,7 @@ public partial class RootForPointGame : MonoBehaviour
   private void AddChipsOnBetRsp(DominoProto.SC_SUBS_ADD_CHIPS recv)
   {
     int chair = recv.iCharId;
-    int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+    int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
     AddMoveHistoryAddChips(mGamePlayerList[chair].GetName(), recv.addToJetton);
 
@@ -291,7 +291,7 @@ public partial class RootForPointGame : MonoBehaviour
     m_3DController.ChangeToChips(chair);
     if (myChair == chair)
     {
-      DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+      DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
       // When the new stack reaches the room maximum, adding chips is disabled and the take-coin
       // panel is closed.
       if (mFixRoomTexasInfo.maxGold <= recv.addToJetton)
@@ -299,7 +299,7 @@ public partial class RootForPointGame : MonoBehaviour
         SetInteractable(mAddChipsButton, false);
         mn.bas(mn.bac());
       }
-      RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
+      Singleton<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
     }
     mGamePlayerList[chair].SetCurrentChips(recv.addToJetton, false);
 
@@ -346,7 +346,7 @@ public partial class RootForPointGame : MonoBehaviour
       return;
     }
 
-    string str = RenteZo<LocManager>.GetInstance().GetText(textType);
+    string str = Singleton<LocManager>.GetInstance().GetText(textType);
     str = str.Replace(MOVEHIS_KEY_NAME, name);
     str = str.Replace(MOVEHIS_KEY_MONEY, money.ToString());
     AddMoveHistory(str);
@@ -357,7 +357,7 @@ public partial class RootForPointGame : MonoBehaviour
     Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
 
 
-    int self = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+    int self = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
     RoomStandUpEvent ERMsg = (RoomStandUpEvent)msg;
 
@@ -386,7 +386,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     }
 
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body body = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
     ClientProto.RoomMember[] members = body.memberlist;
 
     for (int i = 0; i < members.Length; i++)
@@ -438,7 +438,7 @@ public partial class RootForPointGame : MonoBehaviour
   }
   private void OnBuyJackpotTips3(int msgType, object msg)
   {
-    ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+    ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
   }
 
   private void ProcessPreSelection(SC_SUBS_PRE_SELECTION recv)
@@ -531,14 +531,14 @@ public partial class RootForPointGame : MonoBehaviour
   private void ProcessSendBet(DominoProto.SC_SUBS_SEND_BET recv, bool needUiRefresh = true)
   {
     one();
-    PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
+    PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
 
     long betcount = recv.betCount;
     int betType = recv.betType;
     int chair = recv.iCharId;
 
     long tatolJetton = recv.totalJetton;
-    int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();//自己的座位号
+    int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();//自己的座位号
 
     if (needUiRefresh)
     {
@@ -554,11 +554,11 @@ public partial class RootForPointGame : MonoBehaviour
       {
         mTurnBar.ResetBarPosition();
       }
-      RenteZo<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
+      Singleton<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
 
       if (betType == (int)PLAYER_BETTYPE.Fold)
       {
-        DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+        DominoProto.FixRoomTexasInfo mFixRoomTexasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
         // After a fold, taking more chips is allowed again while the stack is below the room
         // maximum.
         if (mFixRoomTexasInfo.maxGold > recv.totalJetton)
@@ -570,34 +570,34 @@ public partial class RootForPointGame : MonoBehaviour
 
     if (betType == (int)PLAYER_BETTYPE.Fold) //下注类型:0(默认无效)，1(弃牌)；2(过牌)；3(ALL IN)，4(Call)，8(Raise)，5(Bet),7(大小盲注)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
       m_3DController.FoldPlayerCard(chair, true);
       mGamePlayerList[chair].ChangePlayerStateToFold();
     }
 
     if (betType == (int)PLAYER_BETTYPE.Check)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
     }
     else if (betType == (int)PLAYER_BETTYPE.Call)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Raise)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Bet)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Blind)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
     else if (betType == (int)PLAYER_BETTYPE.Bring)
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
     }
 
 
@@ -605,7 +605,7 @@ public partial class RootForPointGame : MonoBehaviour
     // all-in sound.
     if (tatolJetton == 0)//是allin
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
     }
 
     mGamePlayerList[chair].SetCurrentChips(tatolJetton, true);
@@ -626,7 +626,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 重连时清理桌面筹码
   private void OnReconnectClearChips(int msgType, object msg)
   {
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+    ClientProto.SC_CMD_ROOM_ENTER_body body = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
     if (body == null)
     {
       return;
@@ -664,7 +664,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 加筹码历史记录
   private void AddMoveHistoryAddChips(string name, long money)
   {
-    string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+    string str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
     str = str.Replace(MOVEHIS_KEY_NAME, name);
     str = str.Replace(MOVEHIS_KEY_MONEY, money.ToString());
     AddMoveHistory(str);
@@ -685,11 +685,11 @@ public partial class RootForPointGame : MonoBehaviour
   // 带回筹码
   private void OnTakeCoinBackClick()
   {
-    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-    long maxGold = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;//自己所拥有金额
-    ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+    long maxGold = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;//自己所拥有金额
+    ClientProto.SC_CMD_ROOM_ENTER_body body = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
     DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(body.roomInfo.fixRoomPrivate);
-    int self = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+    int self = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
     // A negative seat means the local player is not seated, so there is nothing to take back.
     if (self < 0)
     {
@@ -710,7 +710,7 @@ public partial class RootForPointGame : MonoBehaviour
   // 详情
   private void OpenHistoryPage()
   {
-    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
     if (mHisdtoryAnimator != null)
     {
       mHisdtoryAnimator.Play("ui_quan", 0, 0f);
@@ -724,7 +724,7 @@ public partial class RootForPointGame : MonoBehaviour
       Debug.Log("Game4ArrivedMainScene");
     }
     mOpenHistoryPageTimes++;
-    GameObject targetObj = PointGame.UGUIHelper.SpawnObject(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
+    GameObject targetObj = PointGame.UGUIHelper.SpawnObject(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
     mn.bax(mn.sn, false);
     if (targetObj != null)
     {
@@ -824,8 +824,8 @@ public partial class RootForPointGame : MonoBehaviour
     mn.bas(mn.zt());
     if (result == MessageBoxResult.OK)
     {
-      RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-      RenteZo<GameManager>.GetInstance().bfm(mGameID);
+      Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+      Singleton<GameManager>.GetInstance().bfm(mGameID);
       mn.bax(mn.sn, false);
       string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
       NetWorkManager.Send(json, false);
@@ -839,19 +839,19 @@ public partial class RootForPointGame : MonoBehaviour
     switch (roomType)
     {
       case RoomType.enRoomType_Smallest:
-        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
         break;
       case RoomType.enRoomType_Small:
-        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
         break;
       case RoomType.enRoomType_Medium:
-        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
         break;
       case RoomType.enRoomType_Large:
-        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
         break;
       case RoomType.enRoomType_VIP:
-        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
         break;
     }
     return name;

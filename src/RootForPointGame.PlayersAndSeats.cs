@@ -52,16 +52,16 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Seat cap is computed once per room: mMaxTableChairNum below zero means "not yet
         // computed", and Start resets it to -1.
-        if (RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
+        if (Singleton<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
         {
             //先读取table枚举来决定最多坐几个人
-            int maxmember = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
+            int maxmember = Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
             // Counts the open seats in the first four columns of the maxmember row. When an open
             // seat is found at column 4 or later, the cap becomes maxmember minus that count.
             int sitCount = 0;
             // Stays 0 when no open seat exists at column 4 or beyond, so a row whose open seats
             // all fall in columns 0 to 3 leaves a cap of 0.
-            RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = 0;
+            Singleton<LobbyManager>.GetInstance().mMaxTableChairNum = 0;
             for (int i = 0; i < mSetOpenSet.GetLength(1); i++)
             {
                 // maxmember is used directly as the row index into mSetOpenSet, so it must be
@@ -70,7 +70,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     if (i >= 4)
                     {
-                        RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = maxmember - sitCount;
+                        Singleton<LobbyManager>.GetInstance().mMaxTableChairNum = maxmember - sitCount;
                         break;
                     }
 
@@ -167,8 +167,8 @@ public partial class RootForPointGame : MonoBehaviour
     private bool IsLookOn()
     {
         bool isLook = true;
-        AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        AccountBaseInfo account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (account != null && data != null)
         {
@@ -267,7 +267,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void ShowLastCard(SC_SUBS_SHOW_LAST_CARD data)
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // Only the local player's hand refreshes its card count. Other seats only get their cards
         // shown.
         bool isMe = (myChair == data.iCharId);
@@ -278,7 +278,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void ProcessSelfChairChange(int a, object o)
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (data == null)
         {
@@ -327,8 +327,8 @@ public partial class RootForPointGame : MonoBehaviour
         Screen.autorotateToLandscapeRight = true;
         Screen.autorotateToPortraitUpsideDown = false;
 
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
         mSendHandCard = null;
         mGamePlayerList.Clear();
@@ -337,21 +337,21 @@ public partial class RootForPointGame : MonoBehaviour
 
 
         // These listeners are added in Start and are not removed in this file.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             6, this.ProcessSCUpdateRoomData);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             9, this.ont);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             10, this.OnReconnectClearChips);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             12, this.oog);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             13, this.onu);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             14, this.ProcessSelfChairChange);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             4, this.ProcessUpdateFund);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(
             16, this.ProcessUpdateFund);
 
         mGameResultControl.OnShowPlayerCard += ono;
@@ -362,28 +362,28 @@ public partial class RootForPointGame : MonoBehaviour
         mNextQueryJeackPotTime = -1;
 
         // Forces IniChairMax to compute the seat cap again for this room.
-        RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
+        Singleton<LobbyManager>.GetInstance().mMaxTableChairNum = -1;
         // Seats are ordered before the game map is cleared; the 3-D table is built for the room's
         // size first, and the room's snapshot is shown on the ordered seats.
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         mMaxPlayer = enterBody.roomInfo.maxmember;
         mRoomID = enterBody.roomid;
         SetMaxTableNum(mMaxPlayer);
         RefreshPlayerSeat();
         RefreshRoomInfo();
-        RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+        Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
     }
 
     private void GetPlayerHistoryStr(string nickName)
     {
-        string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
+        string str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_SITDOWN);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
         AddMoveHistory(str);
     }
 
     private void GetPlayerStandUpHistoryStr(string nickName)
     {
-        string str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+        string str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         str = str.Replace(MOVEHIS_KEY_NAME, nickName);
         AddMoveHistory(str);
     }
@@ -397,7 +397,7 @@ public partial class RootForPointGame : MonoBehaviour
             UIPointWinJackpotPage page = jpPage.GetComponent<UIPointWinJackpotPage>();
             if (page != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 page.ShowPointForResult(data.winJetton, 3f);
             }
         }
@@ -477,19 +477,19 @@ public partial class RootForPointGame : MonoBehaviour
             switch (type)
             {
                 case 2:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    str += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
 
                 case 5:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    str += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
 
                 case 3:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    str += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
 
                 case 4:
-                    str += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    str += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
             // Card types with no case above add nothing to the line. Only ePokerCardType_Null is
@@ -525,7 +525,7 @@ public partial class RootForPointGame : MonoBehaviour
     /// </summary>
     private void ShowTurnFlag()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (myChair < 0)
         {
@@ -569,7 +569,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void UpdateTimeBankFlag()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair < 0)
         {
             return;
@@ -709,10 +709,10 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void RefreshSitDownState()
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
-        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        string myId = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < members.Length; i++)
         {
             if (members[i].id == myId)
@@ -730,10 +730,10 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void UpdateSitDownState()
     {
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         bool isSitDown = false;
-        string myId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        string myId = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < members.Length; i++)
         {
             if (members[i].id == myId)
@@ -751,7 +751,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void CloseEscapeMessageBox()
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair >= 0)
         {
             mn.bas(mn.zt());
@@ -767,7 +767,7 @@ public partial class RootForPointGame : MonoBehaviour
         mGame4PlayerArray[0].CloseSpriteTimerAni();
         int newturn = bt.iCharId;
         int remindSec = bt.remaindSec;
-        int selfChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int selfChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + selfChair + ":" + bt.iCharId);
         // Moves the end-check reference to one second ago, which restarts the idle timeout that
         // ShowActiveTimeCorountine watches.
@@ -795,7 +795,7 @@ public partial class RootForPointGame : MonoBehaviour
                 // which RefreshPlayerSeat orders starting from the local seat.
                 long singleTime = mGamePlayerList[newturn].GetTurnAllChip();
                 long allTime = mGamePlayerList[newturn].GetChipShowNum();
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.ShowTurnOptions(bt, singleTime, allTime);
             }
         }
@@ -841,7 +841,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowHoleCards(SC_SUBS_COMP_CARDS_RES cmpData)
     {
         CmpPlayer[] players = cmpData.AllPlayerCmpRes;
-        int mychair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mychair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -859,7 +859,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void ShowOtherPlayerCardBack(SC_SUBS_GAME_STATUS status)
     {
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < status.chairStatusList.Length; i++)
         {
             var chairStatus = status.chairStatusList[i];
@@ -894,8 +894,8 @@ public partial class RootForPointGame : MonoBehaviour
         {
             msgBoxScript.ShowMessage(
                 MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE),
                 OnLeaveRoomMessageBox);
         }
     }
@@ -913,19 +913,19 @@ public partial class RootForPointGame : MonoBehaviour
                 switch (type)
                 {
                     case RoomType.enRoomType_Smallest:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                        typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                         break;
                     case RoomType.enRoomType_Small:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                        typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                         break;
                     case RoomType.enRoomType_Medium:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                        typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                         break;
                     case RoomType.enRoomType_Large:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                        typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                         break;
                     case RoomType.enRoomType_VIP:
-                        typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                        typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                         break;
                 }
 
@@ -949,7 +949,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (isChipAni)
         {
             if(isPlaySound)
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
             GameObject copyChips = GameObject.Instantiate(mGame4ChipsRoot, mChipAniFather);
             copyChips.SetActive(true);
             copyChips.transform.Find("Chips").GetComponent<Image>().sprite = mChipsImage[chipsLevel - 1] ?? mChipsImage[0];
@@ -978,7 +978,7 @@ public partial class RootForPointGame : MonoBehaviour
         {
             //定时播放音效
             if(isPlaySound)
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
             SetPlayerBet(chip, target);
         }
 
@@ -1017,7 +1017,7 @@ public partial class RootForPointGame : MonoBehaviour
     #region 游戏中的信息UI
     void RefreshPlayerSeat()
     {
-        int serverChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int serverChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         int replaceIndex = GetMsgPlayerChair(serverChair);
 
         m_3DController.RotateChairMap(replaceIndex);
@@ -1045,7 +1045,7 @@ public partial class RootForPointGame : MonoBehaviour
             mGamePlayerList[i].RoomMemberChg(null, i, mRoomID);
         }
 
-        SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] members = data.memberlist;
         for (int i = 0; i < members.Length; i++)
         {
@@ -1089,7 +1089,7 @@ public partial class RootForPointGame : MonoBehaviour
 	{
 		int mySelfIndex = 0;
 
-		ClientProto.SC_CMD_ROOM_ENTER_body data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 		if (data != null)
 		{
 			int dataLength = data.memberlist.Length;

@@ -405,19 +405,19 @@ public partial class RootForPointGame : MonoBehaviour
                     this.animationState = this.owner.mGame4CutdownRoot.GetComponent<SkeletonAnimation>().AnimationState;
                     // Plays "xipai" once on track 0, not looped.
                     this.animationState.SetAnimation(0, "xipai", false);
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
                     this.current = new WaitForSeconds(0.6f);
                     break;
                 case 2:
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
                     this.current = new WaitForSeconds(0.6f);
                     break;
                 case 3:
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
                     this.current = new WaitForSeconds(0.4f);
                     break;
                 case 4:
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
                     this.current = new WaitForSeconds(0.4f);
                     break;
                 case 5:

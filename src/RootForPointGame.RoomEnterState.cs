@@ -18,23 +18,23 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Every event handler is removed under the same id and delegate it was added with. ook is
         // removed under both 4 and 16.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(6, new SlotEventHandler(ProcessSCUpdateRoomData));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(9, new SlotEventHandler(ont));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(10, new SlotEventHandler(OnReconnectClearChips));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(12, new SlotEventHandler(oog));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(13, new SlotEventHandler(onu));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(14, new SlotEventHandler(ProcessSelfChairChange));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(4, new SlotEventHandler(ProcessUpdateFund));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate()
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate()
                 .Unsubscribe(16, new SlotEventHandler(ProcessUpdateFund));
         }
 
@@ -131,16 +131,16 @@ public partial class RootForPointGame : MonoBehaviour
             switch (winType)
             {
                 case 2:
-                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    message += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 5:
-                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    message += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case 3:
-                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    message += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    message += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    message += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
@@ -156,7 +156,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void bodo()
     {
         //构造列表
-        int mySeat = RenteZo<LobbyManager>.GetInstance()
+        int mySeat = Singleton<LobbyManager>.GetInstance()
             .GetMySeatIndex();
         // The seat list is rotated so that index 0 is the local player's seat. Seats from
         // startIndex up to mMaxPlayer come first, then seats 0 to startIndex-1 wrap around. With
@@ -187,7 +187,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         //加入房间初始化
-        SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance()
+        SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance()
             .RoomEnterBody();
         RoomMember[] members = enterBody.memberlist;
         for (int i = 0; i < members.Length; i++)
@@ -236,7 +236,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.HideAllCardsToMid(true);
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE)
+        mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE)
             + gameStatus.gameUniqueId;
         // A game id of 0 or below hides the label. The text is still written first.
         if (gameStatus.gameUniqueId <= 0)
@@ -342,7 +342,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         mAllGameChip = potTotal;
         Debug.LogError("allGameChip:" + mAllGameChip);
-        int myChair = RenteZo<LobbyManager>.GetInstance()
+        int myChair = Singleton<LobbyManager>.GetInstance()
             .GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -435,7 +435,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (mIsGameStart)
             {
                 //是否轮到自己下注
-                AccountBaseInfo account = RenteZo<LoginManager>.GetInstance()
+                AccountBaseInfo account = Singleton<LoginManager>.GetInstance()
                     .GetAccountBaseInfo();
                 for (int i = 0; i < mGamePlayerList.Count; i++)
                 {
@@ -490,7 +490,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (gameStatus.chairStatusList[i].betType == 1)
                         {
                             DominoProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(
-                                RenteZo<LobbyManager>.GetInstance()
+                                Singleton<LobbyManager>.GetInstance()
                                     .RoomEnterBody()
                                     .roomInfo.fixRoomPrivate);
                             if (texasInfo.maxGold > gameStatus.chairStatusList[i].totalJetton)
@@ -506,7 +506,7 @@ public partial class RootForPointGame : MonoBehaviour
                         if (gameStatus.chairStatusList[i].lastTurnBuyJackpot > 0)
                         {
                             mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                            mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT)
+                            mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT)
                                 + gameStatus.chairStatusList[i].lastTurnBuyJackpot;
                         }
                         else
@@ -579,7 +579,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             //显示下注按钮呀，如果我还没下注的话
-            int currentChair = RenteZo<LobbyManager>.GetInstance()
+            int currentChair = Singleton<LobbyManager>.GetInstance()
                 .GetMySeatIndex();
             // The bet buttons appear only when the server is waiting on this client's chair and
             // sent a bet notice.
@@ -639,7 +639,7 @@ public partial class RootForPointGame : MonoBehaviour
                 Debug.Log("---set coin " + i + "  total is " + gameStatus.chairStatusList[i]
                               .allPacketJetton);
 
-                RenteZo<LoginManager>.GetInstance()
+                Singleton<LoginManager>.GetInstance()
                     .SetAllCoin(gameStatus.chairStatusList[i]
                         .allPacketJetton);
                 break;
@@ -651,7 +651,7 @@ public partial class RootForPointGame : MonoBehaviour
         if (!found && gameStatus.myAllPackageMoney >= 0)
         {
             Debug.Log("---set coin " + myChair + "  total is " + gameStatus.myAllPackageMoney);
-            RenteZo<LoginManager>.GetInstance()
+            Singleton<LoginManager>.GetInstance()
                 .SetAllCoin(gameStatus.myAllPackageMoney);
         }
 
@@ -778,7 +778,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void oot()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // The click sound plays even when room info is not yet cached. The jackpot page opens only
         // after the room has loaded.
         if (mFixRoomTexasInfoCache == null)
@@ -786,7 +786,7 @@ public partial class RootForPointGame : MonoBehaviour
             return;
         }
 
-        GameObject page = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance()
+        GameObject page = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance()
             .PointGameJackpotPagePrefab);
         if (page != null)
         {
@@ -805,7 +805,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void omd()
     {
-        SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance()
+        SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance()
             .RoomEnterBody();
         if (enterBody != null)
         {
@@ -929,15 +929,15 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             mn.bas(mn.sn);
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance()
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance()
                 .PointGameProfilePagePrefab);
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance()
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance()
                 .PointGameConfirmPagePrefab);
             // On a reconnect a notice tells the player that the state has been restored.
             if (enterBody.isReconnect)
             {
                 //恢复完成
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
 
             FixRoomInfo roomInfo = enterBody.roomInfo;
@@ -1090,9 +1090,9 @@ public partial class RootForPointGame : MonoBehaviour
         if (messageBox != null)
         {
             messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance()
+                Singleton<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance()
+                Singleton<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_ESCAPE_TABLE), new OnSelected(OnLeaveRoomMessageBox));
         }
     }

@@ -269,7 +269,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Rebuilds the whole table from the room-enter snapshot; if no snapshot is available,
         // nothing is refreshed.
-        ClientProto.SC_CMD_ROOM_ENTER_body result = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body result = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
 
         if (result != null)
@@ -382,12 +382,12 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             mn.bas(mn.sn);
-            PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
-            PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
+            PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+            PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
             //7 重连处理
             if (result.isReconnect)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER));
             }
             // table info
             ClientProto.FixRoomInfo roomInfo = result.roomInfo;
@@ -517,7 +517,7 @@ public partial class RootForPointGame : MonoBehaviour
         SetPreSelect(0);
         StopResultAnimation();
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
+        mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + data.gameUniqueId.ToString();
         // A non-positive game unique id hides the label, although its text is still set first.
         if (data.gameUniqueId <= 0)
         {
@@ -580,7 +580,7 @@ public partial class RootForPointGame : MonoBehaviour
 
         OnGameStart(data.gameUniqueId);
 
-        int mychairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mychairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         bool IsSelfPlay = false;
 
         if (mGame4BuyJackpot != null)
@@ -596,14 +596,14 @@ public partial class RootForPointGame : MonoBehaviour
             if (mychairId == data.playerIdList[i].charId)
             {
                 IsSelfPlay = true;
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(data.playerIdList[i].allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(data.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + data.playerIdList[i].lastTurnBuyJackpot + ":" + data.playerIdList[i].thisTurnBuyJackpot);
 
                 if (data.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
 
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + data.playerIdList[i].lastTurnBuyJackpot.ToString();
+                    mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + data.playerIdList[i].lastTurnBuyJackpot.ToString();
                 }
                 else
                 {
@@ -701,19 +701,19 @@ public partial class RootForPointGame : MonoBehaviour
         }
 
         m_3DController.MoveDealerIcon(data.button, true);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     private void OnSendButtonClick()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
         if (mBackAnimator != null)
         {
             mBackAnimator.Play("ui_quan", 0, 0.0f);
         }
-        GameObject quit_page = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
+        GameObject quit_page = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGamePagePrefab);
         if (quit_page != null)
         {
             UIPointBackPage tmp = quit_page.GetComponent<UIPointBackPage>();
@@ -798,7 +798,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     private void OnScGameAsk_Model(DominoProto.SC_SUBS_SHOW_LAST_CARD data)
     {
-        int iMyCard = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int iMyCard = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         bool bMySelf = iMyCard == data.iCharId;
         m_3DController.ShowPlayerCard(data.iCharId, data.card, true, true, bMySelf);
 
@@ -840,11 +840,11 @@ public partial class RootForPointGame : MonoBehaviour
     {
         // Runs only while the auto-check number is unset (negative) and sets it to 0 first, so it
         // stays 0 if no qualifying seat is found.
-        if (RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
+        if (Singleton<LobbyManager>.GetInstance().mMaxTableChairNum < 0)
         {
-            int maxMember = RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
+            int maxMember = Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember;
             int i = 0;
-            RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = 0;
+            Singleton<LobbyManager>.GetInstance().mMaxTableChairNum = 0;
             // Counts the open seats before seat index 4; the first open seat at index 4 or above
             // sets the auto-check number to maxMember minus that count. For example, with
             // maxMember 5 and open seats 0, 2, 4, the count is 2 and the number becomes 3.
@@ -854,7 +854,7 @@ public partial class RootForPointGame : MonoBehaviour
                 {
                     if (j >= 4)
                     {
-                        RenteZo<LobbyManager>.GetInstance().mMaxTableChairNum = maxMember - i;
+                        Singleton<LobbyManager>.GetInstance().mMaxTableChairNum = maxMember - i;
                         break;
                     }
                     i++;
@@ -881,7 +881,7 @@ public partial class RootForPointGame : MonoBehaviour
         int remaindTime = a.remaindSec;
 
 
-        int myChairID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChairID = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + myChairID + ":" + a.iCharId);
         // Setting the end time one second in the past makes any check-card countdown treat itself
         // as already expired when the turn changes.
@@ -910,7 +910,7 @@ public partial class RootForPointGame : MonoBehaviour
             {
                 long allPacketValue = mGamePlayerList[iChairID].GetTurnAllChip();
                 long curBringValue = mGamePlayerList[iChairID].GetChipShowNum();
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.ShowTurnOptions(a, allPacketValue, curBringValue);
             }
         }

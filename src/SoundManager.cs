@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-public partial class SoundManager : RenteZo<SoundManager>
+public partial class SoundManager : Singleton<SoundManager>
 {
     /// <summary>
     /// This counts the looping harmony clips that were started. It is static, so it is shared by
@@ -25,7 +25,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     {
         // noList.Length is read before the null check, so a null list throws before the check is
         // reached.
-        string[] noList = RenteZo<GameManager>.GetInstance().GetMusicNoList();
+        string[] noList = Singleton<GameManager>.GetInstance().GetMusicNoList();
         int rightIndex = 0;
         int maxValue = noList.Length;
         bool isExist = false;
@@ -264,7 +264,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         {
             string identifier = Application.identifier;
             m_AssetBundMode = 1;
-            if (RenteZo<LoginManager>.GetInstance().isOppoId())
+            if (Singleton<LoginManager>.GetInstance().isOppoId())
             {
                 m_AssetBundMode = 0;
             }
@@ -273,7 +273,7 @@ public partial class SoundManager : RenteZo<SoundManager>
         // random=true forces the named clip instead.
         if (m_AssetBundMode == 0 || Application.platform == RuntimePlatform.WindowsEditor)
         {
-            clip = random ? null : RenteZo<LoginManager>.GetInstance().GetRandBgm();
+            clip = random ? null : Singleton<LoginManager>.GetInstance().GetRandBgm();
         }
         int mute = PlayerPrefs.GetInt(mr.wu, 0);
         if (clip != null)
@@ -435,7 +435,7 @@ public partial class SoundManager : RenteZo<SoundManager>
     {
         foreach (var item in Enum.GetValues(type))
         {
-            soundDic[item.ToString()] = RenteZo<LocManager>.GetInstance().GetSoundName(game, Convert.ToInt32(item));
+            soundDic[item.ToString()] = Singleton<LocManager>.GetInstance().GetSoundName(game, Convert.ToInt32(item));
         }
     }
 
@@ -512,14 +512,14 @@ public partial class SoundManager : RenteZo<SoundManager>
         {
             string identifier = Application.identifier;
             m_AssetBundMode = 1;
-            if (RenteZo<LoginManager>.GetInstance().isOppoId())
+            if (Singleton<LoginManager>.GetInstance().isOppoId())
             {
                 m_AssetBundMode = 0;
             }
         }
         if (m_AssetBundMode == 0 || Application.platform == RuntimePlatform.WindowsEditor)
         {
-            clip = random ? null : RenteZo<LoginManager>.GetInstance().GetRandBgm();
+            clip = random ? null : Singleton<LoginManager>.GetInstance().GetRandBgm();
         }
         int mute = PlayerPrefs.GetInt(mr.wu, 0);
         if (clip != null)
@@ -668,7 +668,7 @@ public partial class SoundManager : RenteZo<SoundManager>
 
     private bool isFilteredMale(string whichOne)
     {
-        string[] noList = RenteZo<GameManager>.GetInstance().GetMusicNoList();
+        string[] noList = Singleton<GameManager>.GetInstance().GetMusicNoList();
         int rightIndex = 0;
         int maxValue = noList.Length;
         bool isExist = false;

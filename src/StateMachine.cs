@@ -186,17 +186,17 @@ public class StateMachine
 		{
 			// Entering a game first checks that the room's game can be loaded; if not, the request
 			// is redirected to login.
-			ClientProto.SC_CMD_ROOM_ENTER_body room_data = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body room_data = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (room_data != null)
 			{
 				string gameid = room_data.gameid;
 
-				if (!RenteZo<GameManager>.GetInstance().HasGame(gameid))
+				if (!Singleton<GameManager>.GetInstance().HasGame(gameid))
 				{
                     //非强更错误，不显示错误弹窗，直接过渡大厅页面随后再提示
                     mn.bas(mn.sn);
 
-                    string reason = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
+                    string reason = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     reason = reason.Replace("{GAMENAME}", mr.bee(gameid));
                     reason = reason.Replace("{HC}", "\n");
 
@@ -205,7 +205,7 @@ public class StateMachine
                     if (mLastStateName == "CStateLogin")
 						GameManager.ShowMessage(reason, GameManager.MessageType.enType_Box, string.Empty);
                     else
-                        RenteZo<LoginManager>.GetInstance().mBackLoginReason = reason;
+                        Singleton<LoginManager>.GetInstance().mBackLoginReason = reason;
                     
                     // Overrides the queued game state, so the failed game is never pushed.
                     mNextStateName = "CStateLogin";

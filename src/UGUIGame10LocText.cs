@@ -12,11 +12,11 @@ public class UGUIGame10LocText : MonoBehaviour
 		string text = string.Empty;
 		if (this.locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+			text = Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+			text = Singleton<LocManager>.GetInstance().GetText(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{
@@ -80,11 +80,11 @@ public class UGUIGame10LocText : MonoBehaviour
 		// to zero or below.
 		if (this.locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+			text = Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+			text = Singleton<LocManager>.GetInstance().GetText(this.locType);
 		}
 		// A null or empty lookup clears the label rather than leaving the previous language's
 		// text.

@@ -30,11 +30,11 @@ public class UGUIGame17LocText : MonoBehaviour
         string _text = string.Empty;
         if (locID > 0)
         {
-            _text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            _text = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            _text = RenteZo<LocManager>.GetInstance().GetText(locType);
+            _text = Singleton<LocManager>.GetInstance().GetText(locType);
         }
 
         // A null or empty lookup clears the label. This branch calls GetComponent<Text>() without

@@ -48,9 +48,9 @@ public class UGUIGame30LocText : MonoBehaviour
     public void SetLocStr() {
         string strLoc = string.Empty;
         if (locID > 0) {
-            strLoc = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            strLoc = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         } else {
-            strLoc = RenteZo<LocManager>.GetInstance().GetText(locType);
+            strLoc = Singleton<LocManager>.GetInstance().GetText(locType);
         }
         if (strLoc != null && strLoc.Length > 0) {
             base.GetComponent<UnityEngine.UI.Text>().text = strLoc.Replace("<br>", "\n");

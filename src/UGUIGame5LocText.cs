@@ -22,11 +22,11 @@ public class UGUIGame5LocText : MonoBehaviour
         // inspector's locType to be used.
         if (locID > 0)
         {
-            displayStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            displayStr = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            displayStr = RenteZo<LocManager>.GetInstance().GetText(locType);
+            displayStr = Singleton<LocManager>.GetInstance().GetText(locType);
         }
 		
         // A null or empty lookup clears the text rather than leaving stale content. Each "<br>" in
@@ -77,11 +77,11 @@ public class UGUIGame5LocText : MonoBehaviour
         string displayStr = string.Empty;
         if (locID > 0)
         {
-            displayStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            displayStr = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            displayStr = RenteZo<LocManager>.GetInstance().GetText(locType);
+            displayStr = Singleton<LocManager>.GetInstance().GetText(locType);
         }
 
         if (displayStr != null && displayStr.Length > 0)

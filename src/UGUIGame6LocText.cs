@@ -21,11 +21,11 @@ public class UGUIGame6LocText : MonoBehaviour
 		// enum.
 		if (this.locID > 0)
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+			text = Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
 		}
 		else
 		{
-			text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+			text = Singleton<LocManager>.GetInstance().GetText(this.locType);
 		}
 		if (text != null && text.Length > 0)
 		{

@@ -10,8 +10,8 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
         // A locID above zero overrides the serialized locType. Zero or a negative value falls back
         // to locType, so set locID to 0 or less to use locType again.
         localizedText = this.locID <= 0
-            ? RenteZo<LocManager>.GetInstance().GetText(this.locType)
-            : RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+            ? Singleton<LocManager>.GetInstance().GetText(this.locType)
+            : Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
         // A null or empty lookup blanks the label instead of leaving the previous text on screen.
         if (localizedText == null || localizedText.Length <= 0)
         {
@@ -57,8 +57,8 @@ public class UGUIGame8LocText : UnityEngine.MonoBehaviour
     {
         string localizedText = string.Empty;
         localizedText = this.locID <= 0
-            ? RenteZo<LocManager>.GetInstance().GetText(this.locType)
-            : RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+            ? Singleton<LocManager>.GetInstance().GetText(this.locType)
+            : Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
         if (localizedText == null || localizedText.Length <= 0)
         {
             this.GetComponent<UnityEngine.UI.Text>().text = string.Empty;

@@ -50,11 +50,11 @@ public class UGUIGame9LocText : MonoBehaviour
         // locType in charge.
         if (locID > 0)
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            strLocText = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText(locType );
+            strLocText = Singleton<LocManager>.GetInstance().GetText(locType );
         }
 
         // A null or empty lookup clears the label instead of leaving stale text from a previous
@@ -76,11 +76,11 @@ public class UGUIGame9LocText : MonoBehaviour
         string strLocText = string.Empty;
         if (locID > 0)
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            strLocText = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         }
         else
         {
-            strLocText = RenteZo<LocManager>.GetInstance().GetText(locType);
+            strLocText = Singleton<LocManager>.GetInstance().GetText(locType);
         }
 
         if (strLocText != null && strLocText.Length > 0)

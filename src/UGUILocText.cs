@@ -53,11 +53,11 @@ public class UGUILocText : MonoBehaviour
         // to the locType field.
         if (this.locID > 0)
         {
-            text = RenteZo<LocManager>.GetInstance().GetText((LocKey)this.locID);
+            text = Singleton<LocManager>.GetInstance().GetText((LocKey)this.locID);
         }
         else
         {
-            text = RenteZo<LocManager>.GetInstance().GetText(this.locType);
+            text = Singleton<LocManager>.GetInstance().GetText(this.locType);
         }
         // Null or empty lookups clear the label so stale text from a previous ID never stays
         // visible.

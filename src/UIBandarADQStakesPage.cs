@@ -112,7 +112,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
         // step grid.
         mAddSubFormCount = Time.frameCount;
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         long curMoney = long.Parse(go.name);
 
         curCoin += curMoney;
@@ -250,7 +250,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
     }
     void ClickCloseButton()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
         mn.bas(mn.uh);
     }
     /// <summary>
@@ -317,7 +317,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mInputNumPage.Reset();
         mInputNumPage_v.Reset();
         // A room rotation under 45 degrees counts as landscape, and 45 or more counts as portrait.
@@ -336,7 +336,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
 
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Stepping down never goes below the table minimum.
         curCoin -= mStepMinMoney;
         if (curCoin <= minCoin)
@@ -353,7 +353,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
     /// </summary>
     public void OnDragImage(PointerEventData data)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mScrollbar.OnDrag(data);
         mScrollbar_v.OnDrag(data);
     }
@@ -362,7 +362,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
     /// </summary>
     void ClickMaxButton()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mScrollbar.GetComponent<Scrollbar>().value = 0;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0;
         curCoin = minCoin;
@@ -382,7 +382,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
         string value = JsonUtility.ToJson(bet);
         mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
         mn.bas(mn.uh);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
     }
 
     /// <summary>
@@ -518,7 +518,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
 
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Stepping up is capped at the lower of the table maximum and the balance.
         curCoin += mStepMinMoney;
         if (curCoin >= curLimit)

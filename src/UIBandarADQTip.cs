@@ -108,7 +108,7 @@ public class UIBandarADQTip : MonoBehaviour
 
     void OnClose()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         mn.bas(mn.ui);
     }
@@ -116,7 +116,7 @@ public class UIBandarADQTip : MonoBehaviour
     void OnBuy()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Opens the buy page in top-up mode (last argument true), then closes this prompt.
         var obj = mn.baw(mn.ue, mr.xg);
         if(obj != null)

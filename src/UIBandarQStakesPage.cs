@@ -155,7 +155,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     private void OnAddSubListen(GameObject go, PointerEventData eventData)
     {
         mAddSubFormCount = Time.frameCount;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Each chip's GameObject name is its amount, so every child of the chip lists must be
         // named with an integer.
         long number = long.Parse(go.name);
@@ -216,7 +216,7 @@ public class UIBandarQStakesPage:MonoBehaviour
 
     public void OnPointDown(PointerEventData e)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Forwarding the press as a drag makes a click jump the handle, on both bars so the
         // layouts agree.
         mScrollbar.OnDrag(e);
@@ -366,7 +366,7 @@ public class UIBandarQStakesPage:MonoBehaviour
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mInputNumPage.Reset();
         mInputNumPage_v.Reset();
         if (RenRoom.transform.rotation.eulerAngles.z < 45)
@@ -386,7 +386,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// <param name="e"></param>
     public void OnScrollClickDown(PointerEventData e)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mScrollbar.OnDrag(e);
         mScrollbar_v.OnDrag(e);
     }
@@ -395,7 +395,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// </summary>
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
         mn.bas(mn.ua);
     }
     /// <summary>
@@ -403,7 +403,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// </summary>
     private void ClickClear()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // Setting the bars to 0 raises their change event, which itself yields minCoin. curCoin is
         // then set to minCoin explicitly as well.
         mScrollbar.GetComponent<Scrollbar>().value = 0f;
@@ -429,14 +429,14 @@ public class UIBandarQStakesPage:MonoBehaviour
 
         // The panel closes right after the bet is sent.
         mn.bas(mn.ua);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
     }
     /// <summary>
     /// 增加押注金额
     /// </summary>
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // The step added here comes from SetTextInfo. The cap is curLimit, and the bars are
         // not moved.
         curCoin += mStepMinMoney;
@@ -544,7 +544,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     /// </summary>
     private void OnBtnClickSub()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         curCoin -= mStepMinMoney;
         // The stake never goes below minCoin. The bars are not moved here.
         if (curCoin <= minCoin)

@@ -158,7 +158,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     //点击关闭按钮
     void HandleCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
         mn.bas(mn.ul);
     }
 
@@ -198,7 +198,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         if (myCoin < minCoin)//当前金额不足最小入场金额就不显示输入框
             return;
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mInputNumPage.Reset();
         mInputNumPage_v.Reset();
         // A z rotation below 45 degrees counts as landscape, and 45 or above counts as portrait.
@@ -260,7 +260,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     //点击加按钮
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         mCurMoney += mStepMinMoney;
         // Clamped to the wallet so stepping up can never exceed the balance.
         if (mCurMoney >= myCoin)
@@ -273,7 +273,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     //点击减按钮
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mCurMoney -= mStepMinMoney;
         // Clamped to the table minimum so stepping down can never go below it.
         if (mCurMoney <= minCoin)
@@ -289,7 +289,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
     /// </summary>
     void HandleBuyEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // The page closes first, so every branch below, including the early returns, leaves it
         // closed.
         mn.bas(mn.ul);//关闭本界面
@@ -301,7 +301,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
 
         {
-            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            UIGame11Root.GetInstance().ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
             mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("已经有玩家坐下了");
             return;
@@ -312,7 +312,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
 
         {
-            UIGame11Root.GetInstance().ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            UIGame11Root.GetInstance().ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("必须成为Bandar才能坐下");
             return;

@@ -299,7 +299,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
 
     //清空按钮问题.
     void ClearBtnClickEvent() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mScrollbar.GetComponent<Scrollbar>().value = 0;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0;
         curCoin = minCoin;
@@ -308,7 +308,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     }
 
     void OnCloseBtnClickEvent() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
         mn.bas(mn.uo);
     }
     /// <summary>
@@ -324,7 +324,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         var json = JsonUtility.ToJson(sendData);
         mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 2, json);
         mn.bas(mn.uo);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
     }
 
     /// <summary>
@@ -334,7 +334,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     /// <param name="edata"></param>
     void BetBtnEvent(GameObject go, PointerEventData edata) {
         mAddSubFormCount = Time.frameCount;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         long amount = long.Parse(go.name);
         // A chip adds to the current stake instead of replacing it, and the total is capped at the
         // limit.
@@ -364,7 +364,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         if (myCoin < minCoin) {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // Both input pages are prepared and then only the one that fits the current rotation stays
         // active.
         mInputNumPage.Reset();
@@ -382,7 +382,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     /// 减按钮.
     /// </summary>
     void HandleSubEvent() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // Add and sub only change the number shown; the scrollbars are left where they were.
         curCoin -= mStepMinMoney;
         if (curCoin <= minCoin) {
@@ -433,7 +433,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     /// A press on the bar area is passed on as a drag so the handle jumps straight to the pointer.
     /// </summary>
     public void ScrollBarPointDown(PointerEventData edata) {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mScrollbar.OnDrag(edata);
     }
     //关闭页面时销毁事件监听.
@@ -455,7 +455,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     }
 
     void HandleAddEvent() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         curCoin += mStepMinMoney;
         if (curCoin >= curLimit) {
             curCoin = curLimit;
@@ -487,7 +487,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
     }
 
     void EventHandler() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
         mn.bas(mn.uo);
     }
     #endregion

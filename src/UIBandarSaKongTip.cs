@@ -37,7 +37,7 @@ public class UIBandarSaKongTip : MonoBehaviour {
 
     #region //BUYIN
     void OnClickBuyIn () {
-        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (Singleton<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
 
         GameObject _Buy = mn.baw(mn.ul, mr.xg);
         if (_Buy != null) {
@@ -57,7 +57,7 @@ public class UIBandarSaKongTip : MonoBehaviour {
 
     #region //取消
     void OnClickNo () {
-        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (Singleton<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
         mn.bas(mn.up);
 
     }

@@ -129,7 +129,7 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void AddCoin()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
 		if (curCoin >= maxCoin)
 		{
@@ -185,7 +185,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mInputNumPage.Reset();
 		mInputNumPages_v.Reset();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
@@ -269,7 +269,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	public void PointerDown(PointerEventData data)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.OnDrag(data);
 		mScrollbar_v.OnDrag(data);
 	}
@@ -355,7 +355,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		string jsonStr = JsonUtility.ToJson(cS_SUBS_SEND_BET);
 		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
 		mn.bas(mn.ts);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 
 	private void ClickGridCoin1()
@@ -364,7 +364,7 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			return;
 		}
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mInputNumPage.Reset();
 		mInputNumPages_v.Reset();
 		if (RenRoom.transform.rotation.eulerAngles.z < 45f)
@@ -381,7 +381,7 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void ClickClose()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 		mn.bas(mn.ts);
 	}
 
@@ -434,7 +434,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void ClickClear()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
@@ -472,7 +472,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void SubCoin()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin -= mStepMinMoney;
 		if (curCoin <= minCoin)
 		{
@@ -490,7 +490,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	private void AddStake(GameObject gameObject, PointerEventData eventData)
 	{
 		mAddSubFormCount = Time.frameCount;
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		long num = long.Parse(gameObject.name);
 		curCoin += num;
 		long num2 = 0L;
@@ -550,7 +550,7 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void SubCoin1()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin -= mStepMinMoney;
 		if (curCoin <= minCoin)
 		{
@@ -562,7 +562,7 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	public void OnScrollPointerDown(PointerEventData data)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.OnDrag(data);
 		mScrollbar_v.OnDrag(data);
 	}
@@ -657,7 +657,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	private void SubStake(GameObject gameObject, PointerEventData eventData)
 	{
 		mAddSubFormCount = Time.frameCount;
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		long num = long.Parse(gameObject.name);
 		curCoin += num;
 		long num2 = 0L;
@@ -682,13 +682,13 @@ public class UIBandarStakesPage : MonoBehaviour
 
 	private void ClickClose1()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 		mn.bas(mn.ts);
 	}
 
 	private void ClickClear1()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
@@ -701,7 +701,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	/// </summary>
 	private void HandleAddEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
 		if (curCoin >= maxCoin)
 		{
@@ -828,6 +828,6 @@ public class UIBandarStakesPage : MonoBehaviour
 		Debug.Log("向服务器发送的钱数为" + curCoin);
 		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
 		mn.bas(mn.ts);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 }

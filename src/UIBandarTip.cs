@@ -80,7 +80,7 @@ public class UIBandarTip : MonoBehaviour
 
     private void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         mn.bas(mn.tt);
     }
@@ -109,7 +109,7 @@ public class UIBandarTip : MonoBehaviour
 
     private void OnBuyIn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // The buy page opens before this prompt is popped off the back stack, so the prompt's
         // values are handed over while it still holds them.

@@ -75,7 +75,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         // Query type 2 opens the page on the same view as tab 1. isLobby and tbcode still hold
         // their defaults here unless OpenBankPage ran before Start.
-        RenteZo<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
@@ -124,7 +124,7 @@ public class UIBankGartaroPage : MonoBehaviour {
             }
         }
 
-        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + taglindex, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(1 + taglindex, isLobby, tbcode);
     }
 
     protected virtual void RemoveClick()
@@ -258,9 +258,9 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         // Event listeners are added each time the page is opened but removed only in OnDestroy, so
         // opening it twice without destroying it registers the handlers twice.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
         
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
     }
 
     protected virtual void OnDestroy()
@@ -268,8 +268,8 @@ public class UIBankGartaroPage : MonoBehaviour {
         mBackButton = null;
         mBankTapArray = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
     }
 
     private void onQueryBankStatusBack(SC_CMD_QUERY_BANK_STATUS historyObj)//历史记录回调
@@ -328,11 +328,11 @@ public class UIBankGartaroPage : MonoBehaviour {
         string showMessage = null;
         if (!(NotNullOrEmpty(mWithdrawAmount.text)))
         {
-            showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            showMessage = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (AmoutStringToLong(mWithdrawAmount.text) < 0)
         {
-            showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            showMessage = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
 
         if (showMessage == null)
@@ -343,11 +343,11 @@ public class UIBankGartaroPage : MonoBehaviour {
             // cache to read.
             if (withdrawMoney > mQueryWithdrawCache.body.balance)
             {
-                showMessage = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+                showMessage = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().RequestBankWithdraw(withdrawMoney);
+                Singleton<LobbyManager>.GetInstance().RequestBankWithdraw(withdrawMoney);
             }
         }
 
@@ -431,7 +431,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         {
             if (callBack.withdraw.body.result)
             {
-                noticeStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+                noticeStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdrawal, reselects tab 1 so its query reloads the view
                 // with the new state. eventData is passed as null, which _OnUpTop never reads.
                 _OnUpTop(mBankTapArray[1].gameObject, null);
@@ -452,7 +452,7 @@ public class UIBankGartaroPage : MonoBehaviour {
                 if (messageBoxSys != null)
                 {
                     messageBoxSys.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
                         noticeStr, _OpenErrMessageBoxOk);
                 }
             }
@@ -486,9 +486,9 @@ public class UIBankGartaroPage : MonoBehaviour {
     private void OnClickThisPage()//关闭该页面
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.bau());
-        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+        Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
     private bool DepartClick(string key)

@@ -89,13 +89,13 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mWithdrawSubmitV.onClick.AddListener(_OnWithdrawSubmit); // Add listener for vertical mode
         // Page index 2 is requested on start, while tab clicks send 1 + tab name. The server reply
         // arrives through event 20 and _handQueryBankEvent.
-        RenteZo<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(2, isLobby, tbcode);
         mInputNumPage.Init();
     }
 
     private void _OnNoticeMesasge(string message)
     {
-        string strTitle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+        string strTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
         GameObject obj = mn.bax(mn.zt(), false);
         if (obj != null)
         {
@@ -179,8 +179,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mBackButtonV = null;
         mBankTapArray = null;
         mBankTapArrayV = null;
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(20, _handQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankCallBack);
     }
 
     private void _handQueryBank(ClientProto.SC_CMD_QUERY_BANK signal)
@@ -317,7 +317,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         
         _OnClickTap(mBankTapArray[index2].gameObject);
         _OnClickTap(mBankTapArrayV[index2].gameObject);
-        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + index, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(1 + index, isLobby, tbcode);
     }
 
     private void _clearHistoryItemContent()
@@ -449,8 +449,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
         // Listeners are registered here rather than in OnEnable, and removed only in OnDestroy.
         // Calling OpenBankPage more than once adds them again.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, _handQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(20, _handQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankCallBack);
         if (isFromMini == true)
         {
             mBankTapArrayV[0].gameObject.SetActive(false);
@@ -464,9 +464,9 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _OnBtnBackClick()
     {
         Debug.Log("关闭银行");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.bae());
-        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+        Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
     private bool _validateDate(string value, int maxLength)
@@ -516,11 +516,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         string strError = null;
         if (!IsValidString(mWithdrawAmount.text))
         {
-            strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            strError = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (_parse(mWithdrawAmount.text) < 0)
         {
-            strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            strError = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (strError == null)
         {
@@ -530,11 +530,11 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             // back through _parse to the same units.
             if (amount > mQueryWithdrawCache.body.balance)
             {
-                strError = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+                strError = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(amount);
+                Singleton<LobbyManager>.GetInstance().SendBankWithdraw(amount);
             }
         }
         if (strError != null)

@@ -142,7 +142,7 @@ public class UIBankPage : MonoBehaviour
 		else if (bank_obj.body.isShowInsertBank)
 		{
 			mInsertBankPage.gameObject.SetActive(value: true);
-			RenteZo<LobbyManager>.GetInstance().QueryBankNameLength();
+			Singleton<LobbyManager>.GetInstance().QueryBankNameLength();
 		}
 	}
 
@@ -192,7 +192,7 @@ public class UIBankPage : MonoBehaviour
 			if (data.insertBank.body.result)
 			{
 				flag = true;
-				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
+				empty = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
 			}
 			else
 			{
@@ -204,7 +204,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.deposit.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
+				empty = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
 				// After a successful deposit, the same tab that the history refresh button uses is
 				// reselected, which re-highlights it and sends a new query.
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
@@ -219,7 +219,7 @@ public class UIBankPage : MonoBehaviour
 		{
 			if (data.withdraw.body.result)
 			{
-				empty = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+				empty = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
 				OnBankTabClickBack(mBankTapArray[2].gameObject, null);
 			}
 			else
@@ -242,11 +242,11 @@ public class UIBankPage : MonoBehaviour
 					// page and queries type 1 again. Deposit and withdraw notices just close.
 					if (flag)
 					{
-						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onInsertBankCB);
 					}
 					else
 					{
-						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), empty, onErrorMsgCB);
 					}
 				}
 			}
@@ -260,7 +260,7 @@ public class UIBankPage : MonoBehaviour
 		mn.bas(mn.zt());
 		// Re-running query type 1 after an insert refreshes the bank state with the same lobby
 		// flag and tbcode given to OpenBankPage.
-		RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
+		Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
 	}
 
 	private static void onInfoCallBack(MessageBoxResult boxbt)
@@ -280,7 +280,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void ShowUIBankNoticePage(string bodyStr)
 	{
-		string localValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+		string localValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
 		GameObject gameObject = mn.bax(mn.zt(), false);
 		if (gameObject != null)
 		{
@@ -393,9 +393,9 @@ public class UIBankPage : MonoBehaviour
 	private void OnClickback()
 	{
 		UnityEngine.Debug.Log("关闭银行");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		mn.bas(mn.bau());
-		RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+		Singleton<LobbyManager>.GetInstance().SendCheckBalance();
 	}
 
 	private char InputAccountName(string input, int charIndex, char addedChar)
@@ -439,17 +439,17 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mDepositAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mDepositAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
 			// The date is formatted with the invariant culture so the server always receives
 			// yyyy-MM-dd whatever the device locale is.
-			RenteZo<LobbyManager>.GetInstance().SendBankDeposit(GetInputMoney(mDepositAmount.text), mDepositDate.getDate().ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+			Singleton<LobbyManager>.GetInstance().SendBankDeposit(GetInputMoney(mDepositAmount.text), mDepositDate.getDate().ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 			return;
 		}
 		GameObject gameObject = mn.bax(mn.zx(), false);
@@ -536,7 +536,7 @@ public class UIBankPage : MonoBehaviour
 				component2.color = Color.white;
 			}
 		}
-		RenteZo<LobbyManager>.GetInstance().QueryBank(1 + num, isLobby, tbcode);
+		Singleton<LobbyManager>.GetInstance().QueryBank(1 + num, isLobby, tbcode);
 	}
 
 	private void onQueryBankBonus(SC_CMD_QUERY_BANK_BONUS obj)
@@ -579,11 +579,11 @@ public class UIBankPage : MonoBehaviour
 		string newValue = null;
 		if (!checkStringNotNull(mWithdrawAmount.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 		}
 		else if (GetInputMoney(mWithdrawAmount.text) < 0)
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 		}
 		if (newValue == null)
 		{
@@ -592,11 +592,11 @@ public class UIBankPage : MonoBehaviour
 			// must have arrived before this can run.
 			if (inputMoney > mQueryWithdrawCache.body.balance)
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+				newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) + " > " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
 			}
 			else
 			{
-				RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(inputMoney);
+				Singleton<LobbyManager>.GetInstance().SendBankWithdraw(inputMoney);
 			}
 		}
 		if (newValue != null)
@@ -639,22 +639,22 @@ public class UIBankPage : MonoBehaviour
 		// digits only, then the bank and its length. Only the first failure is reported.
 		if (!checkStringNotNull(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab");
 		}
 		else if (!CheckAllLetter(mInsertAccountName.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!checkStringNotNull(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
 			UnityEngine.Debug.Log("aaab2");
 		}
 		else if (!IsAllNumber(mInsertAccountNumber.text))
 		{
-			newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+			newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
 			UnityEngine.Debug.Log("aaa3b");
 		}
 		else
@@ -685,7 +685,7 @@ public class UIBankPage : MonoBehaviour
 			// shorter nor longer.
 			if (!bankAccNumberLengthValidation(mInsertAccountNumber.text, accNumberLength))
 			{
-				newValue = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+				newValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
 				// {BANKNAME} and {LENGTH} are placeholders in the localized text and are filled
 				// with the chosen bank and its required length.
 				newValue = newValue.Replace("{BANKNAME}", text);
@@ -699,7 +699,7 @@ public class UIBankPage : MonoBehaviour
 			// Only the account number is trimmed before sending. The name is sent as typed.
 			bankInfo.accNumber = mInsertAccountNumber.text.Trim();
 			bankInfo.accName = mInsertAccountName.text;
-			RenteZo<LobbyManager>.GetInstance().SendInsertBank(bankInfo);
+			Singleton<LobbyManager>.GetInstance().SendInsertBank(bankInfo);
 			return;
 		}
 		GameObject gameObject = mn.bax(mn.zx(), false);
@@ -783,8 +783,8 @@ public class UIBankPage : MonoBehaviour
 		mInsertAccountName.onValidateInput -= InputAccountName;
 		mBackButton = null;
 		mBankTapArray = null;
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(20, handQueryBankEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(21, handInsertBankEvent);
 	}
 
 	private void OnEnable()
@@ -816,7 +816,7 @@ public class UIBankPage : MonoBehaviour
 		mWithdrawSubmit.onClick.AddListener(onWithdrawOnclick);
 		// The first query (type 1) is sent when the page starts. Its reply can open the bank
 		// insert page.
-		RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
+		Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
 		mInputNumPage.Init();
 		mInsertAccountName.onValidateInput += InputAccountName;
 	}
@@ -848,8 +848,8 @@ public class UIBankPage : MonoBehaviour
 		}
 		// The global event listeners are added on each OpenBankPage call and removed only in
 		// OnDestroy.
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(20, handQueryBankEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(21, handInsertBankEvent);
 	}
 
 	private void onHistoryRefBtnOnClick()

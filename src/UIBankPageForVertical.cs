@@ -227,7 +227,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             if (_Result.insertBank.body.result)
             {
                 _IsInsert = true;
-                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
+                _Msg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_OK);
             }
             else
             {
@@ -239,7 +239,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.deposit.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
+                _Msg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_DEPOSIT_OK);
                 // Reselects tab 2 on both layouts. Each call sends ReqTakeCoinPageInfo(3, ...), so
                 // this requests the history twice.
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
@@ -255,7 +255,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         {
             if (_Result.withdraw.body.result)
             {
-                _Msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
+                _Msg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DOING_WITHDRAW_OK);
                 SelectTapButton(m_BankTapArrayH[2].gameObject, null);
                 SelectTapButton(m_BankTapArrayV[2].gameObject, null);
             }
@@ -273,7 +273,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
                 if (_PageCmp != null)
                 {
-                    string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+                    string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
                     // After a successful bank insert, TipCallBack also hides the insert page and
                     // asks again for page info; the other results only close the box.
                     if (_IsInsert)
@@ -311,7 +311,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             }
             if (string.IsNullOrEmpty(_Result.rule.body.content))
             {
-                RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
+                Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
             }
             else
             {
@@ -365,7 +365,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             if (status.body.isShowInsertBank) {
                 m_InsertBankPageH.gameObject.SetActive(true);
                 m_InsertBankPageV.gameObject.SetActive(true);
-                RenteZo<LobbyManager>.GetInstance().QueryBankNameLength();
+                Singleton<LobbyManager>.GetInstance().QueryBankNameLength();
             }
         }
     }
@@ -504,7 +504,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_InsertBankPageH.gameObject.SetActive(false);
         m_InsertBankPageV.gameObject.SetActive(false);
         mn.bas(mn.zt());
-        RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
     }
 
     private void CloseMessageBoxCallBack(MessageBoxResult result)
@@ -614,20 +614,20 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         // labels with the same text, so either would do.
         if (!StringNotNull(m_DepositAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_DepositAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_DEPOSIT_DEPOSITAMOUNT) +
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
             // The date is read from the horizontal picker only; the two pickers are set together
             // when the page is filled, but a date changed on the vertical picker is not copied
             // across here.
-            RenteZo<LobbyManager>.GetInstance().SendBankDeposit(GetInputLong(m_DepositAmountH.text), mDepositDateH.GetTime().ToString("yyyy-MM-dd"));
+            Singleton<LobbyManager>.GetInstance().SendBankDeposit(GetInputLong(m_DepositAmountH.text), mDepositDateH.GetTime().ToString("yyyy-MM-dd"));
         }
         else
         {
@@ -648,23 +648,23 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringCharacter(m_InsertAccountNameH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
-                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NAME) + " "
+                + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_CHARACTER);
         }
         else if (!StringNotNull(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (!IsStringNumber(m_InsertAccountNumberH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
-                + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_NEW_ACCOUNT_NUMBER) + " "
+                + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         else
         {
@@ -697,7 +697,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // bank; the check uses the untrimmed text, while the request sends the trimmed text.
             if (!IsStringLengthRight(m_InsertAccountNumberH.text, _Length))
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
+                _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH);
                 // The localized template carries {BANKNAME} and {LENGTH} placeholders, e.g. a bank
                 // whose account number has 10 digits gives "... 10 ...".
                 _ErrStr = _ErrStr.Replace("{BANKNAME}", _BankName);
@@ -710,7 +710,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             info.bankName = m_InsertBankNameH.mCurText.text;
             info.accNumber = m_InsertAccountNumberH.text.Trim();
             info.accName = m_InsertAccountNameH.text;
-            RenteZo<LobbyManager>.GetInstance().SendInsertBank(info);
+            Singleton<LobbyManager>.GetInstance().SendInsertBank(info);
         }
         else
         {
@@ -735,13 +735,13 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         string _ErrStr = null;
         if (!StringNotNull(m_WithdrawAmountH.text))
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_NOT_NULL);
         }
         else if (GetInputLong(m_WithdrawAmountH.text) < 0)
         {
-            _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
-                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
+            _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_CHECK_STRING_MUST_NUMBER);
         }
         if (_ErrStr == null)
         {
@@ -750,12 +750,12 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             // withdraw page has been shown yet, that cache is null and this line throws.
             if (_Num > mQueryWithdrawCache.body.balance)
             {
-                _ErrStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
-                + " > " + RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
+                _ErrStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                + " > " + Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BANK_WITHDRAW_BALANCE);
             }
             else
             {
-                RenteZo<LobbyManager>.GetInstance().SendBankWithdraw(_Num);
+                Singleton<LobbyManager>.GetInstance().SendBankWithdraw(_Num);
             }
         }
         if (_ErrStr != null)
@@ -787,9 +787,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
 
     void OnBackButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.uyb());
-        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+        Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
     /// <summary>
@@ -804,9 +804,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_BackButtonV = null;
         m_BankTapArrayH = null;
         m_BankTapArrayV = null;
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(20, HandQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(21, HandInsertBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(28, HandBankRuleEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(20, HandQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(21, HandInsertBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(28, HandBankRuleEvent);
     }
 
     #endregion
@@ -1023,9 +1023,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
             m_WithdrawSubmitV.gameObject.SetActive(false);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(20, HandQueryBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(21, HandInsertBankEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(28, HandBankRuleEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(20, HandQueryBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(21, HandInsertBankEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(28, HandBankRuleEvent);
         // UIWhirlScp is enabled for vertical mode, and a forced vertical layout overrides it to
         // on.
         GetComponent<UIWhirlScp>().enabled = LoginManager.IsVerticalMode;
@@ -1129,7 +1129,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
 
     private void ShowNoticeTips(string msg)
     {
-        string title = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
+        string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
         GameObject go = mn.bax(mn.zt(), false);
         if (go != null)
         {
@@ -1156,7 +1156,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_AccounceScrollRectV.onValueChanged.RemoveAllListeners();
         if (isBack) {
             // 请求个人账户信息获取历史记录
-            RenteZo<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
+            Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
         }
     }
     #endregion
@@ -1230,7 +1230,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
                 _TextComponent.color = Color.white;
             }
         }
-        RenteZo<LobbyManager>.GetInstance().QueryBank(1 + _SelectTabNumber, isLobby, tbcode);
+        Singleton<LobbyManager>.GetInstance().QueryBank(1 + _SelectTabNumber, isLobby, tbcode);
     }
     #endregion
 }

@@ -17,7 +17,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			// Assumes a sibling named "time" with a Text component under the same parent; if it is
 			// missing, Find returns null and the click throws before any sound or request.
 			string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 			// Keeps only the part before the first space, so "2024-01-02 13:05" becomes
 			// "2024-01-02"; a label with no space is passed whole.
 			text = text.Split(new char[]
@@ -27,11 +27,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			switch (this.recordSource)
 			{
 			case UIBankRecordPageWlClick.RecordSource.Lobby:
-				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
+				Singleton<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordSource.NumberGame:
 				Debug.Log("cur is number game 。。。。 ");
-				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
+				Singleton<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
 				break;
 			}
 		}
@@ -48,7 +48,7 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 		if (eventData.pointerEnter != null)
 		{
 			string text = base.gameObject.transform.parent.Find("time").GetComponent<Text>().text;
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 			text = text.Split(new char[]
 			{
 				' '
@@ -56,11 +56,11 @@ internal sealed class UIBankRecordPageWlClick : MonoBehaviour, IPointerClickHand
 			switch (this.recordSource)
 			{
 			case UIBankRecordPageWlClick.RecordSource.Lobby:
-				RenteZo<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
+				Singleton<LobbyManager>.GetInstance().ReqBankTransactionRecord(70, text, 1);
 				break;
 			case UIBankRecordPageWlClick.RecordSource.NumberGame:
 				Debug.Log("cur is number game 。。。。 ");
-				RenteZo<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
+				Singleton<LobbyManager>.GetInstance().ReqGameTransactionRecord(89, text, 1);
 				break;
 			}
 		}

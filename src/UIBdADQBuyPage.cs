@@ -227,7 +227,7 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         mInputNumPage.Reset();
         mInputNumPage_v.Reset();
@@ -291,7 +291,7 @@ public class UIBdADQBuyPage : MonoBehaviour
 
     void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         // Steps are mStepMinMoney, a 1/2000 share of the balance; a balance under 2000 gives a
         // zero step and the buttons have no effect.
@@ -305,7 +305,7 @@ public class UIBdADQBuyPage : MonoBehaviour
     }
     void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
         mCurMoney -= mStepMinMoney;
         // Clamped at minCoin, mirroring the myCoin ceiling in HandleAddEvent.
@@ -318,7 +318,7 @@ public class UIBdADQBuyPage : MonoBehaviour
     }
     void HandCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
 
         mn.bas(mn.ue);
     }
@@ -332,20 +332,20 @@ public class UIBdADQBuyPage : MonoBehaviour
 
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The page is hidden before the checks, so a rejected request still closes it.
         mn.bas(mn.ue);
 
         if (UIGame10Root.GetInstance().CheckChairHasPlayer(mChairId))
         {
-            UIGame10Root.GetInstance().ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            UIGame10Root.GetInstance().ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
             mn.bas(mn.bau());
             UnityEngine.Debug.Log("已经有玩家坐下了");
             return;
         }
         if (UIGame10Root.GetInstance().JudgeToChouMa(mCurMoney))
         {
-            UIGame10Root.GetInstance().ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
+            UIGame10Root.GetInstance().ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
             mn.bas(mn.bau());
             UnityEngine.Debug.Log("必须成为Bandar才能坐下");
 

@@ -67,8 +67,8 @@ public class UIBdADQSeatPage : MonoBehaviour
     private void OnClickTableLimitIndex(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-              RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+              Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
               );
         sTableLimitIndex = index;
         initTableLimit();
@@ -96,8 +96,8 @@ public class UIBdADQSeatPage : MonoBehaviour
     private void OnClickPlayerLimitIndex(int index)
     {
         Debug.LogError("onClick:" + index);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-              RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+              Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
               );
         sPlayerLimitIndex = index;
         initPlayerLimit();
@@ -138,18 +138,18 @@ public class UIBdADQSeatPage : MonoBehaviour
         mSearchBtn_v.enabled = false;
         this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-                RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+                Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK)
                 );
 
         // The server-side table tier is the selected index plus two, so tab 0 asks for tier 2;
         // people is 5 or 9 from initPlayerLimit.
-        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, sTableLimitIndex + 2, people, -1);
+        Singleton<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, sTableLimitIndex + 2, people, -1);
     }
     private void OnCloseBtnHandle()
     {
-       RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-                    RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE)
+       Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+                    Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE)
                     );
         mn.bas(mn.ud);
     }
@@ -199,11 +199,11 @@ public class UIBdADQSeatPage : MonoBehaviour
         initPlayerLimit();
         // The game and its room list are entered only when no game is current or a different game
         // is current, so reopening for the same game does not reload it.
-        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null ||
-           RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
+        if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null ||
+           Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
-            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
+            Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
+            Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 

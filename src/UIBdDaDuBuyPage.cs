@@ -147,7 +147,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // Both input pages are hidden first so only the one for the current orientation ends up
         // open.
@@ -214,7 +214,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // Add does not snap to step multiples, so after a typed value the stake can sit between
         // slider positions.
@@ -272,7 +272,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleCloseEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 
         mn.bas(mn.tp);
     }
@@ -294,7 +294,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleSitDown()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         // The page is popped before the checks, and each failing check pops one more entry from
         // the back stack.
@@ -302,7 +302,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
         if (UIGame8Root.GetInstance().IsOtherPlayerSeat(mChairId))
         {
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 
             mn.bas(mn.bau());
 
@@ -315,7 +315,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         // shown.
         if (UIGame8Root.GetInstance().IsBanderSeatReserved(mCurMoney ))
         {
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
+            UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
 
             mn.bas(mn.bau());
 
@@ -429,7 +429,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
     private void HandleSubEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         mCurMoney -= mStepMinMoney;
 

@@ -63,7 +63,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onTableLimitTapBarClick2(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sTableLimitIndex = idx;
         refrateTableLimit();
     }
@@ -121,12 +121,12 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
         // The room list is requested only when none is cached or the cached one belongs to another
         // game; CompareTo on a null current game id would throw.
-        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
+        if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
+            Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
             // The current game id is set after the request is sent, so the next open for the same
             // game reuses the cached list.
-            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
+            Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 
@@ -166,10 +166,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         refrateTableLimit();
         refrateplayrLimitConfig();
 
-        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
+        if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameID) != 0)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
-            RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
+            Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameID);
+            Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
         }
     }
 
@@ -184,7 +184,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onTableLimitTapBarClick(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sTableLimitIndex = idx;
         refrateTableLimit();
     }
@@ -238,7 +238,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onPlayerLimitTapBarClick2(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sPlayerLimitIndex = idx;
         refrateplayrLimitConfig();
     }
@@ -248,7 +248,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     /// </summary>
     void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
         mn.bas(mn.to);
     }
 
@@ -271,16 +271,16 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         mSearchBtn.enabled = false;
         mSearchBtn_v.enabled = false;
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // The stake levels shown from index 0 are sent as 2 and up, so the first tab requests
         // level 2.
-        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
+        Singleton<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
     }
 
     private void onPlayerLimitTapBarClick(int idx)
     {
         Debug.LogError("onClick:" + idx);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         sPlayerLimitIndex = idx;
         refrateplayrLimitConfig();
     }
@@ -327,7 +327,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
 
     private void onCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
         mn.bas(mn.to);
     }
 
@@ -338,10 +338,10 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         // Both search buttons are turned off for one second of real time to stop repeated
         // quick-start requests; Update turns them back on.
         mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1.0f;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // Quick start uses the static stake index and the seat count taken from the player-size
         // choice.
-        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
+        Singleton<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, (sTableLimitIndex + 2), people, -1);
     }
 
     void refrateTableLimit2()

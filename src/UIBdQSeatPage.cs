@@ -57,7 +57,7 @@ public class UIBdQSeatPage : MonoBehaviour
 	private void onTableLimitIndexClicked(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 		UIBdQSeatPage.sTableLimitIndex = index;
 		this.RefreshTableLimitTapBar();
 	}
@@ -119,10 +119,10 @@ public class UIBdQSeatPage : MonoBehaviour
 		this.RefreshTableLimitTapBar();
 		this.RefreshPlayerLimitTapBar();
 		// The filter is rebuilt only when none exists or it belongs to a different game.
-		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameid) != 0)
+		if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameid) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameid);
-			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(this.mGameId);
+			Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameid);
+			Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(this.mGameId);
 		}
 	}
 
@@ -196,7 +196,7 @@ public class UIBdQSeatPage : MonoBehaviour
 	private void onPlayerLimitIndexClicked(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 		UIBdQSeatPage.sPlayerLimitIndex = index;
 		this.RefreshPlayerLimitTapBar();
 	}
@@ -208,14 +208,14 @@ public class UIBdQSeatPage : MonoBehaviour
 		this.mSearchBtn.enabled = false;
 		this.mSearchBtn_v.enabled = false;
 		this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 		// The stake tab index is offset by 2 before it is sent, so tab 0 requests level 2.
-		RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(this.mGameId, UIBdQSeatPage.sTableLimitIndex + 2, this.people, -1);
+		Singleton<LobbyManager>.GetInstance().RequestAutoSitDown(this.mGameId, UIBdQSeatPage.sTableLimitIndex + 2, this.people, -1);
 	}
 
 	private void onCloseClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
 		mn.bas(mn.tw);
 	}
 

@@ -47,14 +47,14 @@ public class UIBdSKSeatPage : MonoBehaviour {
 
 	private void OnBackButton()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
 		mn.bas(mn.uk);
 	}
 
     void OnTableLimitTapBarClick(int iIndex)
     {
         Debug.LogError("onClick:" + iIndex);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // The index comes from the tab's GameObject name, so tab names must be integers matching
         // their position in the arrays to highlight correctly.
         sTableLimitIndex = iIndex;
@@ -65,7 +65,7 @@ public class UIBdSKSeatPage : MonoBehaviour {
     void OnPlayerLimitTapBarClick(int iIndex)
     {
         Debug.LogError("onClick:" + iIndex);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         sPlayerLimitIndex = iIndex;
         UpdateAllPlayerChooseTapBarStyle();
     }
@@ -212,10 +212,10 @@ public class UIBdSKSeatPage : MonoBehaviour {
 		UpdateAllPlayerChooseTapBarStyle();
 		// The game is prepared and the room list requested only when no room is current or a
 		// different game was active.
-		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
+		if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
-			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
+			Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
+			Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
 		}
 	}
 
@@ -265,10 +265,10 @@ public class UIBdSKSeatPage : MonoBehaviour {
 		mCloseButton_v.onClick.AddListener(OnBackButton);
 		UpdateAllTableChooseTapBarStyle();
 		UpdateAllPlayerChooseTapBarStyle();
-		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
+		if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
-			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
+			Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
+			Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(mGameId);
 		}
 	}
 
@@ -303,8 +303,8 @@ public class UIBdSKSeatPage : MonoBehaviour {
 		mSearchBtn_v.enabled = false;
 		// Real time is used so the cooldown still runs when timeScale is 0.
 		mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1; 
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
 		// Table size sent is the tab index plus 2, so tab 0 asks for size 2.
-		RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, sTableLimitIndex + 2, people, -1);
+		Singleton<LobbyManager>.GetInstance().RequestAutoSitDown(mGameId, sTableLimitIndex + 2, people, -1);
 	}
 }

@@ -186,7 +186,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleIDSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(1);
 		if (mRoomList != null)
 		{
@@ -197,7 +197,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleChipsSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(3);
 		if (mRoomList != null)
 		{
@@ -208,7 +208,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleHumanCountSortEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		int sortType = GetNextSortType(5);
 		if (mRoomList != null)
 		{
@@ -241,14 +241,14 @@ public class UIBig2RoomPage : MonoBehaviour
 		roomType = type;
 		// Each handler is removed before it is added so that opening the page again does not
 		// register it twice.
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(34, OnRoomList);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(33, OnRoomDetail);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnLobbyMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(34, OnRoomList);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(33, OnRoomDetail);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(26, OnLobbyMessage);
 	}
 
 	private void SubscribeLobbyWord()
@@ -263,7 +263,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void Start()
 	{
-		if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+		if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 			mCashierButtonS.gameObject.SetActive(true);
@@ -276,9 +276,9 @@ public class UIBig2RoomPage : MonoBehaviour
 		heng = true;
 		Debug.LogError("向服务器发送房间列表协议 这是在Start中");
 		QueryRoomList(mGameID, roomType);
-		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null)
+		if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null)
 		{
-			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(mGameID);
+			Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(mGameID);
 		}
 	}
 
@@ -290,7 +290,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		{
 			SelectRoomTab(type);
 			mNowRoomType = type + 2;
-			RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, type + 2);
+			Singleton<LobbyManager>.GetInstance().RequestRoomList(gameId, type + 2);
 		}
 	}
 
@@ -366,7 +366,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleCashierEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("现金兑换");
 		// Builds other than the live app id, and all Windows players, open UIBankPage; otherwise
 		// UIBankGartaroPage opens.
@@ -422,19 +422,19 @@ public class UIBig2RoomPage : MonoBehaviour
 	private void HandleHomeEvent()
 	{
 		Debug.Log("返回主界面");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomList);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(33, OnRoomDetail);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
+			Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnRoomList);
+			Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(33, OnRoomDetail);
+			Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
 		}
 		UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 	}
 
 	private void HandleQuickStartEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("快速开始");
 		GameObject gameObject = mn.baw(mn.ur, mr.xh);
 		if (gameObject != null)
@@ -449,7 +449,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void HandleRoomTabClick(GameObject tab, PointerEventData eventData)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Tab objects must be named with their index, because the name is parsed as the tab
 		// number; a non-numeric name throws.
 		int num = int.Parse(tab.name);
@@ -457,7 +457,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		// The sort resets when the tier changes; the new list arrives through OnRoomList.
 		mNowSortType = 0;
 		mNowRoomType = num + 2;
-		RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, num + 2);
+		Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameID, num + 2);
 	}
 
 	private void OnLobbyMessage(int eventId, object data)
@@ -473,7 +473,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), text, OnLobbyMessageClosed);
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), text, OnLobbyMessageClosed);
 			}
 		}
 	}
@@ -929,7 +929,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
 		{
 			mNextQueryJeackPotTime = Time.time + 10f;
-			RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
+			Singleton<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
 		}
 		RefreshHorizontalItems();
 		RefreshVerticalItems();
@@ -1085,7 +1085,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			string message = string.Empty;
 			if (int.TryParse(roomList.willShowMessage, out messageKey))
 			{
-				message = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
+				message = Singleton<LocManager>.GetInstance().GetText((LocKey)messageKey);
 			}
 			else
 			{
@@ -1099,7 +1099,7 @@ public class UIBig2RoomPage : MonoBehaviour
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
 					if (component != null)
 					{
-						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, OnNoticeClosed);
+						component.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, OnNoticeClosed);
 					}
 				}
 			}
@@ -1124,12 +1124,12 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(34, OnRoomList);
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(33, OnRoomDetail);
+			Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnLobbyMessage);
 		}
 		mHomeButton = null;
 		mQuickStartButton = null;

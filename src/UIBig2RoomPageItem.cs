@@ -45,9 +45,9 @@ public class UIBig2RoomPageItem : MonoBehaviour
     }
     private void OnClickBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // -1L is passed as the third argument on every tap from this list.
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
     }
     /// <summary>
     /// 进入需要初始化的数据
@@ -143,8 +143,8 @@ public class UIBig2RoomPageItem : MonoBehaviour
     }
     private void OnBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1L);
     }
     /// <summary>
     /// 强制刷新数据

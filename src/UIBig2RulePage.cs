@@ -35,7 +35,7 @@ public class UIBig2RulePage : MonoBehaviour
     }
     private void BtnCloseClickCallBack()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.uu);
     }
 
@@ -89,7 +89,7 @@ public class UIBig2RulePage : MonoBehaviour
 
     private void MEB_OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.uu);
     }
 }

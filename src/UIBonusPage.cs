@@ -19,7 +19,7 @@ public class UIBonusPage : MonoBehaviour
         Debug.Log("关闭Bonus");
         // The click sound plays before the close request, so it is heard even though the page is
         // going away.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.sp);
     }
     private void OnDeInit()
@@ -60,13 +60,13 @@ public class UIBonusPage : MonoBehaviour
     private void OnClickToShare()
     {
         // Sharing only plays a sound and logs; nothing else happens on this path.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享");
     }
     private void OnClickClose()
     {
         Debug.Log("关闭Bonus");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.sp);
     }
     private void OnEnable()
@@ -89,7 +89,7 @@ public class UIBonusPage : MonoBehaviour
     private void OnDeInit3()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享");
     }
 

@@ -135,9 +135,9 @@ public class UIBroadcastForVertical : MonoBehaviour
        
         // Dequeues at most one message per call. A message that is filtered out is dropped and
         // never requeued.
-        if (RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Count > 0 && !bPlaying)
+        if (Singleton<LobbyManager>.GetInstance().GetPendingMessages().Count > 0 && !bPlaying)
         {
-            var tempStr = RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Dequeue();
+            var tempStr = Singleton<LobbyManager>.GetInstance().GetPendingMessages().Dequeue();
 
             if (string.IsNullOrEmpty(tempStr))
                 return false;

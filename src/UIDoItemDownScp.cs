@@ -175,7 +175,7 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
 
     bool IsDownload()
     {
-        string[] downloadArry = RenteZo<GameManager>.GetInstance().GameNames;
+        string[] downloadArry = Singleton<GameManager>.GetInstance().GameNames;
         foreach (string t_Name in downloadArry)
         {
             // Matches the object name exactly against the download list, so the object must be
@@ -227,7 +227,7 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
                     // not, the click still reports handled.
                     _tryDownloadCallback = downStartCallback;
                     tempMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_TITLE),
                         hintInfo,
                         OnCallbackType);
                 }

@@ -273,8 +273,8 @@ internal sealed partial class UIDownload : MonoBehaviour
         {
             UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
             page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_VERSION_IS_OLD),
                 NewVersionCheckComfirm);
         }
     }

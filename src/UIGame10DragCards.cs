@@ -329,8 +329,8 @@ public class UIGame10DragCards : MonoBehaviour,IDragHandler, IEndDragHandler, IB
         mIsCardBack = false;
         mIsBackStart = true;
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
     }
 
     /// <summary>

@@ -41,7 +41,7 @@ public class UIGame10History : MonoBehaviour {
     {
         // Closing hides every row in both layouts, so the next response starts from hidden rows
         // before the root object is hidden.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
         for (int i = 0; i < mHistoryPageItemArray.Length; i++)
         {
             mHistoryPageItemArray[i].gameObject.SetActive(false);
@@ -213,7 +213,7 @@ public class UIGame10History : MonoBehaviour {
     {
         // Unregisters the history response so the event no longer calls into this object after it
         // is destroyed.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
         closrBtn = null;
 
     }
@@ -484,8 +484,8 @@ public class UIGame10History : MonoBehaviour {
 
         // Removing before adding means that opening the panel several times registers only one
         // response handler.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryHistoryResp);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryHistoryResp);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryHistoryResp);
     }
 
     void OnRemoveListener()

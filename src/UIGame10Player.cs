@@ -919,7 +919,7 @@ public class UIGame10Player : MonoBehaviour
 
     void OnClickMySit()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.CS_OPEN_INPUT_MONEY inputMoney = new ClientProto.CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -929,7 +929,7 @@ public class UIGame10Player : MonoBehaviour
         string inputMoneyJstr = JsonUtility.ToJson(inputMoney);
         NetWorkManager.Send(inputMoneyJstr, false);
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX
             (SFXTungkrabog8.VelviRo_UICLICK));
 
         // fixRoomPrivate is JSON parsed into the room rules. minGold is the smallest account coin
@@ -937,24 +937,24 @@ public class UIGame10Player : MonoBehaviour
         DrariTia.FixRoomTexasInfo fixRoomInfo = UnityEngine.JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(enterBody.roomInfo.fixRoomPrivate);
         // When coin is below minGold, a hint is shown and the method returns before mSelf is set
         // and before the buy page opens.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
+        if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject mObj11 = mn.baw(mn.ue, mr.xg);
         if (mObj11 != null)
         {
             UIBdADQBuyPage bandarADQBuyPage = mObj11.GetComponent<UIBdADQBuyPage>();
             if (bandarADQBuyPage != null)
             {
-                ClientProto.AccountBaseInfo account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                ClientProto.AccountBaseInfo account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 // The buy page gets the account coin, the room minimum and the one-based chair id.
                 bandarADQBuyPage.SetCpon(account.coin, fixRoomInfo.minGold, 0, mRoomID, mChairID, false);
             }

@@ -119,13 +119,13 @@ public class UIGame10Root : MonoBehaviour
 
         // GetInstanceWithoutCreate is used so that teardown never creates the notifier just to
         // remove listeners from it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnGameConnected);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnGameSocketRecvMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, SitPlayers);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, ComeOutPlayers);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, EnterRoomEventHandle);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnGameConnected);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnGameSocketRecvMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(12, SitPlayers);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(13, ComeOutPlayers);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(14, EnterRoomEventHandle);
         }
     }
 
@@ -166,16 +166,16 @@ public class UIGame10Root : MonoBehaviour
     private void Start()
     {
         AllStakes.text = " ";
-        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_BG), true);
+        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_BG), true);
 
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_VelviRo);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_VelviRo);
 
         //添加网络和房间消息监听
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnGameConnected);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameSocketRecvMessage);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, SitPlayers);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, ComeOutPlayers);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, EnterRoomEventHandle);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, OnGameConnected);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameSocketRecvMessage);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, SitPlayers);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, ComeOutPlayers);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, EnterRoomEventHandle);
         m_LiveStream.MyStart();
         HandleGameFirstEnterRoom();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -258,7 +258,7 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="aEvent"></param>
     void EnterRoomEventHandle(int aEvetType, object aEvent)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomEnter == null)
             return;
 
@@ -282,14 +282,14 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (roomEnter != null)
         {
             mn.bas(mn.ue);
             if (roomEnter.isReconnect)
             {
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
+                ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
             }
             
 
@@ -357,19 +357,19 @@ public class UIGame10Root : MonoBehaviour
         switch (aRoomType)
         {
             case RoomType.enRoomType_Smallest:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                typeName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                typeName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
         return typeName;
@@ -396,7 +396,7 @@ public class UIGame10Root : MonoBehaviour
                 UIMessageBoxPage pTip = tipPageObj.GetComponent<UIMessageBoxPage>();
                 if (pTip != null)
                 {
-                    pTip.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), MessageCallBackUnSucceedSit);
+                    pTip.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT), MessageCallBackUnSucceedSit);
                 }
             }
 
@@ -405,7 +405,7 @@ public class UIGame10Root : MonoBehaviour
 
         ClientProto.RoomMember roomMem = mEvent.sitDownBody.member;
 
-        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo AccountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         // tableMoney is overwritten for anyone who sits, not only the local player.
         tableMoney = roomMem.jetton;               //获得玩家带入的钱包的钱
@@ -462,13 +462,13 @@ public class UIGame10Root : MonoBehaviour
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
         // Read before the event is processed, so the stand-up reason is compared against the chair
         // held when the message arrived.
-        int curSit = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();//我当前坐下的座位号
+        int curSit = Singleton<LobbyManager>.GetInstance().GetCurrentChair();//我当前坐下的座位号
         RoomStandUpEvent mEvent = (RoomStandUpEvent)aEvent;
         if (CheckSeqAvailable(mEvent.mw.logicSeq))
             return;
         int posId = mEvent.mv;//谁站起了
 
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[posId].date(false);
         if (tablePeople.Contains(posId))
         {
@@ -502,7 +502,7 @@ public class UIGame10Root : MonoBehaviour
             if (mEvent.mw.chair == curSit && int.Parse(mEvent.mw.reason) > 0)
             {
                 Debug.Log("坐不下去的原因" + mEvent.mw.reason);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(mEvent.mw.reason)));
+                ShowStatusTips(Singleton<LocManager>.GetInstance().GetText((LocKey)int.Parse(mEvent.mw.reason)));
             }
         }
 
@@ -753,8 +753,8 @@ public class UIGame10Root : MonoBehaviour
         StopAllCoroutines();
         Colse();
         pGameNum.text = ":" + resp.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_START));
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_START));
+        ClientProto.AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         // waitTime is in milliseconds; 15000 gives a 15 second countdown.
         index = resp.waitTime / 1000;
         Debug.Log("当前倒计时从" + index + "开始");
@@ -847,8 +847,8 @@ public class UIGame10Root : MonoBehaviour
     private bool CheckStandBtnState()
     {
         bool needSetFalse = true;
-        ClientProto.AccountBaseInfo AccountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.AccountBaseInfo AccountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.FixRoomInfo roomInfo = enterResp.roomInfo;
 
         DrariTia.FixRoomTexasInfo fixRoomPrivate = JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(roomInfo.fixRoomPrivate);
@@ -873,7 +873,7 @@ public class UIGame10Root : MonoBehaviour
                     // in the wallet and 3000 on the table, 5000 is shown.
                     myStakes.text = (mp.bds(playersStatus[member.chair].allPacketJetton - member.jetton)).ToString();
                     tableMoney = member.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(playersStatus[member.chair].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(playersStatus[member.chair].allPacketJetton);
 
                     bool willStandUp = playersStatus[member.chair].willStandUp;
 
@@ -902,13 +902,13 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="roomId"></param>
     private void UpdataPlayerInfor(int aTableSize, RoomMember[] mem, string roomId)
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterResp = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         DrariTia.FixRoomTexasInfo fixRoomPrivate = JsonUtility.FromJson<DrariTia.FixRoomTexasInfo>(enterResp.roomInfo.fixRoomPrivate);
         ChairStatus[] playersStatus = fixRoomPrivate.gameStatus.chairStatusList;
 
         tablePeople.Clear();
-        ClientProto.AccountBaseInfo info = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo info = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].UpdateInfo(roomId, i);
@@ -953,20 +953,20 @@ public class UIGame10Root : MonoBehaviour
     //返回大厅
     private void BackLobbyEvenHandle()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // A string-named StopCoroutine only stops coroutines started by that same name.
         StopCoroutine("BackLobby");
-        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomEnter != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(roomEnter.roomInfo.roomtype);
+            Singleton<GameManager>.GetInstance().bfq(roomEnter.roomInfo.roomtype);
         }
         // Marked before the server answers, so the flag reflects the request and not the
         // confirmation.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         // Leave, repeat bet, stand up and reveal all send an empty bet body. Only the sub-command
         // number, 4 here, tells them apart.
         string mesLobby = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
@@ -980,13 +980,13 @@ public class UIGame10Root : MonoBehaviour
     //规则栏
     private void OpenRuleEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mn.baw(mn.uf, mr.xg);
     }
     //历史记录栏
     private void OpenForeseeEventHandle()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame10History>().QueryHistory();
     }
@@ -995,7 +995,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void SameGameBet()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string mesTgBet = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betCount = 0,//押注金币数
@@ -1028,7 +1028,7 @@ public class UIGame10Root : MonoBehaviour
     /// </summary>
     private void ComeOutEvenHandle()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string mesBand = JsonUtility.ToJson(new CS_SUBS_SEND_BET()
         {
             betCount = 0,//押注金币数
@@ -1048,7 +1048,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 // A pending stand-up replaces a pending return to the lobby on the button display.
                 SetBackIsLobby(false);
             }
@@ -1069,7 +1069,7 @@ public class UIGame10Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 // A pending return to the lobby replaces a pending stand-up on the button display.
                 SetStandBtnState(false);
             }
@@ -1140,7 +1140,7 @@ public class UIGame10Root : MonoBehaviour
                     }
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + bet[i].charId + "我拿上桌子的赌注" + bet[i].totalJetton + "我的押注" + bet[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(bet[i].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(bet[i].allPacketJetton);
                 }
             }
         }
@@ -1180,7 +1180,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[resp.charId].CalculateResultSieve(resp.cardList);
             if (resp.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_PLAYRSELF));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_PLAYRSELF));
             }
         }
         else
@@ -1232,12 +1232,12 @@ public class UIGame10Root : MonoBehaviour
                     // The winner's chip animation waits one second, so losers' chip movement shows
                     // first.
                     StartCoroutine(ShowWinCOin(result[i]));
-                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (result[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_WIN));
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_WIN));
                         tableMoney = result[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + result[i].allPacketJetton);
                         // For the local winner, the seat's win state is not set, because ImgWin is
                         // shown instead.
@@ -1251,10 +1251,10 @@ public class UIGame10Root : MonoBehaviour
                 else
                 {
                     curTableS[result[i].CharId].ShowWinner(false, 0, result[i].winJetton, result[i].totalJetton, result[i].bet);
-                    if (result[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (result[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = result[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(result[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + result[i].allPacketJetton);
                     }
                 }
@@ -1269,7 +1269,7 @@ public class UIGame10Root : MonoBehaviour
             if (result[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowStatusTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
         for (int i = 0; i < curTableS.Length; i++)
@@ -1356,7 +1356,7 @@ public class UIGame10Root : MonoBehaviour
             // 9000 and 4000 added, 5000 remains.
             int stakes = resp.allPacketJetton - resp.addToJetton;
             myStakes.text = (mp.bds(stakes));
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
         mn.bas(mn.ue);
     }
@@ -1640,7 +1640,7 @@ public class UIGame10Root : MonoBehaviour
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_SEE));
             }
         }
         else if (enCurHandleType == EN_CurHandleType.PaiZhuoZi)
@@ -1663,7 +1663,7 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_LOST));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_LOST));
         mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
         Debug.Log("发送砸牌协议");
 
@@ -2049,7 +2049,7 @@ public class UIGame10Root : MonoBehaviour
                 #region  倒计时最后几秒播放音效
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
                 }
                 #endregion
             }

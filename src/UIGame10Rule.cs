@@ -28,13 +28,13 @@ public class UIGame10Rule : MonoBehaviour
         // page.
         close.onClick.AddListener(() =>
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
             mn.bas(mn.uf);
         });
 
         close_v.onClick.AddListener(() =>
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
             mn.bas(mn.uf);
         });
     }
@@ -43,9 +43,9 @@ public class UIGame10Rule : MonoBehaviour
     void Start()
     {
         RenRoom = GameObject.Find("ButtonHoom");
-        var tit1 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE1);
-        var tit2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE2);
-        var tit3 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE3);
+        var tit1 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE1);
+        var tit2 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE2);
+        var tit3 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME10BDADuQ_TITLE3);
 
         // Localized titles hold {CM} where a comma should show, so "A{CM}B" displays as "A,B".
         title1.text = tit1.Replace("{CM}", ",");

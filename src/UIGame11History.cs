@@ -35,7 +35,7 @@ public class UIGame11History : MonoBehaviour {
     }
 
     void OnDestroy () {
-        RenteZo<GlobalEventNotify>.GetInstance ().Unsubscribe (11, HistoryResult);
+        Singleton<GlobalEventNotify>.GetInstance ().Unsubscribe (11, HistoryResult);
         closrBtn = null;
     }
 
@@ -88,8 +88,8 @@ public class UIGame11History : MonoBehaviour {
         query.gameid = "11";
         string data = JsonUtility.ToJson (query);
         NetWorkManager.Send(data, false);
-        RenteZo<GlobalEventNotify>.GetInstance ().Unsubscribe (11, HistoryResult);
-        RenteZo<GlobalEventNotify>.GetInstance ().Subscribe (11, HistoryResult);
+        Singleton<GlobalEventNotify>.GetInstance ().Unsubscribe (11, HistoryResult);
+        Singleton<GlobalEventNotify>.GetInstance ().Subscribe (11, HistoryResult);
     }
     // Use this for initialization
     void Start () {
@@ -121,7 +121,7 @@ public class UIGame11History : MonoBehaviour {
     }
 
     void OnCloseBtnClicked () {
-        RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (RenteZo<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLOSE));
+        Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (Singleton<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLOSE));
         for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
             mHistoryPageItemArray[i].gameObject.SetActive (false);
         }

@@ -221,8 +221,8 @@ public class UIGame11Root : MonoBehaviour
 
     private void OpenBandarRule()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mn.baw(mn.um, mr.xg);
     }
 
@@ -304,8 +304,8 @@ public class UIGame11Root : MonoBehaviour
             index--;
             if (index <= 3 && index >= 0)
             {
-                RenteZo<SoundManager>.GetInstance()
-                    .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
+                Singleton<SoundManager>.GetInstance()
+                    .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_TIME));
             }
         }
 
@@ -340,7 +340,7 @@ public class UIGame11Root : MonoBehaviour
         StopAllCoroutines();
         TipsTime.SetActive(false);
         tipsCD = false;
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterRoomData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData == null)
         {
             return;
@@ -350,7 +350,7 @@ public class UIGame11Root : MonoBehaviour
         if (enterRoomData.isReconnect)
         {
             Debug.Log("显示断线重连++++");
-            ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
+            ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
         }
 
         ClientProto.FixRoomInfo fixRoomInfo = enterRoomData.roomInfo;
@@ -448,8 +448,8 @@ public class UIGame11Root : MonoBehaviour
     private bool IsSitInGame()
     {
         bool rs = true;
-        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        var enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        var account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        var enterRoomData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         SAKONGProto.FixRoomTexasInfo gameRoomInfo =
             JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairList = gameRoomInfo.gameStatus.chairStatusList;
@@ -472,7 +472,7 @@ public class UIGame11Root : MonoBehaviour
                     // table.
                     myStakes.text = mp.bds(chairList[item.chair].allPacketJetton - item.jetton);
                     tableMoney = item.jetton;
-                    RenteZo<LoginManager>.GetInstance()
+                    Singleton<LoginManager>.GetInstance()
                         .SetAllCoin(chairList[item.chair].allPacketJetton);
                     sameGameBet = chairList[item.chair].willSameGame;
                     bool isBackL = chairList[item.chair].willStandUp;
@@ -513,11 +513,11 @@ public class UIGame11Root : MonoBehaviour
     private void DelMemberPosition(int notifyId, object param)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int selfChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
+        int selfChair = Singleton<LobbyManager>.GetInstance().GetCurrentChair();
         RoomStandUpEvent lEvent = (RoomStandUpEvent) param;
         if (ProcessNeedRevertGame(lEvent.mw.logicSeq)) return;
         Int32 chairIndex = lEvent.mv;
-        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        var account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chairIndex].ShowSitButton(false);
         if (tablePeople.Contains(chairIndex))
         {
@@ -553,7 +553,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 Debug.Log("坐不下去的原因" + lEvent.mw.reason);
 
-                ShowTipsTxt(RenteZo<LocManager>.GetInstance()
+                ShowTipsTxt(Singleton<LocManager>.GetInstance()
                     .GetText((LocKey)int.Parse(lEvent.mw.reason)));
             }
         }
@@ -573,7 +573,7 @@ public class UIGame11Root : MonoBehaviour
             Debug.Log("当前我接收的筹码为" + res.addToJetton + "添加前我所有的筹码" + res.allPacketJetton + "当前我的押注为" + res.bet);
             long stakes = res.allPacketJetton - res.addToJetton;
             myStakes.text = mp.bds(stakes);
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(stakes);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
 
         mn.bas(mn.ul);
@@ -591,8 +591,8 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void ClickStartBander()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
@@ -614,8 +614,8 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void SameGameBet()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
@@ -628,13 +628,13 @@ public class UIGame11Root : MonoBehaviour
     void ReUpPlayerInfo(Int32 roomNumber,
         ClientProto.RoomMember[] roomMemberList, string gamePrivate)
     {
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterRoomData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         SAKONGProto.FixRoomTexasInfo gameRoomInfo =
             JsonUtility.FromJson<SAKONGProto.FixRoomTexasInfo>(enterRoomData.roomInfo.fixRoomPrivate);
         SAKONGProto.ChairStatus[] chairList = gameRoomInfo.gameStatus.chairStatusList;
         tablePeople.Clear();
         Debug.Log("当前的椅子数为" + chairList.Length);
-        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        var account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
             curTableS[i].ResetSeat(gamePrivate, i);
@@ -767,7 +767,7 @@ public class UIGame11Root : MonoBehaviour
 
                 Debug.Log("我的座位是" + myChair + "当前下发的座位是" + listbet[i].charId + "我拿上桌子的赌注" + listbet[i].totalJetton + "我的押注" + listbet[i].bet);
                 Debug.Log("接收自己的赌注成功");
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(listbet[i].allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(listbet[i].allPacketJetton);
             }
         }
 
@@ -852,14 +852,14 @@ public class UIGame11Root : MonoBehaviour
                 {
                     curTableS[showPlayer[i].CharId].ShowResult(true, showPlayer[i].winJetton, 0, showPlayer[i].totalJetton,
                         showPlayer[i].bet);
-                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (showPlayer[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance()
-                            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                        Singleton<SoundManager>.GetInstance()
+                            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance()
                                 .GetGrabsaSFX(SFXGrabsa.BANDERSK_WIN));
                         tableMoney = showPlayer[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + showPlayer[i].allPacketJetton);
                         continue;
                     }
@@ -873,10 +873,10 @@ public class UIGame11Root : MonoBehaviour
                     curTableS[showPlayer[i].CharId].ShowWin(false);
                     curTableS[showPlayer[i].CharId].ShowResult(false, 0, showPlayer[i].winJetton,
                         showPlayer[i].totalJetton, showPlayer[i].bet);
-                    if (showPlayer[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (showPlayer[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = showPlayer[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(showPlayer[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + showPlayer[i].allPacketJetton);
                     }
                 }
@@ -890,7 +890,7 @@ public class UIGame11Root : MonoBehaviour
 
             if (showPlayer[0].holeCards.Length <= 0)
             {
-                ShowTipsTxt(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
 
@@ -1022,7 +1022,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 standUp.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowTipsTxt(RenteZo<LocManager>.GetInstance()
+                ShowTipsTxt(Singleton<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 SetBackRoom(false);
             }
@@ -1043,7 +1043,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1f);
-                ShowTipsTxt(RenteZo<LocManager>.GetInstance()
+                ShowTipsTxt(Singleton<LocManager>.GetInstance()
                     .GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 SetStandUp(false);
             }
@@ -1143,8 +1143,8 @@ public class UIGame11Root : MonoBehaviour
                     .ShowCard(sheZ[myChair * 3 + 2]);
                 CuoPai_v.transform.Find("Canvas/CuoPaiShowPuKe").GetComponent<PuKeCuoManagerv>()
                     .ShowCard(sheZ[myChair * 3 + 2]);
-                RenteZo<SoundManager>.GetInstance()
-                    .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                Singleton<SoundManager>.GetInstance()
+                    .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance()
                         .GetGrabsaSFX(SFXGrabsa.BANDERSK_PLAYRSELF));
                 // A z rotation under 45 degrees on renRoom is treated as the horizontal layout, so
                 // CuoPai is used there and CuoPai_v otherwise. Update repeats this check every
@@ -1567,9 +1567,9 @@ public class UIGame11Root : MonoBehaviour
         HideRedandent();
         pGameNum.text = ":" + res.gameUniqueId;
         //游戏开始音效
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_START));
-        var account = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_START));
+        var account = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         index = res.waitTime / 1000;
         UnityEngine.Debug.Log("当前倒计时从" + index + "开始");
@@ -1714,20 +1714,20 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void BackLobby()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         UnityEngine.Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         base.StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body enterRoomData_ms = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterRoomData_ms = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData_ms != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(enterRoomData_ms.roomInfo.roomtype);
+            Singleton<GameManager>.GetInstance().bfq(enterRoomData_ms.roomInfo.roomtype);
         }
 
         breakRoom = true;
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         string sendInfo = JsonUtility.ToJson(new SAKONGProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
@@ -1748,15 +1748,15 @@ public class UIGame11Root : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_BG),
+        Singleton<SoundManager>.GetInstance()
+            .playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_BG),
                 true); //bg
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderSK);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnAccountAddCoinNtf);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnSvrNtf);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, PlayerSitDown);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, DelMemberPosition);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, RevertGameNtfHandle);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderSK);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, OnAccountAddCoinNtf);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnSvrNtf);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, PlayerSitDown);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, DelMemberPosition);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, RevertGameNtfHandle);
         m_LiveStream.MyStart();
         EnterRoom();
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -1784,8 +1784,8 @@ public class UIGame11Root : MonoBehaviour
                 if (pUI != null)
                 {
                     pUI.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         ReUpPlayerInfo2);
                 }
             }
@@ -1796,7 +1796,7 @@ public class UIGame11Root : MonoBehaviour
 
 
         ClientProto.RoomMember roomMember = enterRoomData.sitDownBody.member;
-        ClientProto.AccountBaseInfo pAccount = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo pAccount = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         // tableMoney is set for any seat, so another player's sit-down overwrites this player's
         // value too.
@@ -1874,8 +1874,8 @@ public class UIGame11Root : MonoBehaviour
     private void ClickOpenHistory()
     {
         UnityEngine.Debug.LogError("ClickOpenHistory:" + Time.realtimeSinceStartup);
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         mHistoryObj.SetActive(true);
         mHistoryObj.GetComponent<UIGame11History>().ShowPanel();
     }
@@ -1908,7 +1908,7 @@ public class UIGame11Root : MonoBehaviour
 
     private void RevertGameNtfHandle(int notifyId, object param)
     {
-        SC_CMD_ROOM_ENTER_body enterRoomData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterRoomData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomData == null)
         {
             return;
@@ -1991,19 +1991,19 @@ public class UIGame11Root : MonoBehaviour
         switch (roomtype)
         {
             case RoomType.enRoomType_Smallest:
-                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                rs = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                rs = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                rs = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                rs = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                rs = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                rs = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -2069,13 +2069,13 @@ public class UIGame11Root : MonoBehaviour
         history = null;
         history_v = null;
         m_LiveStream = null;
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnAccountAddCoinNtf);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnSvrNtf);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, PlayerSitDown);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, DelMemberPosition);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, RevertGameNtfHandle);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnAccountAddCoinNtf);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnSvrNtf);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(12, PlayerSitDown);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(13, DelMemberPosition);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(14, RevertGameNtfHandle);
         }
     }
 

@@ -34,10 +34,10 @@ public class UIGame11Rule : MonoBehaviour
     {
         // This replaces any RenRoom reference assigned in the inspector.
         RenRoom = GameObject.Find("ButtonHoom");
-        string t1 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE1);
-        string t2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE2);
-        string t3 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE3);
-        string t4 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE4);
+        string t1 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE1);
+        string t2 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE2);
+        string t3 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE3);
+        string t4 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME11BDSK_RULE_TITLE4);
         // Every "{CM}" becomes a comma, e.g. "A{CM}B" shows "A,B".
         title1.text = t1.Replace("{CM}", ",");
         title2.text = t2.Replace("{CM}", ",");
@@ -47,8 +47,8 @@ public class UIGame11Rule : MonoBehaviour
 
     void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
         mn.bas(mn.um);
     }
 }

@@ -14,9 +14,9 @@ public class UIGame13LocText : MonoBehaviour {
     {
         string content = string.Empty;
         if (locID > 0) {
-            content = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+            content = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
         } else {
-            content = RenteZo<LocManager>.GetInstance().GetText(locType);
+            content = Singleton<LocManager>.GetInstance().GetText(locType);
         }
         if (content != null && content.Length > 0) {
             // "<cm>" stands in for a comma and "<br>" for a newline in stored strings.

@@ -111,7 +111,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             this.minCoin = coin;
         }
-        string strMinCoin = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
+        string strMinCoin = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
         // The localized text must contain the {FEE} placeholder. Otherwise the amount does not
         // appear.
         strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
@@ -156,7 +156,7 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void MEB_OnAddBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
@@ -169,7 +169,7 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void HandleAddEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney += mStepMinMoney;
         if (mCurMoney >= myCoin)
         {
@@ -182,12 +182,12 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void MEB_OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
         mn.bas(mn.ux);
     }
     private void OnCloseBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
         mn.bas(mn.ux);
     }
     /// <summary>
@@ -217,12 +217,12 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void MEB_OnBuyBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         // The popup closes before the seat check, so it stays closed even when the seat is taken.
         mn.bas(mn.ux);
         if (UIGame14Root.GetInstance().CheckSeatDownPlayer(mChairId))
         {
-            UIGame14Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            UIGame14Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
             mn.bas(mn.zt());
             Debug.Log("已经有玩家坐下了");
             return;
@@ -249,12 +249,12 @@ public class UIGame14BuyIn : MonoBehaviour {
     /// </summary>
     private void OnBuyBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mn.bas(mn.ux);
         UIGame14Root root = UIGame14Root.GetInstance();
         if (root.CheckSeatDownPlayer(mChairId))
         {
-            root.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+            root.ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
             mn.bas(mn.zt());
             Debug.Log("已经有玩家坐下了");
             return;
@@ -279,7 +279,7 @@ public class UIGame14BuyIn : MonoBehaviour {
     private void MEB_OnSubBtnFunc()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney -= mStepMinMoney;
         if (mCurMoney <= minCoin)
         {
@@ -371,7 +371,7 @@ public class UIGame14BuyIn : MonoBehaviour {
     }
     private void OnSubBtnFunc()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         mCurMoney -= mStepMinMoney;
         if (mCurMoney <= minCoin)
         {
@@ -387,7 +387,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
         mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
@@ -399,7 +399,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
 
         mInputNumPage.Reset();
         mInputNumPage.gameObject.SetActive(true);
@@ -476,7 +476,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             this.minCoin = coin;
         }
-        string strMinCoin = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
+        string strMinCoin = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
         strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
 
         Debug.Log(strMinCoin);

@@ -166,7 +166,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     {
         // When LoginManager's bwx() returns false, the chat tab buttons are hidden and the history
         // tab is forced.
-        if (!RenteZo<LoginManager>.GetInstance().GetShowChat())
+        if (!Singleton<LoginManager>.GetInstance().GetShowChat())
         {
             showChat = false;
             mTapBarChat.gameObject.SetActive(false);
@@ -187,7 +187,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
         // The copy is unconditional here so the list never keeps entries from an earlier Show.
         SyncContentList(false);
 
-        System.Collections.Generic.List<FenbeNex.ChatEmojItem> emotions = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
+        System.Collections.Generic.List<FenbeNex.ChatEmojItem> emotions = Singleton<LobbyManager>.GetInstance().GetEmojisByGame("4");
         foreach (FenbeNex.ChatEmojItem emotion in emotions)
         {
             UnityEngine.GameObject landscapeObj = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(mEmotionPrefabObj);
@@ -203,7 +203,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
             SetupEmotionItem(portraitObj, mEmotionRootObjS, 2f, emotion);
         }
 
-        System.Collections.Generic.List<FenbeNex.ChatCommonItem> shortMessages = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
+        System.Collections.Generic.List<FenbeNex.ChatCommonItem> shortMessages = Singleton<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
         foreach (FenbeNex.ChatCommonItem shortMessage in shortMessages)
         {
             UnityEngine.GameObject landscapeObj = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(mShorMsgPrefabObj);
@@ -267,7 +267,7 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
     private void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         // Each of the two close tweens calls mn.bas(mn.uv) when it finishes, so the call runs once
         // per tween.
         mRootImage.rectTransform.DOLocalMoveX(-800f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
@@ -311,15 +311,15 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
 
     public void SendEmotion(UnityEngine.GameObject item, string content)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.uv);
-        RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, content);
+        Singleton<LobbyManager>.GetInstance().SendChatMessage(true, content);
     }
 
     public void SendShortMsg(UnityEngine.GameObject item, string content)
     {
         mn.bas(mn.uv);
-        RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, content);
+        Singleton<LobbyManager>.GetInstance().SendChatMessage(false, content);
     }
 
     /// <summary>

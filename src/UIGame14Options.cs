@@ -38,7 +38,7 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnClickStandOpr()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         //是否已坐下
         bool isSitDown = false;
         //是否房间已满
@@ -48,11 +48,11 @@ public class UIGame14Options : MonoBehaviour {
 
         // Without account info or room data, both flags stay false and roomID stays empty, so the
         // click falls through to the buy-in branch.
-        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountBaseInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if( null != accountBaseInfo )
         {
             string id = accountBaseInfo.id;
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody2 = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody2 = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if( null != enterBody2 )
             {
                 roomID = enterBody2.roomid;
@@ -60,7 +60,7 @@ public class UIGame14Options : MonoBehaviour {
                 int countValue = enterBody2.memberlist.Length;
                 // The room counts as full when the member list length equals maxmember. Being
                 // seated means the account id appears in that same list.
-                if(countValue == RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
+                if(countValue == Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
                 {
                     isRoomFull = true;
                 }
@@ -110,7 +110,7 @@ public class UIGame14Options : MonoBehaviour {
                     UITipsPage uITipsPage = fullTipsGo.GetComponent<UITipsPage>();
                     if(null!= uITipsPage)
                     {
-                        string temp = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        string temp = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
                         uITipsPage.SetContent(temp, 1f);
                     }
                 }
@@ -118,12 +118,12 @@ public class UIGame14Options : MonoBehaviour {
             }
             else
             {
-                ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+                ClientProto.SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
                 ClientProto.FixRoomInfo roomInfo = enterBody.roomInfo;
                 // The room's private settings arrive as a JSON string. Its smallStake is passed to
                 // the buy-in page together with the first free chair.
                 Big2Proto.FixRoomBig2Info roomBody = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(roomInfo.fixRoomPrivate);
-                long coin = RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.coin;
+                long coin = Singleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
                 Debug.Log("当前我的钱为++++++++++++++" + coin);
 
                 GameObject go = mn.baw(mn.ux, mr.xh);
@@ -147,7 +147,7 @@ public class UIGame14Options : MonoBehaviour {
     {
         // Options are closed before the rules page opens, so the two never overlap.
         mn.bas(mn.us);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.baw(mn.uu, mr.xh);
     }
     /// <summary>
@@ -156,13 +156,13 @@ public class UIGame14Options : MonoBehaviour {
     void OnClickBackRoomBtn()
     {
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        ClientProto.SC_CMD_ROOM_ENTER_body enterbody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        ClientProto.SC_CMD_ROOM_ENTER_body enterbody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if( null != enterbody )
         {
             // This runs before the confirmation box, so it happens even when the player then
             // cancels.
-            RenteZo<GameManager>.GetInstance().bfq(enterbody.roomInfo.roomtype);
+            Singleton<GameManager>.GetInstance().bfq(enterbody.roomInfo.roomtype);
         }
         
         
@@ -174,7 +174,7 @@ public class UIGame14Options : MonoBehaviour {
         UIMessageBoxPage messageBoxPage = messageBoxGo.GetComponent<UIMessageBoxPage>();
         if( null != messageBoxPage )
         {
-            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnTrue);
+            messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnTrue);
         }
     }
     /// <summary>
@@ -211,7 +211,7 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnClickCloseBtn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
 
         // The page is closed only once the slide-out finishes, so the animation stays visible.
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.3f).SetEase(Ease.OutQuad);
@@ -228,12 +228,12 @@ public class UIGame14Options : MonoBehaviour {
         // Uses the same seated test as the stand/sit click, so the label always matches the action
         // a click will take.
         bool isSitDown = false;
-        ClientProto.AccountBaseInfo accountBaseInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo accountBaseInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
         if (null != accountBaseInfo)
         {
             string id = accountBaseInfo.id;
-            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
             if (null != enterBody)
             {
@@ -256,21 +256,21 @@ public class UIGame14Options : MonoBehaviour {
             // Both layouts are updated because both stay active; only their scale differs.
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
 
             mStandOprUpImageS.gameObject.SetActive(true);
             mStandOprDownImageS.gameObject.SetActive(false);
-            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
+            mStandOprTextS.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
 
             mStandOprUpImageS.gameObject.SetActive(false);
             mStandOprDownImageS.gameObject.SetActive(true);
-            mStandOprTextS.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
+            mStandOprTextS.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
         }
 
         // Slides the panel in to x = -418 over 0.4 s after a 0.1 s delay. The close paths move it
@@ -309,18 +309,18 @@ public class UIGame14Options : MonoBehaviour {
         mStandOprButtonS.onClick.AddListener(OnClickStandOpr);
         mBackToRoomButtonS.onClick.AddListener(OnClickBackRoomBtn);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
     }
 
     void OnDestroy()
     {
         // GetInstanceWithoutCreate keeps teardown from creating the notifier again when it is
         // already gone.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
         }
         mCloseMask = null;
         mRootImage = null;
@@ -361,8 +361,8 @@ public class UIGame14Options : MonoBehaviour {
         mStandOprButtonS.onClick.RemoveListener(OnClickStandOpr);
         mBackToRoomButtonS.onClick.RemoveListener(OnClickBackRoomBtn);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(14, new SlotEventHandler(EventHandleOnOptDisconnect));
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(8, new SlotEventHandler(EventHandleOptSelectChair));
     }
     /// <summary>
     /// The close button in the second layout closes at once, without the slide-out and without a
@@ -370,14 +370,14 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnCloseButtonS()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
         mn.bas(mn.us);
     }
     int GetIdleChair()
     {
         //玩家要坐的位置
         int chairValue = 0;
-        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if(null != enterBody )
         {
             //总人数

@@ -72,12 +72,12 @@ public class UIGame14Root : MonoBehaviour
         {
             mGame14PlayerArray[i].InitData(i);
         }
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Big2);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Big2);
         mMenuButton.onClick.AddListener(OnClickMenu);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleBig2Logic);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleBig2Logic);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
         cardManager.OnPlayerStartEndGame();
         LoadRoomInfo();
     }
@@ -109,12 +109,12 @@ public class UIGame14Root : MonoBehaviour
     /// </summary>
     private void LoadRoomInfo()
     {
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enter == null)
         {
             return;
         }
-        mCurSitNum = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        mCurSitNum = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         mIsSitDown = mCurSitNum >= 0;
         enPlayerMode mode = mIsSitDown ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
         for (int chair = 0; chair < mGame14PlayerArray.Length; chair++)
@@ -164,7 +164,7 @@ public class UIGame14Root : MonoBehaviour
             mIsSitDown = mCurSitNum >= 0;
             return;
         }
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember member = sitDown.sitDownBody.member;
         System.Collections.Generic.List<RoomMember> members = new System.Collections.Generic.List<RoomMember>(enter.memberlist);
         members.RemoveAll(m => m.id == member.id);
@@ -188,14 +188,14 @@ public class UIGame14Root : MonoBehaviour
     private void OnStandup(int eventId, object data)
     {
         RoomStandUpEvent standUp = (RoomStandUpEvent)data;
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         int chair = standUp.mw.chair;
         enter.memberlist = Array.FindAll(enter.memberlist, m => m.chair != chair);
         if (chair == mCurSitNum)
         {
             cardManager.OnPlayerStartEndGame();
             LoadRoomInfo();
-            RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+            Singleton<LobbyManager>.GetInstance().SendCheckBalance();
         }
         else
         {
@@ -208,7 +208,7 @@ public class UIGame14Root : MonoBehaviour
     /// </summary>
     private void OnClickMenu()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject page = mn.baw(mn.us, mr.xh);
         if (page != null)
         {
@@ -358,7 +358,7 @@ public class UIGame14Root : MonoBehaviour
         GameObject page = mn.baw(mn.uy, mr.xh);
         if (page != null)
         {
-            page.GetComponent<UIGame14Result>().initData(result.cmpPlayerList, RenteZo<LobbyManager>.GetInstance().RoomEnterBody(), result.banker, myLeft);
+            page.GetComponent<UIGame14Result>().initData(result.cmpPlayerList, Singleton<LobbyManager>.GetInstance().RoomEnterBody(), result.banker, myLeft);
         }
     }
 

@@ -46,7 +46,7 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
             if(base.name == "ButtonSpin")
             {
                 UIGame25Root.GetInstance().SendGameStart();
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_AUTOSTART));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_AUTOSTART));
             }
             if(UIGame25Root.GetInstance().AutoPlay)
             {
@@ -64,7 +64,7 @@ public	class		UIGame25AutoSpin : MonoBehaviour, IPointerDownHandler, IPointerUpH
             {
 
                 UIGame25Root.GetInstance().SendGameStart();
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_START));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_START));
             }
             else
             {

@@ -62,7 +62,7 @@ public class UIGame25RecordPage : MonoBehaviour {
 
 		   if (m_WhirlScp != null) { m_WhirlScp.onWhirlChange += this.OnDragWhirlScp; }
 
-           RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, this.OnReceiveRequest);
+           Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, this.OnReceiveRequest);
 
            LormelixProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL gr = new LormelixProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
            {
@@ -112,7 +112,7 @@ public class UIGame25RecordPage : MonoBehaviour {
 
        if (m_WhirlScp != null) { m_WhirlScp.onWhirlChange += this.OnDragWhirlScp; }
 
-       RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, this.OnReceiveRequest);
+       Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, this.OnReceiveRequest);
 
        LormelixProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL gr = new LormelixProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
            {
@@ -141,14 +141,14 @@ public class UIGame25RecordPage : MonoBehaviour {
     void OnDisable()
     {
         // Removes the listener so a hidden page does not handle responses meant for the next one.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, this.OnReceiveRequest);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, this.OnReceiveRequest);
         winRect.Clear();
         allImg.Clear();
     }
 
    private void PlaybackEnd()
    {
-       RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, this.OnReceiveRequest);
+       Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, this.OnReceiveRequest);
 
        winRect.Clear();
         allImg.Clear();

@@ -179,7 +179,7 @@ public sealed class UIGame30Gamble : MonoBehaviour
     /// </summary>
     private void SendGuess(bool isBig)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         SetButtons(new int[] { -1 });
         CS_SUBS_GAMBLE_SELECT select = new CS_SUBS_GAMBLE_SELECT();
         select.IsBig = isBig;

@@ -96,7 +96,7 @@ public class UIGame30RecordPage : MonoBehaviour
                     if (data.detail[i].type == "deal")
                     {
                         m_UniqueIdText.text = temp.roomGameLog.periode.ToString();
-                        m_GameIdText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                        m_GameIdText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
                         // savetime is in Unix seconds; the UTC time they give is converted to
                         // local time.
                         m_TimeText.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)
@@ -112,7 +112,7 @@ public class UIGame30RecordPage : MonoBehaviour
                         bet = Mathf.Abs(data.detail[i].bet);
 
                         m_UniqueIdTextV.text = temp.roomGameLog.periode.ToString();
-                        m_GameIdTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
+                        m_GameIdTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_HAPPYROYALTitle);
                         m_TimeTextV.text = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)
                             .AddSeconds(data.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                         ;
@@ -253,7 +253,7 @@ public class UIGame30RecordPage : MonoBehaviour
             m_CloseButtonV.onClick.AddListener(btnClose);
         }
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9,
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9,
             updateContent);
         JokerPokerProto.CS_SUBS_QUERY_ROOM_GAME_LOG gameRecord = new JokerPokerProto.CS_SUBS_QUERY_ROOM_GAME_LOG();
         // An id or periode that fails to parse leaves the field at 0 and still sends the request.
@@ -280,7 +280,7 @@ public class UIGame30RecordPage : MonoBehaviour
     /// </summary>
     void OnWillDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9,
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9,
             updateContent);
     }
 
@@ -604,7 +604,7 @@ public class UIGame30RecordPage : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9,
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9,
             updateContent);
     }
 }

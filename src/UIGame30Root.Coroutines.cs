@@ -83,7 +83,7 @@ public partial class UIGame30Root : MonoBehaviour
                                 fiveHold[index].transform.localRotation =
                                     Quaternion.Euler(0f, 0f, 0f);
                             });
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance()
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance()
                             .GetPokerSFX(SFXPoker.FivePoker_CARD_FLIPPING));
                     }
                 );
@@ -151,8 +151,8 @@ public partial class UIGame30Root : MonoBehaviour
         this.ShowWinCardType();
         this.winCardType.SetActive(true);
         this.MarkHeldCards(prizeResult.cardList, prizeResult.winCardList);
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_WIN));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_WIN));
 
         // A winJackPotType of 0 means no jackpot. Otherwise it is a 1-based index into bounsRew.
         if (prizeResult.winJackPotType != 0)

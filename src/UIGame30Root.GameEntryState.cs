@@ -56,7 +56,7 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void OnCallbackDisConnect(int cmd, object body) {
-        SC_CMD_ROOM_ENTER_body gameObj = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body gameObj = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (gameObj == null) {
             return;
         }
@@ -71,7 +71,7 @@ public partial class UIGame30Root : MonoBehaviour {
             return;
         }
         Debug.Log("断线重连");
-        RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+        Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
         HandleUpdateRoomEvent();
         HandleIndivEnterRoomEvent();
     }
@@ -86,12 +86,12 @@ public partial class UIGame30Root : MonoBehaviour {
         // Other types only log.
         switch (iWinType) {
             case 1:
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.SetOnlineBouns(score.ToString()));
                 StartCoroutine(winBigBounsS.SetOnlineBouns(score.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.SetOnlineBouns(score.ToString()));
                 StartCoroutine(winBigBounsS.SetOnlineBouns(score.ToString()));
                 break;
@@ -103,7 +103,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     private void BounsPlayEnd() {
         //开启竞猜
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // This uses betArry.Count - 1 as the index, so betArry must be non-empty when the bonus
         // ends.
         StartChangeOdds(betArry.Count - 1);
@@ -118,7 +118,7 @@ public partial class UIGame30Root : MonoBehaviour {
         GameObject pageObj = mn.bax(mn.zt(), false);
         UIMessageBoxPage messageBox = pageObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null) {
-            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OPenBiWhe);
+            messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OPenBiWhe);
         }
 
     }
@@ -291,7 +291,7 @@ public partial class UIGame30Root : MonoBehaviour {
     void IsPlayAudio(AudioClip audio) {
         Debug.Log("当前音乐名称： " + audio.name);
         if (IsPlayBGEffectSound == true) {
-            RenteZo<SoundManager>.GetInstance().SetPause();
+            Singleton<SoundManager>.GetInstance().SetPause();
         }
         mEffectAudioSource.clip = audio;
         mEffectAudioSource.Play();
@@ -541,7 +541,7 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void OnClickCashExchange() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // The regular bank page is used off the live app ID or on the Windows player.
         // IsBankRequireRule chooses the vertical variant. The live app on other platforms uses the
@@ -731,14 +731,14 @@ public partial class UIGame30Root : MonoBehaviour {
                 UITipsPage messageBox = go.GetComponent<UITipsPage>();
                 if (messageBox != null) {
 
-                    string backTip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
+                    string backTip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
                     messageBox.SetContent(backTip, 1f);
                 }
             }
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The lobby page is popped before OnExitGame runs.
         mn.bax(mn.sn, false);
 

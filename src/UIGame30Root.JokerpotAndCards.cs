@@ -9,7 +9,7 @@ public partial class UIGame30Root : MonoBehaviour
 {
     private void HandleLobbyJokerPot()
     {
-        var com = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        var com = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         var roomInfo = com.roomInfo;
         var tableInfo = JsonUtility.FromJson<TableInfo>(roomInfo.fixRoomPrivate);
         gameStatus gameStat = tableInfo.gameStatus;
@@ -23,7 +23,7 @@ public partial class UIGame30Root : MonoBehaviour
         // The first member is taken as the seated player; if it is not the local account, this
         // client is a spectator and the player controls are hidden.
         if (com.memberlist.Length != 0 &&
-            com.memberlist[0].id != RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) //是观众
+            com.memberlist[0].id != Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) //是观众
         {
             Debug.Log("我是观众");
             cashierS.gameObject.SetActive(false);
@@ -86,8 +86,8 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == SeatRole.mePlayer)
             {
-                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
-                    RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
+                Singleton<SoundManager>.GetInstance().playHarmonyAudio(
+                    Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
             }
 
             // cardWinType is used as a one-based index, so it must be at least 1 here.
@@ -109,7 +109,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump"); // 取消金钱动画
-            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+            Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
@@ -227,18 +227,18 @@ public partial class UIGame30Root : MonoBehaviour
             return;
         }
 
-        if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(obj.levelPlayerId) == 0)
+        if (Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(obj.levelPlayerId) == 0)
         {
             // Values at or below -999999999 are treated as no balance update.
             if (obj.jetton > -999999999)
             {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(obj.jetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(obj.jetton);
             }
 
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                Singleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                 // An empty reason or "0" leaves strClientBack empty; a numeric reason becomes an
                 // error-code text, any other text is shown as it stands.
                 if (!string.IsNullOrEmpty(obj.reason) && obj.reason != "0")
@@ -246,26 +246,26 @@ public partial class UIGame30Root : MonoBehaviour
                     int iType = 0;
                     if (int.TryParse(obj.reason, out iType))
                     {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance()
+                        Singleton<LobbyManager>.GetInstance().SetBackReason(Singleton<LocManager>.GetInstance()
                             .GetText((LocKey)iType));
                     }
                     else
                     {
-                        RenteZo<LobbyManager>.GetInstance().SetBackReason(obj.reason);
+                        Singleton<LobbyManager>.GetInstance().SetBackReason(obj.reason);
                     }
                 }
 
-                Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                Debug.LogError("backReason444:" + Singleton<LobbyManager>.GetInstance().GetBackReason() + ":");
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
         }
     }
 
     private void OnClickChangeOdds()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         if (!openOdd)
         {
             oddsScroll.SetActive(true);
@@ -349,8 +349,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickMaxBet()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last betArry entry is taken as the highest bet; an empty betArry gives index -1.
         StartChangeOdds(betArry.Count - 1);
         OverChangeOdds(betArry.Count - 1);
@@ -400,8 +400,8 @@ public partial class UIGame30Root : MonoBehaviour
         ResetHold();
         if (state == SeatRole.mePlayer)
         {
-            RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
-                RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
+            Singleton<SoundManager>.GetInstance().playHarmonyAudio(
+                Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
         }
 
         JumpScore(myMoney, textMoney, true, false, 0f);
@@ -490,14 +490,14 @@ public partial class UIGame30Root : MonoBehaviour
         //设置音效
         IsPlayBGEffectSound = true;
         //播放背景的音乐
-        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG), true);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
+        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_BG), true);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_IN));
         // Handlers for events 6, 9 and 14 are registered here.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, HandleUpdateRoomDataEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnCallBack);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnect);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, HandleUpdateRoomDataEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnect);
         HandleUpdateRoomEvent();
         HandleLobbyJokerPot();
         // Sends the jackpot query every 10 seconds, first after a 10 second delay, until
@@ -531,16 +531,16 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickMaxOdds()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         StartChangeOdds(betArry.Count - 1);
         OverChangeOdds(betArry.Count - 1);
     }
 
     private void OnClickSendWinCoin()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         var param = new CS_SUBS_GAME_START();
         //是赢的钱兑换筹码到gamble界面使用
         param.iBet = (int) myWinCoin;
@@ -564,8 +564,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnClickSendDouble()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         var param = new CS_SUBS_GAME_START();
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -622,8 +622,8 @@ public partial class UIGame30Root : MonoBehaviour
             Debug.Log("第一次点击SAVE 保存钱数");
             if (state == SeatRole.mePlayer)
             {
-                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(
-                    RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
+                Singleton<SoundManager>.GetInstance().playHarmonyAudio(
+                    Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CHIPS_FLY));
             }
 
             JumpScore(0,
@@ -644,7 +644,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             Debug.Log("第二次点击SAVE 杀掉动画");
             StopCoroutine("StopTextJump");
-            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+            Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
@@ -666,8 +666,8 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OnSelectOdds(int index)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         myOdds = betArry[index];
         changeOdds.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();
         changeOddsS.transform.parent.Find("TextNum").GetComponent<Text>().text = myOdds.ToString();

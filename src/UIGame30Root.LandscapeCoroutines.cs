@@ -11,7 +11,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void OpenRule()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         mn.baw(mn.vy, mr.xk);
     }
 

@@ -340,7 +340,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void SendEnterGamble()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         CS_SUBS_GAME_START mGamblePlayer = new CS_SUBS_GAME_START();
         // The win is a long but the request field is int, so the cast truncates any value outside
         // the int range.
@@ -381,8 +381,8 @@ public partial class UIGame30Root : MonoBehaviour
         if (mCutToastP != null)
         {
             mCutToastP.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 OPenBiWhe
                 );
         }
@@ -395,7 +395,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void SelectLastBet()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_coinend));
         // The last bet index is Count-1, so betArry must not be empty here or the index becomes
         // -1.
         StartChangeOdds(betArry.Count - 1);
@@ -412,7 +412,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void RefreshCoin()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         mn.bax(mn.sm, false);
 
         CS_SUBS_GAME_START mPlayerRef = new CS_SUBS_GAME_START();
@@ -562,8 +562,8 @@ public partial class UIGame30Root : MonoBehaviour
         if (result == MessageBoxResult.OK)
         {
             mn.bax(mn.sm, false);
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
-            RenteZo<GameManager>.GetInstance().bfm("30");
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
+            Singleton<GameManager>.GetInstance().bfm("30");
 
             ClientProto.CS_CMD_ROOM_BACKLOBBY a = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             a.cmd = 32;

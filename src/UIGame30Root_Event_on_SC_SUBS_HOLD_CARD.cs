@@ -281,13 +281,13 @@ public partial class UIGame30Root : MonoBehaviour
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
+                    string tips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5POKER_BACKTITLE);
                     tipsPage.SetContent(tips, 1f);
                 }
             }
             return;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The loading screen is shown before the leave request goes out; on_SC_LEAVE hides it
         // again when the reply comes back.
         mn.bax(mn.sn, false);
@@ -296,7 +296,7 @@ public partial class UIGame30Root : MonoBehaviour
 
     void OnSaveBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
         JokerPokerProto.CS_SUBS_GAME_START saveMsg = new JokerPokerProto.CS_SUBS_GAME_START();
         // The winnings go in the iBet field of a game start message; the cast to int overflows if
         // myWinCoin is more than int.MaxValue.
@@ -342,12 +342,12 @@ public partial class UIGame30Root : MonoBehaviour
         switch (TriggerType)
         {
             case 1:
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Fulsh));
                 StartCoroutine(winBigBouns.SetOnlineBouns(bonusScore.ToString()));
                 StartCoroutine(winBigBounsS.SetOnlineBouns(bonusScore.ToString()));
                 break;
             case 2:
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_Bouns));
                 StartCoroutine(winBigBouns.SetOnlineBouns(bonusScore.ToString()));
                 StartCoroutine(winBigBounsS.SetOnlineBouns(bonusScore.ToString()));
                 break;
@@ -365,7 +365,7 @@ public partial class UIGame30Root : MonoBehaviour
         // can play on its own.
         if (IsPlayBGEffectSound)
         {
-            RenteZo<SoundManager>.GetInstance().SetPause();
+            Singleton<SoundManager>.GetInstance().SetPause();
         }
         mEffectAudioSource.clip = audio;
         mEffectAudioSource.Play();

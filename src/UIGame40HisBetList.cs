@@ -77,7 +77,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     private void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
     }
 
     /// <summary>
@@ -249,8 +249,8 @@ public class UIGame40HisBetList : MonoBehaviour
 
         // The handler is removed before it is added, so repeated queries leave a single
         // subscription.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
 
         if (itemBetList.Count > 0)
         {
@@ -306,8 +306,8 @@ public class UIGame40HisBetList : MonoBehaviour
         Debug.Log("查询BETLIST 信息");
         itemPool.Init();
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnHistoryReceived);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, OnHistoryReceived);
 
         if (itemBetList.Count > 0)
         {
@@ -726,7 +726,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     void OnCloseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.wa);
     }
 

@@ -28,7 +28,7 @@ public class UIGame40HisTrans : MonoBehaviour
     {
         // The event handler is registered by ReqLotteryHis, not OnEnable, so it is only dropped
         // when the object is destroyed.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
     }
 
 
@@ -93,14 +93,14 @@ public class UIGame40HisTrans : MonoBehaviour
 
         // Removing before adding means repeated requests leave exactly one handler registered for
         // event 11.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryLotteryRes);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, OnQueryLotteryRes);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, OnQueryLotteryRes);
     }
 
 
     private void OnLastBtn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // The page number stops at 1. The label and items are still redrawn even when it doesn't
         // change.
         if (curTab > 1)
@@ -115,7 +115,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     private void OnNextBtn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // allTab is a double from Math.Ceiling, so curTab is compared to it directly.
         if (curTab < allTab)
         {
@@ -162,7 +162,7 @@ public class UIGame40HisTrans : MonoBehaviour
     
     private void OnCloseBtn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.wg);
     }
 

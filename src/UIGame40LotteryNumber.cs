@@ -182,8 +182,8 @@ public class UIGame40LotteryNumber : MonoBehaviour
         NetWorkManager.Send(msg, false);
 
         // Unsubscribing first keeps repeated requests from registering the handler more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(43, OnGetWinNumberSucc);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(43, OnGetWinNumberSucc);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(43, OnGetWinNumberSucc);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(43, OnGetWinNumberSucc);
     }
 
     private void OnLastWinData()
@@ -236,6 +236,6 @@ public class UIGame40LotteryNumber : MonoBehaviour
     {
         // Clears the subscription made in RequestWinNumbers so the event stops calling a destroyed
         // panel.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(43, OnGetWinNumberSucc);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(43, OnGetWinNumberSucc);
     }
 }

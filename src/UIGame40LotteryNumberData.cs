@@ -107,7 +107,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     void OnClose()
     {
         // The click sound plays before the panel closes.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.we);
     }
 }

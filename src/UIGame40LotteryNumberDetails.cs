@@ -63,8 +63,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         NetWorkManager.Send(bet,false);
         // Unsubscribe before Subscribe so that repeated requests leave only one handler on event
         // 44, and each reply is drawn once.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(44, OnSC_WIN_WINNER_LOTTERY);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(44, OnSC_WIN_WINNER_LOTTERY);
     }
 
     /// <summary>
@@ -109,18 +109,18 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
                 switch (obj.detail[i].gameShow)
                 {
                     case "2D_FRONT":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DFRONT);
 
                         break;
                     case "2D_MIDDLE":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DMIDDLE);
 
                         break;
                     case "2D_REAR":
-                        winner[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
-                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+                        winner[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
+                        winnerS[i].transform.Find("TextType").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMETYPE_2DREAR);
 
                         break;
                 }
@@ -154,8 +154,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
             countryType = (int)country,
         });
         NetWorkManager.Send(bet, false);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(44, OnSC_WIN_WINNER_LOTTERY);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(44, OnSC_WIN_WINNER_LOTTERY);
     }
 
     private void OnDisable()
@@ -169,7 +169,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(44, OnSC_WIN_WINNER_LOTTERY);
     }
 
     /// <summary>

@@ -199,19 +199,19 @@ public class UIGame40Root : MonoBehaviour
     public void Start()
     {
         string tips =
-            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
+            Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
         sendText = tips.Replace("{CM}", ",");
         //开始播放背景音乐
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
 
         imageMask.GetComponent<Button>().onClick.AddListener(hka);
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
 
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(6, OnRoomReload);
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(9, OnGameMessage);
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(14, OnReconnect);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
@@ -224,19 +224,19 @@ public class UIGame40Root : MonoBehaviour
     public void berd()
     {
         string tips =
-            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
+            Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SENDBETTITLE_);
         sendText = tips.Replace("{CM}", ",");
         //开始播放背景音乐
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
 
         imageMask.GetComponent<Button>().onClick.AddListener(hka);
         imageMaskS.GetComponent<Button>().onClick.AddListener(hkb);
 
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(6, OnRoomReload);
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(9, OnGameMessage);
-        RenteZo<GlobalEventNotify>.GetInstance()
+        Singleton<GlobalEventNotify>.GetInstance()
             .Subscribe(14, OnReconnect);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
@@ -265,7 +265,7 @@ public class UIGame40Root : MonoBehaviour
 
     private void PlayClickSound()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
 
     private void CreateHorizontalGames()
@@ -579,14 +579,14 @@ public class UIGame40Root : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        if (RenteZo<GlobalEventNotify>
+        if (Singleton<GlobalEventNotify>
                 .GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance()
+            Singleton<GlobalEventNotify>.GetInstance()
                 .Unsubscribe(6, OnRoomReload);
-            RenteZo<GlobalEventNotify>.GetInstance()
+            Singleton<GlobalEventNotify>.GetInstance()
                 .Unsubscribe(9, OnGameMessage);
-            RenteZo<GlobalEventNotify>.GetInstance()
+            Singleton<GlobalEventNotify>.GetInstance()
                 .Unsubscribe(14, OnReconnect);
         }
 
@@ -679,7 +679,7 @@ public class UIGame40Root : MonoBehaviour
     private void InitGameData()
     {
         ClientProto.SC_CMD_ROOM_ENTER_body Body =
-            RenteZo<LobbyManager>.GetInstance()
+            Singleton<LobbyManager>.GetInstance()
                 .RoomEnterBody();
         mn.bas(mn.sm);
         if (Body != null)
@@ -701,7 +701,7 @@ public class UIGame40Root : MonoBehaviour
                     if (tipsPage != null)
                     {
                         tipsPage.SetContent(
-                            RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER),
+                            Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER),
                             1f);
                     }
                 }
@@ -765,14 +765,14 @@ public class UIGame40Root : MonoBehaviour
 
             myCoin.text = mp.bds(Body.memberlist[0].jetton);
             myCoinS.text = mp.bds(Body.memberlist[0].jetton);
-            myName.text = RenteZo<LoginManager>
+            myName.text = Singleton<LoginManager>
                 .GetInstance()
                 .GetAccountBaseInfo().name;
-            myNameS.text = RenteZo<LoginManager>
+            myNameS.text = Singleton<LoginManager>
                 .GetInstance()
                 .GetAccountBaseInfo().name;
             int iIcon = 0;
-            string sIcon = RenteZo<LoginManager>
+            string sIcon = Singleton<LoginManager>
                 .GetInstance()
                 .GetAccountBaseInfo().icon;
             //ICON
@@ -956,7 +956,7 @@ public class UIGame40Root : MonoBehaviour
         }
         else
         {
-            if (RenteZo<LoginManager>
+            if (Singleton<LoginManager>
                     .GetInstance().mAccountBaseInfo.id
                     .CompareTo(backLobby.levelPlayerId) ==
                 0)
@@ -964,14 +964,14 @@ public class UIGame40Root : MonoBehaviour
                 // Values at or below this bound are not written to the login balance.
                 if (backLobby.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>
+                    Singleton<LoginManager>
                         .GetInstance().SetAllCoin(backLobby.jetton);
                 }
 
                 if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
                     StateMachine.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>
+                    Singleton<LobbyManager>
                         .GetInstance().SetBackReason(string.Empty);
                     if (!string.IsNullOrEmpty(backLobby.reason) &&
                         backLobby.reason != "0")
@@ -981,27 +981,27 @@ public class UIGame40Root : MonoBehaviour
                             backLobby.reason,
                             out cODE))
                         {
-                            RenteZo<LobbyManager>
+                            Singleton<LobbyManager>
                                 .GetInstance().SetBackReason(
-                                RenteZo<LocManager>
+                                Singleton<LocManager>
                                     .GetInstance().GetText((LocKey)cODE));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>
+                            Singleton<LobbyManager>
                                 .GetInstance().SetBackReason(backLobby.reason);
                         }
                     }
 
                     Debug.LogError("backReason444:" +
-                                   RenteZo<
+                                   Singleton<
                                            LobbyManager>.GetInstance()
                                        .GetBackReason() +
                                    ":");
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-                    RenteZo<LocManager>.GetInstance()
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+                    Singleton<LocManager>.GetInstance()
                         .GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_OUT));
             }
         }
@@ -1394,7 +1394,7 @@ public class UIGame40Root : MonoBehaviour
     {
         // Bet results are sent for every player, so results for other players are ignored.
         if (betResult.playerid !=
-            RenteZo<LoginManager>.GetInstance()
+            Singleton<LoginManager>.GetInstance()
                 .GetAccountBaseInfo().id)
         {
             Debug.Log("当前押注结果不是我押注的");
@@ -1664,7 +1664,7 @@ public class UIGame40Root : MonoBehaviour
     private void OnReconnect(int eventId, object data)
     {
         ClientProto.SC_CMD_ROOM_ENTER_body Body =
-            RenteZo<LobbyManager>.GetInstance()
+            Singleton<LobbyManager>.GetInstance()
                 .RoomEnterBody();
         if (Body == null)
         {

@@ -173,12 +173,12 @@ public class UIGame40RootV : MonoBehaviour
     void Start()
     {
         imageMask.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(HideMask);
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
         // A missing key reads as 0, which matches neither 1 nor 2 in the option building.
         speace4D = PlayerPrefs.GetInt("Special4D");
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnNetReconnect);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnEventGameMsg);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnEventReAuthenticate);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, OnNetReconnect);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnEventGameMsg);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnEventReAuthenticate);
         GameInit();
     }
 
@@ -507,7 +507,7 @@ public class UIGame40RootV : MonoBehaviour
     }
     private void GameInit()
     {
-        var page = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        var page = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (page != null)
         {
             //断线重连页面操作
@@ -519,7 +519,7 @@ public class UIGame40RootV : MonoBehaviour
                     UITipsPage pageJS = pageInfo.GetComponent<UITipsPage>();
                     if (pageJS != null)
                     {
-                        pageJS.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
+                        pageJS.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER), 1.0f);
                     }
                 }
             }
@@ -530,8 +530,8 @@ public class UIGame40RootV : MonoBehaviour
             // against it.
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = mp.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
-            myName.text = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().name;
+            myCoin.text = mp.bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            myName.text = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             // QUICK BET is added before the room list, so it always sits at index 0 of options,
             // record and allGame.
             options.Clear();
@@ -626,13 +626,13 @@ public class UIGame40RootV : MonoBehaviour
         else
         {
             // Only the leaving player's own client updates coins and changes state.
-            if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(val.levelPlayerId) == 0)
+            if (Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(val.levelPlayerId) == 0)
             {
                 // Values at or below -999999999 mean no coin value was sent, so the balance is
                 // left alone.
                 if (val.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(val.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(val.jetton);
                 }
 
                 // The switch to home happens only from the game state, so a repeated notice does
@@ -641,7 +641,7 @@ public class UIGame40RootV : MonoBehaviour
                 {
                     StateMachine.ChangeState("CStateHome", false);
                     // The reason is cleared first so a stale one is never shown.
-                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                    Singleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     // An empty reason or "0" means none. A numeric reason is read as a
                     // localisation key, and any other text is shown as it is.
                     if (!string.IsNullOrEmpty(val.reason) && val.reason != "0")
@@ -649,15 +649,15 @@ public class UIGame40RootV : MonoBehaviour
                         int intReason = 0;
                         if (int.TryParse(val.reason, out intReason))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)intReason));
+                            Singleton<LobbyManager>.GetInstance().SetBackReason(Singleton<LocManager>.GetInstance().GetText((LocKey)intReason));
                         }
                         else
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(val.reason);
+                            Singleton<LobbyManager>.GetInstance().SetBackReason(val.reason);
                         }
                     }
 
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                    Debug.LogError("backReason444:" + Singleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                 }
             }
         }
@@ -689,7 +689,7 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     private void OnEventReAuthenticate(int e, object param)
     {
-        var page = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        var page = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (page == null)
         {
             return;
@@ -801,11 +801,11 @@ public class UIGame40RootV : MonoBehaviour
     {
         // GetInstanceWithoutCreate keeps teardown from creating a notifier just to unregister from
         // it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnNetReconnect);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnEventGameMsg);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, OnEventReAuthenticate);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(6, OnNetReconnect);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnEventGameMsg);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(14, OnEventReAuthenticate);
         }
 
         imageMask.GetComponent<UnityEngine.UI.Button>().onClick.RemoveListener(HideMask);

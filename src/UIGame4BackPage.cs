@@ -45,11 +45,11 @@ public class UIGame4BackPage : MonoBehaviour
         // The stand/sit toggle shows "stand up" only when this account's id appears in the current
         // room's member list. With no login info or no room data it falls back to "sit down".
         bool hasseat = false;
-        ClientProto.AccountBaseInfo acoinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo acoinfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (acoinfo != null)
         {
             string accountId = acoinfo.id;
-            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (msgroom != null)
             {
                 int total = msgroom.memberlist.Length;
@@ -68,13 +68,13 @@ public class UIGame4BackPage : MonoBehaviour
         {
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
         }
 
         //where to stop
@@ -119,28 +119,28 @@ public class UIGame4BackPage : MonoBehaviour
     {
         // The current room's type is reused for the quick-seat request, so the seat is found at
         // the same kind of table.
-        RenteZo<LobbyManager>.GetInstance().SetState(-1);
-        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("4", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
+        Singleton<LobbyManager>.GetInstance().SetState(-1);
+        Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("4", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
     }
 
     void OnCloseClick()
     {
         // The back sound plays first, then the menu slides out.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         Hide();
     }
 
     void OnStandOprClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         bool hasseat = false;
         bool bfull = false;
         string roomid = string.Empty;
-        ClientProto.AccountBaseInfo acoinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo acoinfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (acoinfo != null)
         {
             string accountId = acoinfo.id;
-            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (msgroom != null)
             {
                 roomid = msgroom.roomid;
@@ -148,7 +148,7 @@ public class UIGame4BackPage : MonoBehaviour
                 // The table counts as full when the member count equals the room's maximum. This
                 // is only acted on when the player is not already seated, so a seated player can
                 // always stand up.
-                if(total==RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
+                if(total==Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
                 {
                     bfull = true;
                 }
@@ -184,24 +184,24 @@ public class UIGame4BackPage : MonoBehaviour
                     UITipsPage tipspage = tipsObj.GetComponent<UITipsPage>();
                     if (tipspage != null)
                     {
-                        string strContent = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
+                        string strContent = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL);
                         tipspage.SetContent(strContent, 1.0f);
                     }
                 }
             }
             else
             {
-                ClientProto.SC_CMD_ROOM_ENTER_body msgroom = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+                ClientProto.SC_CMD_ROOM_ENTER_body msgroom = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
                 ClientProto.FixRoomTexasInfo ftInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(msgroom.roomInfo.fixRoomPrivate);
                 // The coin check runs before the take-coin dialog opens. A player below the table
                 // minimum only gets a message and the menu stays open.
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < ftInfo.minGold)
+                if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < ftInfo.minGold)
                 {
-                    UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+                    UIGame4Root.GetInstance().ShowTipsText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
                 }
                 else
                 {
-                    long curRoomCoin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+                    long curRoomCoin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
                     // The menu starts sliding away before the take-coin dialog opens, so the
                     // dialog is not shown over the open menu.
                     Hide();
@@ -224,25 +224,25 @@ public class UIGame4BackPage : MonoBehaviour
     void OnBackToLobbyClick()
     {
         Debug.LogError("BackLobbyEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // This sets the default function type, unlike back-to-room, so confirming returns to the
         // lobby rather than the room list.
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
         ShowBackConfirm();
     }
 
     void OnBackToRoomClick()
     {
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The function type is set before the confirm box opens, so the destination chosen here is
         // already in place when the confirm handler sends the leave request. The room type is
         // recorded only when room data exists.
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_RoomPage);
-        ClientProto.SC_CMD_ROOM_ENTER_body roomenterMsg = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_RoomPage);
+        ClientProto.SC_CMD_ROOM_ENTER_body roomenterMsg = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (roomenterMsg != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(roomenterMsg.roomInfo.roomtype);
+            Singleton<GameManager>.GetInstance().bfq(roomenterMsg.roomInfo.roomtype);
         }
         ShowBackConfirm();
     }
@@ -254,8 +254,8 @@ public class UIGame4BackPage : MonoBehaviour
         if (msgBoxPage != null)
         {
             msgBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                 new OnSelected(OnBackMessageBoxClick));
         }
     }
@@ -275,11 +275,11 @@ public class UIGame4BackPage : MonoBehaviour
     public void Refresh()
     {
         bool hasseat = false;
-        ClientProto.AccountBaseInfo acoinfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo acoinfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (acoinfo != null)
         {
             string accountId = acoinfo.id;
-            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body msgroom = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (msgroom != null)
             {
                 int total = msgroom.memberlist.Length;
@@ -298,13 +298,13 @@ public class UIGame4BackPage : MonoBehaviour
         {
             mStandOprUpImage.gameObject.SetActive(true);
             mStandOprDownImage.gameObject.SetActive(false);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_STAND_UP);
         }
         else
         {
             mStandOprUpImage.gameObject.SetActive(false);
             mStandOprDownImage.gameObject.SetActive(true);
-            mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
+            mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SIT_DOWN);
         }
         
         //where to stop
@@ -353,10 +353,10 @@ public class UIGame4BackPage : MonoBehaviour
         // GetInstanceWithoutCreate is used so that teardown, for example on scene unload, does not
         // create a new notifier just to unregister. The two ids must match the ones registered in
         // Start.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, new SlotEventHandler(OnBackLobbyEvent));
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(OnBackRoomEvent));
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, new SlotEventHandler(OnBackLobbyEvent));
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, new SlotEventHandler(OnBackRoomEvent));
         }
         // The serialized references are cleared after the handlers are unregistered.
         mCloseMask = null;
@@ -374,15 +374,15 @@ public class UIGame4BackPage : MonoBehaviour
     {
         // Handlers are registered once per component lifetime, in Start rather than OnEnable, and
         // are removed in OnDestroy.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(7, new SlotEventHandler(OnBackLobbyEvent));
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(OnBackRoomEvent));
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(7, new SlotEventHandler(OnBackLobbyEvent));
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(8, new SlotEventHandler(OnBackRoomEvent));
     }
     /// <summary>
     /// A back-to-lobby event from elsewhere plays the back sound and slides this menu away.
     /// </summary>
     void OnBackLobbyEvent(int a, object b)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         Hide();
     }
     void OnBackRoomEvent(int a, object b)

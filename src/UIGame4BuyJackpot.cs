@@ -102,11 +102,11 @@ public class UIGame4BuyJackpot : MonoBehaviour
                 // different tip is used and SetButton clears every option.
                 if (data.jackpotVal == 0)
                 {
-                    tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_4);
+                    tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_4);
                 }
                 else
                 {
-                    tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_1), data.jackpotVal);
+                    tip = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_1), data.jackpotVal);
                 }
                 SetButton(data.jackpotVal);
                 if (mSyncAnotherBuyScript != null)
@@ -116,7 +116,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             }
             else
             {
-                tip = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_2), data.jackpotVal);
+                tip = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_2), data.jackpotVal);
             }
             OpenTip(tip);
         }
@@ -125,8 +125,8 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy500()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        var selfPlayer = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;
@@ -134,7 +134,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
             // coins can still send the current amount again.
             if(myselfMoney < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -148,14 +148,14 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy1000()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        var selfPlayer = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;
             if(myselfMoney < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {
@@ -169,14 +169,14 @@ public class UIGame4BuyJackpot : MonoBehaviour
     private void OnClickBuy2000()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        var selfPlayer = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        var selfPlayer = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (selfPlayer != null)
 		{
 			var myselfMoney = selfPlayer.coin;
             if(myselfMoney < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
             {
-                OpenTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
+                OpenTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_0));
             }
             else
             {

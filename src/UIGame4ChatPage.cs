@@ -72,18 +72,18 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// </summary>
     void OnClosePageBtnClick() {
         //===播放音效===================================================
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         //===进行特效动画=================================================
         if (gameObject.name.ToLower().EndsWith("v") == true) {
             //竖版时，执行消失的动画
             mRootImage.rectTransform.DOAnchorPosY(-244f, 0.4f).SetEase(Ease.OutQuad).OnComplete(delegate {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
             });
         }
         else {
             mRootImage.rectTransform.DOAnchorPosX(-778f, 0.25f).SetEase(Ease.OutQuad).OnComplete(delegate {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
             });
         }
     }
@@ -96,7 +96,7 @@ public class UIGame4ChatPage : MonoBehaviour {
 
     public void UpdateGameMoveData(List<string> list, bool bShowChatFirst) {
         // Guests cannot chat. They are forced onto the history tab, and the chat tab is hidden.
-        if (RenteZo<LoginManager>.GetInstance().GetShowChat() == false) {
+        if (Singleton<LoginManager>.GetInstance().GetShowChat() == false) {
             bShowChatFirst = false;
             mTapBarChat.gameObject.SetActive(false);
         }
@@ -117,7 +117,7 @@ public class UIGame4ChatPage : MonoBehaviour {
         // even if it matches what is already shown.
         RefreshGameMoveData(false);
 
-        List<ChatEmojItem> emojItemList = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
+        List<ChatEmojItem> emojItemList = Singleton<LobbyManager>.GetInstance().GetEmojisByGame("4");
         for (int i = 0; i < emojItemList.Count; i++) {
             GameObject tempGameObj = GameObject.Instantiate(mEmotionPrefabObj);
             // A missing instance is skipped, so the list may end up with fewer items than the
@@ -138,7 +138,7 @@ public class UIGame4ChatPage : MonoBehaviour {
             }
         }
 
-        List<ChatCommonItem> commonItemList = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
+        List<ChatCommonItem> commonItemList = Singleton<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
         for (int i = 0; i < commonItemList.Count; i++) {
             GameObject tempGameObj = GameObject.Instantiate(mShorMsgPrefabObj);
             if (tempGameObj == null) {
@@ -180,9 +180,9 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// <param name="go"></param>
     /// <param name="str"></param>
     public void OnClickShortMsgBtn(GameObject go, string str) {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, str);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<LobbyManager>.GetInstance().SendChatMessage(true, str);
     }
 
     /// <summary>
@@ -191,10 +191,10 @@ public class UIGame4ChatPage : MonoBehaviour {
     /// <param name="go"></param>
     /// <param name="str"></param>
     public void OnClickEmojBtn(GameObject go, string str) {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // false sends this as an emoji, while the quick-phrase handler passes true for text
         // phrases.
-        RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, str);
+        Singleton<LobbyManager>.GetInstance().SendChatMessage(false, str);
     }
 
     void Start() {

@@ -206,12 +206,12 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleAllinEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		setRaiseValue(mMaxRaiseValue);
 	}
 	private void handleFullPostEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue != mNoticeBet.iFullPot)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -220,7 +220,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleHalfPostEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue != mNoticeBet.iHalfPot)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -229,7 +229,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void HandleAddEvent()
 	{
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.LogError("HandleAddEvent");
         if (mConfirmValue < mMaxRaiseValue)
         {
@@ -243,7 +243,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
     }
     private void handleCutEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mConfirmValue > mLessRaiseValue)
         {
             SoundManager.GetInstance().playSoundBasedOnVolume("Texas_chips_change");
@@ -360,28 +360,28 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 	private void handleCallEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(4, mCallValue);
 		close();
     }
     private void handleFoldEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(1, 0);
 		close();
 	}
 	private void handleCheckEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		LobbyManager mLobbyManager = LobbyManager.GetInstance();
 		mLobbyManager.SendTexasPokerBet(2, 0);
 		close();
 	}
 	private void handleConfirmEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int type = 0;
 
         // The action code depends on bShowBet. The amount sent is the same in both cases.

@@ -34,7 +34,7 @@ public class UIGame4JackpotPage : MonoBehaviour
 
 	private void OnCloseClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		mn.bas(mn.st);
 	}
 

@@ -113,31 +113,31 @@ public class UIGame4Player : MonoBehaviour
     //点击邀请好友
     void _onInviteButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邀请好友");
     }
 
     //玩家点击坐下
     void _onSitdownButtonClick()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body RoomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body RoomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.FixRoomTexasInfo texasInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(RoomInfo.roomInfo.fixRoomPrivate);
 
         // The minimum buy-in comes from the room's fixRoomPrivate JSON. A player below minGold
         // gets a tip and returns before any sound or page opens.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < texasInfo.minGold)
+        if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < texasInfo.minGold)
         {
-            UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame4Root.GetInstance().ShowTipsText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 
             return;
         }
 
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // The coin value is read again here and passed to the buy-in page as the upper bound of
         // what the player holds. minGold and maxGold limit the range the page offers.
-        long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 
         GameObject takeCoin = mn.bax(mn.bac(), false);
         if (takeCoin != null)
@@ -805,7 +805,7 @@ public class UIGame4Player : MonoBehaviour
             // The arrow hint depends on coins compared with twice the current bet. For example,
             // with a bet of 50, 100 coins shows the arrow and 99 hides it. The button stays
             // enabled in both cases; the minGold check happens on click.
-            if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < (UIGame4Root.GetInstance().GetSmallBlind() *2))
+            if(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < (UIGame4Root.GetInstance().GetSmallBlind() *2))
             {
                 mSitdownButton.enabled = true;
                 // The child is looked up by name, so the prefab must keep a child called "jiantou"

@@ -122,7 +122,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // is turned on. HideAllinIcon or ResetForNextRoun turns it off again.
             if (allin && value == 0)
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
                 ResizeNickPos();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -225,7 +225,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetChipsText(value);
             if (allin && value == 0)
             {
-                mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
+                mChipsText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_USER_GOLD_ALLIN);
                 ResizeNickPos();
                 mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
             }
@@ -703,7 +703,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         // The fee appears 1.5 s later through the deferred path, after the chip animation has had
         // time to start. The {MONEY} placeholder in the localized string is replaced with the raw
         // fee number.
-        this.SetCardType(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
+        this.SetCardType(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", fee.ToString()), 1.5f);
     }
 
     /// <summary>
@@ -914,7 +914,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             SetCardType(string.Empty, -1);
             if (memberInfo.feeJetton > 0)
             {
-                SetCardType(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
+                SetCardType(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_FEE).Replace("{MONEY}", memberInfo.feeJetton.ToString()), -1);
             }
             mPlayerResult.PlaySingleWinText(winJetton > 0);
             int icon = 0;
@@ -1000,11 +1000,11 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     private void OnHeadButtonClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // When the current profile user is mUserId, the root profile page is shown without member
         // data. Otherwise every profile component under the page for mUserId is shown with this
         // seat's member.
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
+        if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
         {
             GameObject page = mn.bax(mn.uxx(), false);
             if (page != null)

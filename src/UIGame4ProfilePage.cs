@@ -61,7 +61,7 @@ public class UIGame4ProfilePage : MonoBehaviour
     /// </summary>
     private void DealMask()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         CloseClick();
     }
 
@@ -190,7 +190,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
     private void OnCloseButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         CloseClick();
     }
 

@@ -60,10 +60,10 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void Start()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandup);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEntered);
         mGameResultControl.OnShowPlayerCard += ShowPlayerCards;
         mGameResultControl.OnShowPot += ShowPot;
         mGameResultControl.OnSetFinalJetton += SetFinalJetton;
@@ -175,14 +175,14 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void LoadRoomInfo()
     {
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enter == null)
         {
             return;
         }
         FixRoomTexasInfo texasInfo = JsonUtility.FromJson<FixRoomTexasInfo>(enter.roomInfo.fixRoomPrivate);
         mGame4BuyJackpot.SetBuyText(texasInfo.buyjackpot1, texasInfo.buyjackpot2, texasInfo.buyjackpot3);
-        enPlayerMode mode = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() >= 0 ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
+        enPlayerMode mode = Singleton<LobbyManager>.GetInstance().GetMySeatIndex() >= 0 ? enPlayerMode.enPlayerMode_Game : enPlayerMode.enPlayerMode_Watch;
         for (int chair = 0; chair < mGame4PlayerArray.Length; chair++)
         {
             mGame4PlayerArray[chair].SetPlayerData(mode, chair < enter.roomInfo.maxmember);
@@ -209,16 +209,16 @@ public class UIGame4Root : MonoBehaviour
         SitDownEvent sitDown = (SitDownEvent)data;
         if (sitDown.resultCode < 0)
         {
-            ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL));
+            ShowTipsText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_FAIL_FULL));
             return;
         }
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember member = sitDown.sitDownBody.member;
         System.Collections.Generic.List<RoomMember> members = new System.Collections.Generic.List<RoomMember>(enter.memberlist);
         members.RemoveAll(m => m.id == member.id);
         members.Add(member);
         enter.memberlist = members.ToArray();
-        if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+        if (member.id == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
         {
             LoadRoomInfo();
         }
@@ -235,9 +235,9 @@ public class UIGame4Root : MonoBehaviour
     void OnStandup(int eventId, object data)
     {
         RoomStandUpEvent standUp = (RoomStandUpEvent)data;
-        SC_CMD_ROOM_ENTER_body enter = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enter = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         int chair = standUp.mw.chair;
-        bool mine = chair == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        bool mine = chair == Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         enter.memberlist = System.Array.FindAll(enter.memberlist, m => m.chair != chair);
         if (mine)
         {
@@ -255,7 +255,7 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void OnClickBack()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject page = mn.bax(mn.uxq(), false);
         if (page != null)
         {
@@ -322,7 +322,7 @@ public class UIGame4Root : MonoBehaviour
         {
             mGame4PlayerArray[i].SetPlaying(false);
         }
-        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mySeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         foreach (ChairStatus status in start.playerIdList)
         {
             UIGame4Player player = mGame4PlayerArray[status.charId];
@@ -338,7 +338,7 @@ public class UIGame4Root : MonoBehaviour
             if (status.charId == mySeat)
             {
                 mMyChips = status.totalJetton;
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(status.allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(status.allPacketJetton);
             }
         }
     }
@@ -349,7 +349,7 @@ public class UIGame4Root : MonoBehaviour
     void ProcessSendHandCard(SC_SUBS_SEND_HAND_CARD hand)
     {
         mLogicSeq = hand.logicSeq;
-        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mySeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGame4PlayerArray.Length; i++)
         {
             if (i == mySeat)
@@ -396,7 +396,7 @@ public class UIGame4Root : MonoBehaviour
     {
         mLogicSeq = notice.logicSeq;
         mGame4PlayerArray[notice.iCharId].SetPokerState(notice.remaindSec, notice.remaindSec);
-        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mySeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         int myState = mySeat >= 0 ? mGame4PlayerArray[mySeat].GetAndSetChangeBetState() : -1;
         if (mySeat >= 0 && notice.iCharId != mySeat && mGame4PlayerArray[mySeat].IsPlaying() && myState != (int)enTPBetState.enTPBetState_FOLD && myState != (int)enTPBetState.enTPBetState_ALLIN)
         {
@@ -431,14 +431,14 @@ public class UIGame4Root : MonoBehaviour
         {
             player.ShowFoldEffect();
         }
-        if (bet.iCharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex())
+        if (bet.iCharId == Singleton<LobbyManager>.GetInstance().GetMySeatIndex())
         {
             mMyChips = bet.totalJetton;
             if (!UIGame4ConfirmPage.sClosing)
             {
                 mn.bas(mn.sj);
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
         }
     }
 
@@ -469,7 +469,7 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void ShowPlayerCards(SC_SUBS_COMP_CARDS_RES result)
     {
-        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mySeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         foreach (CmpPlayer cmp in result.AllPlayerCmpRes)
         {
             if (cmp.directOver)
@@ -506,13 +506,13 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void SetFinalJetton(CmpPlayer[] results, bool valid)
     {
-        int mySeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mySeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         foreach (CmpPlayer cmp in results)
         {
             mGame4PlayerArray[cmp.CharId].SetChips(cmp.totalJetton);
             if (cmp.CharId == mySeat)
             {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(cmp.allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(cmp.allPacketJetton);
             }
         }
     }

@@ -51,7 +51,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     private void OnNewBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The request runs only after the slide-out finishes, so a second click during the 0.5s
         // starts another tween and another request.
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic);
@@ -63,7 +63,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
 
     private void onCloseBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic);
         if (sCloseBtnOverCallBack == null) {
             sCloseBtnOverCallBack = onCloseBtnDisappearOverCallBack;
@@ -87,7 +87,7 @@ public class UIGame4TopTipsPage : MonoBehaviour
     /// </summary>
     void OnNewBtnClickedWithNoAni()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic);
         if (sCloseBtnOverCallBack == null) {
             sCloseBtnOverCallBack = onCloseBtnDisappearOverCallBack;
@@ -127,8 +127,8 @@ public class UIGame4TopTipsPage : MonoBehaviour
     /// </summary>
     private static void onNewBtnDisappearOverCallBack()
     {
-        RenteZo<LobbyManager>.GetInstance().SetState(-1);
-        RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("4", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
+        Singleton<LobbyManager>.GetInstance().SetState(-1);
+        Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("4", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
         mn.bas(mn.sv);
     }
 

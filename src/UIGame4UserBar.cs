@@ -106,7 +106,7 @@ public class UIGame4UserBar : MonoBehaviour
 
     private void OnClickUserBarItem(GameObject go, PointerEventData data)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         UIGame4UserBarItem userBarItem = go.GetComponent<UIGame4UserBarItem>();
         if(userBarItem != null)

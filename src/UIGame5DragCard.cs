@@ -110,7 +110,7 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
 			this.mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mFingerStartRtf.anchoredPosition;
 		}
 		this.mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = this.mHandStartTf.GetComponent<RectTransform>().anchoredPosition;
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
 	}
 
 	/// <summary>

@@ -246,12 +246,12 @@ public partial class UIGame5Root : MonoBehaviour
 
     void OnEscapeGesture(Gesture gesture)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(45, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(45, null);
     }
 
     void OnEscapeGestureEnd(Gesture gesture)
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(45, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(45, null);
     }
 
     void HandleUpdateOtherRoomPlayerDataEvent(int nEventID, object oEventArgs)
@@ -570,9 +570,9 @@ public partial class UIGame5Root : MonoBehaviour
                     }
                 }
             }
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(46, null);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(47, null);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(48, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(46, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(47, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(48, null);
 
             if (pRoomEnter.isReconnect == true)
             {

@@ -30,7 +30,7 @@ public partial class UIGame5Root : MonoBehaviour
                 break;
             }
         }
-        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int chiarId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         bool isWatch = GetMyInRoomorNot();
 
         // Builds the deal order as firstIndex+1..end, then 0..firstIndex, keeping only playing
@@ -312,7 +312,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && !gameObject.name.ToLower().EndsWith("v"))
         {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().QueryJackpot();
+            Singleton<LobbyManager>.GetInstance().QueryJackpot();
         }
 
         if (mCheckCardEndTime > 0f)
@@ -322,7 +322,7 @@ public partial class UIGame5Root : MonoBehaviour
             if (mCheckCardEndTime > Time.realtimeSinceStartup
                 && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
+                string text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_CHECK_CARD_TIME);
                 mCheckCardTimeText.text = text.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
@@ -434,8 +434,8 @@ public partial class UIGame5Root : MonoBehaviour
         mn.bas(mn.zt());
         if (enClickState == MessageBoxResult.OK)
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().bfm(mGameID);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            Singleton<GameManager>.GetInstance().bfm(mGameID);
             mn.bax(mn.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY messageBack = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
@@ -560,7 +560,7 @@ public partial class UIGame5Root : MonoBehaviour
         // no cards counted as pre-dealt.
         SendPlayerCard(a.cardList, 5000000, a.isFirstTurn);
         
-        int cid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int cid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // Chair -1 (not seated) and hands of fewer than two cards skip showing the player's own
         // cards.
         if (cid >= 0 && a.cardList != null && a.cardList.Length > 1)
@@ -589,7 +589,7 @@ public partial class UIGame5Root : MonoBehaviour
         // one, playing a flip sound for each.
         DominoProto.CmpPlayer []tempCp = a.AllPlayerCmpRes;
 
-        int chiarId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int chiarId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         for (int i = 0; i < mGamePlayerList.Count; i ++)
         {
             mGamePlayerList[i].KillPlayerMove();
@@ -618,15 +618,15 @@ public partial class UIGame5Root : MonoBehaviour
         string returnStr = string.Empty;
         if (bShowCheck)
         {
-            returnStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
+            returnStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_2);
         }
         if (callValue > 0)
         {
-            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
+            returnStr = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_1), callValue);
         }
         if (allInValue > 0)
         {
-            returnStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
+            returnStr = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_TIPS_NOTE_0), allInValue);
         }
         return returnStr;
     }
@@ -642,7 +642,7 @@ public partial class UIGame5Root : MonoBehaviour
         int id = a.iCharId;
         long total = a.totalJetton;
         
-        int mine = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mine = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (mbCanPlaySe)
         {
@@ -660,14 +660,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 mTurnBar.OnCloseCallBack ();
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(a.allPacketJetton);//更新玩家携带的金币
+            Singleton<LoginManager>.GetInstance().SetAllCoin(a.allPacketJetton);//更新玩家携带的金币
             
             // Type 1 is treated as a fold here. The add-chips button appears when the room maximum
             // is above the remaining stack.
             if (type == 1)
             {
                 DominoProto.FixRoomTexasInfo mUiTexasRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(
-                    RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+                    Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
 
                 if (mUiTexasRoomInfo.maxGold > a.totalJetton)
                 {
@@ -750,7 +750,7 @@ public partial class UIGame5Root : MonoBehaviour
         int chairId = a.iCharId;
         int leftTime = a.remaindSec;
 
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         Debug.LogError("MyChairId:" + mChairId + ":" + a.iCharId);
         //重新开始check计时
         mCheckCardEndTime = Time.realtimeSinceStartup - 1;
@@ -785,7 +785,7 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 long curBet = mGamePlayerList[chairId].GetTurnAllChip();
                 long turnType = mGamePlayerList[chairId].GetTotalWinChip();
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
                 mTurnBar.OnInitUIGame5TurnBar(a, curBet, turnType);
             }
         }
@@ -854,7 +854,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void QueryPlayerList()
     {
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (mChairId >= 0)
         {
@@ -870,7 +870,7 @@ public partial class UIGame5Root : MonoBehaviour
         UIMessageBoxPage uiMessageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (uiMessageBoxPage != null)
         {
-            uiMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
+            uiMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
         }
     }
 
@@ -909,7 +909,7 @@ public partial class UIGame5Root : MonoBehaviour
     void UpdateStandUpEvent(int message, object data)
     {
         Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
-        int mChairId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         RoomStandUpEvent eventParam = (RoomStandUpEvent)data;
         // Notices older than the current logic sequence are dropped.
@@ -932,7 +932,7 @@ public partial class UIGame5Root : MonoBehaviour
             mAddChipsButton.gameObject.SetActive(false);
         }
 
-        SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         RoomMember[] memberlist = enterBody.memberlist;
         mGamePlayerList[cid].SetCurrentHoldValue(chips);
 

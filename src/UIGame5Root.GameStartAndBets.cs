@@ -47,7 +47,7 @@ public partial class UIGame5Root : MonoBehaviour
         StopPlayResult();
 
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
+        mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
         if (res.gameUniqueId <= 0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -115,7 +115,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         AddStartGameHistory(res.gameUniqueId);
 
-        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         bool findLocalPlayer = false;
 
@@ -132,14 +132,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 findLocalPlayer = true;
                 // The local player's wallet is refreshed from the server value at round start.
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + res.playerIdList[i].lastTurnBuyJackpot + ":" + res.playerIdList[i].thisTurnBuyJackpot);
                 // The "bought jackpot" label shows only for a positive amount. Zero or negative
                 // hides it.
                 if (res.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -236,7 +236,7 @@ public partial class UIGame5Root : MonoBehaviour
             });
         }
         
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     /// <summary>
@@ -272,7 +272,7 @@ public partial class UIGame5Root : MonoBehaviour
         StopPlayResult();
 
         mIsGameStart = true;
-        mRoomUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
+        mRoomUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_ROOMID_PRE) + res.gameUniqueId;
         if (res.gameUniqueId <= 0)
         {
             mRoomUniqueId.gameObject.SetActive(false);
@@ -336,7 +336,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         AddStartGameHistory(res.gameUniqueId);
 
-        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         bool findLocalPlayer = false;
 
@@ -352,12 +352,12 @@ public partial class UIGame5Root : MonoBehaviour
             if (userid == res.playerIdList[i].charId)
             {
                 findLocalPlayer = true;
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(res.playerIdList[i].allPacketJetton);
                 Debug.LogError("myJackPot:" + res.playerIdList[i].lastTurnBuyJackpot + ":" + res.playerIdList[i].thisTurnBuyJackpot);
                 if (res.playerIdList[i].lastTurnBuyJackpot > 0)
                 {
                     mLastTurnBuyJackPotValue.gameObject.SetActive(true);
-                    mLastTurnBuyJackPotValue.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
+                    mLastTurnBuyJackPotValue.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BOUGHT_JACKPOT) + res.playerIdList[i].lastTurnBuyJackpot;
                 }
                 else
                 {
@@ -442,7 +442,7 @@ public partial class UIGame5Root : MonoBehaviour
             });
         }
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_START));
     }
 
     /// <summary>
@@ -496,7 +496,7 @@ public partial class UIGame5Root : MonoBehaviour
             mTurnBar.OnCloseCallBack();
         }
 
-        int myId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         PotCmpRes[] PotresArray = res.GameResult;
         if (PotresArray == null)
@@ -513,7 +513,7 @@ public partial class UIGame5Root : MonoBehaviour
                 // the pk coroutine.
                 if(res.AllPlayerCmpRes[i].CharId == myId)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(res.AllPlayerCmpRes[i].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(res.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }             
@@ -547,7 +547,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // historyId is cast straight to LocKey, so it must match a localisation key. The
         // template's placeholders are then replaced one by one.
-        string needAddStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)historyId);
+        string needAddStr = Singleton<LocManager>.GetInstance().GetText((LocKey)historyId);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, userName);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(otherVal));
 
@@ -600,7 +600,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void AddHistoryStrAddChip(string name, long val)
     {
-        string needAddStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
+        string needAddStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ADDCHIPS);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, name);
         // The add-chips line shows the raw number. Other history lines use ChipFormat.
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, val.ToString());
@@ -650,7 +650,7 @@ public partial class UIGame5Root : MonoBehaviour
         // that apart from chair 0 being free.
         int ret = 0;
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (roomInfo != null)
         {
@@ -715,7 +715,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         UnityEngine.Debug.Log(" ========================== HandleUpdateStandUpEvent ==========================");
 
-        int myChair = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         RoomStandUpEvent temp = (RoomStandUpEvent)cbObject;
 
@@ -741,7 +741,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
 
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] players = roomBody.memberlist;
 
         mGamePlayerList[playerIdIndex].SetCurrentHoldValue(chip);
@@ -800,7 +800,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     void HandleBuyJackpotResSucc(int did, object obj)
     {
-        OpenTipsWindows(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        OpenTipsWindows(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     #region -------------MJ服务器下发处理------
@@ -814,7 +814,7 @@ public partial class UIGame5Root : MonoBehaviour
         int type = res.betType;
         int m_CharId = res.iCharId;
         long totleBet = res.totalJetton;
-        int userid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         if (isAddToBetStr)
         {
@@ -831,14 +831,14 @@ public partial class UIGame5Root : MonoBehaviour
             {
                 mTurnBar.OnCloseCallBack();
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(res.allPacketJetton);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(res.allPacketJetton);
 
             // After the local player folds, adding chips is offered again only while their total
             // is below the room's maxGold.
             if (type == (int)PLAYER_BETTYPE.Fold)
             {
                 //更新可加注的上限
-                FixRoomTexasInfo fixRoomTexasInfo3 = JsonUtility.FromJson<FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+                FixRoomTexasInfo fixRoomTexasInfo3 = JsonUtility.FromJson<FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
                 if (fixRoomTexasInfo3.maxGold > res.totalJetton)
                 {
                     mAddChipsButton.gameObject.SetActive(true);
@@ -848,7 +848,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (type == (int)PLAYER_BETTYPE.Fold)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FOLD));
             mGamePlayerList[m_CharId].SetPlayerFold();
 
             // The local player keeps their countdown after folding. Other seats lose theirs.
@@ -864,34 +864,34 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (type == (int)PLAYER_BETTYPE.Check)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CHECK));
         }
         else if (type == (int)PLAYER_BETTYPE.Call)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Raise)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Bet)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Bring)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         else if (type == (int)PLAYER_BETTYPE.Blind)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
 
         // A zero total plays the all-in voice in addition to the bet-type voice above.
         if (totleBet == 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ALL_IN));
         }
 
         // The seat total animates here. The blind replay at round start relies on this before the

@@ -16,7 +16,7 @@ public partial class UIGame5Root : MonoBehaviour {
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+        Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
         mIsGameStart = false;
         ResetAllPlayerState();
         ResetSelfTurn();
@@ -37,7 +37,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
 
         //结算
-        int userPlayerIndex = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userPlayerIndex = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         DominoProto.PotCmpRes[] gameResult = compCardsRes.GameResult;
         if (gameResult == null)
         {
@@ -52,7 +52,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 // user's seat index.
                 if (compCardsRes.AllPlayerCmpRes[i].CharId == userPlayerIndex)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(compCardsRes.AllPlayerCmpRes[i].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(compCardsRes.AllPlayerCmpRes[i].allPacketJetton);
                 }
             }
         }
@@ -70,7 +70,7 @@ public partial class UIGame5Root : MonoBehaviour {
     private void ProcessPlayerJetton(DominoProto.SC_SUBS_ADD_CHIPS jetton)
     {
         int cid = jetton.iCharId;
-        int userPlayerIndex = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userPlayerIndex = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         //玩家下注
         AddHistoryStrAddChip(mGamePlayerList[cid].GetName(), jetton.addToJetton);
@@ -80,7 +80,7 @@ public partial class UIGame5Root : MonoBehaviour {
         if (userPlayerIndex == cid)
         {
             // The room's fixed settings are parsed from JSON on every bet the local player makes.
-            DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
+            DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.fixRoomPrivate);
             // When the new bet reaches the room's maxGold, the add-chips button is hidden and the
             // countdown sound stops.
             if (fixRoomInfo.maxGold <= jetton.addToJetton)
@@ -88,7 +88,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 mAddChipsButton.gameObject.SetActive(false);
                 mn.bas(mn.bac());
             }
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(jetton.allPacketJetton);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(jetton.allPacketJetton);
         }
         //动画
         mGamePlayerList[cid].SetCurrentHoldValue(jetton.addToJetton, false);
@@ -109,7 +109,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void ShowChatPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mChatAnimator != null)
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
@@ -165,13 +165,13 @@ public partial class UIGame5Root : MonoBehaviour {
         var chipsList = GetAllinChipsText(tempAllJetton != 0);
         if (tempAllJetton != 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
             mGamePlayerList[i].HideAllChip(JetType.NONE, false);
         }
-        SetJumpValue(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+        SetJumpValue(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
     private void ProcessMoveHistory(string name, int betType, long forceJetton)
@@ -211,7 +211,7 @@ public partial class UIGame5Root : MonoBehaviour {
             return;
         }
 
-        string jsonStr = RenteZo<LocManager>.GetInstance().GetText(langConfigID);
+        string jsonStr = Singleton<LocManager>.GetInstance().GetText(langConfigID);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, forceJetton.ToString());
 
@@ -220,7 +220,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void JudgeMaxMinShowSetOutCard()
     {
-        int playerCtrlIndex = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int playerCtrlIndex = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // A negative seat index means the user is not seated, so the buttons are left as they are.
         if (playerCtrlIndex < 0)
         {
@@ -340,7 +340,7 @@ public partial class UIGame5Root : MonoBehaviour {
         // than a BETTYPE value.
         LocKey langConfigID = (LocKey)betType;
 
-        string jsonStr = RenteZo<LocManager>.GetInstance().GetText(langConfigID);
+        string jsonStr = Singleton<LocManager>.GetInstance().GetText(langConfigID);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(jetton));
 
@@ -417,16 +417,16 @@ public partial class UIGame5Root : MonoBehaviour {
             switch (cardType)
             {
                 case 5:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    jsonStr += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 case 2:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    jsonStr += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    jsonStr += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    jsonStr += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    jsonStr += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }
 
@@ -491,7 +491,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 break;
             }
         }
-        int myUserSeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myUserSeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         bool isStep4 = GetMyInRoomorNot();
 
 
@@ -596,7 +596,7 @@ public partial class UIGame5Root : MonoBehaviour {
         mNowIsFaPaiAni = true;
 
         //Sound
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SEND_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SEND_CARD));
 
         // The end time is estimated as 0.25 s per send plus a 0.5 s margin plus the table time. On
         // the first turn it is disabled with -1.
@@ -616,7 +616,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void ProcessJackpotInfo()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
         if (mFixRoomTexasInfoCache == null)
         {
@@ -687,7 +687,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void RefreshUserButtonShow()
     {
-        int userPlayerIndex = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int userPlayerIndex = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (userPlayerIndex < 0)
         {
             mGame4BuyJackpot.gameObject.SetActive(false);
@@ -726,7 +726,7 @@ public partial class UIGame5Root : MonoBehaviour {
             Game5.UIGame5WinJackpotPage winPage = winObj.GetComponent<Game5.UIGame5WinJackpotPage>();
             if (winPage != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 winPage.ShowWinData(jackpotRes.winJetton, 3f);
             }
         }
@@ -765,7 +765,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
         }
         OneTurnShowSendCardAnimation(sendHandCard.cardList, 5000000, sendHandCard.isFirstTurn);
-        int myUserSeat = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int myUserSeat = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         // The user's own cards are shown face values only when the user is seated and at least two
         // cards arrived.

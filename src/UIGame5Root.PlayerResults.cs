@@ -433,7 +433,7 @@ public partial class UIGame5Root : MonoBehaviour
             UIGame5WinJackpotPage page = obj.GetComponent<UIGame5WinJackpotPage>();
             if (page != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_JACKPOT));
                 // The win amount is shown through the page's SetWinMoney call, with 3 passed as
                 // its second argument.
                 page.ShowWinData(res.winJetton, 3);
@@ -529,7 +529,7 @@ public partial class UIGame5Root : MonoBehaviour
         jumpFinish = GetAllinChipsText(sumDiff != 0);
         if (sumDiff != 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_ADD_CHIPS));
         }
 
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -542,7 +542,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
 
 
-        SetJumpValue(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+        SetJumpValue(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
     }
 
 

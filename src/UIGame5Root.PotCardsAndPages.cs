@@ -132,7 +132,7 @@ public partial class UIGame5Root : MonoBehaviour {
             }
             #endregion
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));//收筹码
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GET_CHIPS));//收筹码
             player.RefreshResultChip(chipsOnce, getTurn, cmp[i].feeJetton);
         }
 
@@ -200,7 +200,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             yield return null;
             mCheckCardCor = null;
-            int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+            int index = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
             if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlayerFold
                 && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
             {
@@ -215,7 +215,7 @@ public partial class UIGame5Root : MonoBehaviour {
                 // zero.
                 yield return new WaitForSeconds(checkCardTime / paiType.Length);
                 mCheckCardCor = null;
-                int index = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+                int index = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
                 if (index >= 0 && !mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlayerFold
                     && mGamePlayerList[index].transform.GetComponent<UIGame5Player>().IsPlaying())
                 {
@@ -229,7 +229,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackBtnHandler()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         if (mBackAnimator != null)
             mBackAnimator.Play("ui_quan", 0, 0);
 
@@ -251,7 +251,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void OpenGame5HistoryHandler()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         if (mHisdtoryAnimator != null)
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
         print("history page open start time : " + Time.realtimeSinceStartup);
@@ -300,13 +300,13 @@ public partial class UIGame5Root : MonoBehaviour {
     /// </summary>
     private void RefreshOtherInfo()
     {
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body req = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         ClientProto.RoomMember[] members = req.memberlist;
 
         bool inRoomOrNot = false;
 
-        string curMyid = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        string curMyid = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
 
         for (int t = 0; t < members.Length; t++)
         {
@@ -332,9 +332,9 @@ public partial class UIGame5Root : MonoBehaviour {
     private bool GetMyInRoomorNot()
     {
         bool isMe = true;
-        ClientProto.AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body req = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
         if (myInfo != null && req != null)
         {
@@ -379,14 +379,14 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackTakeCoinPageHandler()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
-        long my_money = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-        ClientProto.SC_CMD_ROOM_ENTER_body req = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
+        long my_money = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+        ClientProto.SC_CMD_ROOM_ENTER_body req = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(req.roomInfo.fixRoomPrivate);
 
 
         // 获取当前玩家带入的金币
-        var seatID = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        var seatID = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         // A negative seat id means the local player is not seated, so there are no brought-in
         // coins to show and the page is not opened.
         if (seatID < 0)
@@ -488,7 +488,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
     private void BackJackpotPageHandler()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));//按钮点击音效
         // The jackpot page needs the cached room info, so nothing opens until it is set.
         if (mFixRoomTexasInfoCache == null)
         {

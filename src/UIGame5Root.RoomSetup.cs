@@ -128,7 +128,7 @@ public partial class UIGame5Root : MonoBehaviour
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
 				if(toastUI != null)
 				{
-					toastUI.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER),1);
+					toastUI.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_REVERT_OVER),1);
 				}
 			}
 		}
@@ -360,7 +360,7 @@ public partial class UIGame5Root : MonoBehaviour
 				// long, so it can size its options for this turn.
 				long startbet = (long)mGamePlayerList[iCharId].GetTotalWinChip();
 				long curBet = (long)mGamePlayerList[iCharId].GetTurnAllChip();
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TRUN_ON));
 				mTurnBar.OnInitUIGame5TurnBar(msg, startbet, curBet);
 			}
 		}
@@ -430,19 +430,19 @@ public partial class UIGame5Root : MonoBehaviour
 		switch (rt)
 		{
 		case RoomType.enRoomType_Smallest:
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case RoomType.enRoomType_Small:
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case RoomType.enRoomType_Medium:
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case RoomType.enRoomType_Large:
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+			text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case RoomType.enRoomType_VIP:
-			text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+			text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 		}
 
@@ -522,21 +522,21 @@ public partial class UIGame5Root : MonoBehaviour
 		mIsRoomPositionChange = true;
 		// Start and InitRoom register the same listeners and delegates. Running both would
 		// subscribe every handler twice.
-		RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
+		Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
 		mSendHandCard = null;
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
 		mGameResultControl.OnShowPlayerCard += SendHandCardsAni;
 		mGameResultControl.OnShowPot += ShowResult;
@@ -622,21 +622,21 @@ public partial class UIGame5Root : MonoBehaviour
 	void InitRoom()
 	{
 		mIsRoomPositionChange = true;
-		RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
+		Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BACKGROUND));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_GAME_IN));
 
 		mSendHandCard = null;
 		mGamePlayerList.Clear();
 		mPublicPokerList.Clear();
 
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, OnUpdateRoomDataEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasLogic);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(10, StartGame);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitdown);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, HandleUpdateStandUpEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, HandleClosePanle);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(4, JackPotPush);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(16, JackPotPush);
 
 		mGameResultControl.OnShowPlayerCard += SendHandCardsAni;
 		mGameResultControl.OnShowPot += ShowResult;
@@ -693,7 +693,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 	void OnClickBackBtn()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
 		if (mBackAnimator != null)
 		{
@@ -921,16 +921,16 @@ public partial class UIGame5Root : MonoBehaviour
 			switch (type)
 			{
 				case 2:
-					html += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+					html += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
 					break;
 				case 5:
-					html += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+					html += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
 					break;
 				case 3:
-					html += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+					html += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 					break;
 				case 4:
-					html += RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+					html += Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
 					break;
 			}
 			if (type != 0)

@@ -37,22 +37,22 @@ public partial class UIGame5Root : MonoBehaviour
         mCutdown3.SetAnimation(0, "xipai", false);
 
         // 0-1s 1洗牌
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
 
         // The waits of 0.6, 0.6 and 0.4 seconds put the four shuffle sounds at 0, 0.6, 1.2 and 1.6
         // seconds after the animation starts.
         yield return new WaitForSeconds(0.6f);
 
         // 0-2s 2洗牌
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
         yield return new WaitForSeconds(0.6f);
 
         // 0-3s 3洗牌
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
         yield return new WaitForSeconds(0.4f);
 
         // 0-4s 滑动
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SHUFFLE_CARD));
 
         // Clear the stored handle once the coroutine ends, so a non-null value means a shuffle is
         // still running.

@@ -294,19 +294,19 @@ public partial class UIGame5Root : MonoBehaviour
     private void TextMove (string name, int type, long chip) {
         string zh = string.Empty;
         if (type == (int)PLAYER_BETTYPE.Fold) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_FORD);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_FORD);
         } else if (type == (int)PLAYER_BETTYPE.Check) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CHECK);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CHECK);
         } else if (type == (int)PLAYER_BETTYPE.AllIn) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ALLIN);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_ALLIN);
         } else if (type == (int)PLAYER_BETTYPE.Call) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CALL);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_CALL);
         } else if (type == (int)PLAYER_BETTYPE.Raise) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_RAISE);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_RAISE);
         } else if (type == (int)PLAYER_BETTYPE.Bet) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BET);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BET);
         } else if (type == (int)PLAYER_BETTYPE.Blind) {
-            zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BLIND);
+            zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_BLIND);
         } else {
             // Unknown action types only log an error; nothing is added to the history.
             Debug.LogError("Wrong!!! no BetType:" + type);
@@ -463,7 +463,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// 打开历史记录界面
     /// </summary>
     private void BetInteractiveBtn () {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (mHisdtoryAnimator != null) {
             mHisdtoryAnimator.Play("ui_quan", 0, 0);
         }
@@ -489,16 +489,16 @@ public partial class UIGame5Root : MonoBehaviour
     private void OnDestroy () {
         // GetInstanceWithoutCreate is used so that tearing down the scene does not create the
         // notifier again just to unsubscribe.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, OnUpdateRoomDataEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleTexasLogic);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, StartGame);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, HandleUpdateStandUpEvent);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleClosePanle);
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null) {
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(6, OnUpdateRoomDataEvent);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleTexasLogic);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(10, StartGame);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(12, OnSitdown);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(13, HandleUpdateStandUpEvent);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleClosePanle);
             // Events 4 and 16 both go to OnGoldUpdateEvent, so both registrations must be removed.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, JackPotPush);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, JackPotPush);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(4, JackPotPush);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(16, JackPotPush);
         }
 
         if (mGameResultControl != null) {
@@ -568,7 +568,7 @@ public partial class UIGame5Root : MonoBehaviour
         long beginValue = 0;
         // The all-in label is not a number, so in that case counting starts from 0; any other text
         // is parsed after removing thousands commas, e.g. "12,500" -> 12500.
-        if (toText.text != RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN)) {
+        if (toText.text != Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN)) {
             beginValue = long.Parse(toText.text.Replace(",", string.Empty));
         }
 
@@ -591,8 +591,8 @@ public partial class UIGame5Root : MonoBehaviour
         // Only OK leaves the table. The page and room id are stored before the loading panel is
         // shown and the back-to-lobby request (cmd 32) is sent.
         if (result == MessageBoxResult.OK) {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-            RenteZo<GameManager>.GetInstance().bfm(mGameID);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+            Singleton<GameManager>.GetInstance().bfm(mGameID);
 
             mn.bax(mn.sn, false);
             string jsonstr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {
@@ -603,7 +603,7 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     private void SetSelfDirectOver (string nickname) {
-        string zh = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
+        string zh = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_MOVEHISTORY_STANDUP);
         zh = zh.Replace(MOVEHIS_KEY_NAME, nickname);
         PrivateShowHistoryString(zh);
     }
@@ -619,8 +619,8 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (bp != null) {
             bp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_TABLE), OnEscapeMessageBoxResult);
         }
     }
        
@@ -628,12 +628,12 @@ public partial class UIGame5Root : MonoBehaviour
     /// 根据是否开启旁观更改房间所有玩家椅子显示
     /// </summary>
     private void ChangeNormalPlayerChairShow () {
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBodyCache = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBodyCache = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         ClientProto.RoomMember[] roomMembers = roomBodyCache.memberlist;
         // If the local user is missing from the cached room member list, empty seats are shown in
         // their faded look for every seat.
         bool selfIsHere = false;
-        string selfId = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id;
+        string selfId = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id;
         for (int i = 0; i < roomMembers.Length; i++) {
             if (roomMembers[i].id == selfId) {
                 selfIsHere = true;
@@ -658,7 +658,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// 抢按钮事件
     /// </summary>
     private void ChoiceBuyBtnClick (int seatId, object data) {
-        OpenTipsWindows(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
+        OpenTipsWindows(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_BUY_JACKPOT_TIPS_3));
     }
 
     /// <summary>
@@ -667,7 +667,7 @@ public partial class UIGame5Root : MonoBehaviour
     /// <param name="data"></param>
     public void SendHandCardsAni (SC_SUBS_COMP_CARDS_RES data) {
         CmpPlayer[] allPlayerCmpRes = data.AllPlayerCmpRes;
-        int mycharid = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+        int mycharid = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
 
         for (int i = 0; i < mGamePlayerList.Count; i++) {
             // All players are reset first, so cards from the previous reveal do not remain.
@@ -678,7 +678,7 @@ public partial class UIGame5Root : MonoBehaviour
             // The local player's cards are skipped here. CharId is used directly as an index into
             // mGamePlayerList, so it must be a valid list position.
             if (mycharid != allPlayerCmpRes[i].CharId) {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
                 mGamePlayerList[allPlayerCmpRes[i].CharId].RefreshWatchDealCard(allPlayerCmpRes[i].holeCards, allPlayerCmpRes[i].directOver);
             }
         }
@@ -718,19 +718,19 @@ public partial class UIGame5Root : MonoBehaviour
         string name = string.Empty;
         switch (type) {
             case RoomType.enRoomType_Smallest:
-                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 

@@ -1455,11 +1455,11 @@ public class UIGame6Root : MonoBehaviour
             // horizontal one; desktop builds skip this.
             if (Input.acceleration.x >= 0.8f || Input.acceleration.x <= -0.8f)
             {
-                RenteZo<Game6.UIGame6PositionChange>.GetInstance().UIPositionChange(Game6.UIGame6PositionChange.enPositionType.VerticalScreen);
+                Singleton<Game6.UIGame6PositionChange>.GetInstance().UIPositionChange(Game6.UIGame6PositionChange.enPositionType.VerticalScreen);
             }
             if (Input.acceleration.y >= 0.8f || Input.acceleration.y <= -0.8f)
             {
-                RenteZo<Game6.UIGame6PositionChange>.GetInstance().UIPositionChange(Game6.UIGame6PositionChange.enPositionType.HorizontalScreen);
+                Singleton<Game6.UIGame6PositionChange>.GetInstance().UIPositionChange(Game6.UIGame6PositionChange.enPositionType.HorizontalScreen);
             }
         }
         UpdateBackgroundSound();
@@ -1898,7 +1898,7 @@ public class UIGame6Root : MonoBehaviour
                 if (LoginManager.IsVerticalMode)
                 {
 
-                    if (RenteZo<Game6.UIGame6PositionChange>.GetInstance().CurPositionType == Game6.UIGame6PositionChange.enPositionType.VerticalScreen)
+                    if (Singleton<Game6.UIGame6PositionChange>.GetInstance().CurPositionType == Game6.UIGame6PositionChange.enPositionType.VerticalScreen)
                     {
                         if (Input.deviceOrientation != DeviceOrientation.Portrait ||
                             Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown

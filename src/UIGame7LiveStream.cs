@@ -97,7 +97,7 @@ public class UIGame7LiveStream : MonoBehaviour
     //刷新video
     private void OnVideoRefreshClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
         ShowNetTips();
 
@@ -113,7 +113,7 @@ public class UIGame7LiveStream : MonoBehaviour
     //点击播放按钮
     private void OnVideoPlayClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
         if (m_UMPPlayer.IsPlaying)
         {

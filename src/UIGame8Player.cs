@@ -400,7 +400,7 @@ public class UIGame8Player : MonoBehaviour
     /// </summary>
     private void OnClickSit()
     {
-        var room = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        var room = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         var data = new ClientProto.CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -409,29 +409,29 @@ public class UIGame8Player : MonoBehaviour
         };
         string sendStr = JsonUtility.ToJson(data);
         NetWorkManager.Send(sendStr, false);
-        RenteZo<SoundManager>.GetInstance()
-            .playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
+        Singleton<SoundManager>.GetInstance()
+            .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         // The room's fixRoomPrivate JSON holds the table's minGold and bandarBuyIn.
         DaduProto.FixRoomTexasInfo fixTable = JsonUtility.FromJson<DaduProto.FixRoomTexasInfo>(room.roomInfo.fixRoomPrivate);
         //玩家金钱数小于门口金额
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixTable.minGold)
+        if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixTable.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance()
+            UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance()
                 .GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         var mgetDown = mn.baw(mn.tp, mr.xg);
         if (mgetDown != null)
         {
             var ui = mgetDown.GetComponent<UIBdDaDuBuyPage>();
             if (ui != null)
             {
-                ClientProto.AccountBaseInfo playerInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                ClientProto.AccountBaseInfo playerInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 ui.Init(playerInfo.coin, fixTable.minGold, fixTable.bandarBuyIn, mRoomID, mChairID);
             }
         }

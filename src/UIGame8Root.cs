@@ -123,14 +123,14 @@ public class UIGame8Root : MonoBehaviour
     private void Start()
     {
         m_LiveStream.MyStart();
-        RenteZo<SoundManager>.GetInstance().
-            playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_BG), true);
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderDaDu);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(6, StatusCB);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasPokerSubGameCMD);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitDown);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandUpEvent);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleReconnect);
+        Singleton<SoundManager>.GetInstance().
+            playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_BG), true);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BanderDaDu);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(6, StatusCB);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleTexasPokerSubGameCMD);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(12, OnSitDown);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(13, OnStandUpEvent);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, HandleReconnect);
         
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
         renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.651f, 0.651f, 0.651f, 1);
@@ -218,13 +218,13 @@ public class UIGame8Root : MonoBehaviour
         history = null;
         history_v = null;
         m_LiveStream = null;
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(6, StatusCB);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, HandleTexasPokerSubGameCMD);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(12, OnSitDown);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(13, OnStandUpEvent);   
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(14, HandleReconnect);   
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(6, StatusCB);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, HandleTexasPokerSubGameCMD);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(12, OnSitDown);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(13, OnStandUpEvent);   
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(14, HandleReconnect);   
         }
     }
 
@@ -292,7 +292,7 @@ public class UIGame8Root : MonoBehaviour
     private void InitTable(int tableCount, RoomMember[] members, string roomId)
     {
         SC_CMD_ROOM_ENTER_body enterBody =
-            RenteZo<LobbyManager>.GetInstance().
+            Singleton<LobbyManager>.GetInstance().
                 RoomEnterBody();
         FixRoomTexasInfo roomInfo =
             JsonUtility.FromJson<FixRoomTexasInfo>(
@@ -301,7 +301,7 @@ public class UIGame8Root : MonoBehaviour
         // Occupied chairs are rebuilt from scratch, so seats that emptied while away are not left
         // over.
         tablePeople.Clear();
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().
+        AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().
             GetAccountBaseInfo();
         for (int i = 0; i < curTableS.Length; i++)
         {
@@ -363,7 +363,7 @@ public class UIGame8Root : MonoBehaviour
         // stopped so they cannot act on the rebuilt table.
         StopAllCoroutines();
         SC_CMD_ROOM_ENTER_body enterRoomBody =
-            RenteZo<LobbyManager>.GetInstance().
+            Singleton<LobbyManager>.GetInstance().
                 RoomEnterBody();
         // Without a snapshot there is nothing to build, and the screen keeps its current state.
         if (enterRoomBody == null)
@@ -381,7 +381,7 @@ public class UIGame8Root : MonoBehaviour
                 if (textTips != null)
                 {
                     Debug.Log("显示断线重连++++");
-                    textTips.SetContent(RenteZo<LocManager>.GetInstance().
+                    textTips.SetContent(Singleton<LocManager>.GetInstance().
                         GetText(LocKey.KEY_GAME4_REVERT_OVER), 1f);
                 }
             }
@@ -634,7 +634,7 @@ public class UIGame8Root : MonoBehaviour
     private void HandleReconnect(int eventId, object body)
     {
         SC_CMD_ROOM_ENTER_body enterRoomBody =
-            RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomBody == null)
         {
             return;
@@ -725,7 +725,7 @@ public class UIGame8Root : MonoBehaviour
                     Debug.Log("我的座位是" + myChair + "当前下发的座位是" + beters[i].charId + "我拿上桌子的赌注" +
                               beters[i].totalJetton + "我的押注" + beters[i].bet);
                     Debug.Log("接收自己的赌注成功");
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(beters[i].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(beters[i].allPacketJetton);
                 }
             }
         }
@@ -795,9 +795,9 @@ public class UIGame8Root : MonoBehaviour
         StopAllCoroutines();
         HideTable();
         pGameNum.text = ":" + gameStart.gameUniqueId;
-        RenteZo<SoundManager>.GetInstance().
-            playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_START));
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().
+            playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_START));
+        AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().
             GetAccountBaseInfo();
         // The wait time comes in milliseconds and is capped at 9 seconds; e.g. 15000 shows 9.
         index = gameStart.waitTime / 1000 > 9 ? 9 : gameStart.waitTime / 1000;
@@ -913,7 +913,7 @@ public class UIGame8Root : MonoBehaviour
                       "当前我的押注为" + addChips.bet);
             long leftMoney = addChips.allPacketJetton - addChips.addToJetton;
             myStakes.text = mp.bds(leftMoney);
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(leftMoney);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(leftMoney);
         }
 
         mn.bas(mn.tp);
@@ -981,7 +981,7 @@ public class UIGame8Root : MonoBehaviour
             curTableS[handCard.charId].SetSieveDice(true, handCard.cardList[0], handCard.cardList[1]);
             if (handCard.charId == myChair)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
                     GetPungtngSFX(SFXPungtng.BANDERDADU_PLAYRSELF));
             }
         }
@@ -1026,13 +1026,13 @@ public class UIGame8Root : MonoBehaviour
                 if (cmpPlayers[i].winJetton > 0)
                 {
                     curTableS[cmpPlayers[i].CharId].ForwardPokerCards(true, cmpPlayers[i].winJetton, 0, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
-                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (cmpPlayers[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         ImgWin.SetActive(true);
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
                             GetPungtngSFX(SFXPungtng.BANDERDADU_WIN));
                         tableMoney = cmpPlayers[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + cmpPlayers[i].allPacketJetton);
                         continue;
                     }
@@ -1043,10 +1043,10 @@ public class UIGame8Root : MonoBehaviour
                 {
                     curTableS[cmpPlayers[i].CharId].SetPlayerIsShowSet(false);
                     curTableS[cmpPlayers[i].CharId].ForwardPokerCards(false, 0, cmpPlayers[i].winJetton, cmpPlayers[i].totalJetton, cmpPlayers[i].bet);
-                    if (cmpPlayers[i].playerid == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+                    if (cmpPlayers[i].playerid == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
                     {
                         tableMoney = cmpPlayers[i].totalJetton;
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(cmpPlayers[i].allPacketJetton);
                         Debug.Log("玩家当前的钱数为" + cmpPlayers[i].allPacketJetton);
                     }
                 }
@@ -1062,7 +1062,7 @@ public class UIGame8Root : MonoBehaviour
             if (cmpPlayers[0].holeCards.Length <= 0)
             {
                 Debug.Log("没收到筛子的值");
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
+                ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_NETPROBLEM));
             }
         }
 
@@ -1079,7 +1079,7 @@ public class UIGame8Root : MonoBehaviour
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
                 renRoom.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
+                ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_LOBBY));
                 CheckBreakState(false);
             }
             else
@@ -1099,7 +1099,7 @@ public class UIGame8Root : MonoBehaviour
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
                 standUp.transform.Find("Text").GetComponent<Text>().color = new Color(0.165f, 0.165f, 0.165f, 1);
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
+                ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_STANDUP));
                 ReadyBreakState(false);
             }
             else
@@ -1145,8 +1145,8 @@ public class UIGame8Root : MonoBehaviour
                 if (messageBox != null)
                 {
                     messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_CONTENT),
                         OnSitFailConfirm);
                 }
             }
@@ -1155,7 +1155,7 @@ public class UIGame8Root : MonoBehaviour
         }
 
         RoomMember member = sitMsg.sitDownBody.member;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         tableMoney = member.jetton;
         bool isBander = false;
         // A seat counts as banker only when its chips are strictly above the banker buy-in.
@@ -1214,7 +1214,7 @@ public class UIGame8Root : MonoBehaviour
     private void OnStandUpEvent(int eventId, object body)
     {
         Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
-        int lobbyChair = RenteZo<LobbyManager>.GetInstance().GetCurrentChair();
+        int lobbyChair = Singleton<LobbyManager>.GetInstance().GetCurrentChair();
         RoomStandUpEvent standMsg = (RoomStandUpEvent) body;
         if (CheckLogicSeq(standMsg.mw.logicSeq))
         {
@@ -1222,7 +1222,7 @@ public class UIGame8Root : MonoBehaviour
         }
 
         int chair = standMsg.mv;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         curTableS[chair].ShowPlayerRdy(false);
         if (tablePeople.Contains(chair))
         {
@@ -1257,7 +1257,7 @@ public class UIGame8Root : MonoBehaviour
             int.Parse(standMsg.mw.reason) > 0)
         {
             Debug.Log("坐不下去的原因" + standMsg.mw.reason);
-            ShowTips(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(standMsg.mw.reason)));
+            ShowTips(Singleton<LocManager>.GetInstance().GetText((LocKey)int.Parse(standMsg.mw.reason)));
         }
     }
 
@@ -1408,7 +1408,7 @@ public class UIGame8Root : MonoBehaviour
                 index--;
                 if (index <= 3 && index >= 0)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
                         GetPungtngSFX(SFXPungtng.BANDERDADU_TIME));
                 }
             }
@@ -1529,8 +1529,8 @@ public class UIGame8Root : MonoBehaviour
     private bool LoadMySeat()
     {
         bool changeTable = true;
-        AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
-        SC_CMD_ROOM_ENTER_body enterRoomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+        SC_CMD_ROOM_ENTER_body enterRoomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         FixRoomTexasInfo fixRoomInfo =
             JsonUtility.FromJson<FixRoomTexasInfo>(enterRoomInfo.roomInfo.fixRoomPrivate);
         ChairStatus[] allChairInfo = fixRoomInfo.gameStatus.chairStatusList;
@@ -1557,7 +1557,7 @@ public class UIGame8Root : MonoBehaviour
                     // 5000 total with 1200 at the table shows 3800.
                     myStakes.text = mp.bds(allChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(allChairInfo[roomMember.chair].allPacketJetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(allChairInfo[roomMember.chair].allPacketJetton);
                     sameGameBet = allChairInfo[roomMember.chair].willSameGame;
                     bool standUp = allChairInfo[roomMember.chair].willStandUp;
                     breakRoom = allChairInfo[roomMember.chair].willLobby;
@@ -1649,19 +1649,19 @@ public class UIGame8Root : MonoBehaviour
         switch (roomType)
         {
             case RoomType.enRoomType_Smallest:
-                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                 break;
             case RoomType.enRoomType_Small:
-                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                 break;
             case RoomType.enRoomType_Medium:
-                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                 break;
             case RoomType.enRoomType_Large:
-                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                 break;
             case RoomType.enRoomType_VIP:
-                str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                 break;
         }
 
@@ -1817,7 +1817,7 @@ public class UIGame8Root : MonoBehaviour
 
     private void HisSwitch()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
         mHistoryObj.SetActive(true);
@@ -1826,7 +1826,7 @@ public class UIGame8Root : MonoBehaviour
 
     private void OnRuleMgrBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         mn.baw(mn.tq, mr.xg);
     }
@@ -1854,7 +1854,7 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     private void OnStandUpbtn()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
@@ -1864,7 +1864,7 @@ public class UIGame8Root : MonoBehaviour
 
     private void SwitchSame()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
@@ -1874,21 +1874,21 @@ public class UIGame8Root : MonoBehaviour
 
     private void BackLobby()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         StopCoroutine("BackLobby");
-        SC_CMD_ROOM_ENTER_body enterRoomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        SC_CMD_ROOM_ENTER_body enterRoomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         if (enterRoomBody != null)
         {
-            RenteZo<GameManager>.GetInstance().bfq(enterRoomBody.roomInfo.roomtype);
+            Singleton<GameManager>.GetInstance().bfq(enterRoomBody.roomInfo.roomtype);
         }
 
         // The lobby request is sent to the server after the return room type is stored, and
         // leaving completes once the server replies.
         breakRoom = true;
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
         mn.baw(mn.sm, mr.xg);

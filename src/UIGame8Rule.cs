@@ -19,7 +19,7 @@ public class UIGame8Rule : MonoBehaviour
     {
         RenRoom = GameObject.Find("ButtonHoom");
 
-        var text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_RULESTitle);
+        var text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_RULESTitle);
         // The localized text stores commas as "{CM}", so each one is swapped back before display.
         text1.text = text.Replace("{CM}", ",");
     }
@@ -39,7 +39,7 @@ public class UIGame8Rule : MonoBehaviour
 
     private void Onclose()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 
         // Both the horizontal and vertical close buttons route here, so either layout dismisses
         // the same gameRule popup.

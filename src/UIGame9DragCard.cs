@@ -229,7 +229,7 @@ public class UIGame9DragCard: MonoBehaviour, IDragHandler, IEndDragHandler, IBeg
         // Resets the card to its start point. mIsDragBack stays true, so FixedUpdate keeps it
         // snapped there.
         mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = mDragStartPtn;        
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_PEEP_CARD));
     }
 
     void OnDestroy()

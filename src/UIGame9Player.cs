@@ -754,7 +754,7 @@ public class UIGame9Player : MonoBehaviour
     {
         // The seat request is sent before the minimum-gold check, so it goes out even when the tip
         // below is then shown.
-        ClientProto.SC_CMD_ROOM_ENTER_body lobbyData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body lobbyData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         CS_OPEN_INPUT_MONEY cs = new CS_OPEN_INPUT_MONEY
         {
             cmd = 87,
@@ -763,28 +763,28 @@ public class UIGame9Player : MonoBehaviour
         };
         string senddata = JsonUtility.ToJson(cs);
         NetWorkManager.Send(senddata, false);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         // fixRoomPrivate is JSON for the room rule. It supplies minGold for the check and
         // bandarBuyIn for the buy dialog.
         BandarQProto.FixRoomTexasInfo roomRule = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(lobbyData.roomInfo.fixRoomPrivate);
-        if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomRule.minGold)
+        if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomRule.minGold)
         {
             //没钱不允许坐下去
             UnityEngine.Debug.Log("钱数太少坐不下去");
-            UIGame9Root.GetInstance().DisPlayTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame9Root.GetInstance().DisPlayTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
         // The buy dialog receives the offset chair number, not the zero-based index.
         mSelf = mChairID;
         UnityEngine.Debug.Log("坐下:" + mChairID);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject dialogObj = mn.baw(mn.tx, mr.xg);
         if (dialogObj != null)
         {
             UIBdQBuyPage uibdq = dialogObj.GetComponent<UIBdQBuyPage>();
             if (uibdq != null)
             {
-                ClientProto.AccountBaseInfo selfdata = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                ClientProto.AccountBaseInfo selfdata = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 uibdq.SetMinBandarCoin(selfdata.coin, roomRule.minGold, roomRule.bandarBuyIn, mRoomID, mChairID, false);
             }
         }

@@ -94,8 +94,8 @@ public class UIHistoryPage : MonoBehaviour
 		mRightRoot.SetActive(false);
 		// Unregistering first means calling OnOpenHistory again never leaves two handlers, so each
 		// reply is handled once.
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 
 		mn.bax(mn.sr, false);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY m=new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
@@ -114,9 +114,9 @@ public class UIHistoryPage : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
+			Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 		}
 
 		mBackButton = null;
@@ -205,19 +205,19 @@ public class UIHistoryPage : MonoBehaviour
 		string localName = string.Empty;
 		switch (roomType) {
 		case RoomType.enRoomType_Smallest:
-			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+			localName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
 			break;
 		case RoomType.enRoomType_Small:
-			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+			localName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
 			break;
 		case RoomType.enRoomType_Medium:
-			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+			localName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
 			break;
 		case RoomType.enRoomType_Large:
-			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+			localName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
 			break;
 		case RoomType.enRoomType_VIP:
-			localName = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+			localName = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
 			break;
 
 		}
@@ -352,7 +352,7 @@ public class UIHistoryPage : MonoBehaviour
 		
 	private void DisplayHistory(GameHistory recordInfo)
 	{
-		mGameUniqueId.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
+		mGameUniqueId.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_HISTORY_ROOMID_PRE) + recordInfo.uniqueId;
 		int iLevelId = recordInfo.roomId;
 		int iLevelType = recordInfo.roomType;
 		int iMaxPlayer = recordInfo.mxPlayer;
@@ -369,7 +369,7 @@ public class UIHistoryPage : MonoBehaviour
 		} else {
 			vStr = v.ToString ();
 		}
-		mRoomInfoIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomName ((RoomType)iLevelType) + " " + vStr;
+		mRoomInfoIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_TABLE) + GetRoomName ((RoomType)iLevelType) + " " + vStr;
 		mRoomInfoValueText.text = FormatNumericMore(recordInfo.smallBlindCount) + "/" + FormatNumericMore(recordInfo.bigBlindCount);
 
 		if (recordInfo.JackPot > 0) {
@@ -453,7 +453,7 @@ public class UIHistoryPage : MonoBehaviour
     private void OnCloseHistory()
     {
         Debug.Log("关闭历史");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         mn.bas(mn.sr);
     }
 

@@ -28,7 +28,7 @@ public class UIInputNamePage : MonoBehaviour
         mHeadImage = null;
         mNameInputField = null;
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(3, OnPlayerLoginInfoCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(3, OnPlayerLoginInfoCallBack);
     }
 
     /// <summary>
@@ -38,7 +38,7 @@ public class UIInputNamePage : MonoBehaviour
     private void OnPlayerLoginInfoCallBack(int eventId, object param)
     {
         int iconIndex = 0;
-        ClientProto.AccountBaseInfo loginInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo loginInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (loginInfo != null)
         {
             string iconStr = loginInfo.icon;
@@ -68,14 +68,14 @@ public class UIInputNamePage : MonoBehaviour
 
     private void EnterLobby()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // GetInstanceWithoutCreate avoids creating the notifier just to unsubscribe while a
             // scene is changing.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, OnPlayerLoginInfoCallBack);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, OnPlayerLoginInfoCallBack);
         }
-        if (!RenteZo<LoginManager>.GetInstance().IsOfflineLogin())
+        if (!Singleton<LoginManager>.GetInstance().IsOfflineLogin())
         {
             // The mail query is only sent when the login is not offline.
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD queryMsg = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD() { cmd = 92 };
@@ -91,13 +91,13 @@ public class UIInputNamePage : MonoBehaviour
     public void Refresh()
     {
         // Refresh adds the listener on every call; OnDestroy and EnterLobby each remove it once.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, OnPlayerLoginInfoCallBack);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(3, OnPlayerLoginInfoCallBack);
 
         // Each call instantiates a full set of icon items under mRootObject without clearing
         // earlier ones.
         InitHeadList();
 
-        ClientProto.AccountBaseInfo loginInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo loginInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (loginInfo != null)
         {
             // Stamp the frame before assigning text, so the onValueChanged callback raised by this
@@ -124,7 +124,7 @@ public class UIInputNamePage : MonoBehaviour
         // Force lower case before validating, since the field may still be focused and Update has
         // not converted it yet.
         UpdateInputFieldState();
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         Debug.Log("提交");
         string noticeMsg = string.Empty;
@@ -138,24 +138,24 @@ public class UIInputNamePage : MonoBehaviour
             {
                 // A valid name only goes to the server here; no tip is shown and no scene change
                 // happens in this method.
-                RenteZo<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
+                Singleton<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
                 return;
             }
             else
             {
                 if (mNameInputField.text.Length >= 13)
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
+                    noticeMsg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH);
                 }
                 else
                 {
-                    noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
+                    noticeMsg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_LENGTH_MIN);
                 }
             }
         }
         else
         {
-            noticeMsg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
+            noticeMsg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
         GameObject tipsObject = mn.bax(mn.zx(), false);
         if (tipsObject != null)
@@ -207,13 +207,13 @@ public class UIInputNamePage : MonoBehaviour
 
         // The icon index is sent as its decimal string, the same form that InitHeadList parses
         // back.
-        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(obj.GetID().ToString());
+        Singleton<LobbyManager>.GetInstance().ChangeHeadIcon(obj.GetID().ToString());
     }
 
     private void InitHeadList()
     {
         int iconIndex = 0;
-        ClientProto.AccountBaseInfo loginInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo loginInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (loginInfo != null)
         {
             string iconStr = loginInfo.icon;

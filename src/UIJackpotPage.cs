@@ -40,11 +40,11 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	private void Awake()
 	{
-		this.mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
-		this.mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
+		this.mTexasItemButton.gameObject.transform.Find("Value").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
+		this.mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TITLE);
 		// Event 15 carries the win list reply; it is registered in Awake and removed in OnDestroy,
 		// so replies are handled even while the page is disabled.
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
 		this.mTapBar[0].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap0Click));
 		this.mTapBar[1].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap1Click));
 		this.mTapBar[2].GetComponent<Button>().onClick.AddListener(new UnityAction(this.OnTap2Click));
@@ -58,7 +58,7 @@ public class UIJackpotPage : MonoBehaviour
 	private void OnDestroy()
 	{
 		this.mBackButton = null;
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(15, new SlotEventHandler(this.HandleQueryJackpotWinList));
 	}
 	private void OnTap0Click()
 	{
@@ -79,7 +79,7 @@ public class UIJackpotPage : MonoBehaviour
 	private void OnBackButtonClick()
 	{
 		Debug.Log("关闭 Jackpot");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		mn.bas(mn.ss);
 	}
 	private void OnTexasButtonClick()
@@ -92,7 +92,7 @@ public class UIJackpotPage : MonoBehaviour
 	}
 	private void SelectTexasGame(GameObject goItem)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.ChooseGame(goItem);
 		this.mWaitCircle.gameObject.SetActive(true);
 		// The game is recorded before the request goes out so the reply handler labels the bars
@@ -100,15 +100,15 @@ public class UIJackpotPage : MonoBehaviour
 		this.mENCurGame = UIJackpotPage.EnunGame.TEXAS;
 		// "4" and "5" are the ids sent for the two games; they pair with the Game4Text and
 		// Game5Text keys.
-		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("4");
+		Singleton<LobbyManager>.GetInstance().QueryJackpotWinList("4");
 	}
 	private void SelectDominoGame(GameObject goItem)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.ChooseGame(goItem);
 		this.mWaitCircle.gameObject.SetActive(true);
 		this.mENCurGame = UIJackpotPage.EnunGame.DOMINO;
-		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("5");
+		Singleton<LobbyManager>.GetInstance().QueryJackpotWinList("5");
 	}
 	private void initUI()
 	{
@@ -146,22 +146,22 @@ public class UIJackpotPage : MonoBehaviour
 		switch (this.mENCurGame)
 		{
 		case UIJackpotPage.EnunGame.TEXAS:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			this.mWinTypeStrs[0] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			this.mWinTypeStrs[1] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			this.mWinTypeStrs[2] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			this.mWinTypeStrs[3] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			return;
 		case UIJackpotPage.EnunGame.DOMINO:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+			this.mWinTypeStrs[0] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+			this.mWinTypeStrs[1] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+			this.mWinTypeStrs[2] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+			this.mWinTypeStrs[3] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 			return;
 		default:
-			this.mWinTypeStrs[0] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
-			this.mWinTypeStrs[1] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
-			this.mWinTypeStrs[2] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
-			this.mWinTypeStrs[3] = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
+			this.mWinTypeStrs[0] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_ROYAL_FLUSH);
+			this.mWinTypeStrs[1] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_STRAIGHT_FLUSH);
+			this.mWinTypeStrs[2] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_4KIND);
+			this.mWinTypeStrs[3] = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_CARDTYPE_FULL_HOUSE);
 			return;
 		}
 	}
@@ -283,7 +283,7 @@ public class UIJackpotPage : MonoBehaviour
 		this.initUI();
 		this.ChooseGame(this.mTexasItemButton.gameObject);
 		this.mENCurGame = UIJackpotPage.EnunGame.TEXAS;
-		RenteZo<LobbyManager>.GetInstance().QueryJackpotWinList("4");
+		Singleton<LobbyManager>.GetInstance().QueryJackpotWinList("4");
 	}
 	private enum EnunGame
 	{

@@ -577,7 +577,7 @@ public partial class UILobby : MonoBehaviour
         // Runs after the download images are set up because it may destroy select icons those
         // steps still use.
         AtferLoginSetHave();
-        if (RenteZo<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        if (Singleton<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
         {
             if (mJackpotButton != null)
             {

@@ -170,7 +170,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     private void Start()
     {
-        RenteZo<SoundManager>.GetInstance().StopBackground();
+        Singleton<SoundManager>.GetInstance().StopBackground();
         SetDominoSelect(isShowDomino);
         SetSevenSelect(isShowSeven);
         SetNumberSelect(isShowNumberGame);
@@ -183,7 +183,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // SetPoker runs after the select and spinning setup, so it may destroy icons that were
         // already styled.
         SetPoker();
-        if (RenteZo<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
+        if (Singleton<GameManager>.GetInstance().FirstLogin || LoginManager.IsSkin5 || LoginManager.IsSkin6)
         {
             if (mJackpotButton != null) mJackpotButton.gameObject.SetActive(false);
             if (mJackpotButtonV != null) mJackpotButtonV.gameObject.SetActive(false);
@@ -232,8 +232,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             }
         }
         AccountBaseInfo userInfo = LoginManager.GetInstance().mAccountBaseInfo;
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(4, JECKPOT_CHANGED);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(25, CheckMailRead);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(4, JECKPOT_CHANGED);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(25, CheckMailRead);
         // The jackpot is queried every 10 s and the balance every 11 s. Update pushes both
         // deadlines forward each time it fires.
         mNextQueryJeackPotTime = Time.time + 10;
@@ -414,8 +414,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             {
                 UIMessageBoxPage mmb = messageBoxGO.GetComponent<UIMessageBoxPage>();
                 mmb.ShowMessage(global::MessageBoxType.enMessageBoxType_READ_CLOSE,
-                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
-                    string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailRead.unreadMailCount), OnNeedUpdateResCallback);
+                    Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_TITLE),
+                    string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CONTENT), gc_CheckMail.mailRead.unreadMailCount), OnNeedUpdateResCallback);
             }
         }
     }
@@ -616,7 +616,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         if (!isShowNumberGame) return false;
         if (IsNumberGameLoading) return false;
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_NUMBERGAME);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_NUMBERGAME);
         // The seven-poker icons are passed along with the number-game icons, so all four icons
         // receive the download-state sync.
         if (CheckNeedDownload(mr.xn, content, mNumberSelectGO, mNumberSelectGOV, mSevenSelectGo, mSevenSelectGoV))
@@ -658,7 +658,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarDaDuGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARDADU);
         if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -675,7 +675,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARQ);
         if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -692,7 +692,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarADuQ(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARADUQ);
         if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -709,7 +709,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBandarSK(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_DOWNLOAD_PROMPT_CONTENT_BABDARSK);
         if (CheckNeedDownload(mr.xg, content, mBandarDaDuSelectGo, mBandarDaDuSelectGoV, mBandarQSelectGo, mBandarQSelectGoV,
             mBandarADuQSelectGo, mBandarADuQSelectGoV, mBandarSKSelectGo, mBandarSKSelectGoV))
         {
@@ -726,7 +726,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickBig2Game(int serverIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_DOWNLOAD_CONTENT_BIG2);
         if (CheckNeedDownload(mr.xh, content, mBig2SelectGo, mBig2SelectGoV))
         {
             return false;
@@ -753,7 +753,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool Click5Juoker(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME30_DOWNLOAD_CONTENT_FiveJoker);
         if (CheckNeedDownload(mr.xk, content, mFiveJokerSelectGo, mFiveJokerSelectGoV))
         {
             return false;
@@ -769,7 +769,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickLotteryGame(int curIndex)
     {
-        string content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
+        string content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAMELOTTORY_DOWNLOAD);
         if (CheckNeedDownload(mr.xm, content, mLotterySelectGo, mLotterySelectGoV))
         {
             return false;
@@ -1192,7 +1192,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (Time.time > mNextCheckBalanceTime)
         {
             mNextCheckBalanceTime = Time.time + 11;
-            RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+            Singleton<LobbyManager>.GetInstance().SendCheckBalance();
         }
         // Jackpot polling pauses while a bull or domino room page exists. Unity's bool conversion
         // treats a destroyed page as false, so polling resumes once the page is gone.
@@ -1210,8 +1210,8 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (middleBox != null)
         {
             middleBox.ShowMessage(global::MessageBoxType.enMessageBoxType_OK_CACNEL,
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_LOBBY),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ESCAPE_LOBBY),
                 OnOk);
         }
     }
@@ -1303,7 +1303,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             UGUILocText uILocText = mmb.mSingleOkButton.transform.Find("Text").GetComponent<UGUILocText>();
             uILocText.SetLocType(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME : LocKey.KEY_GOTO_OTHER_PAY_GAME_N);
-            string content = RenteZo<LocManager>.GetInstance().GetText(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME_N : LocKey.KEY_GOTO_OTHER_PAY_GAME);
+            string content = Singleton<LocManager>.GetInstance().GetText(havebuying ? LocKey.KEY_OPEN_OLD_GAME_PLAYER_LOBBY_GAME_N : LocKey.KEY_GOTO_OTHER_PAY_GAME);
             if(!havebuying)
             {
                 content = content.Replace("{LINK}", link);
@@ -1312,11 +1312,11 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // app; otherwise OK opens the link from the game list.
             if (havebuying)
                 mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
+                    Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , content, StartOldApk);
             else
                 mmb.ShowMessage(MessageBoxType.enMessageBoxType_OK,
-                    RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
+                    Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE)
                     , content, OpenOldApkGoNew);
         }
 

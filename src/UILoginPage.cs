@@ -66,7 +66,7 @@ public class UILoginPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         string szTitle = "NOTICE";
         string szMsg = string.Empty;
@@ -85,7 +85,7 @@ public class UILoginPage : MonoBehaviour
             PlayerPrefs.SetString(ConstDefine.USERNAME, mUserNameInputField.text);
             PlayerPrefs.SetString(ConstDefine.PASSWORD, mPasswordInputField.text);
         }
-        RenteZo<LoginManager>.GetInstance().ReqLogin(mUserNameInputField.text, mPasswordInputField.text, false);
+        Singleton<LoginManager>.GetInstance().ReqLogin(mUserNameInputField.text, mPasswordInputField.text, false);
     }
 
     private IEnumerator GetLogo()
@@ -134,7 +134,7 @@ public class UILoginPage : MonoBehaviour
         _install = this;
         mVersionText.text = string.Concat("1.0.", LoginManager.version, LoginManager.isDownLoadFromWebSite ? "p" : string.Empty);
 
-        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || RenteZo<LoginManager>.GetInstance().AppIdIsPortalFunc()) 
+        if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || Singleton<LoginManager>.GetInstance().AppIdIsPortalFunc()) 
         {
             mRegisterButton.gameObject.SetActive(false);
         }
@@ -299,7 +299,7 @@ public class UILoginPage : MonoBehaviour
             return;
         }
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         if (mRegisterPage == null)
         {

@@ -913,7 +913,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
     private void closeGameCallback()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.wb);
     }
     /// <summary>
@@ -1019,7 +1019,7 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     private void closeLotteryPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.bas(mn.wb);
     }
 

@@ -32,12 +32,12 @@ public class UILotteryGamePage : MonoBehaviour
     private void Start()
     {
         //背景音播放
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
         // GetInt returns 0 when the key is missing, which replaces the -1 starting value.
         speace4D = PlayerPrefs.GetInt("Special4D");
 
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
+        Singleton<GameManager>.GetInstance().bfm("40");
         gameBtn[0].gameObject.SetActive(true);
         gameBtn[0].transform.name = 0.ToString();
     }
@@ -115,7 +115,7 @@ public class UILotteryGamePage : MonoBehaviour
     //系统设置按钮逻辑
     private void OnSetting()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // Screen toggles between 1 and 2; any other stored value, including the 0 returned when
         // the key is not set, counts as not 1 and becomes 1.
@@ -139,7 +139,7 @@ public class UILotteryGamePage : MonoBehaviour
     //邮箱按钮
     private void OnMail()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         GameObject mail = mn.bax(mn.zz(), false);
         if (mail != null)
@@ -162,14 +162,14 @@ public class UILotteryGamePage : MonoBehaviour
     //返回大厅
     private void LotteryBackLobby()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         GameObject lobby = mn.bax(mn.sm, false);
-        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+        ClientProto.SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         // Set the function and game id again before leaving so the lobby knows the player came
         // back from game 40.
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
-        RenteZo<GameManager>.GetInstance().bfm("40");
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Lottery);
+        Singleton<GameManager>.GetInstance().bfm("40");
         ClientProto.CS_CMD_ROOM_BACKLOBBY re = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
         // Command 32 is the back-to-lobby request; the lobby panel is opened locally before the
         // message is sent.
@@ -180,7 +180,7 @@ public class UILotteryGamePage : MonoBehaviour
     //银行回调
     private void BankStorageClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         //显示银行明细
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsEditor)
@@ -213,7 +213,7 @@ public class UILotteryGamePage : MonoBehaviour
     //银行存取记录
     private void TransactionBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("银行存取记录");
         GameObject child = mn.bax(mn.bag(), false);
@@ -236,7 +236,7 @@ public class UILotteryGamePage : MonoBehaviour
     //开奖号码
     private void PrizeNumBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         GameObject child = mn.baw(mn.wd, mr.xm);
 
@@ -249,7 +249,7 @@ public class UILotteryGamePage : MonoBehaviour
     //注单记录
     private void BetListBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         GameObject child = mn.baw(mn.wa, mr.xm);
 
@@ -261,7 +261,7 @@ public class UILotteryGamePage : MonoBehaviour
     //说明，玩法
     private void RulesBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject child = mn.baw(mn.wc, mr.xm);
     }
 
@@ -269,7 +269,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void Lobby_CheckWhichGame(int btnID)
     {
         Debug.Log("发送数据: 当前国家为 " + mCountyrID + " 当前进入的小房间为" + btnID);
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         UIGame40Root.GetInstance().hkh(btnID);
         // Hide this page after asking the root to enter the room; hiding also fires OnDisable,
         // which unwires every button.

@@ -163,14 +163,14 @@ public class UILotteryPage : MonoBehaviour
     public void dsGetGameResultBtnClicked(string str)
     {
         mGameID = str;
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnQueryCountryList);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnQueryCountryList);
         // The game id is stored before the query is sent because the change-country requests reuse
         // it later.
-        RenteZo<LobbyManager>.GetInstance().sendSubsQueryCountrylist(str, -8);
+        Singleton<LobbyManager>.GetInstance().sendSubsQueryCountrylist(str, -8);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnBoxMsg);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(26, OnBoxMsg);
 
         SendBoxMsg();
     }
@@ -263,12 +263,12 @@ public class UILotteryPage : MonoBehaviour
         typeBS.onClick.RemoveListener(onTypeBClicked);
         closeChooseS.onClick.RemoveListener(onCloseChooseClicked);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnBoxMsg);
     }
 
     private void onCloseChooseClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         choosePage.SetActive(false);
         choosePageS.SetActive(false);
     }
@@ -298,7 +298,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void OnBtnMailClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject target = mn.bax(mn.zz(), false);
         if (target != null)
         {
@@ -320,7 +320,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onPrizeNumClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject pObj = mn.baw(mn.wd, mr.xm);
         if (pObj != null)
         {
@@ -331,13 +331,13 @@ public class UILotteryPage : MonoBehaviour
 
     private void onRulesClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         mn.baw(mn.wc, mr.xm);
     }
 
     private void OnTransactionClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Debug.Log("银行存取记录");
         GameObject target = mn.bax(mn.bag(), false);
         if (target != null)
@@ -502,7 +502,7 @@ public class UILotteryPage : MonoBehaviour
                     // message. Any other reason text is shown as it was received.
                     if (int.TryParse(countyrInside.reason, out nSErverError))
                     {
-                        comp.SetContent(RenteZo<LocManager>.GetInstance().GetText((LocKey)int.Parse(countyrInside.reason)), 1f);
+                        comp.SetContent(Singleton<LocManager>.GetInstance().GetText((LocKey)int.Parse(countyrInside.reason)), 1f);
                     }
                     else
                     {
@@ -628,7 +628,7 @@ public class UILotteryPage : MonoBehaviour
     {
         mCountyrID = index;
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // The index must be a countryType added to gameList by the last UpdateJackPot, because the
         // Dictionary indexer throws for a missing key. If the room list is empty, the code goes
@@ -677,7 +677,7 @@ public class UILotteryPage : MonoBehaviour
         // The server gets the variant id minus one, and -1 (no 4D variant) is sent as 0, so 0 can
         // mean either "no variant" or a variant whose id is 1. The same mapping is repeated in
         // onTypeAClicked and onTypeBClicked and must stay the same in all three places.
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
         // This saves the variant chosen for this region so other screens can read it. It is -1
         // when the region has neither 4D variant.
         PlayerPrefs.SetInt("Special4D", speace4D);
@@ -685,7 +685,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void Start()
     {
-        RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
+        Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_LOST_BG));
     }
 
     private void onClickOpenVideo()
@@ -702,20 +702,20 @@ public class UILotteryPage : MonoBehaviour
 
     private void onTypeBClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // This sends the change immediately. The choose page stays open until closeChoose is
         // tapped.
         speace4D = (int)ID_ENUM.ET_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
 
     private void onTypeAClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         speace4D = (int)ID_ENUM.GOT_4D;
         PlayerPrefs.SetInt("Special4D", speace4D);
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mCountyrID.ToString(), ((speace4D == -1) ? 0 : speace4D - 1));
     }
 
     /// <summary>
@@ -725,9 +725,9 @@ public class UILotteryPage : MonoBehaviour
     {
         // GetInstanceWithoutCreate is used so that tearing down this page does not create the
         // notifier singleton.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, OnQueryCountryList);
         }
         // Leaving the page re-enables auto-rotation in all four orientations.
         Screen.orientation = ScreenOrientation.AutoRotation;
@@ -792,7 +792,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void OnSettingClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // This toggles Screen between 1 and 2 and tells UIWhirlSet, which must be on this same
         // object, which side to use.
@@ -813,16 +813,16 @@ public class UILotteryPage : MonoBehaviour
     /// </summary>
     private void clickReturnMain()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
     }
 
     private void onCashierClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         // Builds other than the live app id, and Windows players, open the MyPage bank window.
         // Only the live app on other platforms opens the Wlunx bank window.
@@ -855,7 +855,7 @@ public class UILotteryPage : MonoBehaviour
 
     private void onBetListClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         GameObject pObj = mn.baw(mn.wa, mr.xm);
         if (pObj != null)
         {
@@ -908,7 +908,7 @@ public class UILotteryPage : MonoBehaviour
                 // Overflow lets long notices extend past the box vertically instead of being
                 // clipped.
                 pPage.SetContentOverflow(VerticalWrapMode.Overflow);
-                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), str, (MessageBoxResult result) =>
+                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), str, (MessageBoxResult result) =>
                 {
                     // Only OK hides the box. Other results leave it to the message box itself.
                     if (result == MessageBoxResult.OK)

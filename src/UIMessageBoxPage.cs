@@ -29,14 +29,14 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnCloseClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Closes whatever window is on top, which is assumed to be this box.
         mn.bas(mn.bau());
     }
 
     void OnOkClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.OK);
@@ -45,7 +45,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnSingleOkClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.OK);
@@ -54,7 +54,7 @@ public class UIMessageBoxPage : MonoBehaviour
 
     void OnCancelClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (mCallback != null)
         {
             mCallback.Invoke(MessageBoxResult.CANCEL);
@@ -95,10 +95,10 @@ public class UIMessageBoxPage : MonoBehaviour
             // UGUILocText is turned off so it does not overwrite the label text set on the next
             // line. The OKCANCEL branch turns it back on.
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mOkButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_READ);
+            mOkButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_READ);
             mCancelButton.gameObject.SetActive(true);
             mCancelButton.GetComponentInChildren<UGUILocText>().enabled = false;
-            mCancelButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CLOSE);
+            mCancelButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_UNREAD_MESSAGE_CLOSE);
             mSingleOkButton.gameObject.SetActive(false);
         }
     }

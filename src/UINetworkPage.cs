@@ -18,7 +18,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time- mNetRequestTime>3)
         {
             Debug.LogError("abc");
-            GameManager.ShowMessage(RenteZo<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
+            GameManager.ShowMessage(Singleton<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
         }
         
     }
@@ -47,7 +47,7 @@ public class UINetworkPage : MonoBehaviour {
         if (Time.time - mNetRequestTime > 3)
         {
             Debug.LogError("abc");
-            GameManager.ShowMessage(RenteZo<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
+            GameManager.ShowMessage(Singleton<LocManager>.GetInstance().GetText((LocKey)83), GameManager.MessageType.enType_Tip);
         }
     }
     #endregion

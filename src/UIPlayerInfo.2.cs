@@ -24,13 +24,13 @@ public class UIPlayerInfo : MonoBehaviour {
     void OnEnable () {
         // Subscriptions made here are removed in OnDisable, so each enable adds exactly one set
         // and toggling does not duplicate handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void AddListeners () {
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.icon, RefreshIcon);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe((int)AccountAttr.coin, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void RefreshIcon(int id ,object obj)
@@ -141,10 +141,10 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         // The notifier is looked up without creating it, so teardown during shutdown does not
         // bring up a new singleton.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
         }
         // mHeadButton must still be assigned here; OnDestroy clears it only after OnDisable has
         // run.
@@ -152,10 +152,10 @@ public class UIPlayerInfo : MonoBehaviour {
     }
     void RemoveListeners()
     {
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.icon, RefreshIcon);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe((int)AccountAttr.coin, RefreshCoin);
         }
         mHeadButton.onClick.RemoveListener(OnShowMyHead);
     }

@@ -27,13 +27,13 @@ public class UIPlayerInfo : MonoBehaviour {
     void OnEnable () {
         // Subscriptions made here are removed in OnDisable, so each enable adds exactly one set
         // and toggling does not duplicate handlers.
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void AddListeners () {
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(3, RefreshIcon);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(18, RefreshCoin);
         mHeadButton.onClick.AddListener(OnShowMyHead);
     }
     void RefreshIcon(int id ,object obj)
@@ -144,10 +144,10 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         // The notifier is looked up without creating it, so teardown during shutdown does not
         // bring up a new singleton.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
         }
         // mHeadButton must still be assigned here; OnDestroy clears it only after OnDisable has
         // run.
@@ -155,10 +155,10 @@ public class UIPlayerInfo : MonoBehaviour {
     }
     void RemoveListeners()
     {
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(3, RefreshIcon);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(18, RefreshCoin);
         }
         mHeadButton.onClick.RemoveListener(OnShowMyHead);
     }

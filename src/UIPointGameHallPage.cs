@@ -227,7 +227,7 @@ public class UIPointGameHallPage : MonoBehaviour
     
     private void HandleIDSortEvent()
     {
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_ID_UP);
         if( mRoomList != null )
         {
@@ -239,7 +239,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_JETTON_UP);
         if( mRoomList != null )
         {
@@ -251,7 +251,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int nowSortType = GetSortType(TYPE_SORT_PLAYER_UP);
         if( mRoomList != null )
         {
@@ -347,7 +347,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	private void OnHomeClick()
 	{
         Debug.Log( "返回主界面" );
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 		// Stops the list events before the page closes, so that no reply updates a page that is
 		// going away.
 		if( GlobalEventNotify.GetInstanceWithoutCreate() != null )
@@ -363,7 +363,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
     private void OnQuickStartClick()
     {
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log( "快速开始" );
         GameObject quickPageObj = mn.bax(mn.sx, false);
         if( quickPageObj != null )
@@ -378,7 +378,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
 	private void OnCashierClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("现金兑换");
 
         // Which bank page opens depends on the app identifier and on whether the app runs as a
@@ -1029,7 +1029,7 @@ public class UIPointGameHallPage : MonoBehaviour
 	/// </summary>
 	private void onTapClicked(GameObject go, PointerEventData evt)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 		int index = int.Parse(go.name);
 		UpdateSelectTapInfo(index);
         mNowSortType = 0;

@@ -30,7 +30,7 @@ public class UIPointGameHallPageItem : MonoBehaviour
     void RoomPageItemButton()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         LobbyManager.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
     }
 

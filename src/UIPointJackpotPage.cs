@@ -34,7 +34,7 @@ public class UIPointJackpotPage : MonoBehaviour
     private void OnClickClose()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-        PointGame.UGUIHelper.ReturnToPool(RenteZo<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
+        PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameJackpotPagePrefab);
     }
 
     private void OnEnable()

@@ -102,7 +102,7 @@ public class UIProfilePage : MonoBehaviour
     {
         mNameInputField.interactable = false;
         mNameInputField.readOnly = true;
-        RenteZo<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
+        Singleton<LobbyManager>.GetInstance().ChangeNickname(mNameInputField.text);
     }
 
     void OnEditButtonClickListener()
@@ -128,7 +128,7 @@ public class UIProfilePage : MonoBehaviour
         node.Lock();//打开遮罩
 
         //更新服务器上的头像
-        RenteZo<LobbyManager>.GetInstance().ChangeHeadIcon(node.getID().ToString());
+        Singleton<LobbyManager>.GetInstance().ChangeHeadIcon(node.getID().ToString());
     }
 
     void OnSubmitButtonClickListener()
@@ -149,27 +149,27 @@ public class UIProfilePage : MonoBehaviour
                      // mismatch.
                      if(mConfirmPasswordInputField.text.Equals(mNewPasswordInputField.text))
                      {
-                        RenteZo<LobbyManager>.GetInstance().ChangePassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
+                        Singleton<LobbyManager>.GetInstance().ChangePassword(mOldPasswordInputField.text, mNewPasswordInputField.text);
                         return;
                      }
                      else
                      {
-                         errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
+                         errorTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLD_AND_NEW); 
                      }
                 }
                 else
                 {
-                   errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
+                   errorTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_CONFIRMPASS);
                 }
             }
             else
             {
-                errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS); 
+                errorTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_NEWPASS); 
             }
         }
         else
         {
-            errorTips = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
+            errorTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
         }
         GameObject uiPage = mn.bax(mn.zx(), false);
         if (uiPage != null)
@@ -190,7 +190,7 @@ public class UIProfilePage : MonoBehaviour
         // InitData instantiates a new set of icon items every time it runs, so calling Init again
         // adds another full set under the root.
         InitData();
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo user = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if(user != null)
         {
             mNameInputField.text = user.name;
@@ -206,7 +206,7 @@ public class UIProfilePage : MonoBehaviour
     {
 
         int headID = 0;
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo user = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (user != null)
         {
             string head = user.icon;
@@ -235,7 +235,7 @@ public class UIProfilePage : MonoBehaviour
     {
         // Same icon parsing as OnUpdateBaseInfoChange: empty or null means index 0.
         int headID = 0;
-        ClientProto.AccountBaseInfo user = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+        ClientProto.AccountBaseInfo user = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (user != null)
         {
             string head = user.icon;

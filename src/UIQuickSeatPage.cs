@@ -61,15 +61,15 @@ public class UIQuickSeatPage : MonoBehaviour
 		// Disables the search button for one second of real time. Update turns it back on, so a
 		// quick double tap sends only one request.
 		this.mNextShowSearchButtonTime = Time.realtimeSinceStartup + 1f;
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The server takes stake and seat count as index + 2, the reverse of the mapping in
 		// refreshStatus. Speed is sent as the raw index.
-		RenteZo<LobbyManager>.GetInstance().SendAutoSitdown(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
+		Singleton<LobbyManager>.GetInstance().SendAutoSitdown(this.mGameId, UIQuickSeatPage.sTableLimitIndex + 2, UIQuickSeatPage.sPlayerLimitIndex + 2, UIQuickSeatPage.sSpeedLimitIndex);
 	}
 
 	private void refreshStatus()
 	{
-		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().QuickSeatInfo;
+		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = Singleton<LobbyManager>.GetInstance().QuickSeatInfo;
 		if (sC_CMD_QUICKSEAT_INFO_body != null)
 		{
 			bool flag = false;
@@ -174,7 +174,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		this.mGameId = gameId;
 		// Event 19 refreshes the panel once seat info is available. This listener is removed in
 		// OnDestroy.
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
 		for (int i = 0; i < this.mTableLimitTapBar.Length; i++)
 		{
 			Button tableButton = this.mTableLimitTapBar[i];
@@ -211,10 +211,10 @@ public class UIQuickSeatPage : MonoBehaviour
 		this.updateSpeedLimitTableLimit();
 		// Fetch seat info when none is cached or the cached info was requested for a different
 		// game. Otherwise reuse it.
-		if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null || RenteZo<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
+		if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null || Singleton<LobbyManager>.GetInstance().getQuickSeatReqGameId().CompareTo(gameId) != 0)
 		{
-			RenteZo<LobbyManager>.GetInstance().setQuickSeatReqGameId(gameId);
-			RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(this.mGameId);
+			Singleton<LobbyManager>.GetInstance().setQuickSeatReqGameId(gameId);
+			Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(this.mGameId);
 		}
 		else
 		{
@@ -225,7 +225,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void onClickTableLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sTableLimitIndex = index;
 		this.updateTapBarTable();
 		// A new stake can change which seat counts and speeds are offered, so the panel is
@@ -275,7 +275,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void onClickPlayerLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sPlayerLimitIndex = index;
 		this.updatePlayerLimitTableLimit();
 		this.refreshStatus();
@@ -283,18 +283,18 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
 			// The removal uses a new delegate over the same method, which compares equal to the
 			// one that was added.
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(19, new SlotEventHandler(this.onSelfHpEndEvent));
 		}
 	}
 
 	private void onClickSpeedLimit(int index)
 	{
 		Debug.LogError("onClick:" + index);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		UIQuickSeatPage.sSpeedLimitIndex = index;
 		// Speed is the last filter in the chain, so changing it needs no refreshStatus.
 		this.updateSpeedLimitTableLimit();
@@ -310,13 +310,13 @@ public class UIQuickSeatPage : MonoBehaviour
 
 	private void closeBtn()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		mn.bas(mn.sx);
 	}
 
 	private void onSelfHpEndEvent(int evtID, object param)
 	{
-		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = RenteZo<LobbyManager>.GetInstance().QuickSeatInfo;
+		SC_CMD_QUICKSEAT_INFO_body sC_CMD_QUICKSEAT_INFO_body = Singleton<LobbyManager>.GetInstance().QuickSeatInfo;
 		if (sC_CMD_QUICKSEAT_INFO_body != null)
 		{
 			this.refreshStatus();

@@ -212,11 +212,11 @@ public class UIRoom25Page : MonoBehaviour
     {
         CurRoomIndex = _roomType;
         // The sound is looked up through the localisation text table by key, then played.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         UpdateRoomTypeBtnBackgroundImage(_self.name);
         // Only the request is sent here; the list is rebuilt when the reply arrives through
         // OnReceiveRoomList.
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), _roomType);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), _roomType);
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ public class UIRoom25Page : MonoBehaviour
     /// </summary>
     void AskRoomList(string _gameId, int _roomType)
     {
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(_gameId, _roomType);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(_gameId, _roomType);
     }
 
     #endregion
@@ -261,7 +261,7 @@ public class UIRoom25Page : MonoBehaviour
     #region 要求打開銀行頁面
     private void OpenBankPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         // The live app on non-Windows platforms opens a separate bank canvas and never falls
         // through to the generic bank page below.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
@@ -307,7 +307,7 @@ public class UIRoom25Page : MonoBehaviour
     #region 歷史紀錄與回大廳
     void OpenHistoryPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject recordObj = mn.bax(mn.bag(), false);
         if (recordObj != null)
         {
@@ -324,7 +324,7 @@ public class UIRoom25Page : MonoBehaviour
         // Nothing happens, not even the click sound, when no UIRoomSlotMachine instance exists.
         if (UIRoomSlotMachine.GetInstance())
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
             UIRoomSlotMachine.GetInstance().RefreshGameStatus();
         }
     }
@@ -590,10 +590,10 @@ public class UIRoom25Page : MonoBehaviour
 
         // The listener is removed before it is added, so each OnEnable leaves exactly one handler
         // registered for events 41 and 26.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(41, OnReceiveRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnReceiveLobbyWord);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(41, OnReceiveRoomList);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(26, OnReceiveLobbyWord);
 
         if (isCleanSearch)
         {
@@ -608,7 +608,7 @@ public class UIRoom25Page : MonoBehaviour
             var tips = _messageBoxCanvas.GetComponent<UITipsPage>();
             if (tips != null)
             {
-                tips.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+                tips.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
             }
         }
     }
@@ -645,7 +645,7 @@ public class UIRoom25Page : MonoBehaviour
             // A numeric notice is treated as a localisation key; any other text is shown as is.
             if (int.TryParse(roomListData.willShowMessage, out textId))
             {
-                showMessage = RenteZo<LocManager>.GetInstance().GetText((LocKey)textId);
+                showMessage = Singleton<LocManager>.GetInstance().GetText((LocKey)textId);
             }
             else
             {
@@ -660,7 +660,7 @@ public class UIRoom25Page : MonoBehaviour
                     UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBox != null)
                     {
-                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showMessage, OnNoticeClose);
+                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showMessage, OnNoticeClose);
                     }
                 }
             }
@@ -674,7 +674,7 @@ public class UIRoom25Page : MonoBehaviour
             ResetSortBtnBackgroundImage();
         }
         // Event 18 is dispatched only after the list and sort are in place.
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
     }
 
     void OnNoticeClose(MessageBoxResult _result)
@@ -706,7 +706,7 @@ public class UIRoom25Page : MonoBehaviour
             UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
             if (messageBox != null)
             {
-                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
+                messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, result =>
                 {
                     // Only OK hides the box; Cancel leaves hiding to the message box page.
                     if (result == MessageBoxResult.OK)
@@ -725,10 +725,10 @@ public class UIRoom25Page : MonoBehaviour
     {
         // GetInstanceWithoutCreate avoids creating the event singleton during teardown just to
         // unregister.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(41, OnReceiveRoomList);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnReceiveLobbyWord);
         }
     }
 
@@ -765,7 +765,7 @@ public class UIRoom25Page : MonoBehaviour
     void RefreashBtnOnClick()
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         AskRoomList(mGameId.ToString(), CurRoomIndex);
     }
 
@@ -774,7 +774,7 @@ public class UIRoom25Page : MonoBehaviour
     #region Awake 取得按鈕
     private void Awake()
     {
-        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+        if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -787,7 +787,7 @@ public class UIRoom25Page : MonoBehaviour
 
         // The deposit check runs after the cashier check and can only turn the buttons on, so
         // either condition is enough to show them.
-        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+        if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
             mCashierButtonS.gameObject.SetActive(true);
@@ -812,7 +812,7 @@ public class UIRoom25Page : MonoBehaviour
             }
         }
 
-        LocManager locManager = RenteZo<LocManager>.GetInstance();
+        LocManager locManager = Singleton<LocManager>.GetInstance();
         historyStrLst = new List<string>()
         {
             locManager.GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
@@ -1095,7 +1095,7 @@ public class UIRoom25Page : MonoBehaviour
     private void SortBtnOnClick(Button _self)
     {
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
         ResetSortBtnBackgroundImage(_self.name);
     }
 

@@ -118,7 +118,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
             // verbatim.
             if (int.TryParse(lresp.body.willShowMessage, out retcode))
             {
-                willshow = RenteZo<LocManager>.GetInstance().GetText((LocKey)retcode);
+                willshow = Singleton<LocManager>.GetInstance().GetText((LocKey)retcode);
             }
             else
             {
@@ -133,7 +133,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
                     UIMessageBoxPage page = gobj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), willshow, HandleMessageBoxClickEvent);
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), willshow, HandleMessageBoxClickEvent);
                     }
                 }
             }
@@ -158,10 +158,10 @@ public class UIRoomBanderADQPage : MonoBehaviour
             mTableScroll_v.verticalNormalizedPosition = 1;
 
             // 设置当前的金币
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(lresp.body.allCoin);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(lresp.body.allCoin);
 
             // 刷新房间界面显示
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(18, null);
         }
         else
         {
@@ -203,11 +203,11 @@ public class UIRoomBanderADQPage : MonoBehaviour
     {
         mGameID = vGameID;
         // 【1】注册房间信息（房间列表）
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(1, OnLobbyProc_QueryRoomList);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(1, OnLobbyProc_QueryRoomList);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(1, OnLobbyProc_QueryRoomList);
         // 【2】注册房间玩家数量（客户端）
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyProc_QueryRoomPlayerCount);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(17, OnLobbyProc_QueryRoomPlayerCount);
 
         // 发送协议
         HandleRoomTap(mGameID, -10);
@@ -220,7 +220,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     { 
         // The cashier button in the landscape layout is shown only for guest accounts. The
         // portrait cashier button is not toggled here.
-        if (RenteZo<LoginManager>.GetInstance().IsGuest() == true)
+        if (Singleton<LoginManager>.GetInstance().IsGuest() == true)
         {
             mCashierButton.gameObject.SetActive(true); 
         }
@@ -521,7 +521,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
+            Singleton<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
 
         // This runs every frame, so scrolling updates which rows have items without any scroll
@@ -534,7 +534,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleRoomTap(GameObject vGameObj, PointerEventData vPointerEvent)
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Each tab GameObject must be named with its own tab index as an integer. The server room
         // type is that index plus 2.
@@ -550,7 +550,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = nowtype + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowtype + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowtype + 2);
     }
     /// <summary>
     /// 点击事件：房间类型
@@ -571,7 +571,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = vNowType + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
 
         //横屏
         if (vNowType > mRoomTapArray_v.Length)
@@ -585,7 +585,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         mNowRoomType = vNowType + 2;
 
         // 发送刷新房间列表协议
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(vGameID, vNowType + 2);
     }
     /// <summary>
     /// 处理事件，点击快速开始按钮
@@ -594,7 +594,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleQuickStartEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         GameObject gobj = mn.baw(mn.ud, mr.xg);
         if (gobj != null)
@@ -613,7 +613,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleBankEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         Debug.Log("现金兑换");
         // The Gartaro bank page is used only on the live app identifier when not running as a
@@ -663,14 +663,14 @@ public class UIRoomBanderADQPage : MonoBehaviour
     {
         Debug.Log("返回主界面");
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // GetInstanceWithoutCreate is used so that leaving the page does not create a notifier
         // just to unregister from it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
         }
 
         if (UILobby.GetInstance() != null)
@@ -828,10 +828,10 @@ public class UIRoomBanderADQPage : MonoBehaviour
 
         // The notifier can outlive this page, so both observers are removed, or it would keep
         // calling into a destroyed object.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, OnLobbyProc_QueryRoomList);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, OnLobbyProc_QueryRoomPlayerCount);
         }
     }
     /// <summary>
@@ -1038,7 +1038,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleIDSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The sort type is computed even when no list is loaded, so the arrow icons still toggle.
         int lNowSelectType = GetNowSortType(TYPE_SORT_ID_UP);
         if (mRoomList != null)
@@ -1054,7 +1054,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleChipsSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int lNowSelectType = GetNowSortType(TYPE_SORT_JETTON_UP);
         if (mRoomList != null)
@@ -1070,7 +1070,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     private void HandleHumanCountSortEvent()
     {
         // 播放按键音效
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         int lNowSelectType = GetNowSortType(TYPE_SORT_PLAYER_UP);
         if (mRoomList != null)

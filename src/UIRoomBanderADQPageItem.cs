@@ -117,10 +117,10 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
     }
 
     private void OnJion() {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The -1L argument is passed as given; the room ID stored by the last UpdateItem decides
         // which room is entered.
-        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
+        Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     void Start()

@@ -273,7 +273,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         // mNowRoomType must be 0 or greater for the query to run.
         if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0) {
             mNextQueryJeackPotTime = Time.time + 10f;
-            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
+            Singleton<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
         UpdateVisibleItems();
     }
@@ -341,7 +341,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
     private void HandleHomeEvent()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null) {
             // The list and player-count handlers are unregistered before leaving, so a late
             // response cannot update this page once it is hidden.
@@ -357,7 +357,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleCashierEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // The first bank page opens for builds other than the live app id and for Windows players.
         // Which component is looked for inside it depends on IsBankRequireRule.
@@ -389,7 +389,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleQuickStartEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         GameObject seatObj = mn.baw(mn.to, mr.xg);
         if (seatObj != null) {
             UIBdDaDuSeatPage seatPage = seatObj.GetComponent<UIBdDaDuSeatPage>();
@@ -401,7 +401,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(3);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -456,7 +456,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleRoomTabClick(GameObject tab, PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The tab's GameObject name must be its index as a number, or int.Parse throws.
         int tabIndex = int.Parse(tab.name);
         SelectRoomTab(tabIndex);
@@ -465,7 +465,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         // Tab indices are offset by 2 to give the room type. Clearing mRoomList blocks the sort
         // buttons and the search until the new list arrives.
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, tabIndex + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameID, tabIndex + 2);
     }
 
     private void UpdateSortButtons()
@@ -709,7 +709,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(5);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -878,7 +878,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             string messageText = string.Empty;
             // A numeric message is read as a localization key; any other text is shown as it is.
             if (int.TryParse(response.body.willShowMessage, out messageKey)) {
-                messageText = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
+                messageText = Singleton<LocManager>.GetInstance().GetText((LocKey)messageKey);
             } else {
                 messageText = response.body.willShowMessage;
             }
@@ -887,7 +887,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 if (boxObj != null) {
                     UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBox != null) {
-                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, OnMessageBoxClosed);
+                        messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, OnMessageBoxClosed);
                     }
                 }
             }
@@ -901,8 +901,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
             ApplySortAndFilter(6);
             mTableScroll.verticalNormalizedPosition = 1f;
             mTableScroll_v.verticalNormalizedPosition = 1f;
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(response.body.allCoin);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(response.body.allCoin);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
         } else {
             Debug.LogError("ClientProto.SC_CMD_QUERY_ROOMLIST is null !!!!");
         }
@@ -910,7 +910,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void Start()
     {
-        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier()) {
+        if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier()) {
             mCashierButton.gameObject.SetActive(true);
         } else {
             mCashierButton.gameObject.SetActive(false);
@@ -919,7 +919,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void HandleIDSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         int sortType = GetNextSortType(1);
         if (mRoomList != null) {
             ApplySortAndFilter(sortType);
@@ -1027,13 +1027,13 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         }
         SelectRoomTab(tabIndex);
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
         if (tabIndex > mRoomTapArray_v.Length) {
             return;
         }
         SelectRoomTab(tabIndex);
         mNowRoomType = tabIndex + 2;
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(gameId, tabIndex + 2);
     }
 
     public void RefreshVisibleItems()

@@ -63,9 +63,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// </summary>
     void ProcessPlayItemButton()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The -1 passed as the last argument is the same value used by the click handler below.
-        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
+        Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     private void ClearUIReference()
@@ -93,8 +93,8 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
     /// </summary>
     void OnPlayItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(mGameID, mRoomID, -1L);
     }
 
     /// <summary>

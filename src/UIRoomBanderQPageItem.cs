@@ -73,10 +73,10 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 
 	private void onPlayItemClicked()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Uses the ids stored by initItem or InitRoomItem; before either runs they are empty
 		// strings.
-		RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameID, this.mRoomID, -1L);
+		Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameID, this.mRoomID, -1L);
 	}
 
 	public void initItem(string GameID, UIRoomBanderQPage.FixRoomInfo RoomInfo, int count)

@@ -34,8 +34,8 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 	/// </summary>
 	private void OnClickJoinBtn()
 	{	
-		RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume(mt.xs);	
-		RenteZo<LobbyManager>.GetInstance ().SendEnterRoomMessage(mGameID, mRoomID, -1);
+		Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume(mt.xs);	
+		Singleton<LobbyManager>.GetInstance ().SendEnterRoomMessage(mGameID, mRoomID, -1);
 	}
 
 	/// <summary>

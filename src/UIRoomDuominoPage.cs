@@ -342,7 +342,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleTapSortEvent(GameObject go, PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // Tab buttons are identified by their GameObject name, which must parse as the tab index.
         int index = Int32.Parse(go.name);
         InitTableRankingButtonTap(index);
@@ -357,7 +357,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleQuickStartEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("快速开始");
         GameObject quickSeatPage = mn.bax(mn.sx, false);
         if (quickSeatPage != null)
@@ -372,7 +372,7 @@ public class UIRoomDuominoPage : MonoBehaviour
     }
     private void HandleCashierEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("现金兑换");
         // The alternative bank page is used only when the app identifier equals NORMAL_APP_LIVE_ID
         // on a non-Windows player.
@@ -460,7 +460,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleIDSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int sortType = GetNextSortType(TYPE_SORT_ID_UP);
 
         if (this.mRoomList != null)
@@ -472,7 +472,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleChipsSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int sortType = GetNextSortType(TYPE_SORT_JETTON_UP);
         if (this.mRoomList != null)
         {
@@ -483,7 +483,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void HandleHumanCountSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         int sortType = GetNextSortType(TYPE_SORT_PLAYER_UP);
         if (this.mRoomList != null)
         {
@@ -495,7 +495,7 @@ public class UIRoomDuominoPage : MonoBehaviour
     private void HandleHomeEvent()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(EVENT_QUERY_ROOMLIST, OnQueryRoomListRespone);

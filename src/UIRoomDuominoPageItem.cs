@@ -159,8 +159,8 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
     void OnRoomPageItemButton()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         // The last argument is passed as -1 on every tap from this list.
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
     }
 }

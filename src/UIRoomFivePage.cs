@@ -156,7 +156,7 @@ public class UIRoomFivePage : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+		if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
 		{
 			mCashierButton.gameObject.SetActive(true);
 		}
@@ -174,25 +174,25 @@ public class UIRoomFivePage : MonoBehaviour
 		RefreshSortButtonText();
 		historyStrLst = new List<string>
 		{
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYALF),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYAL),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYALF),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5K),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5Kf),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTR),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTRF),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STR),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STRf),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4K),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4Kf),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4K),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf),
-			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_FUL)
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYAL),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_MROYALF),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYAL),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_ROYALF),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5K),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_5Kf),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTR),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_mSTRF),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STR),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_STRf),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4K),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_m4Kf),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4K),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf),
+			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_FUL)
 		};
 		// Unregistering before registering keeps a single handler when the page is enabled again.
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, ReceiveJokerpotScore);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, ReceiveJokerpotScore);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
 			transform.GetComponent<UIWhirlScp>().onWhirlChange += OnWhirlReset;
@@ -227,7 +227,7 @@ public class UIRoomFivePage : MonoBehaviour
 		RefreshPage();
 		RefreshPageS();
 		mHomeButton.onClick.RemoveListener(HomeButtonCall);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
 		if (transform.GetComponent<UIWhirlScp>() != null)
 		{
 			transform.GetComponent<UIWhirlScp>().onWhirlChange -= OnWhirlReset;
@@ -261,12 +261,12 @@ public class UIRoomFivePage : MonoBehaviour
 		mCashierButtonS = null;
 		mHomeButtonS = null;
 		mSearchInputS = null;
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, ReceiveJokerpotScore);
 		// GetInstanceWithoutCreate avoids creating the notifier during teardown just to
 		// unregister.
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
 	}
 
@@ -278,8 +278,8 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		RefreshSortButtonText();
 		mGameId = int.Parse(type);
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(42, ReceiveRoomMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(42, ReceiveRoomMessage);
 		Debug.Log("向服务器发送进入房间消息：" + UnityEngine.Time.realtimeSinceStartup.ToString());
 		// 1001 asks for group 1, room 1 under the group * 1000 + room packing.
 		SendCreateRoomMsg(type, 1001);
@@ -289,11 +289,11 @@ public class UIRoomFivePage : MonoBehaviour
 			UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
 			if (tipsPage != null)
 			{
-				tipsPage.SetContent(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
+				tipsPage.SetContent(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_ENTER_LOBBY), 2f);
 			}
 		}
-		RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
-		RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, ReceiveBoxMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, ReceiveBoxMessage);
+		Singleton<GlobalEventNotify>.GetInstance().Subscribe(26, ReceiveBoxMessage);
 		RefreshGameBox();
 	}
 
@@ -317,12 +317,12 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void SendCreateRoomMsg(string gameId, int roomId)
 	{
-		RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
+		Singleton<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
 	}
 
 	private void SendRoomInfo(string gameId, int roomId)
 	{
-		RenteZo<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
+		Singleton<LobbyManager>.GetInstance().RequestRoomList(gameId, roomId);
 	}
 
 	private void ClickRefreshBt()
@@ -349,7 +349,7 @@ public class UIRoomFivePage : MonoBehaviour
 			string message = string.Empty;
 			if (int.TryParse(theValue.willShowMessage, out messageKey))
 			{
-				message = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageKey);
+				message = Singleton<LocManager>.GetInstance().GetText((LocKey)messageKey);
 			}
 			else
 			{
@@ -363,7 +363,7 @@ public class UIRoomFivePage : MonoBehaviour
 					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 					if (messageBox != null)
 					{
-						messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
+						messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, CloseMessageBox);
 					}
 				}
 			}
@@ -394,7 +394,7 @@ public class UIRoomFivePage : MonoBehaviour
 			}
 		}
 		// Event 18 is raised only after both layouts are rebuilt and highlighted.
-		RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+		Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
 	}
 
 	private void ReceiveJokerpotScore(int cmd, object msg)
@@ -425,7 +425,7 @@ public class UIRoomFivePage : MonoBehaviour
 			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
 			if (messageBox != null)
 			{
-				messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
+				messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_LOBBY_BOX_TITLE), word, CloseMessageBoxOnOk);
 			}
 		}
 	}
@@ -452,10 +452,10 @@ public class UIRoomFivePage : MonoBehaviour
 	private void HomeButtonCall()
 	{
 		Debug.Log("返回主界面");
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(42, ReceiveRoomMessage);
 		}
 		UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
 	}
@@ -688,7 +688,7 @@ public class UIRoomFivePage : MonoBehaviour
 		for (int i = 0; i < mSortButton.Length; i++)
 		{
 			Text sortText = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
-			sortText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey)(1 + i));
+			sortText.text = Singleton<LocManager>.GetInstance().GetText((LocKey)(1 + i));
 			sortText.GetComponent<RectTransform>().sizeDelta = new Vector2(sortText.preferredWidth + 30f, sortText.GetComponent<RectTransform>().sizeDelta.y);
 		}
 	}
@@ -870,11 +870,11 @@ public class UIRoomFivePage : MonoBehaviour
 		// 2007.
 		index = CurRoomNumIndex * 1000 + CurRoomIDIndex;
 
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("当前房间号为：" + CurRoomIDIndex + "房间倍率为：" + CurRoomNumIndex);
 		Debug.Log("当前点击的房间id为:" + index);
 
-		RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), index);
+		Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameId.ToString(), index);
 	}
 
 	/// <summary>
@@ -971,7 +971,7 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void OnClickSortButton(Button button)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 		PullOutSortButtons(button.name);
 	}
 
@@ -1359,7 +1359,7 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void CallChangedCashier()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("现金兑换");
 		// Builds other than the live app id, and Windows players, use the regular bank page. Its
 		// variant depends on IsBankRequireRule.

@@ -137,7 +137,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
             // notice is shown exactly as sent.
             if (int.TryParse(pkMsg.willShowMessage, out messageIndex))
             {
-                messageText = RenteZo<LocManager>.GetInstance().GetText((LocKey)messageIndex);
+                messageText = Singleton<LocManager>.GetInstance().GetText((LocKey)messageIndex);
             }
             else
             {
@@ -152,7 +152,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
                     UIMessageBoxPage tUIMessageBoxPage = tGameObject.GetComponent<UIMessageBoxPage>();
                     if (tUIMessageBoxPage != null)
                     {
-                        tUIMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (MessageBoxResult invoke_index)
+                        tUIMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (MessageBoxResult invoke_index)
                         {
                             mn.bas(mn.zt());
                         });
@@ -248,8 +248,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
     private void OnShowRoomListClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(
                 SFXRoulette.ROULETTE_CLICK2));
 
         SetTableData(dataLst);
@@ -266,8 +266,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
         Debug.Log("enter room : " + name);
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetOGLOKSFX(
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetOGLOKSFX(
                 SFXOGLOK.OGLOK_CLICK));
 
         // The room id is sent as a string, and -1 is passed as the last argument.
@@ -277,8 +277,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     // 關閉房間列表
     private void OnBackButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-            RenteZo<LocManager>.GetInstance().GetOGLOKSFX(
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+            Singleton<LocManager>.GetInstance().GetOGLOKSFX(
                 SFXOGLOK.OGLOK_CLICK));
 
         mButtonRoot.SetActive(false);
@@ -308,8 +308,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         mBkgBtn.onClick.AddListener(delegate { OnBackButtonClick(); });
         mBkgBtnV.onClick.AddListener(delegate { OnBackButtonClick(); });
 
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
-        mTitleTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
+        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
+        mTitleTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
         mPlayerNumText.text = CurTable24AllPlayerCount + string.Empty;
         mPlayerNumTextV.text = CurTable24AllPlayerCount + string.Empty;
 

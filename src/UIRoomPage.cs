@@ -104,15 +104,15 @@ public class UIRoomPage : MonoBehaviour
         #region 注册监听事件
         // Removing before adding keeps the handler from being registered twice if Start runs again
         // on a reused object.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(1, HandleRoomListQueryResp);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(1, HandleRoomListQueryResp);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(1, HandleRoomListQueryResp);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(1, HandleRoomListQueryResp);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(17, RefreshRoomJetton);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(17, RefreshRoomJetton);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(17, RefreshRoomJetton);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(17, RefreshRoomJetton);
         #endregion
 
         //设置收银台按钮是否显示
-        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+        if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
         {
             // The cashier is shown for guest logins and for the IsShenheLogin case, and hidden
             // otherwise. The second check can only turn it on.
@@ -123,7 +123,7 @@ public class UIRoomPage : MonoBehaviour
             mCashierButton.gameObject.SetActive(false);
         }
 
-        if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
+        if (Singleton<LoginManager>.GetInstance().IsQYSkin)
         {
             mCashierButton.gameObject.SetActive(true);
         }
@@ -185,7 +185,7 @@ public class UIRoomPage : MonoBehaviour
             string message = string.Empty;
             if (int.TryParse(respBody.body.willShowMessage, out number))
             {
-                message = RenteZo<LocManager>.GetInstance().GetText((LocKey)number);
+                message = Singleton<LocManager>.GetInstance().GetText((LocKey)number);
             }
             else
             {
@@ -200,7 +200,7 @@ public class UIRoomPage : MonoBehaviour
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), message, msgBoxResponse);
                     }
                 }
             }
@@ -243,8 +243,8 @@ public class UIRoomPage : MonoBehaviour
             mTableScroll.horizontalNormalizedPosition = 0f;
             // Updates the cached balance from the room list response and notifies bank listeners
             // that it changed.
-            RenteZo<LoginManager>.GetInstance().SetAllCoin(respBody.body.allCoin);
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<LoginManager>.GetInstance().SetAllCoin(respBody.body.allCoin);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
         }
         else
         {
@@ -460,7 +460,7 @@ public class UIRoomPage : MonoBehaviour
     void HandleClickHomeButton()
     {
         Debug.Log("返回主界面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         //移除所有房间消息
 
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
@@ -468,8 +468,8 @@ public class UIRoomPage : MonoBehaviour
             // Unsubscribes before closing, so a room list response that is still on its way does
             // not update a page that is closing. Both lobby layouts are asked to close their child
             // page, and whichever one exists handles it.
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, HandleRoomListQueryResp);
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, RefreshRoomJetton);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(1, HandleRoomListQueryResp);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(17, RefreshRoomJetton);
         }
 
         if (UILobby.GetInstance() != null)
@@ -487,7 +487,7 @@ public class UIRoomPage : MonoBehaviour
     //快速开始事件
     void HandQuickStartEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("快速开始");
         GameObject obj = mn.bax(mn.sx, false);
         if (obj != null)
@@ -503,7 +503,7 @@ public class UIRoomPage : MonoBehaviour
     //收银台事件
     void HandleCashierEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("现金兑换");
         // Builds other than the live app id, and all Windows players, use the bank window. The
         // rest use the Gartaro bank window.
@@ -601,7 +601,7 @@ public class UIRoomPage : MonoBehaviour
     //ID排序
     void HandleIDSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Turns the click into the next state. From NORMAL or ID_UP this gives ID_DOWN, otherwise
         // ID_UP. The result is applied only when a room list is loaded.
         int sortType = GenerateSortCondition(TYPE_SORT_ID_UP);
@@ -616,7 +616,7 @@ public class UIRoomPage : MonoBehaviour
     //筹码排序
     void HandleChipsSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The first click sorts by small blind, lowest first. A second click reverses it.
         int sortType = GenerateSortCondition(TYPE_SORT_JETTON_UP);
         if (mRoomList != null)
@@ -629,7 +629,7 @@ public class UIRoomPage : MonoBehaviour
     //人满程度排序
     void HandleHumanCountSortEvent()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // The first click sorts fewest players first. A second click reverses it.
         int sortType = GenerateSortCondition(TYPE_SORT_PLAYER_UP);
@@ -642,7 +642,7 @@ public class UIRoomPage : MonoBehaviour
     //tap点击监听
     void TapButtonClickHolder(GameObject go, UnityEngine.EventSystems.PointerEventData data)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The tab index comes from the GameObject name, and int.Parse throws on any other name.
         int nowType = int.Parse(go.name);//从0开始的新手、初级、中级
         SelectTab(nowType); //选中房间tap
@@ -650,7 +650,7 @@ public class UIRoomPage : MonoBehaviour
         // Clearing the list blocks sorting and searching until the new tier's room list arrives.
         mRoomList = null;
         mNowRoomType = nowType + 2;
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowType + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(mGameID, nowType + 2);
     }
 
     #endregion
@@ -1249,7 +1249,7 @@ public class UIRoomPage : MonoBehaviour
             && mNowRoomType >= 0)
         {
             mNextQueryJeackPotTime = Time.time + 10;
-            RenteZo<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
+            Singleton<LobbyManager>.GetInstance().RequestRoomPlayerCount(mGameID, (RoomType)mNowRoomType);
         }
 
         // Runs every frame so rows follow the scroll position.
@@ -1275,9 +1275,9 @@ public class UIRoomPage : MonoBehaviour
         mGameID = gameId;
 
         SelectRoom(gameId, roomType);
-        if (RenteZo<LobbyManager>.GetInstance().QuickSeatInfo == null)
+        if (Singleton<LobbyManager>.GetInstance().QuickSeatInfo == null)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
+            Singleton<LobbyManager>.GetInstance().RequestQuickSeatInfo(gameId);
         }
     }
 
@@ -1293,7 +1293,7 @@ public class UIRoomPage : MonoBehaviour
         }
         SelectTab(roomType);
         mNowRoomType = roomType + 2;
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(nGameId, roomType + 2);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(nGameId, roomType + 2);
     }
     #endregion
 

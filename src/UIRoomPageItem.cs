@@ -115,9 +115,9 @@ public class UIRoomPageItem : MonoBehaviour
 
     void OnRoomPageItemButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Passes -1 as the last argument for every table entry.
-        RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
+        Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(mGameID, mRoomID, -1);
 
     }
 }

@@ -121,7 +121,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     void onBkgBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
 
         mButtonRoot.SetActive(false);
         mButtonRootV.SetActive(false);
@@ -132,7 +132,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     void onTableBtnClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 
         ShowTableList(dataLst);
     }
@@ -162,10 +162,10 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
         // Dropping any existing handler first keeps the room-list event from calling this page
         // twice.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
-        RenteZo<LobbyManager>.GetInstance().RequestRoomList(GameID, -10);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+        Singleton<LobbyManager>.GetInstance().RequestRoomList(GameID, -10);
     }
 
     private void OnEnable()
@@ -187,8 +187,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtn.onClick.AddListener(onTableBtnClick);
         mTableBtnV.onClick.AddListener(onTableBtnClick);
 
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
     }
 
     private void OnDisable()
@@ -204,9 +204,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtn.onClick.RemoveAllListeners();
         mTableBtnV.onClick.RemoveAllListeners();
 
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(32, OnSC_SUBS_QUERY_ROOMLIST);
         }
     }
 
@@ -225,7 +225,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mBkgBtn.onClick.AddListener(onBkgBtnClick);
         mBkgBtnV.onClick.AddListener(onBkgBtnClick);
 
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
+        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
         mTitleTextV.text = mTitleText.text;
 
 
@@ -266,7 +266,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             // sent.
             if (Int32.TryParse(table.willShowMessage, out errorCode))
             {
-                errorStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)errorCode);
+                errorStr = Singleton<LocManager>.GetInstance().GetText((LocKey)errorCode);
             }
             else
             {
@@ -282,7 +282,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
                     UIMessageBoxPage page = ui_messagebox_page_obj.GetComponent<UIMessageBoxPage>();
                     if (page != null)
                     {
-                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
+                        page.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
                         {
                             mn.bas(mn.bau());
                         });
@@ -358,9 +358,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         if (idx < dataLst.Count)
         {
             print("enter room : " + this.name);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK));
 
-            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(GameID, "" + dataLst[idx].roomId, -1L);
+            Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(GameID, "" + dataLst[idx].roomId, -1L);
         }
     }
 

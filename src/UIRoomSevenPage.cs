@@ -91,12 +91,12 @@ public class UIRoomSevenPage : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier())
+        if (Singleton<LoginManager>.GetInstance().OnGetIsShowCashier())
             mCashierButton.gameObject.SetActive(true);
         else
             mCashierButton.gameObject.SetActive(false);
 
-        if (RenteZo<LoginManager>.GetInstance().IsGuest())
+        if (Singleton<LoginManager>.GetInstance().IsGuest())
             mCashierButton.gameObject.SetActive(true);
     }
 
@@ -240,7 +240,7 @@ public class UIRoomSevenPage : MonoBehaviour
             RequestRoomList(name, -10);
         }
         //进入游戏界面方式进入
-        if (!RenteZo<LoginManager>.GetInstance().IsGuest() || !LoginManager.IsSkin6 && !LoginManager.IsSkin22())
+        if (!Singleton<LoginManager>.GetInstance().IsGuest() || !LoginManager.IsSkin6 && !LoginManager.IsSkin22())
         {
             GameObject ui = mn.bax(mn.zx(), false);
             if (ui != null)

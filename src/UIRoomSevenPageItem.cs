@@ -46,13 +46,13 @@ public class UIRoomSevenPageItem : MonoBehaviour
 		// and a gray view button.
 		if (string.IsNullOrEmpty(room.roomName))
 		{
-			this.mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_PLAY);
+			this.mJoinButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_PLAY);
 			this.mJoinButton.GetComponent<Image>().sprite = this.mBtnRedSprite;
 			this.mNameText.text = string.Empty;
 		}
 		else
 		{
-			this.mJoinButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_VIEW);
+			this.mJoinButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_VIEW);
 			this.mJoinButton.GetComponent<Image>().sprite = this.mBtnGraySprite;
 			this.mNameText.text = room.roomName;
 		}
@@ -261,14 +261,14 @@ public class UIRoomSevenPageItem : MonoBehaviour
 	private void OnClickEnterRoom()
 	{
 		MonoBehaviour.print("enter room : " + base.name);
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// -1L is passed unchanged to OnLobbyGameStart.
-		RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
+		Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(this.mGameId.ToString(), this.mRoomId.ToString(), -1L);
 	}
 
 	private void OnClickEnterHistory()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		MonoBehaviour.print("send room id : " + base.name);
 		GameObject gameObject = mn.bax(UIGame6Config.S_GAME6_HISTORYPAGE, false);
 		mn.bax(mn.bal(), false);

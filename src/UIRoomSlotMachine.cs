@@ -110,8 +110,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     void Start()
     {
-        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(mt.LobbyBgm);
-        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_LOBBY), true);
+        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(mt.LobbyBgm);
+        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_LOBBY), true);
         if (m_CloseButton != null)
         {
             m_CloseButton.onClick.AddListener(OnClickClose);
@@ -148,7 +148,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (_nextRequreTime != -1 && Time.time >= _nextRequreTime
             && _enCurGameStatus == EN_STATUS.None)
         { //request message
-            RenteZo<LobbyManager>.GetInstance().RequestLobbySlotInfo();
+            Singleton<LobbyManager>.GetInstance().RequestLobbySlotInfo();
             // Schedules a retry in case no response arrives. A response overrides this with the
             // longer interval.
             _nextRequreTime = Time.time + _messageWaiteTime;
@@ -193,9 +193,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             m_BankButtonV.onClick.RemoveListener(OpenBankPage);
         }
 
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
         }
         if (SoundManager.GetInstanceWithoutCreate() != null)
         {
@@ -336,9 +336,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         ResetGamePage();
         RefreshGameView();
-        RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SlotMachine);
+        Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SlotMachine);
         _enCurGameStatus = EN_STATUS.None;
-        RenteZo<LobbyManager>.GetInstance().SendCheckBalance();
+        Singleton<LobbyManager>.GetInstance().SendCheckBalance();
 
         _nextRequreTime = Time.time; // immediately sent message once
     }
@@ -374,35 +374,35 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             }
         }
 
-        if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_FiveDragon)
+        if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_FiveDragon)
         {
             OpenDragon17();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_CashCove)
+        else if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_CashCove)
         {
             OpenCashCove();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SDDeluxe)
+        else if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SDDeluxe)
         {
             OpenSuperDragonDeluxe();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SuperDragon)
+        else if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_SuperDragon)
         {
             OpenSuperDragon();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_BirdParty)
+        else if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_BirdParty)
         {
             OpenBirdParty();
         }
-        else if (RenteZo<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_LormelixGems)
+        else if (Singleton<GameManager>.GetInstance().GetGoBackName() == eFuncEnterNames.enFunc_LormelixGems)
         {
             OpenLormelixGems();
         }
-        else if (OpenDragon(RenteZo<GameManager>.GetInstance().GetAutoOpenGameId()))
+        else if (OpenDragon(Singleton<GameManager>.GetInstance().GetAutoOpenGameId()))
         {
             // The pending id is cleared only when the page actually opened, so a failed open keeps
             // it.
-            RenteZo<GameManager>.GetInstance().bfm(string.Empty);
+            Singleton<GameManager>.GetInstance().bfm(string.Empty);
         }
         else
         {
@@ -414,12 +414,12 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 {
                     // The localized text takes two placeholders, filled with the 1 and 100 range
                     // values.
-                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
+                    string tips = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), _showTipsLeft, _showTipsRight);
                     tipsPage.SetContent(tips, 2f);
                 }
             }
         }
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(EVENT_GET_SLOT_LIST_RSP, OnGetSlotListRsp);
     }
 
     #region dragon
@@ -559,15 +559,15 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     {
         SlotInfoEvent data = (SlotInfoEvent)_data;
 
-        if (RenteZo<LoginManager>.GetInstance().HotGameIds != null
-            && RenteZo<LoginManager>.GetInstance().HotGameIds.Length > 0)
+        if (Singleton<LoginManager>.GetInstance().HotGameIds != null
+            && Singleton<LoginManager>.GetInstance().HotGameIds.Length > 0)
         {
             // The whitelist is copied once and not reread while the copy is non-empty.
             if (tempCurGameIdFromServer.Count == 0)
             {
-                for (int i = 0; i < RenteZo<LoginManager>.GetInstance().HotGameIds.Length; i++)
+                for (int i = 0; i < Singleton<LoginManager>.GetInstance().HotGameIds.Length; i++)
                 {
-                    tempCurGameIdFromServer.Add(RenteZo<LoginManager>.GetInstance().HotGameIds[i].ToString());
+                    tempCurGameIdFromServer.Add(Singleton<LoginManager>.GetInstance().HotGameIds[i].ToString());
                 }
             }
         }
@@ -636,7 +636,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     #region OpenEachGame
     internal void OnClickClose()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         if (UILobbyForVerticalReal.GetInstance() != null)
         {
             UILobbyForVerticalReal.GetInstance().BackToLobbyPage();
@@ -645,7 +645,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     internal void OpenBankPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         DragonNewUtility.OpenBankPage(false);
     }
 
@@ -656,7 +656,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenDragon17()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.FiveDragonName, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetAllSlotMachineItem(GameDragonId)))
+        if (CheckToDownload(GameDefine.FiveDragonName, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT_5DRAGON), GetAllSlotMachineItem(GameDragonId)))
         {
             return false;
         }
@@ -692,7 +692,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 mn.bas(_pageOpenByGameIDStr);
             }
 
-            if (CheckToDownload(((GameDefine.GameId)i).ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
+            if (CheckToDownload(((GameDefine.GameId)i).ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
             {
                 return false;
             }
@@ -710,7 +710,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenCashCove()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.CashCove.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.CashCove).ToString())))
+        if (CheckToDownload(GameDefine.GameId.CashCove.ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.CashCove).ToString())))
         {
             return false;
         }
@@ -730,7 +730,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     /// </summary>
     internal void OpenCashPage()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
         GameObject resultPageObj = mn.bax(mn.bag(), false);
         if (resultPageObj != null)
         {
@@ -745,7 +745,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragon()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.SuperDragon.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragon).ToString())))
+        if (CheckToDownload(GameDefine.GameId.SuperDragon.ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragon).ToString())))
         {
             return false;
         }
@@ -763,7 +763,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenSuperDragonDeluxe()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.SuperDragonDeluxe.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragonDeluxe).ToString())))
+        if (CheckToDownload(GameDefine.GameId.SuperDragonDeluxe.ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.SuperDragonDeluxe).ToString())))
         {
             return false;
         }
@@ -781,7 +781,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenBirdParty()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.GameId.BirdsParty.ToString(), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.BirdsParty).ToString())))
+        if (CheckToDownload(GameDefine.GameId.BirdsParty.ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(((int)GameDefine.GameId.BirdsParty).ToString())))
         {
             return false;
         }
@@ -800,7 +800,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     bool OpenLormelixGems()
     {
         const bool boolMust = true;
-        if (CheckToDownload(GameDefine.LormelixGemsName, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(GameLormelixGemsID)))
+        if (CheckToDownload(GameDefine.LormelixGemsName, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(GameLormelixGemsID)))
         {
             return false;
         }

@@ -72,22 +72,22 @@ public class UISendMailPage : MonoBehaviour
     /// </summary>
     void OnSendButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         string tip = null;
         if (CheckInputString(mTitleInputField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
+            tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_TITLE_NOT_NULL);
 
         }
         else if (CheckInputString(mContentField.text) == false)
         {
-            tip = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
+            tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MAIL_INSERT_MESSAGE_MESSAGE_NOT_NULL);
         }
         if (tip == null)
         {
             // Sends the trimmed texts, so the same trimming used by the check is what leaves the
             // page.
-            RenteZo<LobbyManager>.GetInstance().SendMail(mTitleInputField.text.Trim(), mContentField.text.Trim());
+            Singleton<LobbyManager>.GetInstance().SendMail(mTitleInputField.text.Trim(), mContentField.text.Trim());
         }
         else
         {
@@ -112,7 +112,7 @@ public class UISendMailPage : MonoBehaviour
     {
 
         Debug.Log("关闭发送邮件");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         mn.bas(mn.baa());
     }
 

@@ -109,9 +109,9 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // per is used as an index into the localization list, so the dropdown options must be
         // added in list order, as InitLanguageSetting does.
-        string languageStr = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem()[per].mLanguage;
+        string languageStr = Singleton<LocManager>.GetInstance().GetAllLocalizationItem()[per].mLanguage;
         PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, languageStr);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
 
         // Text components that don't handle the language event are refreshed directly.
         // FindObjectsOfType only returns active objects, so inactive ones are not refreshed here.
@@ -133,7 +133,7 @@ public class UISettingGame40Page : MonoBehaviour
 
         pItem.SetItemMaskState(true);
         PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, pItem.GetTag());
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
     }
 
     public void OnClickHorizatol()
@@ -177,9 +177,9 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // During teardown the notifier may already be gone. The check keeps this from recreating
         // it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
         }
 
         mOpenSprite         = null;
@@ -208,7 +208,7 @@ public class UISettingGame40Page : MonoBehaviour
     {
         // 语言切换
         string tempLanguage = PlayerPrefs.GetString(ConstDefine.PLAYER_PREFS_LANGUAGE, "EN");
-        List<LocalizationItem> tempLocalizationItemArray = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem();
+        List<LocalizationItem> tempLocalizationItemArray = Singleton<LocManager>.GetInstance().GetAllLocalizationItem();
         // Options are appended on each call, so calling this more than once adds the list to the
         // dropdown again.
         mSettingDropdown.onItemEvent = OnValueChanged;
@@ -226,26 +226,26 @@ public class UISettingGame40Page : MonoBehaviour
     {
         if (result == MessageBoxResult.OK)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestLogout();
+            Singleton<LobbyManager>.GetInstance().RequestLogout();
             StateMachine.ChangeState("CStateLogin", false);
         }
         mn.bas(mn.wh);
     }
     private void OnLanguageLocalization(int eventType, object combatEntity)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
+        mMusicText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
+        mSoundText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
+        mLanguageText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
     }
 
     public void RefreshCurPageContent()
     {
         // Unregistering before registering keeps this page subscribed only once when the refresh
         // runs more than once.
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
 
         InitLanguageSetting();
         // A stored value above 0 means the switch shows the close sprite; 0 or an unset key shows
@@ -282,25 +282,25 @@ public class UISettingGame40Page : MonoBehaviour
         {
             PlayerPrefs.SetInt(mr.wu, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().StopBackground();
+            Singleton<SoundManager>.GetInstance().StopBackground();
         }
         else
         {
             PlayerPrefs.SetInt(mr.wu, 1);
             mMusicImage.sprite = mCloseSprite; 
-            RenteZo<SoundManager>.GetInstance().refreshBgMute();
+            Singleton<SoundManager>.GetInstance().refreshBgMute();
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
     private void OnClickClose()
     {
         Debug.Log("关闭设置页面");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // GetInstanceWithoutCreate is used here so that closing the page does not create the
         // notifier just to unregister from it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
         }
         mn.bas(mn.wh);
     }
@@ -308,7 +308,7 @@ public class UISettingGame40Page : MonoBehaviour
     private void OnClickLogOut()
     {
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // If the message box page fails to open, or has no UIMessageBoxPage component, nothing is
         // shown and no logout happens.
         GameObject pObj = mn.bax(mn.zt(), false);
@@ -317,8 +317,8 @@ public class UISettingGame40Page : MonoBehaviour
             UIMessageBoxPage pPage = pObj.GetComponent<UIMessageBoxPage>();
             if (pPage != null)
             {
-                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), 
-                			RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9),OnConfirmLogOut);
+                pPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), 
+                			Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9),OnConfirmLogOut);
             }
         }
     }
@@ -339,6 +339,6 @@ public class UISettingGame40Page : MonoBehaviour
             PlayerPrefs.SetInt(mr.wt, 1);
             mSoundImage.sprite = mCloseSprite;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
     }
 }

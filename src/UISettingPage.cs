@@ -63,7 +63,7 @@ public class UISettingPage : MonoBehaviour
     {
         if (evt == MessageBoxResult.OK)
         {
-            RenteZo<LobbyManager>.GetInstance().RequestLogout();
+            Singleton<LobbyManager>.GetInstance().RequestLogout();
 
             // Clearing this flag after the logout request marks the stored login state as ended.
             StateMachine.ChangeState("CStateLogin", false);
@@ -75,7 +75,7 @@ public class UISettingPage : MonoBehaviour
     {
 
         Debug.Log("退出登录");
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Logout goes through an OK/Cancel confirmation rather than acting at once.
         GameObject obj = mn.bax(mn.zt(), false);
@@ -84,7 +84,7 @@ public class UISettingPage : MonoBehaviour
             UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
             if (_page != null)
             {
-                _page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
+                _page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_REGISTER_LOCAL_TIPS_9), BackLoginClick);
             }
         }
     }
@@ -96,11 +96,11 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     void UpdateLanguage(int index)
     {
-        string _language = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem()[index].mLanguage;
+        string _language = Singleton<LocManager>.GetInstance().GetAllLocalizationItem()[index].mLanguage;
         // Saves the choice before dispatching, so handlers reading the language preference see the
         // new value.
         PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, _language);
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
         // Refreshes every active localized text in the scene as well as this page's own labels,
         // which listen for Language_Always.
         UGUILocText[] _locTexts = FindObjectsOfType<UGUILocText>();
@@ -108,7 +108,7 @@ public class UISettingPage : MonoBehaviour
         {
             _locTexts[i].RefreshLoc();
         }
-        RenteZo<LoginManager>.GetInstance().ReqLanguageChoose();
+        Singleton<LoginManager>.GetInstance().ReqLanguageChoose();
     }
 
     /// <summary>
@@ -117,11 +117,11 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     private void RefreshAllPageText(int eventId, object netData)
     {
-        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
-        mMusicText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
-        mSoundText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
-        mLanguageText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
-        mLogOutText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
+        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_TITLE);
+        mMusicText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_MUSIC);
+        mSoundText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_SOUND);
+        mLanguageText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LANGUAGE);
+        mLogOutText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SETTING_LOG_OUT);
     }
 
 
@@ -140,7 +140,7 @@ public class UISettingPage : MonoBehaviour
 
         _item.SetItemMaskState(true);
         PlayerPrefs.SetString(ConstDefine.PLAYER_PREFS_LANGUAGE, _item.GetTag());
-        RenteZo<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
+        Singleton<GlobalEventNotify>.GetInstance().Fire(GlobalEventNotify.LanguageChanged, null);
     }
 
 
@@ -171,17 +171,17 @@ public class UISettingPage : MonoBehaviour
         {
             PlayerPrefs.SetInt(mr.wu, 0);
             mMusicImage.sprite = mOpenSprite;
-            RenteZo<SoundManager>.GetInstance().refreshBgMute();
+            Singleton<SoundManager>.GetInstance().refreshBgMute();
         }
         else
         {
             PlayerPrefs.SetInt(mr.wu, 1);
             mMusicImage.sprite = mCloseSprite;
-            RenteZo<SoundManager>.GetInstance().refreshBgMute();
+            Singleton<SoundManager>.GetInstance().refreshBgMute();
         }
         // The click sound plays after the toggle, so turning sound on or off governs it through
         // SoundManager.
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
     }
 
 
@@ -193,12 +193,12 @@ public class UISettingPage : MonoBehaviour
     {
         Debug.Log("关闭设置页面");
 
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         // Uses GetInstanceWithoutCreate so that closing or teardown never creates the notifier
         // just to unsubscribe from it.
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         }
         mn.bas(mn.zy());
     }
@@ -220,14 +220,14 @@ public class UISettingPage : MonoBehaviour
             PlayerPrefs.SetInt(mr.wt, 1);
             mSoundImage.sprite = mCloseSprite;
         }
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
     }
 
     void OnDestroy()
     {
-        if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+        if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
+            Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         }
         mOpenSprite = null;
         mCloseSprite = null;
@@ -252,8 +252,8 @@ public class UISettingPage : MonoBehaviour
     /// </summary>
     public void OnSettingPageOpen()
     {
-        RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
-        RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
+        Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
+        Singleton<GlobalEventNotify>.GetInstance().Subscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         InitSettingPageLanguageList();
         int _sound = PlayerPrefs.GetInt(mr.wt, 0);
         if (_sound > 0)
@@ -290,7 +290,7 @@ public class UISettingPage : MonoBehaviour
     public void InitSettingPageLanguageList()
     {
         string localLanguage = UIDropDown.GetLanguage();
-        List<FenbeNex.LocalizationItem> _mLocalizationItemList = RenteZo<LocManager>.GetInstance().GetAllLocalizationItem();
+        List<FenbeNex.LocalizationItem> _mLocalizationItemList = Singleton<LocManager>.GetInstance().GetAllLocalizationItem();
         // Replaces any earlier callback instead of adding to it, so repeated calls don't stack
         // handlers.
         mSettingDropdown.onItemEvent = UpdateLanguage;

@@ -53,7 +53,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnOkBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The page is hidden before the callback runs, so the callback may reopen it or reset it.
 		base.gameObject.SetActive(false);
 		if (this.onInputOk != null)
@@ -64,13 +64,13 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnCloseBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		base.gameObject.SetActive(false);
 	}
 
 	private void OnDeleteBtnClick()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// Backspace drops the last digit by integer division, for example 1234 becomes 123, and 7
 		// becomes 0, which blanks the text.
 		this.mNowNum /= 10L;
@@ -97,7 +97,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 
 	private void OnNumButtonClick(UnityEngine.GameObject go, UnityEngine.EventSystems.PointerEventData eventData)
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// The cap is on the length of the formatted string, not the digit count, so it bounds
 		// mNowNum only loosely. mNowNum * 10 stays below long overflow only while the display
 		// stays under 18 characters.

@@ -48,7 +48,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     
     private void OnDeleteClick()
     {
-        RenteZo<SoundManager>.GetInstance()
+        Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(mt.xs);
         // Integer division drops the last digit: 123 becomes 12, and 0 stays 0.
         mNowNum /= 10;
@@ -67,7 +67,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
 
     private void OnNumberClick(GameObject button, UnityEngine.EventSystems.PointerEventData eventData)
     {
-        RenteZo<SoundManager>.GetInstance()
+        Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(mt.xs);
         // The cap checks the formatted text, not mNowNum, so any characters bds adds count toward
         // the 18.
@@ -84,7 +84,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
 
     private void OnCloseClick()
     {
-        RenteZo<SoundManager>.GetInstance()
+        Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(mt.xu);
         gameObject.SetActive(false);
     }
@@ -122,7 +122,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
 
     private void OnOkClick()
     {
-        RenteZo<SoundManager>.GetInstance()
+        Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(mt.xs);
         // The panel hides before the callback runs, so the handler can reopen it. mNowNum is not
         // reset here; callers use ClearNumber or ResetNumber.

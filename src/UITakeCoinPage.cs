@@ -92,7 +92,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void ShowInputPage()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		this.mInputNumPage.Reset();
 		this.mInputNumPage.gameObject.SetActive(true);
 	}
@@ -179,13 +179,13 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleBuyOrTakeEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		// mIsBuyNow is true when the chosen amount is more than the player holds. Only unbound
 		// guests are then sent to the bank page. Other players see a grey button that does
 		// nothing.
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsGuest() && !RenteZo<LoginManager>.GetInstance().IsBindUserData())
+			if (Singleton<LoginManager>.GetInstance().IsGuest() && !Singleton<LoginManager>.GetInstance().IsBindUserData())
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
@@ -218,13 +218,13 @@ public class UITakeCoinPage : MonoBehaviour
 			// is sent.
 			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame4Root.GetInstance().ShowTipsText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame4Root.GetInstance().ShowTipsText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				mn.bas(mn.bac());
 				return;
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
-				UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
+				UIGame5Root.GetInstance().ShowToastTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 				mn.bas(mn.bac());
 				return;
 			}
@@ -252,11 +252,11 @@ public class UITakeCoinPage : MonoBehaviour
 					":",
 					DateTime.Now.Millisecond
 				}));
-				RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameId, this.mRoomId, this.mTakeMoney);
+				Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(this.mGameId, this.mRoomId, this.mTakeMoney);
 			}
 			else if (this.mOpenType == 2)
 			{
-				RenteZo<LobbyManager>.GetInstance().AddChips(this.mGameId, this.mTakeMoney);
+				Singleton<LobbyManager>.GetInstance().AddChips(this.mGameId, this.mTakeMoney);
 			}
 			// For openType 0, 1 and 2 the page closes right after the request is sent, without
 			// waiting for a reply.
@@ -266,7 +266,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void HandleCloseEvent()
 	{
-		RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
 		mn.bas(mn.bac());
 	}
 
@@ -284,7 +284,7 @@ public class UITakeCoinPage : MonoBehaviour
 		{
 			this.mMinMoney = onglineCoin;
 		}
-		if (!RenteZo<LoginManager>.GetInstance().IsBindUserData() && RenteZo<LoginManager>.GetInstance().IsGuest())
+		if (!Singleton<LoginManager>.GetInstance().IsBindUserData() && Singleton<LoginManager>.GetInstance().IsGuest())
 		{
 			this.mMaxMoney = maxMoney;
 			// Unbound guests normally get the table maximum even beyond their balance, so that
@@ -302,7 +302,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// The step is taken from the table maximum, not the effective one. For example, max 10000
 		// gives a step of 50. A max under 200 gives the smallest step of 1.
 		this.mStepMinMoney = Math.Max(1L, maxMoney / 200L);
-		this.mMinMaxText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minMoney) + "/" + mp.bds(maxMoney);
+		this.mMinMaxText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minMoney) + "/" + mp.bds(maxMoney);
 		// The start value is the balance capped at the table max and raised to the table min. It
 		// is not clamped to mMaxMoney or mMinMoney.
 		this.mTakeMoney = ((money <= maxMoney) ? money : maxMoney);
@@ -360,21 +360,21 @@ public class UITakeCoinPage : MonoBehaviour
 		}
 		if (this.mIsBuyNow)
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsGuest() && !RenteZo<LoginManager>.GetInstance().IsBindUserData())
+			if (Singleton<LoginManager>.GetInstance().IsGuest() && !Singleton<LoginManager>.GetInstance().IsBindUserData())
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mBuySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
+				this.mBuyBtnText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_BUY);
 			}
 			else
 			{
 				this.mBuyBtn.GetComponent<Image>().sprite = this.mGraySprite;
-				this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
+				this.mBuyBtnText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 			}
 		}
 		else
 		{
 			this.mBuyBtn.GetComponent<Image>().sprite = this.mAddSprite;
-			this.mBuyBtnText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
+			this.mBuyBtnText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKECOIN_BTN_ADD);
 		}
 	}
 

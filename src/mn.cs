@@ -693,13 +693,13 @@ public partial class mn{
 	[System.Runtime.CompilerServices.SpecialName]
 	public static string uyb()
 	{
-		if (RenteZo<LoginManager>.GetInstance().MbIsShowRecharge())
+		if (Singleton<LoginManager>.GetInstance().MbIsShowRecharge())
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsNewSkinSeries)
+			if (Singleton<LoginManager>.GetInstance().IsNewSkinSeries)
 			{
 				return "Prefabs/Special/StorePage3";
 			}
-			if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
+			if (Singleton<LoginManager>.GetInstance().IsQYSkin)
 			{
 				return "Prefabs/Special/StorePage2";
 			}
@@ -987,13 +987,13 @@ public partial class mn{
 	[System.Runtime.CompilerServices.SpecialName]
 	public static string baf()
 	{
-		if (RenteZo<LoginManager>.GetInstance().MbIsShowRecharge())
+		if (Singleton<LoginManager>.GetInstance().MbIsShowRecharge())
 		{
-			if (RenteZo<LoginManager>.GetInstance().IsNewSkinSeries)
+			if (Singleton<LoginManager>.GetInstance().IsNewSkinSeries)
 			{
 				return "Prefabs/Special/StorePage3";
 			}
-			if (RenteZo<LoginManager>.GetInstance().IsQYSkin)
+			if (Singleton<LoginManager>.GetInstance().IsQYSkin)
 			{
 				return "Prefabs/Special/StorePage2";
 			}

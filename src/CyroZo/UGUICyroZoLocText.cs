@@ -26,7 +26,7 @@ namespace CyroZo
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetForLocManager<FiveDragonNewLoc>(this.locID);
+                text = Singleton<LocManager>.GetInstance().GetForLocManager<FiveDragonNewLoc>(this.locID);
             }
             if (text != null && text.Length > 0)
             {

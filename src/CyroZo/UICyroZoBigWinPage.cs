@@ -157,7 +157,7 @@ namespace CyroZo
 		/// </summary>
 		private IEnumerator PlayRoutine(long winValue)
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.BIGWIN);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.BIGWIN);
 			m_WinValTextH.gameObject.SetActive(false);
 			m_WinValTextV.gameObject.SetActive(false);
 			yield return new WaitForSeconds(1f);
@@ -184,7 +184,7 @@ namespace CyroZo
 			{
 				yield return null;
 			}
-			RenteZo<SoundManager>.GetInstance().StopSound<SFXFiveDragon>(SFXFiveDragon.BIGWIN);
+			Singleton<SoundManager>.GetInstance().StopSound<SFXFiveDragon>(SFXFiveDragon.BIGWIN);
 			_cor = null;
 			ClosePage();
 		}

@@ -192,7 +192,7 @@ namespace CyroZo
             m_MenuBtnV.onClick.AddListener(OnMenuClick);
             m_LeaveButtonH.onClick.AddListener(OnLeaveClick);
             m_LeaveButtonV.onClick.AddListener(OnLeaveClick);
-            SetSoundImage(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+            SetSoundImage(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
             m_MusicButtonH.onClick.AddListener(OnMusicClick);
             m_MusicButtonV.onClick.AddListener(OnMusicClick);
             RefreshBankButton();
@@ -234,7 +234,7 @@ namespace CyroZo
 
         void OnMenuClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             // The H mask's current state decides the toggle, so the V layout always follows the H
             // one.
             OnShowMenu(!m_MenuBtnMaskGoH.activeSelf);
@@ -242,7 +242,7 @@ namespace CyroZo
 
         void OnLeaveClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
             UICyroZoRoot.GetInstance().OnLeaveButtonClick();
         }
@@ -251,28 +251,28 @@ namespace CyroZo
         {
             // The sound state is read before it is changed. The icon is then set to match the new
             // state.
-            if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
+            if (Singleton<SoundManager>.GetInstance().IsBgPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().SetPause();
+                Singleton<SoundManager>.GetInstance().SetPause();
                 SetSoundImage(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().SetResume();
+                Singleton<SoundManager>.GetInstance().SetResume();
                 SetSoundImage(false);
             }
         }
 
         void OnBankClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
             DragonNewUtility.OpenBankPage(true);
         }
 
         void OnRuleClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowMenu(false);
             UICyroZoRoot.GetInstance().ShowRulePage();
         }
@@ -281,7 +281,7 @@ namespace CyroZo
         {
             if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UICyroZoRoot.GetInstance().ShowGambleGame();
             }
         }
@@ -291,7 +291,7 @@ namespace CyroZo
         // 下注選項表單
         void OnBetMenuClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             OnShowBetSelect(false);
         }
 
@@ -353,7 +353,7 @@ namespace CyroZo
         // 增減下注金額
         void OnBetChange(int val)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             UICyroZoRoot.GetInstance().StepBet(val);
         }
 
@@ -496,7 +496,7 @@ namespace CyroZo
             if (!UICyroZoRoot.GetInstance().IsReadyToSpin())
                 return;
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
 
             // With no check assigned, a click only plays the sound and does nothing else. A failed
             // check opens or closes the count list. A passed check hands off to the root and hides
@@ -518,7 +518,7 @@ namespace CyroZo
         // 點自動選項 event
         void OnAutoSelectClick(int cnt)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             m_AutoSelectRootGoH.SetActive(false);
             m_AutoSelectRootGoV.SetActive(false);
 
@@ -602,7 +602,7 @@ namespace CyroZo
             if (!UICyroZoRoot.GetInstance().IsIdleForInput())
                 return;
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             if (onTurboClick != null)
                 onTurboClick();
         }
@@ -625,7 +625,7 @@ namespace CyroZo
 
         void OnRefreshClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             UICyroZoRoot.GetInstance().GetBalance();
         }
 
@@ -633,7 +633,7 @@ namespace CyroZo
         {
             if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UICyroZoRoot.GetInstance().FreeGameTrigger();
             }
         }
@@ -644,7 +644,7 @@ namespace CyroZo
             // allows it.
             if (UICyroZoRoot.GetInstance().GetIsMyPlayNow())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
                 UICyroZoRoot.GetInstance().OnSpinButtonClick();
             }
         }
@@ -833,12 +833,12 @@ namespace CyroZo
         void RefreshBankButton()
         {
             // 有權限 且 是 非試玩
-            m_BankButtonH.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+            m_BankButtonH.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
             // 非試玩
-            m_BankButtonH.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+            m_BankButtonH.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
 
-            m_BankButtonV.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
-            m_BankButtonV.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+            m_BankButtonV.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
+            m_BankButtonV.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
         }
 
         internal void ShowBankButton(bool visible)

@@ -186,14 +186,14 @@ namespace CyroZo
         /// <summary>发送猜的请求 </summary>
         private void _OnSendGuessReq(enCardSelect select)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             UICyroZoRoot.GetInstance().SendGambleSelect(select);
         }
 
         /// <summary>退出或离开按钮 </summary>
         private void OnClickExitButton()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
             //如果有赢钱，则直接结算，否则直接退出UI回到主界面
             if (UICyroZoRoot.GetInstance().HasWinCoin())
             {
@@ -355,7 +355,7 @@ namespace CyroZo
             // from now.
             _fLastPlayerDoTime = Time.realtimeSinceStartup + CyroZoConst.WaitPlayerTime;
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
         }
 
         /// <summary>直接显示所有已翻开的卡牌 </summary>

@@ -183,8 +183,8 @@ namespace CyroZo
             // Turning a card lifts both click locks so the next pick can be made.
             _bCurIsWinAndCanNotClick = false;
             
-            RenteZo<SoundManager>.GetInstance().StopSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
+            Singleton<SoundManager>.GetInstance().StopSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN);
             
             _bIsClickAndWait = false;
             _iCurHaveBeenTurnedCard = Mathf.Clamp(_iCurHaveBeenTurnedCard + 1, 0, 12);

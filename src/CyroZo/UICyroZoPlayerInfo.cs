@@ -157,7 +157,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
         PlayChipsJumpAnimation();
       }
@@ -179,7 +179,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
       }
       Debug.Log(mr.bed(2, "after add chips count is " + chips + " total is " + _curChipsCount));
@@ -190,7 +190,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
         PlayChipsJumpAnimation();
       }
@@ -205,7 +205,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
         _curChipsCount -= chips;
         if(_curChipsCount < 0)
         {
@@ -351,7 +351,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before reduce chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
         _curChipsCount -= chips;
         if(_curChipsCount < 0)
         {
@@ -379,7 +379,7 @@ namespace CyroZo
       Debug.Log(mr.bed(1, "before add chips count is " + chips + " total is " + _curChipsCount));
       if(chips > 0L)
       {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN);
         _curChipsCount += chips;
       }
       Debug.Log(mr.bed(2, "after add chips count is " + chips + " total is " + _curChipsCount));

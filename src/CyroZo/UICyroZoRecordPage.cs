@@ -94,7 +94,7 @@ namespace CyroZo
             // throw.
             if (m_ScorllIconSprites != null)
             {
-                var symbols = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolShorthands();
+                var symbols = Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolShorthands();
                 if (symbols != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -151,7 +151,7 @@ namespace CyroZo
             }
             // Registers for the reply before sending the query, so the reply cannot arrive
             // unhandled. It is unregistered in OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnRecvRecordDetail);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnRecvRecordDetail);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
                 cmd = 17,
@@ -272,9 +272,9 @@ namespace CyroZo
             }
             // Uses the non-creating lookup so that tearing down does not create the notifier
             // again.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnRecvRecordDetail);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnRecvRecordDetail);
             }
         }
         /// <summary>

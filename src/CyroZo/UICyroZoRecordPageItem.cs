@@ -38,18 +38,18 @@ namespace CyroZo
         private float _betCnt;
         internal void ShowJackpotWin(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
         }
         internal void ShowGambleWin(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
         }
         internal long ShowFreeGameRecord(float betCount, FreeGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE)), record.CurFreeSpins, record.TotalCurFreeSpins);
+                m_TitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE)), record.CurFreeSpins, record.TotalCurFreeSpins);
             }
             long _ret = 0;
             if (m_ScrollIconImgs != null)
@@ -59,30 +59,30 @@ namespace CyroZo
                 int[] _lineNums;
                 ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
                 // The round line is added before the win line, which fixes their slot order.
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND)), record.CurFreeSpins));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND)), record.CurFreeSpins));
                 _ret = record.TotalWin;
 
                 StringBuilder _sb = new StringBuilder();
                 // TotalWin is printed as the raw number, not through NumberText.TransCoin like the
                 // gamble and jackpot amounts. The returned TotalWin is not scaled by the bet
                 // either.
-                _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), record.TotalWin));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), record.TotalWin));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");
-                    _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
+                    _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
                 }
                 AddWinInfoText((_sb).ToString());
 
                 // A count of 1 adds no line; only counts above 1 are listed.
                 if (record.RedEnvelopeTimes > 1)
                 {
-                    AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES)), record.RedEnvelopeTimes));
+                    AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES)), record.RedEnvelopeTimes));
                 }
                 if (record.AddSmallGame)
                 {
                     // Always reports one extra game when the flag is set.
-                    AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES)), 1));
+                    AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES)), 1));
                 }
             }
             else
@@ -108,7 +108,7 @@ namespace CyroZo
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE));
             }
             if (m_ScrollIconImgs != null)
             {
@@ -118,11 +118,11 @@ namespace CyroZo
                 var _ret = ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
 
                 StringBuilder _sb = new StringBuilder();
-                _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");
-                    _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
+                    _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
                 }
                 AddWinInfoText((_sb).ToString());
             }
@@ -163,15 +163,15 @@ namespace CyroZo
         }
         internal void ShowFreeSpinBonus(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
         }
         internal void ShowGambleRecord(GambolRecord record, Sprite icon)
         {
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE));
             }
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
@@ -179,7 +179,7 @@ namespace CyroZo
                 var _icon = icon;
                 // A gamble page uses only the first icon image, so at least one must be assigned.
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
             }
             else
             {
@@ -202,7 +202,7 @@ namespace CyroZo
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE)), record.CurFreeSpins, record.TotalCurFreeSpins);
+                m_TitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE)), record.CurFreeSpins, record.TotalCurFreeSpins);
             }
             long _ret = 0;
             if (m_ScrollIconImgs != null)
@@ -211,25 +211,25 @@ namespace CyroZo
                 ShowRecordPanel();
                 int[] _lineNums;
                 ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND)), record.CurFreeSpins));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND)), record.CurFreeSpins));
                 _ret = record.TotalWin;
 
                 StringBuilder _sb = new StringBuilder();
-                _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), record.TotalWin));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), record.TotalWin));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");
-                    _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
+                    _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
                 }
                 AddWinInfoText((_sb).ToString());
 
                 if (record.RedEnvelopeTimes > 1)
                 {
-                    AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES)), record.RedEnvelopeTimes));
+                    AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES)), record.RedEnvelopeTimes));
                 }
                 if (record.AddSmallGame)
                 {
-                    AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES)), 1));
+                    AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES)), 1));
                 }
             }
             else
@@ -243,7 +243,7 @@ namespace CyroZo
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE));
             }
             if (m_ScrollIconImgs != null)
             {
@@ -253,11 +253,11 @@ namespace CyroZo
                 var _ret = ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
 
                 StringBuilder _sb = new StringBuilder();
-                _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");
-                    _sb.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
+                    _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), _lineNums[i]));
                 }
                 AddWinInfoText(((_sb).ToString()));
             }
@@ -282,8 +282,8 @@ namespace CyroZo
         }
         internal void ShowFreeSpinResult(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
         }
         
         internal void HidePanel()
@@ -292,7 +292,7 @@ namespace CyroZo
         }
         internal void ShowGambleWinAmount(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
         }
         private void HighlightPayLine(PayLineData payline, Color color, SymbolList[] rows)
         {
@@ -301,7 +301,7 @@ namespace CyroZo
             for (int i = 0; i < lines.Length; ++i)
             {
                 int id;
-                string wildSymbol = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolData(DragonType.KEY_Wild)[0];
+                string wildSymbol = Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolData(DragonType.KEY_Wild)[0];
 
                 // A reel counts only if its symbol on this line matches the winning symbol or the
                 // wild symbol. The table value is flipped with 2 - lines[i] to get the row, so
@@ -402,14 +402,14 @@ namespace CyroZo
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE));
             }
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
             {
                 ShowRecordPanel();
                 var _icon = icon;
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
             }
             else
             {
@@ -434,7 +434,7 @@ namespace CyroZo
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE));
             }
             // Only icons and selected are checked against each other. boxColors, m_ScrollBoxImgs
             // and m_SpecialSelectGoAry must each also hold at least icons.Length entries.
@@ -448,8 +448,8 @@ namespace CyroZo
                     m_SpecialSelectGoAry[i].SetActive(selected[i]);
                 }
                 // DragonIndex is 1-based: 1 picks key value 34, 2 picks 35, and so on.
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), RenteZo<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), Singleton<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
             }
             else
             {
@@ -459,14 +459,14 @@ namespace CyroZo
         
         internal void ShowJackpotAmount(long amount)
         {
-            AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
         }
         internal void ShowJackpotPage(JackPotWinRecord record, Sprite[] icons, Color[] boxColors, bool[] selected)
         {
             ClearWinTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE));
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE));
             }
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && icons != null && selected != null && icons.Length == selected.Length)
             {
@@ -477,8 +477,8 @@ namespace CyroZo
                     m_ScrollBoxImgs[i].color = boxColors[i];
                     m_SpecialSelectGoAry[i].SetActive(selected[i]);
                 }
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), RenteZo<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(RenteZo<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), Singleton<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
             }
             else
             {

@@ -77,11 +77,11 @@ namespace CyroZo
         {
             if (ib)
             {
-                RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(t);
+                Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(t);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(t);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(t);
             }
         }
        
@@ -159,7 +159,7 @@ namespace CyroZo
         /// </summary>
         private void EnterRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomdata == null)
             {
                 return;
@@ -215,7 +215,7 @@ namespace CyroZo
                 m_PlayerInfoScp.InitPlayerInfo(roomdata.memberlist[0].icon, roomdata.memberlist[0].jetton, roomdata.memberlist[0].name);
                 // The first member is the seated player. If it is not the logged-in user, the
                 // client switches to watching that player's game.
-                if (roomdata.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                if (roomdata.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     //播放别人的游戏
                     _bIsMyPlayNow = false;
@@ -273,7 +273,7 @@ namespace CyroZo
                 if (mUITipsPage != null)
                 {
                     // The tip text is formatted with 1 and the room type as its two arguments.
-                    string stips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),1, RoomType);
+                    string stips = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),1, RoomType);
                     mUITipsPage.SetContent(stips, 2f);
                     
                 }
@@ -950,7 +950,7 @@ namespace CyroZo
         /// <param name="rqiv_0"></param>
         private void SystemMessageHandle(int rqiu_2, object rqiv_0)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomdata = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomdata == null)
             {
                 return;
@@ -986,7 +986,7 @@ namespace CyroZo
         /// <param name="a"></param>
         private void OnSC_SUBS_BROAD_CHANGE_BET(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET a)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
             // The same tenths scaling as on room entry applies, so 40 becomes 4.0.
             _iBetCount = a.bet / 10.0f;
             m_GameTextScp.SetOneBetText(_iBetCount, _iLineCount);
@@ -1023,11 +1023,11 @@ namespace CyroZo
         {
             if (rcec_3)
             {
-                RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(rcbd_7);
+                Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(rcbd_7);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(rcbd_7);
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(rcbd_7);
             }
         }
 
@@ -1223,7 +1223,7 @@ namespace CyroZo
         private void HandleLeave(Dragons5Proto.SC_SUBS_LEAVE a)
         {
             //别人离开房间
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (a.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 //重置
                 ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
@@ -1246,7 +1246,7 @@ namespace CyroZo
                 // balance is left unchanged.
                 if (a.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                 }
 
                 _sKnickReason = a.reason;

@@ -123,7 +123,7 @@ namespace CyroZo
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -224,9 +224,9 @@ namespace CyroZo
         private void ReleaseRoom ()
         {
             NetWorkManager.RemoveLogicSeqGetter(GetLogicSeq);
-            if (RenteZo<LocManager>.HasInstance())
+            if (Singleton<LocManager>.HasInstance())
             {
-                RenteZo<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
+                Singleton<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
             }
 
             if (m_WhrilScp != null)
@@ -234,10 +234,10 @@ namespace CyroZo
                 m_WhrilScp.onWhirlChange -= OnWhirlStatusUpdate;
             }
             
-            if ((bool)RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if ((bool)Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, this.OnGlobalCommand);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, this.OnRoomEnterNotify);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, this.OnGlobalCommand);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, this.OnRoomEnterNotify);
             }
 
             _gTuichuBox = null;
@@ -293,7 +293,7 @@ namespace CyroZo
             {
                 m_FrameAniScpV.PlayAni_RedEnvelopeAction(lines);
             }
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
         
 
@@ -540,7 +540,7 @@ namespace CyroZo
         
         private void InitRoom()
         {
-            SC_CMD_ROOM_ENTER_body a = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            SC_CMD_ROOM_ENTER_body a = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (a == null)
             {
                 return;
@@ -589,7 +589,7 @@ namespace CyroZo
             {
                 m_PlayerInfoScp.InitPlayerInfo(a.memberlist[0].icon, a.memberlist[0].jetton, a.memberlist[0].name);
 
-                if (a.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) !=  0)
+                if (a.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) !=  0)
                 {
                     this._bIsMyPlayNow = false;
                 }
@@ -644,7 +644,7 @@ namespace CyroZo
                 UITipsPage t_Tips = go.GetComponent<UITipsPage>();
                 if (t_Tips != null)
                 {
-                    var content = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomType());
+                    var content = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomType());
                     t_Tips.SetContent(content, 2f);
                 }
             }
@@ -907,7 +907,7 @@ namespace CyroZo
 
         void OnBetChanged(SC_SUBS_BROAD_CHANGE_BET msg)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE);
             // The broadcast bet is in tenths per line; the displayed total multiplies by line
             // count.
             this._iBetCount = (float)msg.bet / 10f;
@@ -990,7 +990,7 @@ namespace CyroZo
         {
             // When another player leaves, the seat resets to the initial state and this client
             // takes over play.
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (a.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ApplyPlayerState(PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWinText(0);
@@ -1011,7 +1011,7 @@ namespace CyroZo
                   //更新玩家金额
                   if (a.jetton > -999999999)
                   {
-                      RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                      Singleton<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                   }
                   
                   _sKnickReason = a.reason;

@@ -135,7 +135,7 @@ namespace CyroZo
 
             if (_lGambleAmount <= 0)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
 
@@ -289,7 +289,7 @@ namespace CyroZo
                 {
                     StopAuto();
                 }
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
 
@@ -606,7 +606,7 @@ namespace CyroZo
             {
                 yield return new WaitForSeconds(1.5f);
             }
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER);
             yield return new WaitForSeconds(1f);
             SetGameState(GameState.enGameState_In_TURNOVER_DRAGON);
             SendJackpotTurnover();
@@ -831,7 +831,7 @@ namespace CyroZo
         {
             if (GetIsMyPlayNow() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             if (_gTuichuBox != null)
@@ -845,7 +845,7 @@ namespace CyroZo
                 var comp = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (comp != null)
                 {
-                    comp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
+                    comp.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
                 }
             }
         }
@@ -871,12 +871,12 @@ namespace CyroZo
         {
             GameId = 17.ToString();
             // Localization is set up before anything below looks up a text.
-            RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
+            Singleton<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
             NetWorkManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, (typeof(SFXFiveDragon)));
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
+            Singleton<GameManager>.GetInstance().bfm(1017.ToString());
+            Singleton<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, (typeof(SFXFiveDragon)));
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
             m_GameButtonScp.onAutoClickCheck = IsAutoPlaying;
@@ -903,9 +903,9 @@ namespace CyroZo
             {
                 m_ScrollWhirlScpV.onPlayScrollAniEvent += TryPlayFrameAniVertical;
             }
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
             CloseRulePage();
             EnterRoom();
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
@@ -1081,7 +1081,7 @@ namespace CyroZo
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     m_MainGameRoot.SetActive(true);
                     // A child only shows when its parent is active too, so the parent is switched
                     // on with it.
@@ -1094,7 +1094,7 @@ namespace CyroZo
                     m_GameButtonScp.ShowBetMenu(true);
                     break;
                 case GameState.enGameState_In_SmallGame:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -1116,16 +1116,16 @@ namespace CyroZo
                     // The dragon-select music starts only if the select page actually opened.
                     if (TryOpenDragonSelect())
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON);
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON);
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
                     m_JackpotRoot.SetActive(true);
                     m_JackpotScp.ResetView();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     ShowGamble();
                     break;
                 default:

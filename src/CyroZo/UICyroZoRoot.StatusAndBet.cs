@@ -73,7 +73,7 @@ namespace CyroZo
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame: //正常旋转游戏界面显示
                     // 切换背景
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     m_MainGameRoot.SetActive(true);
                     // The parent object is activated as well, because a root stays invisible while
                     // its parent is inactive even with its own flag set.
@@ -86,7 +86,7 @@ namespace CyroZo
                     m_GameButtonScp.ShowBetMenu(true);
                     break;
                 case GameState.enGameState_In_SmallGame://免费旋转显示
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME);
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if (m_FreeGameRootV != null)
@@ -106,17 +106,17 @@ namespace CyroZo
                     }
                     // The selection music plays only when jay() is true; otherwise the current
                     // background track keeps playing.
-                    if (OpenDragonSelectPage()) { RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON); }
+                    if (OpenDragonSelectPage()) { Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON); }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE);
                     // The jackpot view has no vertical counterpart, so only one root is switched
                     // on here.
                     m_JackpotRoot.SetActive(true);
                     m_JackpotScp.ResetView();
                     break;
                 case GameState.enGameState_In_GAMBLE: // 玩赌大小的示界面
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(SFXFiveDragon.FIVEDRAGON_BG_DRAGON);
                     ShowGambleGame();
                     break;
                 default:
@@ -254,7 +254,7 @@ namespace CyroZo
             // the confirm box.
             if (GetIsMyPlayNow() && GetGameStatus() == GameState.enGameState_In_SmallGame)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // A second click while the confirm box is open closes it instead of stacking another
@@ -270,7 +270,7 @@ namespace CyroZo
                 UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
-                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
+                    component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnExitBoxButtonClick));
                 }
             }
         }
@@ -350,10 +350,10 @@ namespace CyroZo
             // This unregisters the sequence provider handed to mz, so the destroyed object is no
             // longer queried.
             NetWorkManager.RemoveLogicSeqGetter(new Func<int>(this.GetLogicSeq));
-            if (RenteZo<LocManager>.HasInstance())
+            if (Singleton<LocManager>.HasInstance())
             {
                 // HasInstance is checked so that shutdown does not create a LocManager.
-                RenteZo<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
+                Singleton<LocManager>.GetInstance().Remove<FiveDragonNewLoc>();
             }
             if (m_WhrilScp != null)
             {
@@ -362,10 +362,10 @@ namespace CyroZo
             // GetInstanceWithoutCreate keeps teardown from spawning a new notifier while the
             // application closes. Ids 9 and 14 must match those used when the handlers were
             // registered.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(this.OnGlobalCommand));
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(this.OnRoomEnterNotify));
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(this.OnGlobalCommand));
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, new SlotEventHandler(this.OnRoomEnterNotify));
             }
             _gTuichuBox = null;
             // Clearing the static instance makes GetInstance() return null after destruction.
@@ -827,7 +827,7 @@ namespace CyroZo
 
         private void OnRoomEnterNotify(int eventId, object data)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body body = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body body = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (body == null)
             {
                 return;

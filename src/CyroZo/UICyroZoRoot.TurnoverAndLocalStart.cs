@@ -75,7 +75,7 @@ namespace CyroZo
             }
 
 			// The free-game sound plays even when neither animator exists.
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME);
         }
 
         internal void OnFreeGameBgViewAll(int bgIndex,int fgIndex)
@@ -152,7 +152,7 @@ namespace CyroZo
                 {
                     StopAuto();
                 }
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return false;
             }
 

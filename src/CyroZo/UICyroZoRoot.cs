@@ -269,7 +269,7 @@ namespace CyroZo
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -457,12 +457,12 @@ namespace CyroZo
         internal void MyStart()
         {
             GameId = 17.ToString();
-            RenteZo<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
+            Singleton<LocManager>.GetInstance().Init<FiveDragonNewLoc>();
             NetWorkManager.AddLogicSeqGetter(GetLogicSeq);
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
-            RenteZo<GameManager>.GetInstance().bfm(1017.ToString());
-            RenteZo<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, typeof(SFXFiveDragon));
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragonNew);
+            Singleton<GameManager>.GetInstance().bfm(1017.ToString());
+            Singleton<SoundManager>.GetInstance().addDicSound(mr.a.FiveDragonNew, typeof(SFXFiveDragon));
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_BG_DRAGON, true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
@@ -494,9 +494,9 @@ namespace CyroZo
             }
 
             // Cleared before the global subscriptions below start delivering events.
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGlobalCommand);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomEnterNotify);
             CloseRulePage();
             InitRoom();
             m_GameTextScp.SetSpecialTextForShowWin(string.Empty);
@@ -684,7 +684,7 @@ namespace CyroZo
                 // name is silent.
                 if (0 <= data && data <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN);
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN);
                 }
             }
         }

@@ -90,7 +90,7 @@ namespace CyroZo
 
 		private void _OnClickRuleCloseButton()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CLICK);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFXFiveDragon.FIVEDRAGON_CLICK);
 			UICyroZoRoot.GetInstance().CloseRulePage();
 		}
 

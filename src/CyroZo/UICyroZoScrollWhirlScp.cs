@@ -841,7 +841,7 @@ namespace CyroZo {
             // When the pool array is missing, the dictionary stays empty. The filler loop in
             // MyUseScrollSetInfo then never finds a symbol with a positive count and keeps
             // looping.
-            Dragon_SymbolPoolNewItem[] cPoolItems = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolPool();
+            Dragon_SymbolPoolNewItem[] cPoolItems = Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolPool();
             if (cPoolItems == null)
             {
                 Debug.LogError("Get symbol pool error !!!!!");
@@ -864,7 +864,7 @@ namespace CyroZo {
         /// <param name="enReel"></param>
         private void MyUseScrollSetInfo(ScrollRect target, DragonReel enReel)
         {
-            Dragon_ReelProbabilityNewItem cReelData = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetReelProbability(enReel);
+            Dragon_ReelProbabilityNewItem cReelData = Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetReelProbability(enReel);
             if (cReelData == null)
             {
                 return;
@@ -946,7 +946,7 @@ namespace CyroZo {
                     {
                         // The random index covers GetSymbolIconCount, but it reads
                         // _symbolSortName, so that array must be at least that long.
-                        int iSymbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolCount());
+                        int iSymbolIndex = _rdmNum.Next(0, Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>().GetSymbolCount());
                         sSymbol = _symbolSortName[iSymbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(sSymbol))
                         {
@@ -1038,7 +1038,7 @@ namespace CyroZo {
             // different filler sequence.
             int seed = BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(seed);
-            FiveDragonNewLoc cLoc_Manager_Gmg = RenteZo<LocManager>.GetInstance().Get<FiveDragonNewLoc>();
+            FiveDragonNewLoc cLoc_Manager_Gmg = Singleton<LocManager>.GetInstance().Get<FiveDragonNewLoc>();
             _symbolSortName = cLoc_Manager_Gmg.GetSymbolShorthands();
             _symbolToIconDataDic = new Dictionary<string, SymbolIconItem>();
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolData>();
@@ -1673,7 +1673,7 @@ namespace CyroZo {
                     if (target == m_ScrollOne)
                     {
                         // The spin-start sound is stopped here, just as the first reel settles.
-                        RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
+                        Singleton<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
                         MyApplyWinSymbol();
                     }
                     target.verticalNormalizedPosition = 0f;
@@ -1903,11 +1903,11 @@ namespace CyroZo {
         /// </summary>
         internal void MyStopAni()
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
-            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_END);
-            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_START_FREE);
-            RenteZo<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_END_FREE);
-            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+            Singleton<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_START);
+            Singleton<SoundManager>.GetInstance().StopSound(SFXFiveDragon.FIVEDRAGON_WHIRL_END);
+            Singleton<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_START_FREE);
+            Singleton<SoundManager>.GetInstance().StopSound(SFXFiveDragon.WHIRL_END_FREE);
+            Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
 
             if (_doForWinCor != null) { StopCoroutine(_doForWinCor); }
             if (_doForLineCor != null) { StopCoroutine(_doForLineCor); }

@@ -238,7 +238,7 @@ namespace CyroZo
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + str;
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + str;
             }
             if (m_GameRoomIDTextV != null)
             {
@@ -691,7 +691,7 @@ namespace CyroZo
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + strRoomID;
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + strRoomID;
             }
             if (m_GameRoomIDTextV != null)
             {

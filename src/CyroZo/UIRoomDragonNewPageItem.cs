@@ -89,10 +89,10 @@ namespace CyroZo
         private void OnPlayButtonClick()
         {
             MonoBehaviour.print("enter room : " + base.name);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Enters the dragon game with this row's room id as text; the button works in both
             // PLAY and VIEW states.
-            RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
+            Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(UIRoomSlotMachine.GameDragonId, this._roomId.ToString(), -1L);
         }
 
         private void Start()

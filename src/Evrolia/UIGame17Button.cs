@@ -142,13 +142,13 @@ namespace Evrolia
             }
             if (this.m_MusicButton != null)
             {
-                this.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                this.SetMusicButtonIcon(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
                 this.m_MusicButton.onClick.AddListener(new UnityAction(this.OnButtonMusicOffOn));
             }
             if (this.m_BankButton != null)
             {
-                this.m_BankButton.gameObject.SetActive(RenteZo<global::LoginManager>.GetInstance().OnGetIsShowCashier());
-                this.m_BankButton.gameObject.SetActive(!RenteZo<global::LoginManager>.GetInstance().IsGuest());
+                this.m_BankButton.gameObject.SetActive(Singleton<global::LoginManager>.GetInstance().OnGetIsShowCashier());
+                this.m_BankButton.gameObject.SetActive(!Singleton<global::LoginManager>.GetInstance().IsGuest());
                 this.m_BankButton.onClick.AddListener(new UnityAction(this.OnButtonBankPage));
             }
             if (this.m_RefreshButton != null)
@@ -223,7 +223,7 @@ namespace Evrolia
 
         private void OnButtonLeave()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().ToggleExitBox();
         }
 
@@ -233,26 +233,26 @@ namespace Evrolia
         /// </summary>
         private void OnButtonMusicOffOn()
         {
-            if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
+            if (Singleton<SoundManager>.GetInstance().IsBgPlaying())
             {
-                RenteZo<SoundManager>.GetInstance().SetPause();
+                Singleton<SoundManager>.GetInstance().SetPause();
                 this.SetMusicButtonIcon(true);
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().SetResume();
+                Singleton<SoundManager>.GetInstance().SetResume();
                 this.SetMusicButtonIcon(false);
             }
         }
 
         private void OnButtonBankPage()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             DragonNewUtility.OpenBankPage(true);
         }
         private void OnButtonRefresh()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igf();
         }
 
@@ -264,7 +264,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().curPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().PopGambleRoot();
             }
         }
@@ -280,7 +280,7 @@ namespace Evrolia
 
         private void OnButtonBetMenu(int a)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().ChangeBet(a);
         }
 
@@ -305,7 +305,7 @@ namespace Evrolia
                     this.m_BetRootGo.SetActive(false);
                     return;
                 }
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 if (this.m_BetRootGo.activeSelf)
                 {
                     this.m_BetRootGo.SetActive(false);
@@ -324,7 +324,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().SendGameStart())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
             }
         }
 
@@ -332,14 +332,14 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().curPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().SendFreeGame();
             }
         }
 
         private void OnButtonAutoMenuOpen()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().OnStopAutoClick();
         }
 
@@ -365,25 +365,25 @@ namespace Evrolia
 
         private void OnButtonAutoMenu(int a)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().SendAutoTimes(a);
         }
 
         private void OnButtonAutoStart()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().SendSetAutoTimesRequest();
         }
 
         private void OnButtonAutoStop()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().igj();
         }
 
         private void OnButtonRuleOpen()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
             UIGame17Root.idm().ShowRuleBox();
         }
 
@@ -391,7 +391,7 @@ namespace Evrolia
         {
             if (UIGame17Root.idm().curPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<global::LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
                 UIGame17Root.idm().m_sendSpinStopReq();
             }
         }
@@ -475,7 +475,7 @@ namespace Evrolia
                 this.m_AutoStopButton.gameObject.SetActive(b > 0);
                 this.m_AutoStartButton.gameObject.SetActive(b > 0);
                 this.m_AutoStartButton.transform.Find("text_unknow").GetComponent<Text>().text = "(" + b.ToString() + ")";
-                this.m_AutoButton.GetComponentInChildren<Text>().text = a ? RenteZo<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP) : RenteZo<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_AUTO);
+                this.m_AutoButton.GetComponentInChildren<Text>().text = a ? Singleton<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP) : Singleton<global::LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_AUTO);
             }
             catch (Exception exception)
             {

@@ -271,7 +271,7 @@ namespace Evrolia
 				{
 					if (isplayaudio)
 					{
-						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_FIRE));
+						Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_FIRE));
 					}
 					
 					ps.gameObject.SetActive(true);

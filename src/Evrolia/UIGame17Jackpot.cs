@@ -112,8 +112,8 @@ namespace Evrolia
             // A new flip always unlocks clicks again, even if a win had locked them.
             _bCurIsWinAndCanNotClick = false;
             //播放翻牌声音
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
+            Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
             //播放定位时  选中卡牌的特效出现的特效
             RefreshSelectEffects();
             m_JackpotImgs[index].sprite = m_JackpotSpts[value];
@@ -828,8 +828,8 @@ namespace Evrolia
             }
             _bCurIsWinAndCanNotClick = false;
             //播放翻牌声音
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
+            Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TURN));
             //播放定位时  选中卡牌的特效出现的特效
             RefreshSelectEffects();
             m_JackpotImgs[index].sprite = m_JackpotSpts[value];

@@ -67,7 +67,7 @@ namespace Evrolia
             // than the balance clamps it at 0 instead of letting it go negative.
             if (_chipsCountForSub > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
                 this._curChipsCount -= _chipsCountForSub;
                 if (this._curChipsCount < 0L)
                 {
@@ -116,7 +116,7 @@ namespace Evrolia
             // Only positive amounts count. There is no overflow check on the sum.
             if (_plusScore > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
@@ -130,7 +130,7 @@ namespace Evrolia
             Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
@@ -280,7 +280,7 @@ namespace Evrolia
             Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
                 this.jumpToCurChipsCount();
             }
@@ -349,7 +349,7 @@ namespace Evrolia
             Debug.Log(mr.bed(1, "before add chips count is " + _plusScore.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_plusScore > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_WIN));
                 this._curChipsCount += _plusScore;
                 this.jumpToCurChipsCount();
             }
@@ -364,7 +364,7 @@ namespace Evrolia
             Debug.Log(mr.bed(1, "before reduce chips count is " + _chipsCountForSub.ToString() + " total is " + this._curChipsCount.ToString()));
             if (_chipsCountForSub > 0L)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
                 this._curChipsCount -= _chipsCountForSub;
                 if (this._curChipsCount < 0L)
                 {

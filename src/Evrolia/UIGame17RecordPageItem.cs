@@ -54,8 +54,8 @@ namespace Evrolia
         /// <param name="totalFreeGameTimes"></param>
         internal void ShowFreeSpinBonusAndCountValues(long baseGameFreeSpinBonusTimes, long totalFreeGameTimes)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds(baseGameFreeSpinBonusTimes)));
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds(totalFreeGameTimes)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds(baseGameFreeSpinBonusTimes)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds(totalFreeGameTimes)));
         }
 
         internal void ShowGambleRecord(GambolRecord gambleRecord, Sprite iconSprite)
@@ -63,7 +63,7 @@ namespace Evrolia
             ClearWinInfoTexts();
             if(m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE);
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_TITLE);
             }
 
             if(m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0)
@@ -71,7 +71,7 @@ namespace Evrolia
                 ShowPage();
                 // A gamble record uses only the first icon slot.
                 m_ScrollIconImgs[0].sprite = iconSprite;
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(gambleRecord.Win)));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(gambleRecord.Win)));
             }
             else
             {
@@ -100,7 +100,7 @@ namespace Evrolia
 
         internal void ShowJackpotWin(long jackPotWin)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), mp.bds(jackPotWin)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), mp.bds(jackPotWin)));
         }
 
         internal void ClearWinInfoTexts()
@@ -123,7 +123,7 @@ namespace Evrolia
         {
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
             // Does not clear the texts first. The result text is added after whatever is already
             // shown.
@@ -136,13 +136,13 @@ namespace Evrolia
                 int[] winLine = null;
                 long total_win = Show_ScrollIcons_WinLine(baseGameRecord.LineBets, baseGameRecord.WinOdds, iconSpriteDict, out winLine);
                 System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), baseGameRecord.Time));
+                stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), baseGameRecord.Time));
                 // winLine is never null here because both paths of Show_ScrollIcons_WinLine assign
                 // it.
                 for (int i = 0; i < winLine.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLine[i]));
+                    stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLine[i]));
                 }
                 ShowSingleText(stringBuilder.ToString());
             }
@@ -322,7 +322,7 @@ namespace Evrolia
                     shouldSpecial = symbols[2 - lineData[i]].Symbol[i].Equals(wl.WinSymbol);
                     // The wild symbol is compared against the first localized string under
                     // KEY_Wild.
-                    string wild = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
+                    string wild = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
                     if (symbols[2 - lineData[i]].Symbol[i].Equals(wild))
                     {
                         shouldSpecial = true;
@@ -383,7 +383,7 @@ namespace Evrolia
             ClearWinInfoTexts();
             if (m_TitleText != null)
             {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE);
+                m_TitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_TITLE);
             }
 
             if (m_ScrollIconImgs != null && m_ScrollIconImgs.Length > 0 && iconSprites != null && showSpecial != null && iconSprites.Length == showSpecial.Length)
@@ -399,8 +399,8 @@ namespace Evrolia
 
                 // DragonIndex is 1-based and counts forward from KEY_EVROLIA_DRAGONHARDGAME: 1
                 // gives that key and 2 gives the key after it.
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), RenteZo<LocManager>.GetInstance().GetText((LocKey)((int)LocKey.KEY_EVROLIA_DRAGONHARDGAME + jackPot.DragonIndex - 1))));
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), mp.bds(jackPot.WinScore)));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), Singleton<LocManager>.GetInstance().GetText((LocKey)((int)LocKey.KEY_EVROLIA_DRAGONHARDGAME + jackPot.DragonIndex - 1))));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), mp.bds(jackPot.WinScore)));
 
             }
             else
@@ -413,7 +413,7 @@ namespace Evrolia
 
         internal void ShowGambleWin(long winScore)
         {
-            ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(winScore)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(winScore)));
         }
 
         internal long ShowFreeGameRecord(float betCnt, FreeGameRecord freeGameRecord, Dictionary<string, Sprite> iconSpriteDict)
@@ -422,7 +422,7 @@ namespace Evrolia
 
             if (m_TitleText != null)
             {
-                m_TitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), freeGameRecord.CurFreeSpins, freeGameRecord.TotalCurFreeSpins);
+                m_TitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), freeGameRecord.CurFreeSpins, freeGameRecord.TotalCurFreeSpins);
             }
 
 
@@ -437,26 +437,26 @@ namespace Evrolia
                 // The computed line total is ignored. The amount returned comes from the record's
                 // TotalWin.
                 Show_ScrollIcons_WinLine(freeGameRecord.LineBets, freeGameRecord.WinOdds, iconSpriteDict, out winLines);
-                ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), freeGameRecord.CurFreeSpins));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), freeGameRecord.CurFreeSpins));
                 total_win = freeGameRecord.TotalWin;
                 System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-                stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), freeGameRecord.TotalWin));
+                stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN), freeGameRecord.TotalWin));
                 for (int i = 0; i < winLines.Length; i++)
                 {
                     stringBuilder.Append(", ");
-                    stringBuilder.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLines[i]));
+                    stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), winLines[i]));
                 }
                 ShowSingleText(stringBuilder.ToString());
                 // The count is shown only above 1.
                 if (freeGameRecord.RedEnvelopeTimes > 1)
                 {
-                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES), freeGameRecord.RedEnvelopeTimes));
+                    ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_REDENVELOPETIMES), freeGameRecord.RedEnvelopeTimes));
                 }
 
                 if (freeGameRecord.AddSmallGame)
                 {
                     // The record holds only a flag, so the count shown is always 1.
-                    ShowSingleText(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
             }
             else

@@ -426,7 +426,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -489,7 +489,7 @@ namespace Evrolia
         }
         private void InitRoom()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterData = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterData = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (enterData == null)
             {
                 return;
@@ -534,7 +534,7 @@ namespace Evrolia
 
                 // 不是自己
                 if (enterData.memberlist[0].id
-                    .CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                    .CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -588,7 +588,7 @@ namespace Evrolia
                 var tipsPage = current.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string msg = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
+                    string msg = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
                     tipsPage.SetContent(msg, 2f);
                 }
             }
@@ -1001,7 +1001,7 @@ namespace Evrolia
             // shortage tip is shown.
             if (_lGambleAmount <= 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().
+                ShowTips(Singleton<LocManager>.GetInstance().
                     GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }

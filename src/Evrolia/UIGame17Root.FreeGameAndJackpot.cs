@@ -35,7 +35,7 @@ namespace Evrolia
                 yield return new WaitForSeconds(GameDelays.FreeExcitingActionTime);
 
                 //播放Bonunsflyballoon调整倍率后，抽中界面
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_TRIGGER));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_TRIGGER));
                 // At least two stop positions are needed. Both frame scripts get the same pair, so
                 // the landscape and vertical frames animate alike.
                 int[] ScrollResult = m_ScrollWhirlScp.iiq();
@@ -69,7 +69,7 @@ namespace Evrolia
                     // _iFreeTimes restarts at 1 for the dragon selection.
                     m_GameTextScp.ShowFreeGameAllowTimes(1);
                     _iFreeTimes = 1;
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_OVER));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CHOOSE_OVER));
                 }
                 // The pending flag is cleared only after every wait above has finished. It is
                 // cleared only inside this block.
@@ -97,7 +97,7 @@ namespace Evrolia
                     // The win is divided by the room type value before ReadAccuracy formats it;
                     // for example, a total of 5000 with a room value of 100 shows 50.
                     m_GameTextScp.ShowFreeGameTotalWin(oj.bhsx(_lFreeGameTotalWin / GetRoomTypeValue()));
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_OVER));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_FREEGAME_OVER));
                     yield return new WaitForSeconds(GameDelays.DragonWinWaitReadExitTime);
                     // The exit delay starts only after the client has finished reading the total.
                     yield return new WaitForSeconds(GameDelays.StayTime);
@@ -175,7 +175,7 @@ namespace Evrolia
                     yield return new WaitForSeconds(GameDelays.GambleExcitingActionTime);
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_TRIGGER));
                 //播放Bonunsflyballoon的奖池中奖界面
                 int[] ScrollResult = m_ScrollWhirlScp.iip();
                 if (m_FrameAniScp != null)
@@ -233,7 +233,7 @@ namespace Evrolia
                 }
 
                 yield return new WaitForSeconds(GameDelays.DelayShowJackpotTime);
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
                 m_JackpotScp.ShowWin();
                 if (m_JackpotScpV != null)
                 {

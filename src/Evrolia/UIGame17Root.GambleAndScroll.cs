@@ -101,7 +101,7 @@ namespace Evrolia
             // opens.
             if (curPlayNow && CurGameStatus == GameState.enGameState_In_SmallGame)
             {
-                ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
             // Toggles the exit dialog. _gTuichuBox is non-null only while the dialog page is open,
@@ -117,7 +117,7 @@ namespace Evrolia
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (null != messageBox)
                 {
-                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(ProcessExitGameCallback));
+                    messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(ProcessExitGameCallback));
                 }
             }
         }
@@ -262,7 +262,7 @@ namespace Evrolia
 
         internal void ReturnToLobby()
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
             mn.bax(mn.sm, false);
 
             // The room command id travels inside the JSON body as cmd 32.
@@ -391,7 +391,7 @@ namespace Evrolia
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         m_MainGameRoot.SetActive(true);
                         m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                         //主游戏界面
@@ -420,7 +420,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_SmallGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
                         m_FreeGameRoot.SetActive(true);
                         m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                         if (null != m_FreeGameRootV)
@@ -452,12 +452,12 @@ namespace Evrolia
                         }
                         if (bfyj())
                         {
-                            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
+                            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
                     m_JackpotRoot.SetActive(true);
                     if (null != m_JackpotRootV)
                     {
@@ -467,7 +467,7 @@ namespace Evrolia
                     if (null != m_JackpotScpV) m_JackpotScpV.ResetCards();
                     break;
                 case GameState.enGameState_In_GAMBLE:
-                    RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
+                    Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                     ShowGamble();
                     break;
                 default:
@@ -523,7 +523,7 @@ namespace Evrolia
         /// </summary>
         internal void InitializeGame()
         {
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
             // Clears any deferred kick left over from earlier play.
             _bKnickFromServerForGetoutAfterScroll = false;
 
@@ -555,9 +555,9 @@ namespace Evrolia
 
             // Lobby messages still pending are discarded before the game subscribes to events 9
             // and 14.
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
 
             ClearRuleBox();
             
@@ -577,10 +577,10 @@ namespace Evrolia
         {
             if (null != m_WhrilScp) m_WhrilScp.onWhirlChange -= OnWhrillEnd;
             // Unsubscribes only when an instance is returned.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
             }
             _gTuichuBox = null;
             // Clears the static instance so nothing reaches this controller after teardown.
@@ -602,7 +602,7 @@ namespace Evrolia
 
         private void OnBetChanged(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET change)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
             // The server bet is in tenths. A bet of 50 shows 5.0, and with 25 lines the total
             // stake is 125. Convert.ToInt64 rounds to nearest with halves to even, so 2.5 becomes
             // 2.
@@ -710,7 +710,7 @@ namespace Evrolia
         /// </summary>
         private void OnPlayerLeave(Dragons5Proto.SC_SUBS_LEAVE leave)
         {
-            if (leave.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (leave.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 //其他人离开 通知
                 SetPlayerState(PlayerState.enPlayerState_Init, string.Empty);
@@ -734,7 +734,7 @@ namespace Evrolia
                 // A jetton at or below -999999999 leaves the stored balance untouched.
                 if (leave.jetton > -999999999L)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(leave.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(leave.jetton);
                 }
                 _sKnickReason = leave.reason;
                 // Any reel state other than the zero-valued one counts as mid-scroll. In the

@@ -83,7 +83,7 @@ namespace Evrolia
         internal void MyStart()
         {
             //back ground music
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON), true);
 
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
@@ -133,9 +133,9 @@ namespace Evrolia
             }
 
             CurGameStrId = "17";
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnRoomReconnect);
             ClearRuleBox();
             InitRoom();
             m_GameTextScp.ShowSpecialWinText(string.Empty);
@@ -187,7 +187,7 @@ namespace Evrolia
                 }
                 else
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -590,7 +590,7 @@ namespace Evrolia
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -613,7 +613,7 @@ namespace Evrolia
             // The win voice plays only for levels 0 to 4. Other or unparsable values stay silent.
             if (int.TryParse(v, out tmpi) && tmpi >= 0 && tmpi <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
             }
         }
 
@@ -629,7 +629,7 @@ namespace Evrolia
                 {
                     // The sound button is restored to match whether the background music is
                     // running, for the layout now shown.
-                    m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.SetMusicButtonIcon(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
             else if (state == UIWhirlScp.EN_WhirlForward.Vertical)
@@ -640,7 +640,7 @@ namespace Evrolia
                 }
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.SetMusicButtonIcon(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }
 
@@ -659,7 +659,7 @@ namespace Evrolia
         {
             // The game is exited locally first, then the back-to-lobby command 32 is sent to the
             // server.
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
             mn.bax(mn.sm, false);
             ////First Exit request!
             String sendString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
@@ -724,7 +724,7 @@ namespace Evrolia
         /// <param name="reciveBet"></param>
         private void ChangeBetNumAtBoard(SC_SUBS_BROAD_CHANGE_BET reciveBet)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CREDIT_CHANGE));
 
             // The server bet is in tenths, so 15 becomes 1.5.
             _iBetCount = (float)reciveBet.bet / 10;
@@ -749,7 +749,7 @@ namespace Evrolia
 
             if (_lGambleAmount <= 0)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 return;
             }
 
@@ -770,11 +770,11 @@ namespace Evrolia
         {
             if (isEffect)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(soundID));
             }
         }
 
@@ -950,7 +950,7 @@ namespace Evrolia
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         m_MainGameRoot.SetActive(true);
                         m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                         if (m_MainGameRootV != null)
@@ -984,7 +984,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_SmallGame:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_FREEGAME));
                         m_FreeGameRoot.SetActive(true);
                         m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                         if (m_FreeGameRootV != null)
@@ -1023,13 +1023,13 @@ namespace Evrolia
                         // it. Otherwise the current music goes on.
                         if (OpenChoiceDragon())
                         {
-                            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
+                            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_CHOOSEDRAGON));
                         }
                     }
                     break;
                 case GameState.enGameState_In_TURNOVER_DRAGON:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_GAMBLE));
                         m_JackpotRoot.SetActive(true);
                         if (m_JackpotRootV != null)
                         {
@@ -1048,7 +1048,7 @@ namespace Evrolia
                     break;
                 case GameState.enGameState_In_GAMBLE:
                     {
-                        RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
+                        Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_BG_DRAGON));
                         PopGambleRoot();
                     }
                     break;

@@ -231,7 +231,7 @@ namespace Evrolia
         {
             // A leave message for another player frees the seat, so this client resets the table
             // and switches from spectator to player.
-            if (psm.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (psm.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 OnPlayerStateChanged(PlayerState.enPlayerState_Init, string.Empty);
 
@@ -250,7 +250,7 @@ namespace Evrolia
                     // Only jetton values above this bound update the local balance.
                     if (psm.jetton > -999999999L)
                     {
-                        RenteZo<LoginManager>.GetInstance().SetAllCoin(psm.jetton);
+                        Singleton<LoginManager>.GetInstance().SetAllCoin(psm.jetton);
                     }
 
                     _sKnickReason = psm.reason;
@@ -446,14 +446,14 @@ namespace Evrolia
                 if (m_JackpotScp) m_JackpotScp.RefreshCardStates();
 
                 if (m_GameButtonScp)
-                    m_GameButtonScp.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.SetMusicButtonIcon(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
             }
             else if (EitherStatus == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_JackpotScpV) m_JackpotScpV.RefreshCardStates();
 
                 if (m_GameButtonScpV)
-                    m_GameButtonScpV.SetMusicButtonIcon(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.SetMusicButtonIcon(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
             }
 
             // The balance is refreshed after every scroll end, whichever layout ended.
@@ -560,7 +560,7 @@ namespace Evrolia
                 m_FrameAniScpV.PlayRedEnvelopeFly(ifail);
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
         }
 
         internal void m_sendGambleSelect()
@@ -656,7 +656,7 @@ namespace Evrolia
 
         void m_initGameWhenOpenForTheFristTime()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body rspBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body rspBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 
             // Without a room-enter message there is nothing to restore, so the table stays as it
             // is.
@@ -707,7 +707,7 @@ namespace Evrolia
             {
                 m_PlayerInfoScp.InitWithPlayerInfo(rspBody.memberlist[0].icon, rspBody.memberlist[0].jetton, rspBody.memberlist[0].name);
 
-                if (rspBody.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                if (rspBody.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     //非自动模式
                     _bIsMyPlayNow = false;
@@ -779,7 +779,7 @@ namespace Evrolia
                 if (tipsPager != null)
                 {
                     // Shows the room-open tip for two seconds if the tips page is already loaded.
-                    string s = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
+                    string s = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, GetRoomTypeValue());
                     tipsPager.SetContent(s, 2.0f);
                 }
             }
@@ -816,7 +816,7 @@ namespace Evrolia
             {
                 StateMachine.ChangeState("CStateHome", false);
 
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -857,7 +857,7 @@ namespace Evrolia
                 m_FrameAniScpV.PlayRedEnvelopeFly(json);
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WIN_REDBAG_FREEGAME));
         }
 
         bool m_checkNeedRevertGame(int iSeq)

@@ -172,7 +172,7 @@ namespace Evrolia
 		{
 			if (this.curPlayNow && this.CurGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.ShowTip(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				this.ShowTip(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
 			}
 			if (this._gTuichuBox != null)
@@ -185,7 +185,7 @@ namespace Evrolia
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(this.ProcessExitGameCallback));
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(this.ProcessExitGameCallback));
 			}
 		}
 
@@ -198,10 +198,10 @@ namespace Evrolia
 		{
 			if (alternate)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundHarmony(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
+				Singleton<SoundManager>.GetInstance().playSoundHarmony(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
 				return;
 			}
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(soundKey));
 		}
 
 		/// <summary>

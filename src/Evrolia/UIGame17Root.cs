@@ -525,10 +525,10 @@ namespace Evrolia
             {
                 m_WhrilScp.onWhirlChange -= OnWhrillEnd;
             }
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnRoomReconnect);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -816,7 +816,7 @@ namespace Evrolia
 
         private void PlayCoinsRaining()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.PlayWinCoins();
@@ -829,7 +829,7 @@ namespace Evrolia
 
         private void PlayCoinsRainingAni()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_COINS_RAINING));
             if (m_FrameAniScp != null)
             {
                 m_FrameAniScp.PlayWinCoins();
@@ -925,7 +925,7 @@ namespace Evrolia
             int index = -1;
             if (int.TryParse(result, out index) && 0 <= index && index <= 4)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_GAMBLE_WIN));
             }
         }
 
@@ -970,7 +970,7 @@ namespace Evrolia
 
         private void OnRoomReconnect(int eventId, object msgBody)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomEnterBody == null) return;
 
             if (roomEnterBody.isReconnect)
@@ -992,7 +992,7 @@ namespace Evrolia
 
         private void OnRoomEnterNotify(int eventId, object msgBody)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (roomEnterBody == null) return;
 
             if (roomEnterBody.isReconnect)

@@ -136,9 +136,9 @@ namespace Evrolia
 
         internal void iik()
         {
-            RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
-            RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_END)));
-            RenteZo<SoundManager>.GetInstance().stopHarmonyAudio();
+            Singleton<SoundManager>.GetInstance().StopSound((Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
+            Singleton<SoundManager>.GetInstance().StopSound((Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_END)));
+            Singleton<SoundManager>.GetInstance().stopHarmonyAudio();
             if (_doForWinCor != null)
             {
                 StopCoroutine(_doForWinCor);
@@ -272,7 +272,7 @@ namespace Evrolia
         void LoadSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.Dragon_SymbolPoolItem[] arrayGet = RenteZo<LocManager>.GetInstance().GetDragonSymbolPool();
+            FenbeNex.Dragon_SymbolPoolItem[] arrayGet = Singleton<LocManager>.GetInstance().GetDragonSymbolPool();
             if (arrayGet != null)
             {
                 for (int i = 0; i < arrayGet.Length; i++)
@@ -305,7 +305,7 @@ namespace Evrolia
 
         void FillReel(ScrollRect scroll, DragonReel reelKey)
         {
-            FenbeNex.Dragon_ReelProbabilityItem probability = RenteZo<LocManager>.GetInstance().GetDragonReelProbability(reelKey);
+            FenbeNex.Dragon_ReelProbabilityItem probability = Singleton<LocManager>.GetInstance().GetDragonReelProbability(reelKey);
             if (probability == null)
             {
                 return;
@@ -392,7 +392,7 @@ namespace Evrolia
                     // in the common game or the small game. Outside them this loop never exits.
                     while (poolCount <= 0)
                     {
-                        int symbolIndex = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetDragonReelSignAmount());
+                        int symbolIndex = _rdmNum.Next(0, Singleton<LocManager>.GetInstance().GetDragonReelSignAmount());
                         symbolName = _symbolSortName[symbolIndex];
                         if (_symbolPoolDataDic.ContainsKey(symbolName))
                         {
@@ -588,7 +588,7 @@ namespace Evrolia
             // still get different sequences.
             int guid = BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(guid);
-            _symbolSortName = RenteZo<LocManager>.GetInstance().GetDragonReelSignShorthand();
+            _symbolSortName = Singleton<LocManager>.GetInstance().GetDragonReelSignShorthand();
 
             _symbolToIconDataDic = new Dictionary<string, SymbolToIconData>();
             _symbolPoolDataDic = new Dictionary<string, SymbolPoolData>();
@@ -601,7 +601,7 @@ namespace Evrolia
 
             //*** add other symbol
             DragonType _indexHeader = DragonType.KEY_Phoenix;
-            int dataCount = RenteZo<LocManager>.GetInstance().GetDragonReelSignAmount();
+            int dataCount = Singleton<LocManager>.GetInstance().GetDragonReelSignAmount();
             for (int i = 0; i < dataCount; i++)
             {
                 try
@@ -610,7 +610,7 @@ namespace Evrolia
                     // Symbol rows are read as consecutive keys starting at KEY_Phoenix. A row
                     // whose field count falls short is logged and skipped instead of stopping the
                     // load.
-                    var _dataGet = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo((DragonType)(_indexHeader + i));
+                    var _dataGet = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo((DragonType)(_indexHeader + i));
                     std.normalIcon = _dataGet[1];
                     std.turnoverIcon = _dataGet[2];
                     std.freeIcon1 = _dataGet[3];
@@ -657,7 +657,7 @@ namespace Evrolia
                 m_SkipButton.gameObject.SetActive(false);
             }
 
-            _coinSymbolStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
+            _coinSymbolStr = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
         }
 
         internal void bgae()
@@ -738,7 +738,7 @@ namespace Evrolia
                     // hidden.
                     if (scroll == m_ScrollOne)
                     {
-                        RenteZo<SoundManager>.GetInstance().StopSound((RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
+                        Singleton<SoundManager>.GetInstance().StopSound((Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_WHIRL_START)));
                         ShowResultSymbols();
                     }
                     scroll.verticalNormalizedPosition = 0;
@@ -754,7 +754,7 @@ namespace Evrolia
             _coinHavePS = new int[] { -1, -1 };
             try
             {
-                var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
+                var _coinSymbolNameStr = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
                 List<int[]> _findCoinPSList = new List<int[]>();
                 // Only the three middle columns, 1 to 3, are searched. When several scatters
                 // appear there, one is chosen at random. The fallback {-1,-1} means none was
@@ -799,7 +799,7 @@ namespace Evrolia
             {
                 if (_curWinPayLineInfo != null)
                 {
-                    var _coinSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
+                    var _coinSymbolNameStr = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0];
                     for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length; lineIndex++)
                     {
                         if (_curWinPayLineInfo[lineIndex].WinSymbol.Equals(_coinSymbolNameStr))
@@ -905,7 +905,7 @@ namespace Evrolia
         void PlayRedBagFly()
         {
             //获取红包符号出现的列数和个数
-            string redenvelopeSymbolNameStr = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0];
+            string redenvelopeSymbolNameStr = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0];
             List<int[]> _redenvelopePSList = new List<int[]>();
             for (int col = 0; col < 5; col++)
             {
@@ -940,7 +940,7 @@ namespace Evrolia
             int[,] WinSymbolIndex = new int[winLineCount, 5];
 
 
-            var wildSymbolName = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
+            var wildSymbolName = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
             //定义动画ID,在执行前杀死同名DoTween动画
             var _whirlTweenID = this.gameObject.name;
             DOTween.Kill(_whirlTweenID);
@@ -1135,7 +1135,7 @@ namespace Evrolia
             }
             // The flat index is column-major with three rows per column. Column 2, row 1 gives 7.
             var indexPoxy = 3 * col + row;
-            if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Phoenix)[0]))
+            if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Phoenix)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Bird))
                 {
@@ -1143,7 +1143,7 @@ namespace Evrolia
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Fish)[0]))
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Fish)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Fish))
                 {
@@ -1151,7 +1151,7 @@ namespace Evrolia
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Kirin)[0]))
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Kirin)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Lion))
                 {
@@ -1159,7 +1159,7 @@ namespace Evrolia
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0]))
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_RedEnvelope)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.RedBag))
                 {
@@ -1167,7 +1167,7 @@ namespace Evrolia
                 }
                 aniType = WinAniType.Flicker;
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Turtle)[0]))
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Turtle)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Tortoise))
                 {
@@ -1175,7 +1175,7 @@ namespace Evrolia
                     aniType = WinAniType.Frame;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0]))
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Scatter)[0]))
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Coin))
                 {
@@ -1191,7 +1191,7 @@ namespace Evrolia
                     aniType = WinAniType.Coin;
                 }
             }
-            else if (_curWinSymbol[col, row].Equals(RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0]))//Dragon&Wild
+            else if (_curWinSymbol[col, row].Equals(Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0]))//Dragon&Wild
             {
                 if (onPlayScrollAniEvent(indexPoxy, UIGame17FrameAnimation.IconType.Dragon))
                 {
@@ -1277,7 +1277,7 @@ namespace Evrolia
                     if (firstIsWild)
                     {
                         isCurEquals = _curWinSymbol[col, 2 - lineIndexArray[col]].Equals(payLine.WinSymbol);
-                        var wildName = RenteZo<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
+                        var wildName = Singleton<LocManager>.GetInstance().FetchDragonReelSignInfo(DragonType.KEY_Wild)[0];
                         if (_curWinSymbol[col, 2 - lineIndexArray[col]].Equals(wildName))
                         {
                             isCurEquals = true;

@@ -59,7 +59,7 @@ namespace Evrolia
 		/// </summary>
 		private void triggerClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
 			if (_enClickStatus == ClickStatus.SortStatus)
 			{
 				_enClickStatus = ClickStatus.LongStatus;
@@ -170,12 +170,12 @@ namespace Evrolia
 		internal void Init(UIGame17Root root)
 		{
 			_game17Root = root;
-			_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
-			_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-			_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-			_stopTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
-			_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-			_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+			_spinTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
+			_spinBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+			_spinBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+			_stopTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
+			_stopBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+			_stopBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 			// The mode is reset to short before the status change so the idle label asks to start
 			// auto spin. The field starts as None, so the first Init always redraws.
 			_enClickStatus = ClickStatus.SortStatus;
@@ -258,7 +258,7 @@ namespace Evrolia
 			// other state it asks the root to start or stop the reels.
 			if (_enClickStatus != ClickStatus.LongStatus || _enButtonStatus != ButtonStatus.Defalut)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK_SPIN));
 				if (_game17Root != null)
 				{
 					_game17Root.UIEvent_Game_BtnUp();

@@ -840,7 +840,7 @@ namespace Evrolia
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID)
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID)
                     + " " + roomId;
             }
             if (m_GameRoomIDTextV != null)
@@ -855,7 +855,7 @@ namespace Evrolia
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID)
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID)
                     + " " + roomId;
             }
             if (m_GameRoomIDTextV != null)

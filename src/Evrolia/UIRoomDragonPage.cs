@@ -857,7 +857,7 @@ namespace Evrolia
                 m_PlayerChipsTextV.text = bds(msg.roomList.showJetton);
             }
             // Lets other screens pick up the chip total shown here.
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
             if (!string.IsNullOrEmpty(jsonWelfareData.willShowMessage))
             {
                 GameObject dialogGo = bax(zx(), false);
@@ -1239,24 +1239,24 @@ namespace Evrolia
             _ClearRoomList();
             _RefreshJackpotIndexButtonSpriteBg();
             _ChangeExistRoomList();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(37, OnRefreshButton);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(37, OnRefreshButton);
 
             _nextQueryRoomList = Time.time + RoomListQueryInterval;
             // Login coins are divided by 100 before display, so 12345 shows as 123. Integer
             // division drops the remainder.
-            m_PlayerChipsText.text = bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             _QueryRoomListLobbyManager();
         }
 
         private void OnDisable()
         {
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(37, OnRefreshButton);
+                Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(37, OnRefreshButton);
             }
             _removeEventListener();
         }

@@ -125,9 +125,9 @@ namespace Evrolia
 		private void OnPlayButtonClick()
 		{
 			UnityEngine.MonoBehaviour.print("enter room : " + base.name);
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			// The room id is passed as a string, and the room is entered with the value -1.
-			RenteZo<LobbyManager>.GetInstance().SendEnterRoomMessage(global::UIRoomSlotMachine.GameDragonId, _roomId.ToString(), -1L);
+			Singleton<LobbyManager>.GetInstance().SendEnterRoomMessage(global::UIRoomSlotMachine.GameDragonId, _roomId.ToString(), -1L);
 		}
 	}
 }

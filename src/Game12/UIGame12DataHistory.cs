@@ -136,13 +136,13 @@ namespace Game12
                         switch (item[i].roomType)
                         {
                             case 2:
-                                clone.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+                                clone.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
                                 break;
                             case 3:
-                                clone.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+                                clone.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
                                 break;
                             case 4:
-                                clone.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+                                clone.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
                                 break;
                             default:
                                 clone.GetComponentsInChildren<Text>()[4].text = string.Empty;
@@ -151,11 +151,11 @@ namespace Game12
                     }
                     else if (item[i].gameId.Equals("12"))
                     {
-                        clone.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
+                        clone.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
                     }
                     else if (item[i].gameId.Equals("13"))
                     {
-                        clone.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
+                        clone.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                     }
                     // The row name carries historyUniqueId, which Method_OnClick parses back into
                     // the id.

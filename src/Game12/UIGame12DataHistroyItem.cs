@@ -103,13 +103,13 @@ namespace Game12
             {
                 // The {WIN} placeholder takes the formatted amount. The coloured ({NUM}) fragment
                 // is removed only when it matches this literal text exactly.
-                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE)
+                win_lose_obj = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE)
                     .Replace("{WIN}", mp.bds(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {
-                win_lose_obj = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN)
+                win_lose_obj = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN)
                     .Replace("{WIN}", mp.bds(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
@@ -301,7 +301,7 @@ namespace Game12
                     // ShowWithPeriod cleared it.
                     if (mContienrName.Equals("7") && (Results.Length == 1))//游戏7
                      {
-                        mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), Results[0]);
+                        mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), Results[0]);
 
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].enabled = false;
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].enabled = false;
@@ -309,7 +309,7 @@ namespace Game12
                     }
                     else if (mContienrName.Equals("12") && (Results.Length == 3))//游戏12
                      {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].sprite = GetCardTypeSpriteAt(Results[0]);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite = GetCardTypeSpriteAt(Results[1]);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[2].sprite = GetCardTypeSpriteAt(Results[2]);
@@ -320,7 +320,7 @@ namespace Game12
                     }
                     else if (mContienrName.Equals("13") && (Results.Length == 3))//骰子
                      {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
                         // Dice faces are 1-based, so 1 is subtracted to get the sprite index.
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].sprite = GetSicboSpriteAt(Results[0] - 1);
                         mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].sprite = GetSicboSpriteAt(Results[1] - 1);
@@ -333,7 +333,7 @@ namespace Game12
                 }
                 else
                 {   //下注
-                    mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
+                    mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[0].enabled = false;
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[1].enabled = false;
                     mTitleText.GetComponentsInChildren<UnityEngine.UI.Image>()[2].enabled = false;

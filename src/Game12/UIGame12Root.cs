@@ -89,15 +89,15 @@ namespace Game12
         void Start()
         {
             mTableButtonsScp.MyStart();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGameMessage);
             PlayerInfo_InGame();
         }
 
         void OnDestroy()
         {
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGameMessage);
             }
             if (_instance == this)
             {
@@ -111,7 +111,7 @@ namespace Game12
         /// </summary>
         private void PlayerInfo_InGame()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if ((object)roomInfo == null)
             {
                 return;
@@ -129,10 +129,10 @@ namespace Game12
             MyConfirmBetChips = 0L;
             WinLoseChips = 0L;
 
-            mWhirlMgScp.SetSceneStatus(RenteZo<GameManager>.GetInstance().IsLandscape() ? enPositionType.HorizontalScreen : enPositionType.VerticalScreen);
+            mWhirlMgScp.SetSceneStatus(Singleton<GameManager>.GetInstance().IsLandscape() ? enPositionType.HorizontalScreen : enPositionType.VerticalScreen);
             mTableChipsScp.Init();
             mTableButtonsScp.Init(info.blindShow);
-            mTextInfoScp.SetDealer_Title(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE));
+            mTextInfoScp.SetDealer_Title(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE));
             mTextInfoScp.SetBankerLimit(info.blindMin, info.blindMax);
             mTextInfoScp.SetPeriode(status.gameUniqueId);
 
@@ -291,7 +291,7 @@ namespace Game12
 
         private bool IsMe(string playerid)
         {
-            return RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(playerid) == 0;
+            return Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(playerid) == 0;
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace Game12
             }
             if (a.result)
             {
-                RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                Singleton<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                 if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
                     StateMachine.ChangeState("CStateHome", false);
@@ -694,7 +694,7 @@ namespace Game12
 
         public void OnExitClick()
         {
-            mBoxInfoScp.ShowBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+            mBoxInfoScp.ShowBox(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
                 OnLeaveGame, UIGame12Box.Btn_Type.Button_Ok_Close);
         }
 
@@ -704,8 +704,8 @@ namespace Game12
         /// </summary>
         private void OnLeaveGame()
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().bfm(GameId);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+            Singleton<GameManager>.GetInstance().bfm(GameId);
             NetWorkManager.Send(JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)CommandId.CMD_ROOM_BACKLOBBY }), false);
         }
     }

@@ -466,7 +466,7 @@ namespace Game12
                 }
             }
             // The chip sound plays on both click and programmatic selection.
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CHIPS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CHIPS));
         }
 
         #region BtnTween
@@ -651,18 +651,18 @@ namespace Game12
         private void OnClickStats()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.History, true);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickRule()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Rule, true);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
 
         }
         private void OnClickPayment()
         {
             UIGame12Root.GetInstance().ShowOrHideWindow(NnWindowType.Payment, true);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
 
         //視窗按鈕切換
@@ -705,32 +705,32 @@ namespace Game12
         private void OnSlotOK()
         {
             UIGame12Root.GetInstance().ConfirmAction();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnSlotClear()
         {
             UIGame12Root.GetInstance().ClearAction();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickUndo()
         {
             UIGame12Root.GetInstance().UndoAction();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClick2x()
         {
             UIGame12Root.GetInstance().Double();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnSameClick()
         {
             UIGame12Root.GetInstance().BetAgain();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         private void OnClickExitBtn()
         {
             UIGame12Root.GetInstance().OnExitClick();
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
         }
         /// <summary>
         /// 改變是否能Same

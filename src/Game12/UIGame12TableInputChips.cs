@@ -36,7 +36,7 @@ namespace Game12
 
         private void OnClickNum(GameObject go, PointerEventData eventData)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
             // The limit is on the formatted label length, so separators added by FormatNumber
             // count toward the 18 characters.
             if (mNumText.text.Length < 18)
@@ -72,7 +72,7 @@ namespace Game12
 
         private void OnClickClose()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
             this.gameObject.SetActive(false);
             if (onInputClose != null)
             {
@@ -107,7 +107,7 @@ namespace Game12
 
         private void OnClickOk()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
             // Zero is rejected with a prompt, and the pad stays open.
             if (mNowNum > 0)
             {
@@ -119,7 +119,7 @@ namespace Game12
             }
             else
             {
-                UIGame12Root.GetInstance().ShowPromptDialog(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_PROMPT_INPUT_ERROR), 2.0f);
+                UIGame12Root.GetInstance().ShowPromptDialog(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_PROMPT_INPUT_ERROR), 2.0f);
             }
         }
 
@@ -130,7 +130,7 @@ namespace Game12
 
         private void OnClickDelete()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_CLICK));
             // Integer division drops the last digit: 125 becomes 12; at 0 it stays 0.
             mNowNum = mNowNum / 10;
 

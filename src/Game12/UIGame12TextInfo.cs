@@ -101,7 +101,7 @@ namespace Game12
             {
                 Int32 resid = 0;
                 ClientProto.AccountBaseInfo accFlag =
-                  RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+                  Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
                 if (accFlag != null)
                 {
                     string icon = accFlag.icon;
@@ -156,7 +156,7 @@ namespace Game12
                     // only for values from 11 down to 1.
                     if (1 <= CurTimeCount && CurTimeCount <= 11 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_TICK));
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetOGLOKSFX(SFXOGLOK.OGLOK_TICK));
                     }
                     else
                     {
@@ -317,10 +317,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -332,8 +332,8 @@ namespace Game12
         /// </summary>
         public void WaitingToStartGameText(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             StartTimerAction(delayTime, maxTime);
         }
 
@@ -566,10 +566,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -629,8 +629,8 @@ namespace Game12
 
         public void WaitingToStartGameTextX(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             StartTimerActionX(delayTime, maxTime);
         }
 
@@ -682,10 +682,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -695,8 +695,8 @@ namespace Game12
 
         public void ShowWaitingTimerTextX(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             StartTimerActionX(delayTime, maxTime);
         }
 
@@ -725,10 +725,10 @@ namespace Game12
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -740,8 +740,8 @@ namespace Game12
         /// </summary>
         public void ShowWaitingTimerText(int delayTime, int maxTime)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             StartTimerActionX(delayTime, maxTime);
         }
     }

@@ -58,7 +58,7 @@ namespace Game13
 			// Clicking the background only hides the box and never runs the callback.
 			mBkgClick.onClick.AddListener(() =>
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 				gameObject.SetActive(false);
 			});
 			switch (_mode)
@@ -72,7 +72,7 @@ namespace Game13
 
 					mButtonOk.onClick.AddListener(() =>
 					{
-						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+						Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 						gameObject.SetActive(false);
 						if (_action != null)
 						{
@@ -83,12 +83,12 @@ namespace Game13
 					// either mode.
 					mBuutonCancle.onClick.AddListener(() =>
 					{
-						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+						Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 						gameObject.SetActive(false);
 					});
 					mButtonClose.onClick.AddListener(() =>
 					{
-						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+						Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 						gameObject.SetActive(false);
 						if (_action != null)
 						{
@@ -104,7 +104,7 @@ namespace Game13
 					mButtonClose.gameObject.SetActive(false);
 					m_ButtonSingle.onClick.AddListener(() =>
 					{
-						RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
+						Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 						gameObject.SetActive(false);
 						if (_action != null)
 						{

@@ -339,7 +339,7 @@ namespace Game13
                     item.GetComponentsInChildren<Text>()[1].text = "6ball";
                     item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
                     item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
-                    item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
+                    item.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         // The row's name carries historyUniqueId, and the click handler parses it
                         // back as an int index. An id outside the int range makes the click do
                         // nothing.
@@ -454,7 +454,7 @@ namespace Game13
                         item.GetComponentsInChildren<Text>()[1].text = "6ball";
                         item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
                         item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
-                        item.GetComponentsInChildren<Text>()[4].text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
+                        item.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         item.name = nkResults[i].historyUniqueId.ToString();
 
                         mRootHorizontal.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;

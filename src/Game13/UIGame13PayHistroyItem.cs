@@ -65,7 +65,7 @@ namespace Game13
                     }                    
                     if (type.Equals("7") && numbers.Length == 1)
                     {
-                        mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), numbers[0]);
+                        mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), numbers[0]);
 
                         // This expects at least three Image components under the title, taken in
                         // hierarchy order. The same first three are toggled everywhere.
@@ -75,7 +75,7 @@ namespace Game13
                     }
                     else if (type.Equals("12") && numbers.Length == 3)
                     {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
 
                         this.mTitleText.GetComponentsInChildren<Image>()[0].sprite = this.GetCardSpriteByRank(numbers[0]);
                         this.mTitleText.GetComponentsInChildren<Image>()[1].sprite = this.GetCardSpriteByRank(numbers[1]);
@@ -87,7 +87,7 @@ namespace Game13
                     }
                     else if (type.Equals("13") && numbers.Length == 3)
                     {
-                        mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
+                        mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_HISTORY_DETAIL_WINTITLE);
 
                         // Game 13 results arrive 1-based, while GetCardSprite13 expects a
                         // zero-based index.
@@ -102,7 +102,7 @@ namespace Game13
                 }
                 else
                 {
-                    mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
+                    mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
                     this.mTitleText.GetComponentsInChildren<Image>()[0].enabled = (false);
                     this.mTitleText.GetComponentsInChildren<Image>()[1].enabled = (false);
                     this.mTitleText.GetComponentsInChildren<Image>()[2].enabled = (false);
@@ -452,11 +452,11 @@ namespace Game13
 			{
 				// Only the {WIN} placeholder is filled; the coloured ({NUM}) segment is removed
 				// from the localized string.
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			else
 			{
-				str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			return str;
 		}

@@ -140,7 +140,7 @@ namespace Game13
                 }
                 else
                 {
-                    mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_CONTENT_LEAVE),
+                    mBoxInfoScp.Show(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_TITLE_LEAVE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_BOX_CONTENT_LEAVE),
                     OnLeaveGame, UIGame13Box.Box_Mode.Button_Ok_Close);
                 }
             }
@@ -153,7 +153,7 @@ namespace Game13
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
-                        RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
+                        Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
                         m_DataHishtoryScp.CloseHistory();
                         m_DataHishtorysScp.Close();
                         mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
@@ -166,7 +166,7 @@ namespace Game13
                     {
                         if(m_FloatingBox)
                             m_FloatingBox.Close();
-                        RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
+                        Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
                         ShowDefaultHistory();
                     }
                 }
@@ -181,11 +181,11 @@ namespace Game13
         {
             mTableButtonsScp.MyStart();
             m_LiveStreamScp.MyStart();
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_BG), true);
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_BG), true);
 
             ShowDefaultHistory();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, _OnGameStateChange);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnected);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, _OnGameStateChange);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, OnReconnected);
 
             InvalidBetType = -1;
             IsFirst = true;
@@ -194,14 +194,14 @@ namespace Game13
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
             string cmd = JsonUtility.ToJson(tempMsg);
             mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             m_DataRecordScp.Init();
         }
 
         // 进入游戏初始化数据显示
         private void PlayerInfo_InGame()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             // With no room info there is nothing to restore, so the table keeps its current state.
             if ((object)roomInfo == null)
             {
@@ -223,7 +223,7 @@ namespace Game13
             if (IsFirst)
             {
                 IsFirst = false;
-                mTextInfoScp.SetMyTitleText(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
+                mTextInfoScp.SetMyTitleText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE));
                 mWhirlMgScp.ChangeStatusTar(enPositionType.HorizontalScreen);
                 mTableChipsScp.Init();
             }
@@ -338,7 +338,7 @@ namespace Game13
             // Limit and odds lookups elsewhere index CurOdds by OddsType, using the built-in table
             // rather than the server odds.
             CurOdds = _localOdds;
-            if(!RenteZo<GameManager>.GetInstance().IsLandscape())
+            if(!Singleton<GameManager>.GetInstance().IsLandscape())
             {
                 m_DataHishtoryScp.CloseHistory();
                 mTableButtonsScp.SetTabButtonSprite(PanelType.CloseAll);
@@ -517,7 +517,7 @@ namespace Game13
                     SetBetEnable(false);
                     mResultScp.ClearCards();
                     PromptMgr(mArtFontStartdealingSpt, 2f);
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
                     break;
                 case RouletteProto.GameState.enGameState_result:
                     mTableChipsScp.SetTableLocked(true, hasAnim);
@@ -790,7 +790,7 @@ namespace Game13
         {
             if (MyTotalChips - UnConfirmBetChips - CurChipValue < 0L)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CHIPS_NOTENOUGT), 2f);
                 return;
             }
             OddsType betType = OddsType.enOdds_1In6;
@@ -862,7 +862,7 @@ namespace Game13
             }
             else
             {
-                var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
@@ -994,7 +994,7 @@ namespace Game13
 
         internal void ShowLeaveBox()
         {
-            mBoxInfoScp.Show(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+            mBoxInfoScp.Show(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
                 OnLeaveGame, UIGame13Box.Box_Mode.Button_Ok_Close);
         }
 
@@ -1011,14 +1011,14 @@ namespace Game13
         internal void ShowChipsNotEnough()
         {
             mTableTipsScp.ShowPrompt(mArtFontChipsBugouSpt, 2f);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
         }
 
         private void _PopMinMaxDisplay(int index)
         {
             OddsType type;
             GetTypeAndStartByIndex(out type, index);
-            var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+            var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
             _content = string.Format(_content, mp.bds(MinBetLimits[(int)type]), mp.bds(MaxBetLimits[(int)type]));
             PromptMgr(_content, 2f);
         }
@@ -1069,7 +1069,7 @@ namespace Game13
         {
 
             Debug.LogError("ISEQ:" + napj + ":" + LogicSeq);
-            if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(napk) == 0 && LogicSeq != napj && LogicSeq != napj - 1 && LogicSeq != napj - 2)
+            if (Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(napk) == 0 && LogicSeq != napj && LogicSeq != napj - 1 && LogicSeq != napj - 2)
             {
 
                 Debug.LogError("ProcessNeedRevertGame:" + napj + ":" + LogicSeq);
@@ -1094,7 +1094,7 @@ namespace Game13
         /// <param name="napj" >SICBOProto.SC_SUBS_SEND_BET</param>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_BET napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1108,13 +1108,13 @@ namespace Game13
             mTextInfoScp.SetPlayerBaseInfo(CurPlayerInfo.playerNickName, MyTotalChips, true, 0f);
             mTableButtonsScp.ShowBetButtonsOnly();
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));            
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));            
 
             // A prompt is shown whenever this bet leaves its area outside the limits. Confirming
             // stays blocked until the area returns to its range.
             if (InvalidBetType != -1)
             {
-                var _content = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
+                var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
                 _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
@@ -1127,7 +1127,7 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_SEND_BET_2X</param>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_BET_2X napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1137,7 +1137,7 @@ namespace Game13
             }
             else if(napj.newBetLists == null || napj.newBetLists.Length == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_2XBET), 2.0f);
             }
             else
             {
@@ -1153,7 +1153,7 @@ namespace Game13
                 }
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
         }
 
         /// <summary>
@@ -1162,7 +1162,7 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_SEND_SAME_GAME</param>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_SAME_GAME napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1174,7 +1174,7 @@ namespace Game13
 
             if(napj.newBetLists == null || napj.newBetLists.Length == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_SAME), 2.0f);
                 return;
             }
             
@@ -1188,7 +1188,7 @@ namespace Game13
                 _OnConfirmReceive(true, napj.newBetLists[i]);
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
             mTableButtonsScp.ShowBetButtonsOnly();
         }
 
@@ -1198,14 +1198,14 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_SEND_BET_CLEAR</param>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_BET_CLEAR napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             // An empty pending map means there is nothing to clear, so only a prompt is shown.
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_CLEAR), 2.0f);
                 return;
             }
             _pulishErrorChip();
@@ -1227,7 +1227,7 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_SEND_BET_CONFIRM</param>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_BET_CONFIRM napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 foreach (var item in napj.betConfirm)
                 {
@@ -1253,7 +1253,7 @@ namespace Game13
             CurPlayerInfo.jetton = MyTotalChips;
             UpdateAllInfo(true, 0f);
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
         }
 
         /// <summary>
@@ -1262,7 +1262,7 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_ROOM_BACKLOBBY</param>
         private void _addFeedBack(SICBOProto.SC_SUBS_ROOM_BACKLOBBY napj)
         {
-            if (napj.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1274,23 +1274,23 @@ namespace Game13
                 if (napj.jetton > -999999999L)
                 {
                     // 更新玩家最新的筹码
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(napj.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(napj.jetton);
                 }
                 if (StateMachine.GetCurrentStateName() == "CStateGame")
                 {
                     StateMachine.ChangeState("CStateHome", false);
-                    RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+                    Singleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
                     if (!string.IsNullOrEmpty(napj.reason) && napj.reason != "0")
                     {
                         int retCode = 0;
                         if (int.TryParse(napj.reason, out retCode))
                         {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)retCode));
+                            Singleton<LobbyManager>.GetInstance().SetBackReason(Singleton<LocManager>.GetInstance().GetText((LocKey)retCode));
                         } else {
-                            RenteZo<LobbyManager>.GetInstance().SetBackReason(napj.reason);
+                            Singleton<LobbyManager>.GetInstance().SetBackReason(napj.reason);
                         }
                     }
-                    Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+                    Debug.LogError("backReason444:" + Singleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                 }
             }
             else
@@ -1444,13 +1444,13 @@ namespace Game13
         /// </summary>
         private void _OnReceive(SICBOProto.SC_SUBS_SEND_BET_UNDO napj)
         {
-            if (napj.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
             if (mUnConfirmNumberDic.Count == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_BET_UNDO), 2.0f);
                 return;
             }
 
@@ -1464,7 +1464,7 @@ namespace Game13
 
             }
 
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CHIPS_ADD));
 
             // The button state follows what is left after the undo: nothing at all, only confirmed
             // bets, or pending bets, which keep the current buttons.
@@ -1505,7 +1505,7 @@ namespace Game13
         //网络重连
         private void OnReconnected(int napj, object napk)
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if ((object)roomInfo == null)
             {
                 return;
@@ -1543,7 +1543,7 @@ namespace Game13
         /// <param name="napj">SICBOProto.SC_SUBS_GAME_RESULET</param>
         private void _OnReceive(SICBOProto.SC_SUBS_GAME_RESULET napj)
         {
-            if (napj.nowPlayer.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+            if (napj.nowPlayer.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
             {
                 return;
             }
@@ -1551,7 +1551,7 @@ namespace Game13
 
             if (napj.ball[0] == 0)
             {
-                PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER), 2.0f);
+                PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER), 2.0f);
                 return;
             }
             CurPlayerInfo.playerNickName = napj.nowPlayer.nickName;
@@ -1589,12 +1589,12 @@ namespace Game13
                     {
                         if(CurTenWinType.Contains(napj.winBet[i].betType))
                         {
-                            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN_LUCK));
+                            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN_LUCK));
                             bl = true;
                             break;
                         }
                     }
-                    if(!bl) RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN));
+                    if(!bl) Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_WIN));
                 }
             }
             else
@@ -1848,7 +1848,7 @@ namespace Game13
             print("cur waite time is " + napj.waitTime);
             GameStateChange(RouletteProto.GameState.enGameState_bet, napj.waitTime, napj.waitTime, true);
             PromptMgr(mArtFontPlaceBetsSpt, 2.0f);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
             if (!string.IsNullOrEmpty(napj.vedioAddress))
             {
                 m_LiveStreamScp.ChangeVideoPath(napj.vedioAddress, true);
@@ -1937,8 +1937,8 @@ namespace Game13
         /// </summary>
         private void OnLeaveGame()
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
-            RenteZo<GameManager>.GetInstance().bfm(GameId);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+            Singleton<GameManager>.GetInstance().bfm(GameId);
             StateMachine.ChangeState("CStateHome", false);
             string cs = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY(){cmd = 32});
             NetWorkManager.Send(cs, false);
@@ -1961,10 +1961,10 @@ namespace Game13
         /// </summary>
         void OnDestroy()
         {
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, _OnGameStateChange);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnReconnected);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, _OnGameStateChange);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, OnReconnected);
             }
             _instances = null;
             mTextInfoScp = null;

@@ -57,7 +57,7 @@ public class UIGame13TableInputChips : MonoBehaviour
     //### 輸入數字按鈕點下時運行 ###
     private void OnButtonNumberClick(GameObject aObj, PointerEventData aData)
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume((RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume((Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
         // Limits input by the length of the shown text, not the digit count.
         if (mNumText.text.Length < 18)  //遊戲幣限制10^18
         {
@@ -79,7 +79,7 @@ public class UIGame13TableInputChips : MonoBehaviour
 
     private void OnCloseBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume((RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume((Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
         this.gameObject.SetActive(false);
         // Close always reports 0, whatever was typed.
         if (onInputClose != null)
@@ -88,7 +88,7 @@ public class UIGame13TableInputChips : MonoBehaviour
 
     private void OnOKBtnClicked()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume((RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume((Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
         // Zero is rejected with a prompt, and the keypad stays open.
         if (mNowNum > 0)
         {
@@ -99,13 +99,13 @@ public class UIGame13TableInputChips : MonoBehaviour
         }
         else
         {
-            UIGame13Root.GetInstance().PromptMgr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_INPUT_ERROR), 2);
+            UIGame13Root.GetInstance().PromptMgr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_INPUT_ERROR), 2);
         }
     }
 
     private void OnDeleteButtonClick()
     {
-        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume((RenteZo<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
+        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume((Singleton<LocManager>.GetInstance().GetSicboSFX(SFXSicbo.SICBO_CLICK)));
         // Drops the last digit: 123 gives 12, and 0 stays 0.
         mNowNum = mNowNum / 10;
         updateText();

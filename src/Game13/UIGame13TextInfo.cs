@@ -149,8 +149,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetAllShowInfo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -188,7 +188,7 @@ namespace Game13
                     IsRecetCount = false;
                     if (CurTimeCount <= 11 && CurTimeCount >= 1 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
                             GetSicboSFX(SFXSicbo.SICBO_TICK));
                     }
                     else
@@ -394,7 +394,7 @@ namespace Game13
                     // therefore stays silent for its first second.
                     if (CurTimeCount <= 11 && CurTimeCount >= 1 && IsTick)
                     {
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
                             GetSicboSFX(SFXSicbo.SICBO_TICK));
                     }
                     else
@@ -494,10 +494,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -549,7 +549,7 @@ namespace Game13
             if (mPlayerHeadImage)
             {
                 int iconIndex = 0;
-                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息              
+                ClientProto.AccountBaseInfo proto = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息              
                 if (proto != null)
                 {
                     string strIcon = proto.icon;
@@ -628,8 +628,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetWaitingStageInfo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -737,10 +737,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -779,10 +779,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextH.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
+            mDaojishiStopTextV.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_STOP);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -838,10 +838,10 @@ namespace Game13
             mDaojishiNumTextH.enabled = false;
             mDaojishiNumTextV.enabled = false;
             mDaojishiStopTextH.enabled = true;
-            mDaojishiStopTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextH.color = Color.black;
             mDaojishiStopTextV.enabled = true;
-            mDaojishiStopTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
+            mDaojishiStopTextV.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_DEALING);
             mDaojishiStopTextV.color = Color.black;
             mDaojishiVerticalBKGImg.color = StartDealingBgImgColor;
             mDaojishiHorizontalBKGImg.color = StartDealingBgImgColor;
@@ -855,8 +855,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetStartStatusVo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
-            mDaojishiInfoTextV.text =  RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextH.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
+            mDaojishiInfoTextV.text =  Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_START);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -867,8 +867,8 @@ namespace Game13
         /// <param name="inTimeCount"></param>
         public void SetWaitingStageInfoVo(int inPeriod, int inTimeCount)
         {
-            mDaojishiInfoTextH.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
-            mDaojishiInfoTextV.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextH.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
+            mDaojishiInfoTextV.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_TIME_WAITE);
             SetStartStatus(inPeriod, inTimeCount);
         }
 
@@ -882,7 +882,7 @@ namespace Game13
             if (mPlayerHeadImage)
             {
                 int iconIndex = 0;
-                ClientProto.AccountBaseInfo proto = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息
+                ClientProto.AccountBaseInfo proto = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();//提取玩家信息
                 if (proto != null)
                 {
                     string strIcon = proto.icon;

@@ -131,7 +131,7 @@ public class UIGame14Player : MonoBehaviour {
 		SetCountDonw ();
 	}
 	void ProfilePageCallback() {
-		RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (mt.xs);
+		Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (mt.xs);
 		GameObject go = mn.baw(mn.ut, mr.xh);
 		if (go != null) {
 			Game14ProfilePage p = go.GetComponent<Game14ProfilePage> ();
@@ -237,11 +237,11 @@ public class UIGame14Player : MonoBehaviour {
 	{
 		// The room's private settings come as a JSON string inside the room info. They are parsed
 		// here only to read smallStake for the buy-in panel.
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = Singleton<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 
-		mCurMoney = RenteZo<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
+		mCurMoney = Singleton<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
 		GameObject go = mn.baw(mn.ux, mr.xh);
 		if (go != null) {
@@ -309,8 +309,8 @@ public class UIGame14Player : MonoBehaviour {
 	}
 	private void Player_DoTweenComplete()
 	{
-		ClientProto.AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance ().GetAccountBaseInfo ();
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
+		ClientProto.AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance ().GetAccountBaseInfo ();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = Singleton<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 		Big2Proto.SC_SUBS_GAME_STATUS gameStatus = fixPrivate.gameStatus;
@@ -936,11 +936,11 @@ public class UIGame14Player : MonoBehaviour {
 	}
 	//玩家打开的时候界面
 	void OnMenuClick_HeadSit(){
-		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
+		ClientProto.SC_CMD_ROOM_ENTER_body LobbyBody = Singleton<LobbyManager>.GetInstance ().RoomEnterBody();
 		ClientProto.FixRoomInfo data = LobbyBody.roomInfo;
 		Big2Proto.FixRoomBig2Info fixPrivate = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info> (data.fixRoomPrivate);
 
-		mCurMoney = RenteZo<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
+		mCurMoney = Singleton<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
 		GameObject go = mn.baw(mn.ux, mr.xh);
 		if (go != null) {

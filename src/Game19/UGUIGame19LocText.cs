@@ -50,11 +50,11 @@ namespace Game19
             // Any positive locID overrides locType; zero or negative means "use locType".
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                locStr = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
+                locStr = Singleton<LocManager>.GetInstance().GetText(locType);
             }
 
             // Null or empty text leaves the label blank rather than keeping a stale value.
@@ -90,11 +90,11 @@ namespace Game19
             string locStr = string.Empty;
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                locStr = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
+                locStr = Singleton<LocManager>.GetInstance().GetText(locType);
             }
 
             if (locStr != null && locStr.Length > 0)

@@ -192,7 +192,7 @@ namespace Game19
         /// </summary>
         private void OnLeaveButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
 
             UIGame19Root.GetInstance().ShowTuichuMg();
         }
@@ -211,7 +211,7 @@ namespace Game19
         /// </summary>
         private void OnBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             oj.OpenBankPage(true);
         }
 
@@ -220,7 +220,7 @@ namespace Game19
         /// </summary>
         private void OnRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             UIGame19Root.GetInstance().RequestRefreshJetton();
         }
         #endregion 遊戲界面的功能按鈕（退出、銀行、刷新）
@@ -236,7 +236,7 @@ namespace Game19
             // limit or during a spin stay silent. The same pattern applies to hold, spin and skip.
             if (UIGame19Root.GetInstance().ChangeBetByStep(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
         }
         private void OnBetAddButtonClick()
@@ -250,7 +250,7 @@ namespace Game19
         {
             if (UIGame19Root.GetInstance().SpinOrHoldReel(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             }
         }
         /// <summary>
@@ -269,7 +269,7 @@ namespace Game19
             if (UIGame19Root.GetInstance().SpinOrHoldReel(holdBtnIndex))
             {
                 // The reel-area hold uses a different click sound from the hold buttons below it.
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -289,7 +289,7 @@ namespace Game19
         {
             if (UIGame19Root.GetInstance().TryStartRequest())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
             }
 
         }
@@ -308,7 +308,7 @@ namespace Game19
                     m_BetRootGo.SetActive(false);
                     return;
                 }
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
                 if (m_BetRootGo.activeSelf)
                 {
                     m_BetRootGo.SetActive(false);
@@ -324,7 +324,7 @@ namespace Game19
         /// </summary>
         private void OnRuleButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
             UIGame19Root.GetInstance().ShowRule();
         }
         /// <summary>
@@ -335,7 +335,7 @@ namespace Game19
             // The skip action runs only while the player is the one playing.
             if (UIGame19Root.GetInstance().IsMyPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_CLICK));
                 UIGame19Root.GetInstance().QuickStop();
             }
         }
@@ -694,8 +694,8 @@ namespace Game19
             {
                 // This first SetActive is overwritten by the next line, so only the bws() result
                 // decides visibility.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+                m_BankButton.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
+                m_BankButton.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 

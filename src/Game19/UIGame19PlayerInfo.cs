@@ -142,7 +142,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -157,7 +157,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 // No upper bound is checked on the addition.
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
@@ -194,7 +194,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before reduce chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
                 _curChipsCount -= count;
                 if (_curChipsCount < 0)
                 {
@@ -258,7 +258,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -331,7 +331,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
             }
             Debug.Log(mr.bed(2, "after add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
@@ -469,7 +469,7 @@ namespace Game19
             Debug.Log(mr.bed(1, "before add chips count is " + count.ToString() + " total is " + _curChipsCount.ToString()));
             if (count > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
                 _curChipsCount += count;
                 PlayChipsCountAnimation();
             }

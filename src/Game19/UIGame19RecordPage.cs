@@ -367,13 +367,13 @@ namespace Game19
                     // The multiple is integer division of the winnings by the shown ante. An ante
                     // of 0 (bet below 10) gives a multiple of 0.
                     var multiple = ante != 0 ? baseRecord.te / ante : 0;
-                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_RECORDS_BASEGAME_WIN),
+                    statistics.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME19_RECORDS_BASEGAME_WIN),
                         ante, multiple, baseRecord.te));
                 }
                 else
                 {
                     // A round with no winnings uses the loss text, filled with 0.
-                    statistics.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));                    
+                    statistics.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));                    
                 }
                 gametype = statistics.ToString();
                 if (m_GameWinText != null)
@@ -403,9 +403,9 @@ namespace Game19
                 m_CloseButtonV.onClick.RemoveListener(CloseOnClicked);
             }
 
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGateMessage);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, OnGateMessage);
             }
         }
 
@@ -514,7 +514,7 @@ namespace Game19
             // The grid is hidden before the request goes out, so old symbols do not show while the
             // reply is pending.
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL hisDetail = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             hisDetail.cmd = 17;
@@ -556,7 +556,7 @@ namespace Game19
                 m_CloseButtonV.onClick.AddListener(CloseOnClicked);
             }
             ResetDragons();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, OnGateMessage);
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL detailRequest = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             detailRequest.cmd = 17;

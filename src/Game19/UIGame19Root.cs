@@ -211,7 +211,7 @@ namespace Game19
 
         internal void MyStart()
         {
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BGINGAME), true);
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BGINGAME), true);
             _bKnickFromServerForGetoutAfterScroll = false;
             m_GameButtonScp.MyStart();
             if (m_GameButtonScpV != null)
@@ -246,9 +246,9 @@ namespace Game19
             }
 
             GameId = "19";
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventSelfBroadCast, OnRecMsg);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(EventEnterGameSucceed, OnEnterGameSucceed);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(EventSelfBroadCast, OnRecMsg);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(EventEnterGameSucceed, OnEnterGameSucceed);
             CloseRule();
             InitCreateRoomInfo();
 
@@ -266,10 +266,10 @@ namespace Game19
         {
             if (m_WhrilScp != null)
                 m_WhrilScp.onWhirlChange -= OnWhirlLayoutChanged;
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventSelfBroadCast, OnRecMsg);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventEnterGameSucceed, OnEnterGameSucceed);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventSelfBroadCast, OnRecMsg);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(EventEnterGameSucceed, OnEnterGameSucceed);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -625,7 +625,7 @@ namespace Game19
                 }
                 else
                 {
-                    ShowErrorMsg(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowErrorMsg(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -735,7 +735,7 @@ namespace Game19
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -819,7 +819,7 @@ namespace Game19
         /// </summary>
         private void InitCreateRoomInfo()
         {
-            var assert = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            var assert = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (assert == null)
                 return;
 
@@ -865,7 +865,7 @@ namespace Game19
             {
                 m_PlayerInfoScp.InitPlayerInfo(assert.memberlist[0].icon, assert.memberlist[0].jetton, assert.memberlist[0].name);
 
-                if (assert.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                if (assert.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -907,7 +907,7 @@ namespace Game19
                 UITipsPage tisp = tiaipage.GetComponent<UITipsPage>();
                 if (tisp != null)
                 {
-                    string a = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, OddsMul);
+                    string a = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, OddsMul);
                     tisp.SetContent(a, 2f);
                 }
             }
@@ -983,7 +983,7 @@ namespace Game19
         /// <param name="arg"></param>
         private void OnEnterGameSucceed(int rev, object arg)
         {
-            var assert = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            var assert = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (assert == null)
                 return;
             if (assert.isReconnect)
@@ -1098,7 +1098,7 @@ namespace Game19
         /// </summary>
         internal void BackToMainLobby()
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SuperDragon);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SuperDragon);
             mn.bax(mn.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
@@ -1110,7 +1110,7 @@ namespace Game19
 
         private void ChangeSugarer(SC_SUBS_BROAD_CHANGE_BET t)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_BETCHANGE));
             _iBetCount = t.bet / 10f;
             m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
             m_GameTextScp.SetTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
@@ -1255,7 +1255,7 @@ namespace Game19
 
             if (showGold > 0)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINCHANGE));
             }
 
             m_GameTextScp.AnimateTotalWin(oj.bhsx(tempWinType / OddsMul), 0f, false);
@@ -1639,7 +1639,7 @@ namespace Game19
                 // ignored.
                 if (count >= 0 && count <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINBIG));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_WINBIG));
                 }
             }
         }
@@ -1672,18 +1672,18 @@ namespace Game19
 
         internal void StopAnySound(SFXSuperDragon key, bool loop)
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
+            Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetSuperDragonSound(key));
         }
 
         internal void PlayAnySound(SFXSuperDragon key, bool loop)
         {
             if (loop)
             {
-                RenteZo<SoundManager>.GetInstance().playHarmonyAudio(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
+                Singleton<SoundManager>.GetInstance().playHarmonyAudio(Singleton<LocManager>.GetInstance().GetSuperDragonSound(key));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(key));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(key));
             }
         }
 
@@ -1742,7 +1742,7 @@ namespace Game19
         /// <param name="a"></param>
         private void ClearGameUserExitFunc(SC_SUBS_LEAVE a)
         {
-            if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (a.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ShowPlayerParticularStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWin(0);
@@ -1764,7 +1764,7 @@ namespace Game19
                 // coin is left unchanged.
                 if (a.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(a.jetton);
                 }
                 _sKnickReason = a.reason;
                 if (!IsMyPlayNow)
@@ -1989,8 +1989,8 @@ namespace Game19
                 UIMessageBoxPage count = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (count != null)
                 {
-                    count.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
+                    count.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OnClickConfirmBox);
                 }
             }
         }

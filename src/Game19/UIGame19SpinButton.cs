@@ -113,7 +113,7 @@ namespace Game19
 			// sound and no report. In every other status it goes through, even CanNotClick.
 			if((_enClickStatus != EnClickStatus.LongStatus )||(_enButtonStatus != EnButtonStatus.Defalut))
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
 
 				if (_game17Root != null)
 				{
@@ -142,7 +142,7 @@ namespace Game19
 
 		private void ButtonLongPush()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
 
 			// Each long hold flips between auto-spin off and on. The new state is reported to the
 			// root, which is expected to refresh the captions through ClickStatus.
@@ -192,12 +192,12 @@ namespace Game19
 		internal void Init(UIGame19Root game17Root)
 		{
 			_game17Root = game17Root;
-			_spinTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN); 
-			_spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT); 
-			_spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG); 
-			_stopTopDes = RenteZo<LocManager>.GetInstance().GetText( LocKey.KEY_EVROLIA_BUTTON_STOP); 
-			_stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT); 
-			_stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG); 
+			_spinTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN); 
+			_spinBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT); 
+			_spinBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG); 
+			_stopTopDes = Singleton<LocManager>.GetInstance().GetText( LocKey.KEY_EVROLIA_BUTTON_STOP); 
+			_stopBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT); 
+			_stopBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG); 
 			// Forced to SortStatus before SetButtonStatus, so the first caption drawn is the
 			// short-press one.
 			_enClickStatus = EnClickStatus.SortStatus;

@@ -15,7 +15,7 @@ namespace Game19
         /// </summary>
         protected override void OnEnterButtonClicked(int OptIndex)
         {
-            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
+            Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonId, OptIndex.ToString(), -1);
         }
       
         private void SetRoomList(SuperDragonProto.RoomUnit[] roomUnit)
@@ -107,7 +107,7 @@ namespace Game19
             UpdateUserMoney(packet.roomList.showJetton);
 
             //刷新老虎机房间自动补位倒计时
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
             // A server notice is shown as a tip for 2 seconds when the message is not empty.
             if (!string.IsNullOrEmpty(roomData.willShowMessage))
             {
@@ -126,7 +126,7 @@ namespace Game19
 
         protected override void CS_QUERY_ROOMLIST()
         {
-            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
+            Singleton<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonId, _iRoomTypeIndex);
         }
 
         protected override void QueryGlobalJackpot()

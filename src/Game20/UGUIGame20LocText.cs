@@ -25,12 +25,12 @@ namespace Game20
             // locType.
             if (locID > 0)
             {
-                locStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                locStr = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
                 
-                locStr = RenteZo<LocManager>.GetInstance().GetText(locType);
+                locStr = Singleton<LocManager>.GetInstance().GetText(locType);
             }
 
             if (locStr != null && locStr.Length > 0)

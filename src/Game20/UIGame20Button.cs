@@ -87,9 +87,9 @@ namespace Game20
                 // The next line sets the same object's active state again, so only the second call
                 // decides whether the bank button shows; the guest check here has no lasting
                 // effect.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+                m_BankButton.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
                 // Visible exactly when the login is not a Google login, whatever the guest state.
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+                m_BankButton.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -166,14 +166,14 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpinClick();
             }
         }
 
         private void OnBetMenuButtonClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
@@ -244,7 +244,7 @@ namespace Game20
 
         private void OnRefreshButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SendRefreshBalance();
         }
 
@@ -278,7 +278,7 @@ namespace Game20
                     return;
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -321,7 +321,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnReelClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -398,7 +398,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().OnSpinClick();
             }
         }
@@ -427,7 +427,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().SendChangeBetStep(add))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -438,7 +438,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().SendGameStart())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
         }
 
@@ -476,7 +476,7 @@ namespace Game20
 
         private void OnBankBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             oj.OpenBankPage(true);
         }
 
@@ -554,7 +554,7 @@ namespace Game20
 
         private void OnRuleOpenButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().ShowRule();
         }
 
@@ -632,7 +632,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().SendGameStart())
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN));
             }
         }
 
@@ -640,7 +640,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnReelClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -657,7 +657,7 @@ namespace Game20
 
         private void OnLeaveBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().ShowQuitBox();
         }
 
@@ -764,8 +764,8 @@ namespace Game20
             {
                 // As in MyStart, the second SetActive overrides this one, so only the Google login
                 // check decides visibility.
-                m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
-                m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+                m_BankButton.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
+                m_BankButton.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
                 m_BankButton.onClick.AddListener(OnBankButtonClick);
             }
 
@@ -854,7 +854,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnReelClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -890,7 +890,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().QuickStop();
             }
         }
@@ -969,7 +969,7 @@ namespace Game20
                     return;
                 }
 
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 
                 if (m_BetRootGo.activeSelf)
                 {
@@ -984,7 +984,7 @@ namespace Game20
 
         private void OnRuleOpenBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().ShowRule();
         }
 
@@ -1015,7 +1015,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().OnReelClick(index))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -1094,7 +1094,7 @@ namespace Game20
         {
             if(UIGame20Root.GetInstance().SendChangeBetStep(add))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             }
         }
 
@@ -1136,7 +1136,7 @@ namespace Game20
 
         private void OnBankButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             oj.OpenBankPage(true);
         }
 
@@ -1176,7 +1176,7 @@ namespace Game20
 
         private void OnBetMenuBtnClick(int index)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SendChangeBetIndex(index);
         }
 
@@ -1235,7 +1235,7 @@ namespace Game20
 
         private void OnRefreshBtnClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().SendRefreshBalance();
         }
 
@@ -1326,7 +1326,7 @@ namespace Game20
 
         private void OnLeaveButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             UIGame20Root.GetInstance().ShowQuitBox();
         }
 
@@ -1355,7 +1355,7 @@ namespace Game20
         {
             if (UIGame20Root.GetInstance().IsMyPlayNow)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIGame20Root.GetInstance().QuickStop();
             }
         }

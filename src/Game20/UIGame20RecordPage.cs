@@ -148,7 +148,7 @@ namespace Game20
             SetScrollState();
 
             // 添加事件侦听
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(
                 9,
                 Event_Response);
 
@@ -317,14 +317,14 @@ namespace Game20
                 {
                     // Multiplier shown in the win line. For example, te 500 with rate 5 gives 100.
                     int returnOfRateNum = rate > 0 ? tempBaseGameRecord.te / rate : 0;
-                    executeResultStr.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(
+                    executeResultStr.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(
                         LocKey.KEY_GAME20_RECORDS_BASEGAME_WIN),
                         rate, returnOfRateNum, tempBaseGameRecord.te));
                 }
                 else
                 {
                     // Any te of zero or below counts as a loss and uses the loss text with 0.
-                    executeResultStr.Append(string.Format(RenteZo<LocManager>.GetInstance().GetText(
+                    executeResultStr.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(
                         LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
                 valueStr = executeResultStr.ToString();
@@ -373,7 +373,7 @@ namespace Game20
 
             // The instance is fetched without creating it, so teardown does not build a fresh
             // notifier just to unregister.
-            GlobalEventNotify _g = RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate();
+            GlobalEventNotify _g = Singleton<GlobalEventNotify>.GetInstanceWithoutCreate();
             if (null != _g)
             {
                 _g.Unsubscribe(

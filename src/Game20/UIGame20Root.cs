@@ -161,7 +161,7 @@ namespace Game20
 		/// here.
 		/// </summary>
 		internal void MyStart(){
-			RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BG_GAME), true);
+			Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BG_GAME), true);
 
 			_bKnickFromServerForGetoutAfterScroll = false;
 
@@ -192,9 +192,9 @@ namespace Game20
 			}
 
 			GameId = "20";
-			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGameMessage));
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14,new SlotEventHandler(OnRoomInfoUpdate));
+			Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGameMessage));
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(14,new SlotEventHandler(OnRoomInfoUpdate));
 
 			HideRule();
 			EnterRoom();
@@ -355,7 +355,7 @@ namespace Game20
 				if (_bIsAuto)
 					StopAuto ();
 				else
-					ShowTips (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+					ShowTips (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 
 				return false;
 			}
@@ -549,7 +549,7 @@ namespace Game20
 		void EnterRoom(){
 
 			ClientProto.SC_CMD_ROOM_ENTER_body roomInfo =
-				RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
+				Singleton<LobbyManager>.GetInstance ().RoomEnterBody();
 			if (roomInfo == null)
 				return;
 
@@ -590,7 +590,7 @@ namespace Game20
 			if (roomInfo.memberlist.Length > 0)
 			{
 				m_PlayerInfoScp.SetPlayer(roomInfo.memberlist[0].icon,roomInfo.memberlist[0].jetton,roomInfo.memberlist[0].name);
-				if (roomInfo.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+				if (roomInfo.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 				{
 					_bIsMyPlayNow = false;
 				}
@@ -642,7 +642,7 @@ namespace Game20
 				UITipsPage script = tipsPage.GetComponent<UITipsPage>();
 				if (script != null)
 				{
-					string hintStr = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS)
+					string hintStr = string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS)
 						, 1, RoomType);
 					script.SetContent(hintStr, 2.0f);
 				}
@@ -741,7 +741,7 @@ namespace Game20
 		void OnRoomInfoUpdate(int eventid, System.Object body){
 
 			ClientProto.SC_CMD_ROOM_ENTER_body roomInfo =
-				RenteZo<LobbyManager>.GetInstance ().RoomEnterBody();
+				Singleton<LobbyManager>.GetInstance ().RoomEnterBody();
 			if (roomInfo == null)
 				return;
 
@@ -783,7 +783,7 @@ namespace Game20
 			ResumeAuto (true);
 		}
 		void OnChangeBet(SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET msg){
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_CHANGE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_CHANGE));
 			// The server bet is in tenths. For example, 30 becomes 3.0.
 			_iBetCount = msg.bet/10.0f;
 			m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
@@ -801,7 +801,7 @@ namespace Game20
 
 			// When a player other than us leaves, the seat is free: the screen resets and this
 			// client takes over play.
-			if (msg.levelPlayerId.CompareTo (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0) {
+			if (msg.levelPlayerId.CompareTo (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0) {
 
 				SetPlayerStatus (Evrolia.PlayerState.enPlayerState_Init, string.Empty);
 
@@ -819,7 +819,7 @@ namespace Game20
 
 				// A value at or below -999999999 means there is no balance to apply.
 				if (msg.jetton > -999999999)
-					RenteZo<LoginManager>.GetInstance().SetAllCoin(msg.jetton);
+					Singleton<LoginManager>.GetInstance().SetAllCoin(msg.jetton);
 
 				_sKnickReason = msg.reason;
 				// Spectators leave at once. A seated player whose reels are moving in the common
@@ -851,7 +851,7 @@ namespace Game20
 				
 				StateMachine.ChangeState("CStateHome", false);
 
-				RenteZo<LobbyManager>.GetInstance ().SetBackReason (GameManager.GetLocalizedText (_sKnickReason));
+				Singleton<LobbyManager>.GetInstance ().SetBackReason (GameManager.GetLocalizedText (_sKnickReason));
 			}
 		}
 		void OnGameStart(SuperDragonDeluxeProto.SC_SUBS_GAME_START msg, bool isReplay){
@@ -1059,7 +1059,7 @@ namespace Game20
 
 			//中奖飘数字
 			if (winScore > 0)
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_WIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_BET_WIN));
 			
 			// The floating win is shown divided by RoomType, matching the result text.
 			m_GameTextScp.AnimateTotalWin(oj.bhsx(tempWinScore/RoomType), 0f, false);
@@ -1297,9 +1297,9 @@ namespace Game20
 			// GetInstanceWithoutCreate is used so that teardown does not recreate the notifier.
 			// Removal with a new delegate works because C# delegates compare equal by target and
 			// method.
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ()) {
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (9, new SlotEventHandler(OnGameMessage));
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (14, new SlotEventHandler(OnRoomInfoUpdate));
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate ()) {
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (9, new SlotEventHandler(OnGameMessage));
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate ().Unsubscribe (14, new SlotEventHandler(OnRoomInfoUpdate));
 			}
 
 
@@ -1462,8 +1462,8 @@ namespace Game20
 				// The wild sound plays only for parsed values from 0 to 4. Anything that does not
 				// parse is ignored.
 				if (0 <= tempNum && tempNum <= 4)
-					RenteZo<SoundManager>.GetInstance ().playSoundBasedOnVolume (
-						RenteZo<LocManager>.GetInstance ().GetSDDeluxeSound (SFXSDDeluxe.SDDELUXE_WIN_WILD)
+					Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (
+						Singleton<LocManager>.GetInstance ().GetSDDeluxeSound (SFXSDDeluxe.SDDELUXE_WIN_WILD)
 					);
 			}
 		}
@@ -1506,13 +1506,13 @@ namespace Game20
 		internal void PlaySound(SFXSDDeluxe sound, bool loop) {
 
 			if (loop)
-				RenteZo<SoundManager>.GetInstance().playHarmonyAudio(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
+				Singleton<SoundManager>.GetInstance().playHarmonyAudio(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 			else
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 		}
 
 		internal void StopSound(SFXSDDeluxe sound, bool loop) {
-			RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(sound));
+			Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(sound));
 		}
 
 		internal bool CanChangeBet() {
@@ -1712,7 +1712,7 @@ namespace Game20
 		#endregion
 		internal void BackToLobby()
 		{
-			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SDDeluxe);
+			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SDDeluxe);
 			mn.bax(mn.sm, false);
 
 			ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
@@ -1735,8 +1735,8 @@ namespace Game20
 
 				UIMessageBoxPage script = _gTuichuBox.GetComponent<UIMessageBoxPage> ();
 				if (script != null) {
-					script.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_NOTICE_TITLE), 
-						RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnQuitBoxResult));
+					script.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_NOTICE_TITLE), 
+						Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_BACKPAGE_BACK_MAKESURE), new OnSelected(OnQuitBoxResult));
 				}
 			}
 		}

@@ -66,7 +66,7 @@ namespace Game20
 		{
 			try
 			{
-				string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
+				string format = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
 				// With an empty array nothing changes, and the labels keep whatever text they had
 				// before.
 				for (int i = 0; i < oddsUnits.Length; i++)
@@ -120,7 +120,7 @@ namespace Game20
 		/// </summary>
 		private void OnRuleCloseClicked()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 			UIGame20Root.GetInstance().HideRule();
 		}
 
@@ -150,7 +150,7 @@ namespace Game20
 
 		private void OnRuleCloseClickedAlt()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
 			UIGame20Root.GetInstance().HideRule();
 		}
 
@@ -158,7 +158,7 @@ namespace Game20
 		{
 			try
 			{
-				string format = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
+				string format = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME20_RULE_ODDS);
 				for (int i = 0; i < oddsUnits.Length; i++)
 				{
 					if (this.m_OddsText[oddsUnits[i].type] != null)

@@ -81,12 +81,12 @@ namespace Game20
         internal void Init(UIGame20Root game17Root)
         {
             _game17Root = game17Root;
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _spinTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _stopTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 
             // Set before ChangeButtonStatus so the first drawn hint text matches tap mode.
             _enClickStatus = ClickStatus.SortStatus;
@@ -251,8 +251,8 @@ namespace Game20
 
         private void _PlaySound()
         {
-            var audioID = RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(audioID);
+            var audioID = Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK_SPIN);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(audioID);
         }
 
         private void _ShowSpinStatus()

@@ -169,12 +169,12 @@ namespace Game20
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
 
             // show player's chips
-            m_PlayerChipsText.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             // Login coin is divided by 100 with integer division before display. For example,
             // 12345 shows as the short form of 123.
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             QueryGlobalJackpot();
             ChangeMuteButtonImage(!GameUIHelper.IsMusicEnabled());
@@ -184,7 +184,7 @@ namespace Game20
         {
             if (UIRoomSlotMachine.GetInstance() != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
                 UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
@@ -459,7 +459,7 @@ namespace Game20
         /// </summary>
         void SortName()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             var TransInfo = m_SortNameButton.transform.GetChild(0).GetChild(0);
 
             // For Euler(180,0,0) the quaternion x component is 1. So x == 1 means the arrow is
@@ -528,7 +528,7 @@ namespace Game20
         /// </summary>
         void SortNum()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             var TransInfo = m_SortNoButton.transform.GetChild(0).GetChild(0);
             if (TransInfo.localRotation.x != 1)
             {
@@ -659,7 +659,7 @@ namespace Game20
         /// </summary>
         void OnRoomTypeButtonClicked(int value)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             _iRoomTypeIndex = value;
             UpdateRoomTypeButtons();
             ClearRoomList();
@@ -840,7 +840,7 @@ namespace Game20
         /// </summary>
         void OnRefreshBtnClicked()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             ClearRoomList();
             if (m_TableIdSearchInputField != null)
             {
@@ -1129,7 +1129,7 @@ namespace Game20
         }
         protected virtual void OnEnterButtonClicked(int enterRoomId)
         {
-            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonDeluxeId, enterRoomId.ToString(), -1);
+            Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameSuperDragonDeluxeId, enterRoomId.ToString(), -1);
         }
 
         /// <summary>
@@ -1205,7 +1205,7 @@ namespace Game20
                 m_PlayerChipsTextV.text = mp.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
             }
 
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
 
             if (!string.IsNullOrEmpty(serverInfo.willShowMessage))
             {
@@ -1264,7 +1264,7 @@ namespace Game20
 
         void OnBankButtonClicked()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSDDeluxeSound(SFXSDDeluxe.SDDELUXE_CLICK));
             oj.OpenBankPage(false);
         }
 
@@ -1413,7 +1413,7 @@ namespace Game20
         /// </summary>
         protected virtual void CS_QUERY_ROOMLIST()
         {
-            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
+            Singleton<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameSuperDragonDeluxeId, _iRoomTypeIndex);
         }
     }
 }

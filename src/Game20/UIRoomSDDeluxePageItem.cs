@@ -144,7 +144,7 @@ namespace Game20
         private void OnPlayButtonClick()
         {
             print("enter room : " + this.name);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Reports the room id, not the list index.
             if (onRoomEnterClick != null) onRoomEnterClick(_roomId);
         }

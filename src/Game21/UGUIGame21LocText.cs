@@ -20,11 +20,11 @@ namespace Game21
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                text = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(locType);
+                text = Singleton<LocManager>.GetInstance().GetText(locType);
             }
             // "<br>" becomes a line break and "{CM}" a comma, so table text can hold line breaks
             // and commas. Example: "A{CM}B<br>C" shows "A,B" then "C".
@@ -59,11 +59,11 @@ namespace Game21
             string text = string.Empty;
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                text = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(locType);
+                text = Singleton<LocManager>.GetInstance().GetText(locType);
             }
             if (text != null && text.Length > 0)
             {

@@ -207,7 +207,7 @@ namespace Game21
         }
         void RuleBtn()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
             mn.baw(mn.vp, GameDefine.GameId.BirdsParty.ToString());
         }
         void BetMenuBtnAction()

@@ -1283,7 +1283,7 @@ namespace Game21
         private IEnumerator BigWinSequence()
         {
             // BGM------------------------
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_WIN_BIG));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_WIN_BIG));
             m_BigWinRootGo.SetActive(true);
             m_BigWinRootGoV.SetActive(true);
             m_BigWinTitleRT.localScale = Vector3.zero;
@@ -1430,7 +1430,7 @@ namespace Game21
                         }
                     }
 
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_ELIMINATE));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_ELIMINATE));
                     _curRoundWin += _curDelDataCache[dropIndex].winScore;
                     // Integer division: winScore 2599 with bet 100 gives 25. The odds kept are
                     // those of the largest single group, not a sum. _curBetCount must be non-zero

@@ -113,7 +113,7 @@ namespace Game21
 			// Listening starts before the request is sent so the reply cannot be missed. Each call
 			// to Init or Open adds another listener and close handler, while OnDestroy removes
 			// them once.
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
 			CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
 			{
 				cmd = 17,
@@ -141,8 +141,8 @@ namespace Game21
 		{
 			if (!string.IsNullOrEmpty(jsonStr))
 			{
-				string arg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
-				string arg2 = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN);
+				string arg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+				string arg2 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN);
 				AddGameGraph(jsonStr, arg, arg2, myTotalWin);
 			}
 		}
@@ -167,12 +167,12 @@ namespace Game21
 		{
 			if (gameGraphs != null && gameGraphs.Length != 0)
 			{
-				string arg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN);
+				string arg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_WIN);
 				for (int i = 0; i < gameGraphs.Length; i++)
 				{
 					// Free-game titles are formatted as position and total, e.g. the second of
 					// five gets 2 and 5.
-					string arg2 = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), i + 1, gameGraphs.Length);
+					string arg2 = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), i + 1, gameGraphs.Length);
 					AddGameGraph(gameGraphs[i], arg2, arg, 0);
 				}
 			}
@@ -189,7 +189,7 @@ namespace Game21
 				m_CloseButtonV.onClick.AddListener(OnCloseButtonClicked);
 			}
 			ClearTexts();
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
 			CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
 			{
 				cmd = 17,
@@ -261,7 +261,7 @@ namespace Game21
 					changeSprite[j] = GetSprite(text[j] - 48);
 				}
 				System.Collections.Generic.List<string> list2 = new System.Collections.Generic.List<string>();
-				list2.Add(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME21_RECORD_BOTTXT_3));
+				list2.Add(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME21_RECORD_BOTTXT_3));
 				changeText = list2.ToArray();
 			}
 			// The free-game total line is only appended when the caller passes a positive count
@@ -271,7 +271,7 @@ namespace Game21
 			{
 				System.Collections.Generic.List<string> list3 = new System.Collections.Generic.List<string>();
 				list3.AddRange(changeText);
-				list3.Add(string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME21_RECORD_BOTTXT_2), fgWin, gameGraphEx.freeGameOverride));
+				list3.Add(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME21_RECORD_BOTTXT_2), fgWin, gameGraphEx.freeGameOverride));
 				changeText = list3.ToArray();
 			}
 			// The same row is built for both layouts so switching orientation needs no rebuild.
@@ -400,9 +400,9 @@ namespace Game21
 			{
 				m_CloseButtonV.onClick.RemoveListener(OnCloseButtonClicked);
 			}
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(OnGlobalEvent));
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(OnGlobalEvent));
 			}
 		}
 

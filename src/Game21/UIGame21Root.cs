@@ -88,11 +88,11 @@ namespace Game21
 			m_UIScp.onBetChangeByMenuEvent -= this.OnBetChangeByMenu;
 			m_UIScp.onBetChangeBySideBtnEvent -= this.OnBetChangeBySideBtn;
 
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventLogicMessage,
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventLogicMessage,
 						OnGetGameMessage);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventRoomEnter,
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(kEventRoomEnter,
 						OnRoomEnter);
 			}
 
@@ -115,8 +115,8 @@ namespace Game21
 			m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 					SFXBirdsparty.BIRDSPARTY_LEVEL_CHANGE));
 
 			var fEndTime = m_MidSpriteScp.BeginExplosion();
@@ -150,8 +150,8 @@ namespace Game21
 			(m_SpinButtonScp).gameObject.SetActive(false);
 			(m_SpinButtonScpV).gameObject.SetActive(false);
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 					SFXBirdsparty.BIRDSPARTY_WIN_FREE));
 
 			var headBodyConfigDatas =
@@ -177,8 +177,8 @@ namespace Game21
 		private IEnumerator FreeGameOverAndRedrawBonusAnim()
 		{
 			yield return new WaitForSeconds(GameConfig.kGameOverRiseDelayTime);
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 					SFXBirdsparty.BIRDSPARTY_COIN_RAINING));
 
 			yield return m_UIScp.TotalWinWithTween(this._curTotalWin);
@@ -192,8 +192,8 @@ namespace Game21
 			m_PlayerInfoScp.RefreshData(true);
 			if (_curTotalWin > 0)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+					Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 						SFXBirdsparty.BIRDSPARTY_BET_ADD));
 			}
 
@@ -216,7 +216,7 @@ namespace Game21
 		internal void BackToLobby()
 		{
 			//回转
-			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BirdParty);
+			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BirdParty);
 
 			//显示房间页面
 			mn.bax(mn.vo, false);
@@ -237,8 +237,8 @@ namespace Game21
 			{
 				if (SendGameStartReq())
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-						RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_SPIN));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+						Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_SPIN));
 					this.m_SpinButtonScp.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 					this.m_SpinButtonScpV.SetButtonStatus(UIGame21SpinButton.EnButtonStatus.CanNotClick);
 				}
@@ -359,10 +359,10 @@ namespace Game21
 
 			SetMgID("21");
 
-			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventLogicMessage,
+			Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(kEventLogicMessage,
 					OnGetGameMessage);
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(kEventRoomEnter,
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(kEventRoomEnter,
 					OnRoomEnter);
 
 			InitGameData();
@@ -436,7 +436,7 @@ namespace Game21
 		{
 			if (this._bIsPlayByMyself && this._curGameStatus == GameState.enGameState_In_SmallGame)
 			{
-				this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+				this.ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
 				return;
 			}
 
@@ -451,7 +451,7 @@ namespace Game21
 				UIMessageBoxPage sc = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (sc != null)
 				{
-					sc.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
+					sc.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), this.OnMessageBoxButton);
 				}
 			}
 		}
@@ -488,7 +488,7 @@ namespace Game21
 			if (StateMachine.GetCurrentStateName() == "CStateGame")
 			{
 				StateMachine.ChangeState("CStateHome", false);
-				RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(this._sKnickReason));
+				Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(this._sKnickReason));
 			}
 		}
 
@@ -610,8 +610,8 @@ namespace Game21
 				m_PlayerInfoScp.RefreshData(true);
 				if (this._curTotalWin > 0)
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-						RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+						Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 							SFXBirdsparty.BIRDSPARTY_BET_ADD));
 				}
 
@@ -683,7 +683,7 @@ namespace Game21
 		/// </summary>
 		private void OnRoomEnter(int emid, object robj)
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (pkInfo == null)
 			{
 				return;
@@ -725,7 +725,7 @@ namespace Game21
 		/// </summary>
 		private void InitGameData()
 		{
-			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			ClientProto.SC_CMD_ROOM_ENTER_body pkInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (pkInfo == null)
 			{
 				return;
@@ -777,7 +777,7 @@ namespace Game21
 				m_PlayerInfoScp.ShowInfo(pkInfo.memberlist[0].icon, pkInfo.memberlist[0].jetton, pkInfo.memberlist[0].name);
 				// Only the first member of the list counts as the player at this table; the local
 				// player owns the table when the ids match.
-				this._bIsPlayByMyself = pkInfo.memberlist[0].id.Equals(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id);
+				this._bIsPlayByMyself = pkInfo.memberlist[0].id.Equals(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id);
 			}
 
 			this.SetOwner(this._bIsPlayByMyself);
@@ -807,7 +807,7 @@ namespace Game21
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
 				if (rfTipsScp != null)
 				{
-					string sMsg = String.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),
+					string sMsg = String.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS),
 						1, GetMpId());
 					rfTipsScp.SetContent(sMsg, 2f);
 				}
@@ -893,7 +893,7 @@ namespace Game21
 		/// </summary>
 		private void OnPlayerLeave(BirdsPartyProto.SC_SUBS_LEAVE a)
 		{
-			if (a.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+			if (a.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
 				this.OnPlayerEnter(PlayerState.enPlayerState_Init, string.Empty);
 				m_UIScp.SetTotalBet(0);
@@ -910,7 +910,7 @@ namespace Game21
 				// The jetton value is applied only when it is above -999999999.
 				if (a.jetton > -999999999L)
 				{
-					RenteZo<LoginManager>.GetInstance().SetAllCoin(a.jetton);
+					Singleton<LoginManager>.GetInstance().SetAllCoin(a.jetton);
 				}
 
 				this._sKnickReason = a.reason;
@@ -940,8 +940,8 @@ namespace Game21
 
 		private void OnBroadChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET a)
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(
-				RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BET));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
+				Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BET));
 			this._curBetCount = a.bet;
 			m_UIScp.SetCurrentBet(this._curBetCount);
 			m_UIScp.HideBetMenu();
@@ -1314,15 +1314,15 @@ namespace Game21
 			{
 				(m_SpinButtonScp).gameObject.SetActive(false);
 				(m_SpinButtonScpV).gameObject.SetActive(false);
-				RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
-					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BG_FREE), true);
+				Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+					Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BG_FREE), true);
 			}
 			else
 			{
 				(m_SpinButtonScp).gameObject.SetActive(this._bIsPlayByMyself);
 				(m_SpinButtonScpV).gameObject.SetActive(this._bIsPlayByMyself);
-				RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
-					RenteZo<LocManager>.GetInstance().GetBirdsPartySound(
+				Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(
+					Singleton<LocManager>.GetInstance().GetBirdsPartySound(
 						(SFXBirdsparty)_curGameLevel), true);
 			}
 		}
@@ -1484,7 +1484,7 @@ namespace Game21
 			}
 			if (!m_PlayerInfoScp.CheckCanPress(this._curBetCount * GetMpId()))
 			{
-				this.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+				this.ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
 				return false;
 			}
 			BirdsPartyProto.CS_SUBS_GAME_START req = new BirdsPartyProto.CS_SUBS_GAME_START()

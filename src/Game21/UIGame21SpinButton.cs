@@ -247,12 +247,12 @@ namespace Game21
         /// </summary>
         internal void Init()
         {
-            _spinTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
-            _spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            _spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
-            _stopTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
-            _stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            _stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            _spinTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
+            _spinBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            _spinBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG);
+            _stopTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
+            _stopBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            _stopBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
 
             // The click mode is set directly, so no onLongClick is raised during Init.
             this._enClickStatus = EnClickStatus.SortStatus;

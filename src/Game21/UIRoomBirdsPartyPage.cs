@@ -15,7 +15,7 @@ namespace Game21
 		{
 			// Sends -1 as the third argument of the stake list request; the money type is passed
 			// as its decimal string.
-			RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
+			Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(21.ToString(), moneyType.ToString(), -1L);
 		}
 
 		private void _addRoomInfoLst(Game20.UIRoomSDDeluxePage.Data roomInfo)
@@ -108,7 +108,7 @@ namespace Game21
 			SetSearchInputFieldStr(string.Empty);
 			_setRoomInfo(pq.roomList);
 			UpdateUserMoney(sC_RcvNetData.roomList.showJetton);
-			RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+			Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
 			// A non-empty server message shows in the tips page, which closes itself after 2
 			// seconds; no tips page means no notice.
 			if (!string.IsNullOrEmpty(pq.willShowMessage))
@@ -132,7 +132,7 @@ namespace Game21
 		protected override void CS_QUERY_ROOMLIST()
 		{
 			// Asks to create a room of the room type from the latest list reply.
-			RenteZo<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
+			Singleton<LobbyManager>.GetInstance().RequestRoomList(21.ToString(), _iRoomTypeIndex);
 		}
 
 		protected override void QueryGlobalJackpot()

@@ -42,11 +42,11 @@ namespace Game5
 			// A player counts as seated whenever their id is in the member list; chair numbers are
 			// not checked. With no player info or no room info the button shows "sit down".
 			bool isSeated = false;
-			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+			AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (myInfo != null)
 			{
 				string id = myInfo.id;
-				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+				SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 				if (roomInfo != null)
 				{
 					int num = roomInfo.memberlist.Length;
@@ -65,13 +65,13 @@ namespace Game5
 			{
 				mStandOprUpImage.gameObject.SetActive(true);
 				mStandOprDownImage.gameObject.SetActive(false);
-				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_STAND_UP);
+				mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_STAND_UP);
 			}
 			else
 			{
 				mStandOprUpImage.gameObject.SetActive(false);
 				mStandOprDownImage.gameObject.SetActive(true);
-				mStandOprText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SIT_DOWN);
+				mStandOprText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SIT_DOWN);
 			}
 		}
 
@@ -99,8 +99,8 @@ namespace Game5
 		{
 			// Global events 7 and 8 are bound for the lifetime of the object, not the enabled
 			// period, so they are removed in OnDestroy rather than OnDisable.
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(7, UIGame5BackPageCloseEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(8, CloseFinishedHandle);
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(7, UIGame5BackPageCloseEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(8, CloseFinishedHandle);
 		}
 
 		/// <summary>
@@ -129,10 +129,10 @@ namespace Game5
 		{
 			// GetInstanceWithoutCreate is used so tearing down does not create the event singleton
 			// again during shutdown.
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, UIGame5BackPageCloseEvent);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, CloseFinishedHandle);
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(7, UIGame5BackPageCloseEvent);
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(8, CloseFinishedHandle);
 			}
 			mCloseMask = null;
 			mRootImage = null;
@@ -156,14 +156,14 @@ namespace Game5
 
 		private void UIGame5BackPageCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			PlayCloseAnim();
 		}
 
 		private int GetEmptySeatId()
 		{
 			int result = 0;
-			SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (roomInfo != null)
 			{
 				int num = roomInfo.memberlist.Length;
@@ -198,30 +198,30 @@ namespace Game5
 			// Before asking for confirmation, the domino page and the current game id are stored
 			// so the game manager knows where to return after leaving the room.
 			Debug.LogError("BackLobbyEventHandleBackRoomEvent");
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-			RenteZo<GameManager>.GetInstance().bfm(UIGame5Root.GetInstance().mGameID);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+			Singleton<GameManager>.GetInstance().bfm(UIGame5Root.GetInstance().mGameID);
 			ShowPopUp();
 		}
 
 		private void UIGame5BackPageStandOprEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			bool isSeated = false;
 			bool isFull = false;
 			string roomId = string.Empty;
-			AccountBaseInfo myInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+			AccountBaseInfo myInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 			if (myInfo != null)
 			{
 				string id = myInfo.id;
-				SC_CMD_ROOM_ENTER_body roomInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+				SC_CMD_ROOM_ENTER_body roomInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 				if (roomInfo != null)
 				{
 					roomId = roomInfo.roomid;
 					int num = roomInfo.memberlist.Length;
 					// Full means the member count equals maxmember exactly; a count above
 					// maxmember does not set the flag.
-					if (num == RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
+					if (num == Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.maxmember)
 					{
 						isFull = true;
 					}
@@ -257,27 +257,27 @@ namespace Game5
 					UITipsPage page = topChild.GetComponent<UITipsPage>();
 					if (page != null)
 					{
-						string msg = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
+						string msg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_FAIL_FULL);
 						page.SetContent(msg, 1f);
 					}
 				}
 			}
 			else
 			{
-				SC_CMD_ROOM_ENTER_body roomInfo2 = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+				SC_CMD_ROOM_ENTER_body roomInfo2 = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 				// The buy-in limits come from fixRoomPrivate, a JSON string inside the room info,
 				// parsed as DominoProto.FixRoomTexasInfo. Unlike the checks above, this branch reads room info
 				// and the player's info without a null test.
 				DominoProto.FixRoomTexasInfo serverData = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo2.roomInfo.fixRoomPrivate);
 				// A coin balance strictly below minGold is refused; a balance equal to minGold may
 				// sit down.
-				if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < serverData.minGold)
+				if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < serverData.minGold)
 				{
-					UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+					UIGame5Root.GetInstance().ShowToastTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				}
 				else
 				{
-					long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+					long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 					// The menu starts sliding out before the take-coin page opens, so the two
 					// animate together.
 					PlayCloseAnim();
@@ -296,7 +296,7 @@ namespace Game5
 
 		private void UIGame5BackPageRulesEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			mn.bax(mn.baj(), false);
 		}
 
@@ -322,7 +322,7 @@ namespace Game5
 			UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
-				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
+				component.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BACKPAGE_BACK_MAKESURE), BackAnimFinishedHandle);
 			}
 		}
 
@@ -333,15 +333,15 @@ namespace Game5
 		private void BackLobbyEvent()
 		{
 			Debug.LogError("BackLobbyEvent");
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
-			RenteZo<GameManager>.GetInstance().bfm(string.Empty);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
+			Singleton<GameManager>.GetInstance().bfm(string.Empty);
 			ShowPopUp();
 		}
 
 		private void UIGame5BackPageCloseEvent(int eventId, object parameter)
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			PlayCloseAnim();
 		}
 
@@ -371,7 +371,7 @@ namespace Game5
 
 		private void RulesCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			// The rules panel is found as the "Root" sibling of the second close button and slides
 			// to local X -777 in 0.3s before the rules page closes.
 			TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMoveX(mRulesColseButton2.transform.parent.Find("Root").GetComponent<Image>().rectTransform, -777f, 0.3f, false), Ease.OutQuad).OnComplete(delegate
@@ -390,8 +390,8 @@ namespace Game5
 		{
 			// A match room id of -1 is passed before asking to join game "5" again with the
 			// current room type.
-			RenteZo<LobbyManager>.GetInstance().SetState(-1);
-			RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
+			Singleton<LobbyManager>.GetInstance().SetState(-1);
+			Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("5", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
 		}
 	}
 }

@@ -128,10 +128,10 @@ namespace Game5
         //1000
         private void UIGame5BuyJackpot_Button1000()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             // With no account info, the click plays its sound but sends nothing.
             if (accountInfo != null)
@@ -142,7 +142,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney2 && !m1000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -155,10 +155,10 @@ namespace Game5
         //500
         private void UIGame5BuyJackpot_Button500()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             if (accountInfo != null)
             {
@@ -168,7 +168,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney1 && !m500CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                     UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                     UITipsManager(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {
@@ -256,11 +256,11 @@ namespace Game5
                         //取消投注
                         if (msg.jackpotVal == 0)
                         {
-                            shortOfCoinStr = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
+                            shortOfCoinStr = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_4);
                         }
                         else
                         {
-                            shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
+                            shortOfCoinStr = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_1), msg.jackpotVal);
                         }
 
                     SetTempBuyJackpot(msg.jackpotVal);
@@ -276,7 +276,7 @@ namespace Game5
                 }
                 else
                 {
-                    shortOfCoinStr = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
+                    shortOfCoinStr = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_2), msg.jackpotVal);
                 }
 
                 // Every parsed reply shows exactly one tip, whether it succeeded, cancelled or
@@ -289,9 +289,9 @@ namespace Game5
         //2000
         void UIGame5BuyJackpot_Button2000()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             //金币不足（还没选中）
-            AccountBaseInfo accountInfo = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo();
+            AccountBaseInfo accountInfo = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
             if (accountInfo != null)
             {
@@ -301,7 +301,7 @@ namespace Game5
                 if (money < mBuyJackpotMoney3 && !m2000CheckImg.gameObject.activeSelf)
                 {
                     //提示金币不足
-                    UITipsManager(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
+                    UITipsManager(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_BUY_JACKPOT_TIPS_0));
                 }
                 else
                 {

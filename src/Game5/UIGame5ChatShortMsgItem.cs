@@ -53,7 +53,7 @@ namespace Game5
             mChatCommonItem = cItem;
 
             // The text is resolved once at Init, so it does not follow later language changes.
-            string tStr = RenteZo<LocManager>.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
+            string tStr = Singleton<LocManager>.GetInstance().GetText((LocKey)mChatCommonItem.mLocID);
             mItemText.text = tStr;
         }
     }

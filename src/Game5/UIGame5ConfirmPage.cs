@@ -131,22 +131,22 @@ namespace Game5
 
         void HandleFold()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_FOLD, 0);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_FOLD, 0);
             Hide();
         }
 
         void HandleCheck()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CHECK, 0);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CHECK, 0);
             Hide();
         }
 
         void HandleCall()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CALL, mCallValue);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<LobbyManager>.GetInstance().SendDominoBet((int)enTPBetState.enTPBetState_CALL, mCallValue);
             Hide();
         }
 
@@ -207,17 +207,17 @@ namespace Game5
 
         void HandleAllIn()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetValue(mMaxRaiseValue);
         }
 
         void HandleAddEvent()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             Debug.LogError("HandleAddEvent");
             if (mConfirmValue < mMaxRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             // Steps up by one big blind. The chip sound plays only while below the maximum,
             // because SetValue clamps anything beyond it.
@@ -255,12 +255,12 @@ namespace Game5
 
         void HandleSubAdd()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Steps down by one big blind. The chip sound plays only while above the floor,
             // because SetValue clamps back up to the floor.
             if (mConfirmValue > mLessRaiseValue)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = mConfirmValue - (mSmallBlind * 2);
             SetValue(mConfirmValue);
@@ -268,7 +268,7 @@ namespace Game5
 
         void HandleConfirm()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             int type = 0;
             if (mNoticeBet.bShowBet)
             {
@@ -281,7 +281,7 @@ namespace Game5
             // A bet sends the full amount. A raise sends only what is added on top of this
             // player's bet already made this turn. Example: target 400 with mTurnBet 100 sends
             // 300.
-            RenteZo<LobbyManager>.GetInstance().SendDominoBet(type, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
+            Singleton<LobbyManager>.GetInstance().SendDominoBet(type, mIsBet ? mConfirmValue : mConfirmValue - mTurnBet);
             Hide();
         }
 
@@ -472,7 +472,7 @@ namespace Game5
             // big-blind step stays quiet.
             if (mConfirmValue != thisValue)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             mConfirmValue = thisValue;
             CalTotalText(thisValue);
@@ -480,10 +480,10 @@ namespace Game5
 
         void HandleOnePot()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != mNoticeBet.iPot)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot);
         }
@@ -492,20 +492,20 @@ namespace Game5
         {
             // The target is three times the current pot, clamped by SetValue. The chip sound plays
             // only when the amount changes.
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != (mNoticeBet.iPot * 3))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot * 3);
         }
 
         void HandleFivePot()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             if (mConfirmValue != (mNoticeBet.iPot * 5))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_DRAGE_CHIPS));
             }
             SetValue(mNoticeBet.iPot * 5);
         }

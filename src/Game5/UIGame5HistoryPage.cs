@@ -70,7 +70,7 @@ namespace Game5
         /// </summary>
         private void OnClickHistoryPageItem(GameObject ab)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // The row's GameObject name must be its index in mHistoryPageItemArray as a plain
             // integer, or int.Parse throws.
             int index = int.Parse(ab.name);
@@ -105,7 +105,7 @@ namespace Game5
             int mxPlayer = gameHistory.mxPlayer;
             int selfChair = gameHistory.selfChair;
             mUniqueIdText.text =
-                (RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE)) +
+                (Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE)) +
                 gameHistory.uniqueId;
             mTableType.text = GetRoomTypeText((RoomType) gameHistory.roomType) + " " + gameHistory.roomId;
             mTableChips.text = mp.bds(gameHistory.smallBlindCount);
@@ -159,8 +159,8 @@ namespace Game5
             mLeftRoot.SetActive(false);
             mRightRoot.SetActive(false);
             // Removed before being added so repeated requests leave a single registration.
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
             mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
@@ -172,7 +172,7 @@ namespace Game5
         private void OnCloseClick()
         {
             Debug.Log("关闭历史");
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             mn.bas(mn.tj);
         }
 
@@ -180,8 +180,8 @@ namespace Game5
         {
             mLeftRoot.SetActive(false);
             mRightRoot.SetActive(false);
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
             mn.bax(mn.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
@@ -199,19 +199,19 @@ namespace Game5
             switch (type)
             {
                 case RoomType.enRoomType_Smallest:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
+                    result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLLEST);
                     break;
                 case RoomType.enRoomType_Small:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
+                    result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_SAMLL);
                     break;
                 case RoomType.enRoomType_Medium:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
+                    result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_MEDIUM);
                     break;
                 case RoomType.enRoomType_Large:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
+                    result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_LARGE);
                     break;
                 case RoomType.enRoomType_VIP:
-                    result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
+                    result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_ROOMLIST_TAP_VIP);
                     break;
             }
 

@@ -323,7 +323,7 @@ namespace Game5
 
         private void OnClickInvite()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -334,17 +334,17 @@ namespace Game5
         {
             // The buy-in limits come from the room-enter reply's private-room JSON. A coin balance
             // below minGold shows a notice and opens no buy-in panel.
-            ClientProto.SC_CMD_ROOM_ENTER_body tmpBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            ClientProto.SC_CMD_ROOM_ENTER_body tmpBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             FixRoomTexasInfo tmpPrivatePar = JsonUtility.FromJson<FixRoomTexasInfo>(tmpBody.roomInfo.fixRoomPrivate);
 
-            if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < tmpPrivatePar.minGold)
+            if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < tmpPrivatePar.minGold)
             {
-                UIGame5Root.GetInstance().ShowToastTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+                UIGame5Root.GetInstance().ShowToastTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
             Debug.Log("坐下:" + mChairID);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            long holdValue = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            long holdValue = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
             GameObject buyPanel = mn.bax(mn.bac(), false);
             if (buyPanel != null)
             {
@@ -655,7 +655,7 @@ namespace Game5
             if (mSitdownRootObj != null)
             {
                 mSitdownRootObj.gameObject.SetActive(true);
-                if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetSmallBlind() * 2)
+                if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame5Root.GetInstance().GetSmallBlind() * 2)
                 {
                     mSitdownButton.enabled = true;
                     // The "jiantou" child must exist under the sit-down root, because Find returns

@@ -285,7 +285,7 @@ namespace Game5
 				else
 				{
 					mChipsText.text =
-						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+						Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
 				}
 			}
 		}
@@ -509,7 +509,7 @@ namespace Game5
 				// avatar overlay.
 				if (isResults && jetton == 0)
 				{
-					mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+					mChipsText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
 
 					CreateChipsEffect();
 					mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
@@ -1092,7 +1092,7 @@ namespace Game5
 				if (memberInfo.feeJetton > 0)
 				{
 					SetCardTypeAndFeeShow(
-						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
+						Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
 							memberInfo.feeJetton.ToString()), -1f);
 				}
 
@@ -1606,8 +1606,8 @@ namespace Game5
 		/// </summary>
 		private void OnClickPlayerHeadButton()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			if(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+			if(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
 			{
 				GameObject btn = mn.bax(mn.uxx(), false);
 				if (btn != null)
@@ -1715,7 +1715,7 @@ namespace Game5
 			}
 
 			SetCardTypeAndFeeShow(
-				RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
+				Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}",
 				                                                                             feeCurrency.ToString()),
 				1.5f); //显示台费
 		}

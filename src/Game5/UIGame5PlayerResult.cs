@@ -130,21 +130,21 @@ namespace Game5
         /// </summary>
         private void PlaySpecialWinSound(string winType)
         {
-            if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+            if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SMALL_SERIES));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SMALL_SERIES));
             }
-            else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+            else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BI_SERIES));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BI_SERIES));
             }
-            else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+            else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TWIN_SERIES));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TWIN_SERIES));
             }
-            else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
+            else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
             }
         }
 
@@ -170,23 +170,23 @@ namespace Game5
                     // The index order is fixed to the prefab: 0 QIUQIU, 1 big series, 2 small
                     // series, 3 twin series, 4 six god. mWinTextImg therefore needs at least five
                     // entries.
-                    if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_QIUQIU))
+                    if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_QIUQIU))
                     {
                         mWinTextImg[0].gameObject.SetActive(true);
                     }
-                    else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
+                    else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES))
                     {
                         mWinTextImg[1].gameObject.SetActive(true);
                     }
-                    else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
+                    else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES))
                     {
                         mWinTextImg[2].gameObject.SetActive(true);
                     }
-                    else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
+                    else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES))
                     {
                         mWinTextImg[3].gameObject.SetActive(true);
                     }
-                    else if (winType == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
+                    else if (winType == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD))
                     {
                         mWinTextImg[4].gameObject.SetActive(true);
                     }
@@ -264,16 +264,16 @@ namespace Game5
             switch (cardType)
             {
                 case 2:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
 
                 default:
@@ -345,16 +345,16 @@ namespace Game5
             switch (cardType)
             {
                 case 2:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
-                    type = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    type = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
 
                 default:

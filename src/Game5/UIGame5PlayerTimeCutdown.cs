@@ -85,7 +85,7 @@ namespace Game5
                         // resumed with 3 s or less left, it fires on the first frame.
                         if (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3)
                         {
-                            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
+                            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
                             mIsPlayrLastThreeSound = true;
                             UIGame5Root.GetRootInstance().PlayGirlShootTableAni();
                         }

@@ -65,10 +65,10 @@ namespace Game5
 			mHeadIconImage.sprite = mn.baz(iconIndex);
 			// Only the local player sees the second row, which holds their coin minus the chips at
 			// the table, e.g. 5000 coin with 1200 chips shows 3800.
-			if (member.id == RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id)
+			if (member.id == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = mp.bds(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+				mChipsAll.text = mp.bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 				ResizeChipsText(mChipsAll);
 			}
 			else
@@ -86,7 +86,7 @@ namespace Game5
 		}
 		private void OnCloseClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			Hide();
 		}
 		private static void OnShowComplete()

@@ -37,14 +37,14 @@ namespace Game5
             {
                 foreach (var t in _mData.AllJackpotWinRes)
                 {
-                    if (t.CharId == RenteZo<LobbyManager>.GetInstance().GetCurrentChair() && t.winJetton >= BigWinNum)
+                    if (t.CharId == Singleton<LobbyManager>.GetInstance().GetCurrentChair() && t.winJetton >= BigWinNum)
                     {
                         big = true;
                     }
                 }
             }
-            if (big) RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
-            else RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
+            if (big) Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
+            else Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Game5
             if (_mData.AllJackpotWinRes!=null)
             {
                 // Only the first jackpot entry for the player's own chair is shown.
-                int selfID = RenteZo<LobbyManager>.GetInstance().GetOwnChairIndex();
+                int selfID = Singleton<LobbyManager>.GetInstance().GetOwnChairIndex();
                 for (int i = 0; i < _mData.AllJackpotWinRes.Length; i++)
                 {
                     if (selfID==_mData.AllJackpotWinRes[i].CharId)

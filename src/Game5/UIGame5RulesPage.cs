@@ -60,7 +60,7 @@ namespace Game5
         /// </summary>
         private void OnPage1RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Change this page before the paired copy; both take the same flags, so switching
             // orientation shows the same page.
             SetMessageBox(false, true, false, false);
@@ -77,7 +77,7 @@ namespace Game5
         /// </summary>
         private void OnPage2LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(true, false, false, false);
 
             //设定另一边规则界面
@@ -92,7 +92,7 @@ namespace Game5
         /// </summary>
         private void OnPage2RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, true, false);
 
             //设定另一边规则界面
@@ -107,7 +107,7 @@ namespace Game5
         /// </summary>
         private void OnPage3LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, true, false, false);
 
             //设定另一边规则界面
@@ -122,7 +122,7 @@ namespace Game5
         /// </summary>
         private void OnPage3RightClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, false, true);
 
             //设定另一边规则界面
@@ -137,7 +137,7 @@ namespace Game5
         /// </summary>
         private void OnPage4LeftClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             SetMessageBox(false, false, true, false);
 
             //设定另一边规则界面
@@ -149,7 +149,7 @@ namespace Game5
 
         private void OnCloseClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Closes whatever window is current, not a fixed window name.
             mn.bas(mn.baj());
         }

@@ -40,7 +40,7 @@ namespace Game5
         private void OnNewTableButtonClick()
         {
             // Uses the same click sound as the close button.
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             DG.Tweening.TweenCallback tweenCallback;
             // Slides the banner up to y 368 (hidden) and only switches tables once it is fully out
             // of view.
@@ -54,14 +54,14 @@ namespace Game5
         {
             // The calls run in this order: bjt(-1) first, then a rejoin request for game "5" using
             // the current room's type, and the page is closed last.
-            RenteZo<LobbyManager>.GetInstance().SetState(-1);
-            RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
+            Singleton<LobbyManager>.GetInstance().SetState(-1);
+            Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("5", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
             mn.bas(mn.th);
         }
 
         private void OnCloseButtonClick()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             DG.Tweening.TweenCallback tweenCallback;
             DG.Tweening.Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f, false).SetDelay(0.1f).SetEase(Ease.InOutQuad).OnComplete(tweenCallback =   () =>
             {

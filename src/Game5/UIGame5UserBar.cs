@@ -160,7 +160,7 @@ namespace Game5
 
         private void OnClickItem(GameObject go, PointerEventData eventData)
         {
-           RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+           Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             //音效
 
             UIGame5UserBarItem uIGame5UserBarItem = go.GetComponent<UIGame5UserBarItem>();

@@ -103,8 +103,8 @@ namespace Game6
         private void HandleCloseEvent()
         {
             mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
-            SoundManager instance2 = RenteZo<SoundManager>.GetInstance();
-            instance2.playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
+            SoundManager instance2 = Singleton<SoundManager>.GetInstance();
+            instance2.playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
         }
 
         private void HandleConfirmEvent()
@@ -243,20 +243,20 @@ namespace Game6
 
             if (enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
-                countText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
+                countText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN);
             }
             else
             {
-                mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_CASH);
+                mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_CASH);
             }
 
             SetCashText(coreValue);
             mBuyCountText.text = string.Empty + 0;
             // Shows the rate as "bili : 1", the same value later used as the multiplier for every
             // step.
-            mRatioText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
+            mRatioText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUYCHIPS_COIN) + " = " + bili + ": 1";
             mCurChips = 0;
             mAllChips = coreValue;
             // Kept unchanged so an underflowing step can restore the balance shown when the dialog

@@ -138,7 +138,7 @@ namespace Game6
             // The value counts down from its current amount minus the win, never below 0. The
             // caller adds the win to credit over the returned time.
             curMoney = curMoney - value < 0 ? 0 : curMoney - value;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[id].color = Color.red;
             return OnlyWinTextJump(curMoney, mJappyValueTexts[id], true, false, null, 0);
         }
@@ -327,7 +327,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(ful))
             {
-                mTFFULText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_FUL) + " " + ful;
+                mTFFULText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_FUL) + " " + ful;
             }
             else
             {
@@ -461,7 +461,7 @@ namespace Game6
         /// </summary>
         private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma, bool isAddLeftZero, UIGame6Config.CountJumpDelegate onCountJumpEvent, float delayTime, float duration = -1)
         {
-            RenteZo<SoundManager>.GetInstance().playHarmonyAudio(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_MOVETO_TABLE));
+            Singleton<SoundManager>.GetInstance().playHarmonyAudio(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_MOVETO_TABLE));
             float allTime = 0;
             long curCount = -1;
             string[] strs = targetText.text.Split(':');
@@ -570,7 +570,7 @@ namespace Game6
                         // The final write sets the exact target, because float-to-long truncation
                         // in the setter can stop a little short.
                         SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
-                        RenteZo<SoundManager>.GetInstance().harmonious();
+                        Singleton<SoundManager>.GetInstance().harmonious();
                     });
                 mCountJumpTweenLst.Add(jumpTween);
             }
@@ -789,7 +789,7 @@ namespace Game6
             mJappyTween[2] = ControlTextFlashing(tempText.transform.GetChild(0).GetComponent<Text>());
             mJappyTween[3] = null;
             mJappyTween[4] = null;
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_JIPPY_LOOP));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_JIPPY_LOOP));
             bool isEnd = false;
             int times = 0;
             // Runs TWEEN_JAPPY_COUNT + 1 passes. Every pass but the last circles the ten hand
@@ -863,7 +863,7 @@ namespace Game6
                 Color oriColor = cardCountTxt.color;
                 cardCountTxt.color = Color.red;
                 LetNumberJump(jappyCount, cardCountTxt, true, false, null, 0);
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_JIPPY_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_JIPPY_WIN));
                 if (soundAction != null)
                 {
                     soundAction();
@@ -967,7 +967,7 @@ namespace Game6
                 value += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
 
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
             Text creditValueText = mTFCrditText.GetComponentsInChildren<Text>()[1];
             if (!isShow)
             {
@@ -989,7 +989,7 @@ namespace Game6
 
         public void SetTFBetValue(string bet)
         {
-            mTFBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_BET);
+            mTFBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_BET);
             mTFBetText.GetComponentsInChildren<Text>()[1].text = string.IsNullOrEmpty(bet) ? "error" : bet + "X";
         }
 
@@ -1089,7 +1089,7 @@ namespace Game6
         {
             long curMoney = long.Parse(mChipsCountTexts[id].text.Replace(",", string.Empty));
             curMoney = curMoney - value < 0 ? 0 : curMoney - value;
-            mTFCrditText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_TEXT_CRDIT);
             return OnlyWinTextJump(curMoney, mChipsCountTexts[id], true, false, null, 0);
         }
     }

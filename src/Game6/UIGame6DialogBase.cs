@@ -23,7 +23,7 @@ namespace Game6
             if (!(this == null))
             {
                 GameObject gameObject = base.transform.Find("Root").gameObject;
-                float parentWhirl = ((int)RenteZo<UIGame6PositionChange>.GetInstance().CurPositionType == 0) ? 0f : 90f;
+                float parentWhirl = ((int)Singleton<UIGame6PositionChange>.GetInstance().CurPositionType == 0) ? 0f : 90f;
                 if (!needAction)
                 {
                     RectTransform component = gameObject.GetComponent<RectTransform>();
@@ -31,7 +31,7 @@ namespace Game6
                 }
                 else
                 {
-                    mRotateTweenBase = gameObject.transform.DOLocalRotate(new Vector3(0f, 0f, parentWhirl), RenteZo<UIGame6PositionChange>.GetInstance().DotweenTime, RotateMode.Fast);
+                    mRotateTweenBase = gameObject.transform.DOLocalRotate(new Vector3(0f, 0f, parentWhirl), Singleton<UIGame6PositionChange>.GetInstance().DotweenTime, RotateMode.Fast);
                 }
             }
         }
@@ -51,7 +51,7 @@ namespace Game6
             WhirlRoot(false);
             // The handler is added here and never removed in OnDestroy, so after destruction it
             // can still be called. The null check in WhirlRoot covers that case.
-            RenteZo<UIGame6PositionChange>.GetInstance().onWhirlEvent += new UIGame6PositionChange.HandleUIWhirlDelegate(ReceiveOnWhirlEvent);
+            Singleton<UIGame6PositionChange>.GetInstance().onWhirlEvent += new UIGame6PositionChange.HandleUIWhirlDelegate(ReceiveOnWhirlEvent);
         }
 
         protected void OnDestroy()

@@ -96,14 +96,14 @@ namespace Game6
 
         private void HandleCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
 
             mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
 		}
 
 		private void HandleSelectEvent(Button a)
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			// Toggles the old button off before the new one on; when both are the same button the
 			// net effect leaves it selected.
 			ChangeButtonSelect(mSelectBtn);
@@ -113,7 +113,7 @@ namespace Game6
 
 		private void HandleConfirmEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			HandleCloseEvent();
 			// The button's GameObject name must parse as an integer; that number is the index
 			// sent.

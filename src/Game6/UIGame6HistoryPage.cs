@@ -113,8 +113,8 @@ namespace Game6
             // The id is padded to three digits: 7 shows as "007".
             mHistoryIdText.text = b.ToString().PadLeft(3, '0');
             // Removing before adding keeps reopening the page from registering the handler twice.
-            RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(11, HandleQueryHistoryEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, HandleQueryHistoryEvent);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 a1 = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
             a1.cmd = ClientProto.CommandId.CMD_QUERY_GAMEHISTORY_POKER7;
             a1.gameid = a.ToString();
@@ -130,9 +130,9 @@ namespace Game6
 				mPeriodeText.text = UIGame6Config.GetPeriodeStr(a.Periode);
 			}
 			mPlayerText.text = a.PlayerName;
-			mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(a.Bet);
-			mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(a.Score);
-			mDateText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
+			mBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(a.Bet);
+			mScoreText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(a.Score);
+			mDateText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 			mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
 			// Any type outside this list is drawn in red; the listed types use the default color.
 			if (a.Tipe.CompareTo("m4K") != 0 &&
@@ -144,11 +144,11 @@ namespace Game6
 				a.Tipe.CompareTo("JP4Kf") != 0
 				)
 			{
-				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
+				mTypeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + "<color=#FF0000FF>" + a.Tipe + "</color>";
 			}
 			else
 			{
-				mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + a.Tipe;
+				mTypeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) + a.Tipe;
 			}
 			// KeyCard is sorted in place because SelectIndex needs ascending order.
 			System.Array.Sort(a.KeyCard);
@@ -180,7 +180,7 @@ namespace Game6
 
 		private void HandleCloseEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(SFX7poker.SevenPoker_CLOSE);
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFX7poker.SevenPoker_CLOSE);
 
             mn.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
 		}
@@ -292,9 +292,9 @@ namespace Game6
 			mPeriodeText = null;
 			// Only removes the listener if the notifier still exists, so destruction does not
 			// create it again.
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 			{
-				RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
+				Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, HandleQueryHistoryEvent);
 			}
 		}
 

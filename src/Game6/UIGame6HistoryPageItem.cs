@@ -71,14 +71,14 @@ namespace Game6
         private void SetInfo()
         {
             mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
-            mTypeText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) +
-                             RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf);
-            mBetText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) +
+            mTypeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) +
+                             Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf);
+            mBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) +
                             mp.bds(20181123);
-            mScoreText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) +
+            mScoreText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) +
                               mp.bds(2200);
             mDateText.text =
-                RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+                Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // Sizes the player label to the width its text needs while keeping the height, so this
             // must follow the text assignment above or the width would fit the old text.
             mPlayerText.GetComponent<RectTransform>().sizeDelta =

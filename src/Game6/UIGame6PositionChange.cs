@@ -12,7 +12,7 @@ namespace Game6
     /// Moves the live UI under this object between two template layouts; each element tweens to the
     /// matching child of the chosen template.
     /// </summary>
-    public class UIGame6PositionChange : RenteZo<UIGame6PositionChange>
+    public class UIGame6PositionChange : Singleton<UIGame6PositionChange>
     {
         public enum enPositionType {
             HorizontalScreen,

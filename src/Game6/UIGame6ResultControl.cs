@@ -211,7 +211,7 @@ namespace Game6
                             }
                             else
                             {
-                                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_LOSE));
+                                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_LOSE));
                             }
                             
                             Debug.Log("not win");

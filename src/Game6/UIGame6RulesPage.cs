@@ -64,7 +64,7 @@ namespace Game6
         /// </summary>
         private void SetPgAct(bool page1, bool page2, bool page3, bool page4)
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
         	mPg1.SetActive(page1);
         	mPg2.SetActive(page2);
         	mPg3.SetActive(page3);
@@ -75,7 +75,7 @@ namespace Game6
         /// </summary>
         private void Close()
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
         	mn.bas(UIGame6Config.S_GAME6_RULERPAGE);
         }
         private void P1ToP2()

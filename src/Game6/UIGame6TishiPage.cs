@@ -30,7 +30,7 @@ namespace Game6
         /// </summary>
         private void HandleSingleOkEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
         		mCallback.Invoke(MessageBoxResult.OK);
@@ -49,7 +49,7 @@ namespace Game6
         }
         private void HandleOkEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
         		mCallback.Invoke(MessageBoxResult.OK);
@@ -111,7 +111,7 @@ namespace Game6
         /// </summary>
         private void HandleCloseEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         }
         /// <summary>
@@ -148,7 +148,7 @@ namespace Game6
         /// </summary>
         private void HandleCancelEvent()
         {
-        	RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
+        	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         	if (mCallback != null)
         	{
         		mCallback.Invoke(MessageBoxResult.CANCEL);

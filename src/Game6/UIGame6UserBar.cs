@@ -91,7 +91,7 @@ namespace Game6
 				mCashText.gameObject.SetActive(roomRole != UIGame6Root.PlayerState.Watcher);
 			}
 			// A watcher's bet button is hidden just above, so its label is looked up among inactive children too.
-			mBetButton.GetComponentInChildren<Text>(true).text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text>(true).text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 		}
 
 		private void OnDestroy()
@@ -137,7 +137,7 @@ namespace Game6
 
 		private void HandleSaveEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().SendSave();
 		}
 
@@ -146,37 +146,37 @@ namespace Game6
 			// On a false result the no-chips tip is shown and the bet sound does not play.
 			if (UIGame6Root.GetInstance().SendBet(5))
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_BET));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_BET));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFlodEvent()
 		{
 			if (UIGame6Root.GetInstance().SendBetDirect(1))
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_FOLD));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_GAME_FOLD));
 				return;
 			}
-			UIGame6Root.GetInstance().ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
+			UIGame6Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_INFO_NOCHIPS));
 		}
 
 		private void HandleFullHouseOpenEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().ShowEditFulPage();
 		}
 
 		private void HandleConvertEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_REDEEM));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CHIPS_REDEEM));
 			UIGame6Root.GetInstance().CallCoin(1);
 		}
 
 		private void HandleCoinOutEvent()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
 			UIGame6Root.GetInstance().CallCoin(2);
 		}
 
@@ -198,7 +198,7 @@ namespace Game6
 
 		public void ShowBFButton()
 		{
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
+			mBetButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_BET);
 			ShowBetFoldButton(false, true, true, IsShowFold);
 			ChangeBetButtonEvent(true);
 		}
@@ -312,7 +312,7 @@ namespace Game6
 
 		public void ShowSaveButton()
 		{
-			mBetButton.GetComponentInChildren<Text>().text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_SAVE);
+			mBetButton.GetComponentInChildren<Text>().text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_BUTTON_SAVE);
 			ShowBetFoldButton(false, false, true, false);
 			// Runs after ShowBetFoldButton, which wires HandleBetEvent, so the save handler
 			// replaces it on the bet button and on every card button.

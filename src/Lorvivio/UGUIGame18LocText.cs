@@ -22,11 +22,11 @@ namespace Lorvivio
             // falls back to locType.
             if (locID > 0)
             {
-                text = RenteZo<LocManager>.GetInstance().GetText((LocKey)locID);
+                text = Singleton<LocManager>.GetInstance().GetText((LocKey)locID);
             }
             else
             {
-                text = RenteZo<LocManager>.GetInstance().GetText(locType);
+                text = Singleton<LocManager>.GetInstance().GetText(locType);
             }
 
             if (text != null && text.Length > 0)

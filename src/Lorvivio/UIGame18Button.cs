@@ -70,16 +70,16 @@ namespace Lorvivio
 			{
 				// The argument means muted, so it is the opposite of IsOpenMusic. True shows child
 				// 1 and hides child 0.
-				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+				set_music_button_image(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
 				m_MusicButton.onClick.AddListener(OnMusicClick);
 			}
 			if (m_BankButton != null)
 			{
 				// The next SetActive overrides this one, so only the hide-money rule decides
 				// whether the bank button shows.
-				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+				m_BankButton.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
 
-				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+				m_BankButton.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
 				m_BankButton.onClick.AddListener(OnBankClick);
 			}
 			if (m_RefreshButton != null)
@@ -134,14 +134,14 @@ namespace Lorvivio
 			}
 			if (m_MusicButton != null)
 			{
-				set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+				set_music_button_image(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
 				m_MusicButton.onClick.AddListener(OnMusicClick);
 			}
 			if (m_BankButton != null)
 			{
-				m_BankButton.gameObject.SetActive(RenteZo<LoginManager>.GetInstance().OnGetIsShowCashier());
+				m_BankButton.gameObject.SetActive(Singleton<LoginManager>.GetInstance().OnGetIsShowCashier());
 
-				m_BankButton.gameObject.SetActive(!RenteZo<LoginManager>.GetInstance().IsGuest());
+				m_BankButton.gameObject.SetActive(!Singleton<LoginManager>.GetInstance().IsGuest());
 				m_BankButton.onClick.AddListener(OnBankClick);
 			}
 			if (m_RefreshButton != null)
@@ -239,31 +239,31 @@ namespace Lorvivio
 
 		private void OnMusicClick()
 		{
-			if (RenteZo<SoundManager>.GetInstance().IsBgPlaying())
+			if (Singleton<SoundManager>.GetInstance().IsBgPlaying())
 			{
-				RenteZo<SoundManager>.GetInstance().SetPause();
+				Singleton<SoundManager>.GetInstance().SetPause();
 				set_music_button_image(true);
 			}
 			else
 			{
-				RenteZo<SoundManager>.GetInstance().SetResume();
+				Singleton<SoundManager>.GetInstance().SetResume();
 				set_music_button_image(false);
 			}
 		}
 		private void OnBankClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			oj.OpenBankPage(true);
 		}
 		private void OnRefreshClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().GetGameFee();
 		}
 
 		private void OnLeaveClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().OnBackBuutonClick();
 		}
 
@@ -280,7 +280,7 @@ namespace Lorvivio
 
 		private void On_betValuechange_click(int a)
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().ChushiClickMyJettonBtn(a);
 		}
 
@@ -300,7 +300,7 @@ namespace Lorvivio
 					m_BetRootGo.SetActive(false);
 					return;
 				}
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				m_BetRootGo.SetActive(!m_BetRootGo.activeSelf);
 			}
 		}
@@ -311,7 +311,7 @@ namespace Lorvivio
 			// not started from this handler.
 			if (UIGame18Root.GetInstance().IsCanOperate())
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
 			}
 		}
 
@@ -321,14 +321,14 @@ namespace Lorvivio
 			// is silent and ignored.
 			if (UIGame18Root.GetInstance().isMyPlayNow)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				UIGame18Root.GetInstance().Btn_FreeGameClick();
 			}
 		}
 
 		private void On_rule_open()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 			UIGame18Root.GetInstance().ShowRuleRoot();
 		}
 
@@ -341,7 +341,7 @@ namespace Lorvivio
 		{
 			if (UIGame18Root.GetInstance().isMyPlayNow)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 				UIGame18Root.GetInstance().SendStopScroll();
 			}
 

@@ -178,7 +178,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 			}
 			UnityEngine.Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
@@ -279,7 +279,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
 				_curChipsCount -= amount;
 				if (_curChipsCount < 0L)
 				{
@@ -330,7 +330,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 				AnimateChips();
 			}
@@ -432,7 +432,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 				AnimateChips();
 			}
@@ -470,7 +470,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_WIN));
 				_curChipsCount += amount;
 			}
 			UnityEngine.Debug.Log(mr.bed(2, "after add chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
@@ -493,7 +493,7 @@ namespace Lorvivio
 			UnityEngine.Debug.Log(mr.bed(1, "before reduce chips count is " + amount.ToString() + " total is " + _curChipsCount.ToString()));
 			if (amount > 0L)
 			{
-				RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
+				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
 				_curChipsCount -= amount;
 				if (_curChipsCount < 0L)
 				{

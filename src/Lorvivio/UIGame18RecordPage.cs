@@ -49,7 +49,7 @@ namespace Lorvivio
         {
             if (m_ScorllIconSprites != null)
             {
-                string[] strKeys = RenteZo<LocManager>.GetInstance().GetCashcoveReelSignShorthand();
+                string[] strKeys = Singleton<LocManager>.GetInstance().GetCashcoveReelSignShorthand();
                 if (strKeys != null)
                 {
                     _scrollIconDic = new Dictionary<string, Sprite>();
@@ -93,7 +93,7 @@ namespace Lorvivio
 
             // Registered before the request is sent so the reply cannot be missed; removed in
             // OnDestroy.
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnRecordResp));
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnRecordResp));
 
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL request = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
@@ -247,7 +247,7 @@ namespace Lorvivio
 
         private void OnCloseClicked()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
             mn.bas(mn.vh);
         }
 
@@ -265,9 +265,9 @@ namespace Lorvivio
             {
                 m_WhirlScp.onWhirlChange -= OnWhirlChanged;
             }
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(OnRecordResp));
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, new SlotEventHandler(OnRecordResp));
             }
         }
     }

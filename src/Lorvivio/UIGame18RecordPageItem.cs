@@ -145,7 +145,7 @@ namespace Lorvivio {
         /// </summary>
         internal void ShowSingleRound (float betCnt, CashCoveProto.BaseGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {
             if (m_TitleText != null) {
-                m_TitleText.text = RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
+                m_TitleText.text = Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASE_GAME_TITLE);
             }
             if (m_ScrollIconImgs != null) {
                 ShowThis ();
@@ -158,7 +158,7 @@ namespace Lorvivio {
                     // shows 30 per unit. A bet below 25 makes this 0, and the multiple 0.
                     var betCntInt = (int) (betCnt / 25f);
                     var singleWinCostCnt = betCntInt != 0 ? oneRecord.te / betCntInt : 0;
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
+                    sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
                     // scrollStrs is null when _ScrollShowInfo failed, so this throws after the
                     // item was already hidden.
                     for (int i = 0; i < scrollStrs.Length; ++i) {
@@ -166,7 +166,7 @@ namespace Lorvivio {
                         sb.Append (scrollStrs[i]);
                     }
                 } else {
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
+                    sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_LOSS), 0));
                 }
                 _ShowWinInfoText (sb.ToString (), true);
             } else {
@@ -178,15 +178,15 @@ namespace Lorvivio {
         /// Adds two lines after the round's texts, so call it after ShowSingleRound.
         /// </summary>
         internal void ShowBonusFreegame (long freespinBonus, long totalFreegames) {
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds (freespinBonus)));
-            _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds (totalFreegames)));
+            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds (freespinBonus)));
+            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds (totalFreegames)));
         }
 
         internal long ShowFeeGameSingleRound (float betCnt, CashCoveProto.FreeGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {
             // A free-game item always starts with empty text slots, unlike ShowSingleRound.
             _ResetAtCreate ();
             if (m_TitleText != null) {
-                m_TitleText.text = string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), oneRecord.cfs, oneRecord.tcfs);
+                m_TitleText.text = string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_TITLE), oneRecord.cfs, oneRecord.tcfs);
             }
             long freeGameWin = 0;
             if (m_ScrollIconImgs != null) {
@@ -195,7 +195,7 @@ namespace Lorvivio {
 
                 string[] scrollStrs;
                 _ScrollShowInfo (oneRecord.lb, oneRecord.wo, iconSprites, out scrollStrs);
-                _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), oneRecord.cfs));
+                _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ROUND), oneRecord.cfs));
                 // win info
                 System.Text.StringBuilder sb = new System.Text.StringBuilder ();
                 if (oneRecord.tw > 0) {
@@ -203,19 +203,19 @@ namespace Lorvivio {
                     // before multiplying. rts of 0 divides by zero.
                     var roundWinCnt = oneRecord.tw / oneRecord.rts;
                     freeGameWin = oneRecord.tw;
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), roundWinCnt, oneRecord.rts, oneRecord.tw));
+                    sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), roundWinCnt, oneRecord.rts, oneRecord.tw));
                     for (int i = 0; i < scrollStrs.Length; ++i) {
                         sb.Append (", ");
                         sb.Append (scrollStrs[i]);
                     }
                 } else {
-                    sb.Append (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), oneRecord.tw));
+                    sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_LOSS), oneRecord.tw));
                 }
                 _ShowWinInfoText (sb.ToString (), true);
 
                 // A retrigger is recorded as a flag, so the shown count is always 1.
                 if (oneRecord.bsg) {
-                    _ShowWinInfoText (string.Format (RenteZo<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
+                    _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_FREEGAME_ANOTHERTIMES), 1));
                 }
 
                 // multiplier

@@ -182,7 +182,7 @@ namespace Lorvivio
 
         void UIGame18Handler(int message, object wParam)
         {
-            var info = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            var info = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (info == null)
             {
                 return;
@@ -456,7 +456,7 @@ namespace Lorvivio
         {
             if (m_FreeGameTriggerRoot != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_TRIGER));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_TRIGER));
                 if (m_FreeGameTriggerRoot != null)
                 {
                     m_FreeGameTriggerRoot.SetActive(true);
@@ -648,7 +648,7 @@ namespace Lorvivio
                 {
                     m_ScrollWhirlScp.HideMassiveWin();
                 }
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_OVER));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_FREE_OVER));
 
                 if (_freeGameLst == null)
                 {
@@ -818,7 +818,7 @@ namespace Lorvivio
 
         internal void MyStart()
         {
-            RenteZo<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON), true);
+            Singleton<SoundManager>.GetInstance().playLoopBackgroundingEffectSound(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON), true);
             _bKnickFromServerForGetoutAfterScroll = false;
 
             if (m_GameButtonScp != null)
@@ -853,9 +853,9 @@ namespace Lorvivio
             }
 
             gameId = "18";
-            RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
+            Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
 
             CloseRulePanel();
             OnUIGame18BeginInit();
@@ -940,10 +940,10 @@ namespace Lorvivio
             {
                 m_WhrilScp.onWhirlChange -= OnBGMButtonClick;
             }
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
-                RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GAME_MESSAGE_EVENT, OnGameMessageEvent);
+                Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(ROOM_INFO_UPDATE_EVENT, UIGame18Handler);
             }
 
             _gTuichuBox = null;
@@ -1008,17 +1008,17 @@ namespace Lorvivio
         {
             if (bIsClip)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(sound));
             }
             else
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(sound));
             }
         }
 
         internal void OnStopSound(SFXClipType sound, bool bIsClip)
         {
-            RenteZo<SoundManager>.GetInstance().StopSound(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(sound));
+            Singleton<SoundManager>.GetInstance().StopSound(Singleton<LocManager>.GetInstance().GetCashcoveSFX(sound));
         }
 
         #endregion
@@ -1049,7 +1049,7 @@ namespace Lorvivio
                 }
                 else
                 {
-                    ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
+                    ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TIPS_COIN_SHORTAGE));
                 }
                 return false;
             }
@@ -1130,13 +1130,13 @@ namespace Lorvivio
             {
                 if (m_GameButtonScp != null)
                 {
-                    m_GameButtonScp.set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScp.set_music_button_image(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
                 }
             }else if(status == UIWhirlScp.EN_WhirlForward.Vertical)
             {
                 if (m_GameButtonScpV != null)
                 {
-                    m_GameButtonScpV.set_music_button_image(!RenteZo<SoundManager>.GetInstance().IsBgPlaying());
+                    m_GameButtonScpV.set_music_button_image(!Singleton<SoundManager>.GetInstance().IsBgPlaying());
                 }
 
             }
@@ -1223,7 +1223,7 @@ namespace Lorvivio
             {
                 case GameState.enGameState_Init:
                 case GameState.enGameState_In_CommonGame:
-                    RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON));
+                    Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_DRAGON));
                     m_MainGameRoot.SetActive(true);
                     m_MainGameRoot.transform.parent.gameObject.SetActive(true);
                     if(m_MainGameRootV!= null)
@@ -1268,7 +1268,7 @@ namespace Lorvivio
                     break;
                 case GameState.enGameState_In_SmallGame:
 
-                    RenteZo<SoundManager>.GetInstance().playBackgroundMusic(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_FREEGAME));
+                    Singleton<SoundManager>.GetInstance().playBackgroundMusic(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BG_FREEGAME));
                     m_FreeGameRoot.SetActive(true);
                     m_FreeGameRoot.transform.parent.gameObject.SetActive(true);
                     if(m_FreeGameRootV != null)
@@ -1717,7 +1717,7 @@ namespace Lorvivio
 
         private void _ProcessCS_SUBS_BROAD_CHANGE_BET(SC_SUBS_BROAD_CHANGE_BET info)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_BET_CHANGE));
             _iBetCount = info.bet / 10f;
             m_GameTextScp.SetOneBet(_iBetCount, _iLineCount);
             m_GameTextScp.SetTotalBet(System.Convert.ToInt64(_iBetCount * _iLineCount));
@@ -1831,7 +1831,7 @@ namespace Lorvivio
         #region Network
         void OnUIGame18BeginInit()
         {
-            var info = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+            var info = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
             if (info == null)
             {
                 return;
@@ -1872,7 +1872,7 @@ namespace Lorvivio
                 m_PlayerInfoScp.Init(info.memberlist[0].icon, tableInfo.curJetton, info.memberlist[0].name);
                 // Only the first member plays. Anyone else becomes a spectator with the controls
                 // hidden and disabled.
-                if (info.memberlist[0].id.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+                if (info.memberlist[0].id.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
                 {
                     _bIsMyPlayNow = false;
                 }
@@ -1916,7 +1916,7 @@ namespace Lorvivio
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
                 if (tipsPage != null)
                 {
-                    string tips = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
+                    string tips = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_OPEN_ROOM_TIPS), 1, roomType);
                     tipsPage.SetContent(tips, 2f);
                 }
             }
@@ -2193,7 +2193,7 @@ namespace Lorvivio
         void ProcessLeaveGame(SC_SUBS_LEAVE info)
         {
             // A leave from another player frees the seat, and this client takes the controls.
-            if (info.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
+            if (info.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
                 ConvertPlayerStatus(Evrolia.PlayerState.enPlayerState_Init, string.Empty);
                 m_GameTextScp.SetTotalWin(0);
@@ -2209,7 +2209,7 @@ namespace Lorvivio
                 // Jetton is only written when it is above the sentinel lower bound.
                 if (info.jetton > -999999999)
                 {
-                    RenteZo<LoginManager>.GetInstance().SetAllCoin(info.jetton);
+                    Singleton<LoginManager>.GetInstance().SetAllCoin(info.jetton);
                 }
                 _sKnickReason = info.reason;
 
@@ -2256,7 +2256,7 @@ namespace Lorvivio
             if (StateMachine.GetCurrentStateName() == "CStateGame")
             {
                 StateMachine.ChangeState("CStateHome", false);
-                RenteZo<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
+                Singleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocalizedText(_sKnickReason));
             }
         }
 
@@ -2315,7 +2315,7 @@ namespace Lorvivio
 
         internal void Back_ButtonClick()
         {
-            RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_CashCove);
+            Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_CashCove);
 
             mn.bax(mn.sn, false);
 
@@ -2331,7 +2331,7 @@ namespace Lorvivio
             // Leaving during the free game is refused for the active player only.
             if (isMyPlayNow && curGameStatus == GameState.enGameState_In_SmallGame)
             {
-                ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
+                ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_FREEGAME_LEAVE_LIMIT));
                 return;
             }
 
@@ -2348,8 +2348,8 @@ namespace Lorvivio
                 if (quitPageScript != null)
                 {
                     quitPageScript.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL,
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
-                        RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE),
+                        Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE),
                         OnOfflineOk);
                 }
             }
@@ -2576,7 +2576,7 @@ namespace Lorvivio
         /// </summary>
         internal void SetDBConeByMassive()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
         }
 
         /// <summary>
@@ -2596,7 +2596,7 @@ namespace Lorvivio
                 // ignored.
                 if (0 <= tempLeval && tempLeval <= 4)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_WIN_MASSIVE));
                 }
             }
             

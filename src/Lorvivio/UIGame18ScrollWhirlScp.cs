@@ -141,7 +141,7 @@ namespace Lorvivio
             //initial val
             int seed = System.BitConverter.ToInt32(System.Guid.NewGuid().ToByteArray(), 0);
             _rdmNum = new System.Random(seed);
-            _symbolSortName = RenteZo<LocManager>.GetInstance().GetCashcoveReelSignShorthand();
+            _symbolSortName = Singleton<LocManager>.GetInstance().GetCashcoveReelSignShorthand();
             _symbolToIconDataDic = new Dictionary<string, symbolIcon>();
             _symbolPoolDataDic = new Dictionary<string, symbolPool>();
             _scrollIconDic = new Dictionary<string, Sprite>();
@@ -150,7 +150,7 @@ namespace Lorvivio
 
             //load data
             CashcoveReelSign gameVals1StartNum = CashcoveReelSign.KEY_GOLDENFISH;
-            int gameVals1Cnt = RenteZo<LocManager>.GetInstance().GetCashcoveReelSignAmount();
+            int gameVals1Cnt = Singleton<LocManager>.GetInstance().GetCashcoveReelSignAmount();
             for (int i = 0; i < gameVals1Cnt; i++)
             {
                 try
@@ -159,7 +159,7 @@ namespace Lorvivio
                     // Symbol keys are read one after another from KEY_GOLDENFISH onward, so the
                     // enum has to list the symbols without gaps. A row that fails to load is
                     // logged and skipped.
-                    string[] tmpInfo = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo((CashcoveReelSign)((int)gameVals1StartNum + i));
+                    string[] tmpInfo = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo((CashcoveReelSign)((int)gameVals1StartNum + i));
                     tmpSymbolIcon.mainWheelIconName = tmpInfo[1];
                     tmpSymbolIcon.bitmapAliasName = tmpInfo[2];
                     _symbolToIconDataDic.Add(tmpInfo[0], tmpSymbolIcon);
@@ -196,12 +196,12 @@ namespace Lorvivio
             SetScrollBothIcon(m_ScrollV[3], GetScrollIconByScatter(_symbolSortName[tmpStr[9]]), GetScrollIconByScatter(_symbolSortName[tmpStr[10]]), GetScrollIconByScatter(_symbolSortName[tmpStr[11]]), false);
             SetScrollBothIcon(m_ScrollV[4], GetScrollIconByScatter(_symbolSortName[tmpStr[12]]), GetScrollIconByScatter(_symbolSortName[tmpStr[13]]), GetScrollIconByScatter(_symbolSortName[tmpStr[14]]), false);
 
-            _sGoldenFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0];
-            _sGreenFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0];
-            _sBlueFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0];
-            _sPurpleFish = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0];
-            _sScatter = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0];
-            _sWind = RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0];
+            _sGoldenFish = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0];
+            _sGreenFish = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0];
+            _sBlueFish = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0];
+            _sPurpleFish = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0];
+            _sScatter = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0];
+            _sWind = Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0];
 
             if (m_MassiveOverButton != null)
             {
@@ -213,14 +213,14 @@ namespace Lorvivio
             }
 
             // load langs.
-            _whrilingStatusText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_STATUS);
-            _whrilingOverText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_OVER);
-            _whrilingLuckText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_LUCK);
-            _whrilingSymbolThreeText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_THREE);
-            _whrilingSymbolTwoText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_TWO);
-            _whrilingSpinText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SPINE);
-            _whrilingStartText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START);
-            _whrilingStartFreeText = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START_FREE);
+            _whrilingStatusText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_STATUS);
+            _whrilingOverText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_OVER);
+            _whrilingLuckText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_LUCK);
+            _whrilingSymbolThreeText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_THREE);
+            _whrilingSymbolTwoText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SYMBOL_TWO);
+            _whrilingSpinText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_SPINE);
+            _whrilingStartText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START);
+            _whrilingStartFreeText = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LORVIVIO_TEXT_WHIRL_START_FREE);
         }
 
         private void OnEnable()
@@ -909,7 +909,7 @@ namespace Lorvivio
         private void InitialSymbolPool()
         {
             _symbolPoolDataDic.Clear();
-            FenbeNex.CashCove_SymbolPoolItem[] poolItems = RenteZo<LocManager>.GetInstance().GetCashcoveSymbolPool();
+            FenbeNex.CashCove_SymbolPoolItem[] poolItems = Singleton<LocManager>.GetInstance().GetCashcoveSymbolPool();
             if (poolItems != null)
             {
                 for (int i = 0; i < poolItems.Length; i++)
@@ -971,7 +971,7 @@ namespace Lorvivio
         #region fill Icon event.
         private void FillScrollByProbability(int scrollIndex, ReelType _iKey)
         {
-            FenbeNex.CashCove_ReelProbabilityItem tIt = RenteZo<LocManager>.GetInstance().GetCashcoveReelProbability(_iKey);
+            FenbeNex.CashCove_ReelProbabilityItem tIt = Singleton<LocManager>.GetInstance().GetCashcoveReelProbability(_iKey);
             if (tIt != null)
             {
                 UIGame18ScrollWhirlItem[] tItems = m_Scroll[scrollIndex].content.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
@@ -1268,7 +1268,7 @@ namespace Lorvivio
         {
             int aniIndex = 3 * indexOfScroll + indexOfIcon;
             string curSymbol = _curWinSymbol[indexOfScroll, indexOfIcon];
-            if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0]))
+            if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GOLDENFISH)[0]))
             {
                 // onPlayScrollAniEvent is called without a null check; when it returns true, the
                 // item's texture state also changes.
@@ -1277,7 +1277,7 @@ namespace Lorvivio
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0]))
+            else if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_PURPLEFISH)[0]))
             {
                 // The purple fish symbol plays the GreenFish animation and the green fish symbol
                 // plays PurpleFish.
@@ -1286,28 +1286,28 @@ namespace Lorvivio
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0]))
+            else if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_BLUEFISH)[0]))
             {
                 if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.BlueFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0]))
+            else if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_GREENFISH)[0]))
             {
                 if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.PurpleFish))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0]))
+            else if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_SCATTER)[0]))
             {
                 if (onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.Television))
                 {
                     PlayRockFishAni(indexOfScroll, indexOfIcon);
                 }
             }
-            else if (curSymbol.Equals(RenteZo<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0]) && onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.MoveText))
+            else if (curSymbol.Equals(Singleton<LocManager>.GetInstance().FetchCashcoveReelSignInfo(CashcoveReelSign.KEY_WIND)[0]) && onPlayScrollAniEvent(aniIndex, UIGame18FrameAnimation.ScrollType.MoveText))
             {
                 PlayRockFishAni(indexOfScroll, indexOfIcon);
             }
@@ -1533,7 +1533,7 @@ namespace Lorvivio
                     {
                         // Draws a random symbol until one still has budget left in the pool for
                         // this reel and game mode. A budget of zero or less counts as used up.
-                        int ranK = _rdmNum.Next(0, RenteZo<LocManager>.GetInstance().GetCashcoveReelSignAmount());
+                        int ranK = _rdmNum.Next(0, Singleton<LocManager>.GetInstance().GetCashcoveReelSignAmount());
                         tmpStr = _symbolSortName[ranK];
                         if (_symbolPoolDataDic.ContainsKey(tmpStr))
                         {

@@ -64,7 +64,7 @@ namespace Lorvivio
 
         private void OnUpClickButton()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
             // A hold flips between the short and long click statuses, and the root then receives
             // the new status.
             if ((int)_enClickStatus==(int)enClickStatus.SortStatus)
@@ -85,12 +85,12 @@ namespace Lorvivio
         internal void Init(UIGame18Root a)
         {
             this._game17Root = a;
-            this._spinTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
-            this._spinBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
-            this._spinBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG); ;
-            this._stopTopDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
-            this._stopBotSortDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
-            this._stopBotLongDes = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
+            this._spinTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN);
+            this._spinBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_SORT);
+            this._spinBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_SPIN_LONG); ;
+            this._stopTopDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP);
+            this._stopBotSortDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_SORT);
+            this._stopBotLongDes = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_BUTTON_STOP_LONG);
             // The click status must be set before SetButtonStaus, because the bottom caption is
             // chosen from it.
             this._enClickStatus = enClickStatus.SortStatus;
@@ -126,7 +126,7 @@ namespace Lorvivio
             {
                 return;
             }
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK_SPIN));
             if (_game17Root != null)
             {
                 _game17Root.OnClickSpin();

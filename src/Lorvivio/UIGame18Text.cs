@@ -94,7 +94,7 @@ namespace Lorvivio
             if (m_GameRoomIDText != null)
             {
                 // The room ID label is the localized room-ID prefix, a space, and then the ID.
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
 
             if (m_GameRoomIDTextV != null)
@@ -172,7 +172,7 @@ namespace Lorvivio
         {
             if (m_GameRoomIDText != null)
             {
-                m_GameRoomIDText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
+                m_GameRoomIDText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_TEXT_ROOMID) + " " + roomId;
             }
             if (m_GameRoomIDTextV != null)
             {

@@ -184,16 +184,16 @@ namespace Lorvivio
             // 请求房间列表
             QueryRoom();
 
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(38, OnRequestRoomListRsp);
-            RenteZo<GlobalEventNotify>.GetInstance().Subscribe(26, OnCashCoveWordGame);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(38, OnRequestRoomListRsp);
+            Singleton<GlobalEventNotify>.GetInstance().Subscribe(26, OnCashCoveWordGame);
 
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The local coin is divided by 100 using integer division, so fractions are dropped.
             // Example: 12345 shows as 123.
-            m_PlayerChipsText.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             
             RequestWord();
@@ -203,10 +203,10 @@ namespace Lorvivio
         {
             // GetInstanceWithoutCreate is used so that disabling during shutdown does not create
             // the notifier again.
-            if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+            if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(38, OnRequestRoomListRsp);
-                RenteZo<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnCashCoveWordGame);
+                Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(38, OnRequestRoomListRsp);
+                Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(26, OnCashCoveWordGame);
             }
             RemoveButtonsListeners();
         }
@@ -228,7 +228,7 @@ namespace Lorvivio
         /// </summary>
         private void QueryRoom()
         {
-            RenteZo<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameCashCoveId, _iRoomTypeIndex);
+            Singleton<LobbyManager>.GetInstance().RequestRoomList(UIRoomSlotMachine.GameCashCoveId, _iRoomTypeIndex);
         }
 
         /// <summary>
@@ -361,7 +361,7 @@ namespace Lorvivio
 
         private void SwitchRoom(int type)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             _iRoomTypeIndex = type;
             UpdateBtnType();
@@ -372,7 +372,7 @@ namespace Lorvivio
 
         private void OnClickRefresh()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             ClearShowRooms();
             if (m_TableIdSearchInputField != null)
@@ -395,14 +395,14 @@ namespace Lorvivio
         {
             if (UIRoomSlotMachine.GetInstance() != null)
             {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
                 UIRoomSlotMachine.GetInstance().RefreshGameStatus();
             }
         }
         private void OnClickNumberSort()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             Transform arrow = m_SortNoButton.transform.GetChild(0).GetChild(0);
             // The arrow counts as flipped when the quaternion x component is exactly 1, which
@@ -431,7 +431,7 @@ namespace Lorvivio
 
         private void OnClickNameSort()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             Transform arrow = m_SortNameButton.transform.GetChild(0).GetChild(0);
             if (arrow.localRotation.x != 1)
@@ -455,7 +455,7 @@ namespace Lorvivio
 
         private void OnClickBank()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
 
             oj.OpenBankPage(false);
         }
@@ -578,7 +578,7 @@ namespace Lorvivio
             }
 
             //通知金币变化
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(18, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
 
             //显示服务器返回的提示
             if (!string.IsNullOrEmpty(roomList.willShowMessage))

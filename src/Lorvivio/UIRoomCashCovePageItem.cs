@@ -138,9 +138,9 @@ namespace Lorvivio
         {
             print("enter room : " + name);
             // click sound
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
             // Joins using the room id stored by the last Init that refreshed the row.
-            RenteZo<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
+            Singleton<LobbyManager>.GetInstance().EnterRoomSetNetMessage(UIRoomSlotMachine.GameCashCoveId, _roomId.ToString(), -1L);
         }
     }
 

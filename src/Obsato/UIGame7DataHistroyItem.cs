@@ -42,68 +42,68 @@ namespace Obsato
                 //红黑
                 case 1:
                     if (oneBet.betStart == UIGame7Config.BET_START_RED)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_RED);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_RED);
                     else if (oneBet.betStart == UIGame7Config.BET_START_BLACK)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BLACK);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BLACK);
                     break;
                 //大小
                 case 2:
                     if (oneBet.betStart == UIGame7Config.BET_START_SMALL)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALL);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALL);
                     else if (oneBet.betStart == UIGame7Config.BET_START_BIG_50 || oneBet.betStart == UIGame7Config.BET_START_BIG_2436)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIG);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIG);
                     break;
                 //单双
                 case 3:
                     if (oneBet.betStart == UIGame7Config.BET_START_ODD)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_ODD);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_ODD);
                     else if (oneBet.betStart == UIGame7Config.BET_START_EVEN)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_EVEN);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_EVEN);
                     break;
                 //二合一
                 case 5:
                     if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE1)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
                     else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE2)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
                     else if (oneBet.betStart == UIGame7Config.BET_START_TWOTOONE3)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
                     break;
                 //单打
                 case 7:
                     if (oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGEVEN_50)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
                     else if (oneBet.betStart == UIGame7Config.BET_START_BIGODD_2436 || oneBet.betStart == UIGame7Config.BET_START_BIGODD_50)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGODD);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGODD);
                     break;
                 //双打
                 case 8:
                     if (oneBet.betStart == UIGame7Config.BET_START_SMALLODD)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLODD);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLODD);
                     else if (oneBet.betStart == UIGame7Config.BET_START_SMALLEVEN)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
                     break;
                 //二个头
                 case 6:
                     if (oneBet.betStart == UIGame7Config.BET_START_HEAD0)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD0);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD0);
                     else if (oneBet.betStart == UIGame7Config.BET_START_HEAD1)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD1);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD1);
                     else if (oneBet.betStart == UIGame7Config.BET_START_HEAD2)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD2);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD2);
                     else if (oneBet.betStart == UIGame7Config.BET_START_HEAD3)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD3);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD3);
                     else if (oneBet.betStart == UIGame7Config.BET_START_HEAD4)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD4);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD4);
                     break;
                 //打
                 case 4:
                     if (oneBet.betStart == UIGame7Config.BET_START_FIRSTTWELVE)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
                     else if (oneBet.betStart == UIGame7Config.BET_START_SECONDTWELVE)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
                     else if (oneBet.betStart == UIGame7Config.BET_START_THIRDTWELVE)
-                        _str = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
+                        _str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
                     break;
                 default:
                     break;
@@ -239,11 +239,11 @@ namespace Obsato
                 if (this.IsShowWinValue)
                 {
                     //获取赢钱。在得到当期开奖后显示
-                    this.mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
+                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
                 }
                 else
                 {
-                    this.mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
+                    this.mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
                 }
             }
 
@@ -283,7 +283,7 @@ namespace Obsato
             // selects the win template. In both, {WIN} is replaced with the formatted amount, and
             // the highlighted ({NUM}) fragment is removed only when the template contains exactly
             // that colour-tagged text.
-            var winLoseStr = count < 0 ? RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+            var winLoseStr = count < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             return winLoseStr;
         }
 
@@ -301,11 +301,11 @@ namespace Obsato
                 if (this.IsShowWinValue)
                 {
                     //获取赢钱。在得到当期开奖后显示
-                    this.mTitleText.text = string.Format(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
+                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
                 }
                 else
                 {
-                    this.mTitleText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
+                    this.mTitleText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BETTITLE);
                 }
             }
 
@@ -403,7 +403,7 @@ namespace Obsato
         /// <returns></returns>
         string GetWinStr(long data)
         {
-            var winStr = data < 0 ? RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+            var winStr = data < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             return winStr;
         }
 
@@ -496,68 +496,68 @@ namespace Obsato
                 //红黑
                 case 1:
                     if (bet.betStart == UIGame7Config.BET_START_RED)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_RED);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_RED);
                     else if (bet.betStart == UIGame7Config.BET_START_BLACK)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BLACK);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BLACK);
                     break;
                 //大小
                 case 2:
                     if (bet.betStart == UIGame7Config.BET_START_SMALL)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALL);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALL);
                     else if (bet.betStart == UIGame7Config.BET_START_BIG_50 || bet.betStart == UIGame7Config.BET_START_BIG_2436)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIG);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIG);
                     break;
                 //单双
                 case 3:
                     if (bet.betStart == UIGame7Config.BET_START_ODD)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_ODD);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_ODD);
                     else if (bet.betStart == UIGame7Config.BET_START_EVEN)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_EVEN);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_EVEN);
                     break;
                 //二合一
                 case 5:
                     if (bet.betStart == UIGame7Config.BET_START_TWOTOONE1)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE1);
                     else if (bet.betStart == UIGame7Config.BET_START_TWOTOONE2)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE2);
                     else if (bet.betStart == UIGame7Config.BET_START_TWOTOONE3)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_TWOTOONE3);
                     break;
                 //单打
                 case 7:
                     if (bet.betStart == UIGame7Config.BET_START_BIGEVEN_2436 || bet.betStart == UIGame7Config.BET_START_BIGEVEN_50)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGEVEN);
                     else if (bet.betStart == UIGame7Config.BET_START_BIGODD_2436 || bet.betStart == UIGame7Config.BET_START_BIGODD_50)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGODD);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_BIGODD);
                     break;
                 //双打
                 case 8:
                     if (bet.betStart == UIGame7Config.BET_START_SMALLODD)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLODD);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLODD);
                     else if (bet.betStart == UIGame7Config.BET_START_SMALLEVEN)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SMALLEVEN);
                     break;
                 //二个头
                 case 6:
                     if (bet.betStart == UIGame7Config.BET_START_HEAD0)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD0);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD0);
                     else if (bet.betStart == UIGame7Config.BET_START_HEAD1)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD1);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD1);
                     else if (bet.betStart == UIGame7Config.BET_START_HEAD2)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD2);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD2);
                     else if (bet.betStart == UIGame7Config.BET_START_HEAD3)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD3);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD3);
                     else if (bet.betStart == UIGame7Config.BET_START_HEAD4)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD4);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_HEAD4);
                     break;
                 //打
                 case 4:
                     if (bet.betStart == UIGame7Config.BET_START_FIRSTTWELVE)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_FIRSTTWELVE);
                     else if (bet.betStart == UIGame7Config.BET_START_SECONDTWELVE)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_SECONDTWELVE);
                     else if (bet.betStart == UIGame7Config.BET_START_THIRDTWELVE)
-                        name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
+                        name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_BET_TYPE_THIRDTWELVE);
                     break;
                 default:
                     break;

@@ -44,7 +44,7 @@ namespace Obsato
             {
                 case PayoutOrLimit.Payout:
                     {
-                        strResult = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_VALUE);
+                        strResult = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_VALUE);
                         // The localized template holds "{0}" and "{1}" markers that are swapped
                         // with plain Replace, not string.Format, so other braces in the text are
                         // left alone; a template missing a marker shows without that number.
@@ -140,14 +140,14 @@ namespace Obsato
         /// <param name="data">Data.</param>
         private void WriteData(PayoutData data, GameObject content, GameObject itemPrefab)
         {
-            string labelStraightSingle = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_STRAIGHTSINGLE);
-            string labelRedBlack = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_REDBLACK);
-            string labelSmallBig = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_SMALLBIG);
-            string labelEvenOdd = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_EVENODD);
-            string labelDozen = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_DOZEN);
-            string labelHead = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_HEAD);
-            string labelBigEvenOdd = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_BIGEVENODD);
-            string labelSmallEvenOdd = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_SMALLEVENODD);
+            string labelStraightSingle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_STRAIGHTSINGLE);
+            string labelRedBlack = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_REDBLACK);
+            string labelSmallBig = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_SMALLBIG);
+            string labelEvenOdd = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_EVENODD);
+            string labelDozen = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_DOZEN);
+            string labelHead = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_HEAD);
+            string labelBigEvenOdd = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_BIGEVENODD);
+            string labelSmallEvenOdd = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PAYOUT_TYPE_SMALLEVENODD);
 
             // A bet type gets a row only when it has exactly two values and the second is
             // non-zero; null, wrong-length or zero-second entries are skipped without an error.

@@ -206,8 +206,8 @@ namespace Obsato
 				}
 				else
 				{
-					mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
-						RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
+					mBoxInfoScp.OpenBox(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
+						Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE),
 						HandleLeaveRequest);
 				}
 			}
@@ -255,7 +255,7 @@ namespace Obsato
 							m_FloatingBox.Close();
 						}
 						
-						RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
+						Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
 						mDataBaseScp.CloseAllPage();
 						mTableButtonsScp.ShowDataClickImg(string.Empty);
 					}
@@ -270,7 +270,7 @@ namespace Obsato
 							m_FloatingBox.Close();
 						}
 						
-						RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
+						Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
 						HandleSpecialOpen();
 					}
 				}
@@ -280,12 +280,12 @@ namespace Obsato
 		/// 销毁单例
 		void OnDestroy()
 		{
-			if (RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate())
+			if (Singleton<GlobalEventNotify>.GetInstanceWithoutCreate())
 			{
 				// Listener ids 9 and 14 must match those added in MyStart. Otherwise the destroyed
 				// screen would still receive events.
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleGameMessageEvent);
-				RenteZo<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleRoomRevertEvent);
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(9, HandleGameMessageEvent);
+				Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(14, HandleRoomRevertEvent);
 			}
 
 			_instance = null;
@@ -321,20 +321,20 @@ namespace Obsato
 			m_LiveStream.MyStart();
 			
 			//声音
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playLoopBackgroundingEffectSound(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BG),
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BG),
 					true);
 		
-			if(RenteZo<GameManager>.GetInstance().IsLandscape())
+			if(Singleton<GameManager>.GetInstance().IsLandscape())
 				HandleSpecialOpen();
 			
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(9, HandleGameMessageEvent);
-			RenteZo<GlobalEventNotify>.GetInstance().Subscribe(14, HandleRoomRevertEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, HandleGameMessageEvent);
+			Singleton<GlobalEventNotify>.GetInstance().Subscribe(14, HandleRoomRevertEvent);
 			CurErrorOddsIndex = -1;
 			IsFirst = true;
 			UpdateRoom();
-			RenteZo<LobbyManager>.GetInstance().GetPendingMessages().Clear();
+			Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
 			mHistoryDetail.OnCloseClicked();
 		}
 
@@ -438,7 +438,7 @@ namespace Obsato
 			// with 9500 pending and a 1000 chip gives -500, so the bet is refused locally.
 			if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
 				return;
 			}
 
@@ -482,7 +482,7 @@ namespace Obsato
 			// 从数字的按钮发过来的是编号。0到50.50尾赔率0的编号
 			if (CurTotalJotten - CurUnConfirmChips - CurOneChips < 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_CHIPS_NOTENOUGT), 2);
 				return;
 			}
 
@@ -536,7 +536,7 @@ namespace Obsato
 		{
 			OddsType type;
 			TransformTypeFromIndexType(out type, a);
-			var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
+			var show = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 			show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[(int) type]),
 				UIGame7Config.GetKg(CurAllMaxBlind[(int) type]));
 			ShowTips(show);
@@ -608,7 +608,7 @@ namespace Obsato
 			}
 			else
 			{
-				var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
+				var show = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 				show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]),
 					UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
 				ShowTips(show);
@@ -617,8 +617,8 @@ namespace Obsato
 
 		public void SendLeaveRequest()
 		{
-			mBoxInfoScp.OpenBox(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
-				RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE), HandleLeaveRequest);
+			mBoxInfoScp.OpenBox(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_TITLE_LEAVE),
+				Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_BOX_CONTENT_LEAVE), HandleLeaveRequest);
 		}
 
 		/// <summary>
@@ -643,9 +643,9 @@ namespace Obsato
 		public void ShowTipsWithTime0()
 		{
 			mTableTipsScp.Show(mArtFontChipsBugouSpt, 2f);
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_NOMOREBET));
 		}
 
 		public void AddXiahuaxian(Text a)
@@ -781,7 +781,7 @@ namespace Obsato
 
 		private void HandleRoomRevertEvent(int nEventId, object nData)
 		{
-			var enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			var enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (enterBody == null)
 			{
 				return;
@@ -827,7 +827,7 @@ namespace Obsato
 			Debug.LogError("ISEQ:" + a + ":" + LogicSeq);
 			// Only this player's own confirm can trigger a reconnect. Another player's confirm
 			// with an out-of-range sequence is still adopted into LogicSeq without any check.
-			if (RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(b) == 0 &&
+			if (Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id.CompareTo(b) == 0 &&
 			    LogicSeq != a && LogicSeq != a - 1 && LogicSeq != a - 2)
 			{
 				Debug.LogError("ProcessNeedRevertGame:" + a + ":" + LogicSeq);
@@ -843,7 +843,7 @@ namespace Obsato
 
 		private void UpdateRoom()
 		{
-			var enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			var enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (enterBody == null)
 			{
 				return;
@@ -866,25 +866,25 @@ namespace Obsato
 			if (IsFirst)
 			{
 				IsFirst = false;
-				var sceneStatus = RenteZo<GameManager>.GetInstance().IsLandscape()
+				var sceneStatus = Singleton<GameManager>.GetInstance().IsLandscape()
 					? enPositionType.HorizontalScreen
 					: enPositionType.VerticalScreen;
 				switch (roomInfo.roomtype)
 				{
 					case 2:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24));
+						mTextInfoScp.SetTitle(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24));
 						mWhirlMgScp.InitWhirl(enTableType.T24, sceneStatus);
 						mTableChipsScp.Init(enTableType.T24);
 						CurTableType = enTableType.T24;
 						break;
 					case 3:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36));
+						mTextInfoScp.SetTitle(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36));
 						mWhirlMgScp.InitWhirl(enTableType.T36, sceneStatus);
 						mTableChipsScp.Init(enTableType.T36);
 						CurTableType = enTableType.T36;
 						break;
 					case 4:
-						mTextInfoScp.SetTitle(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50));
+						mTextInfoScp.SetTitle(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50));
 						mWhirlMgScp.InitWhirl(enTableType.T50, sceneStatus);
 						mTableChipsScp.Init(enTableType.T50);
 						CurTableType = enTableType.T50;
@@ -1109,9 +1109,9 @@ namespace Obsato
 					mResultScp.Hide();
 					mTableChipsScp.HideTableMask();
 					ShowTips(mArtFontStartdealingSpt);
-					RenteZo<SoundManager>.GetInstance()
+					Singleton<SoundManager>.GetInstance()
 						.playSoundBasedOnVolume(
-							RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
+							Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_STARTDEALING));
 					break;
 				case GameState.enGameState_result:
 					mTableChipsScp.TableTo3D(true, nTween);
@@ -1362,7 +1362,7 @@ namespace Obsato
 		
 		private void ProcessSameBet(RouletteProto.SC_SUBS_SEND_SAME_GAME a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1373,7 +1373,7 @@ namespace Obsato
 			}
 			else if (a.newBetLists == null || a.newBetLists.Length == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_SAME));
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_SAME));
 			}
 			else
 			{
@@ -1386,9 +1386,9 @@ namespace Obsato
 					SaveBetDicFormOneBet(true, a.newBetLists[i]);
 				}
 
-				RenteZo<SoundManager>.GetInstance()
+				Singleton<SoundManager>.GetInstance()
 					.playSoundBasedOnVolume(
-						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
+						Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 				mTableButtonsScp.SetMidBetButtonShow();
 			}
 
@@ -1405,7 +1405,7 @@ namespace Obsato
 
 		private void Process2xBet(RouletteProto.SC_SUBS_SEND_BET_2X a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1416,7 +1416,7 @@ namespace Obsato
 			}
 			else if (a.newBetLists == null || a.newBetLists.Length == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_2XBET));
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_2XBET));
 			}
 			else
 			{
@@ -1431,14 +1431,14 @@ namespace Obsato
 				mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
 			}
 
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 		}
 
 		private void ProcessBet(RouletteProto.SC_SUBS_SEND_BET a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1453,12 +1453,12 @@ namespace Obsato
 
 			mTableButtonsScp.SetMidBetButtonShow();
 
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 			if (CurErrorOddsIndex != -1)
 			{
-				var show = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
+				var show = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_CONFIRM_ERROR);
 				show = string.Format(show, UIGame7Config.GetKg(CurAllMinBlind[CurErrorOddsIndex]),
 					UIGame7Config.GetKg(CurAllMaxBlind[CurErrorOddsIndex]));
 				ShowTips(show);
@@ -1467,7 +1467,7 @@ namespace Obsato
 
 		private void ProcessUndoBet(RouletteProto.SC_SUBS_SEND_BET_UNDO a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1476,7 +1476,7 @@ namespace Obsato
 			// list is ignored.
 			if (mUnConfirmNumberDic.Count == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_UNDO));
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_UNDO));
 			}
 			else
 			{
@@ -1492,9 +1492,9 @@ namespace Obsato
 
 				mTextInfoScp.SetTotalBetText(CurUnConfirmChips);
 
-				RenteZo<SoundManager>.GetInstance()
+				Singleton<SoundManager>.GetInstance()
 					.playSoundBasedOnVolume(
-						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
+						Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CHIPADDON));
 				// 最后确定按钮是什么样子
 				if (mUnConfirmNumberDic.Count == 0 && mConfirmBeNumberDic.Count == 0)
 				{
@@ -1521,14 +1521,14 @@ namespace Obsato
 
 		private void ProcessClearBet(RouletteProto.SC_SUBS_SEND_BET_CLEAR a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
 
 			if (mUnConfirmNumberDic.Count == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_CLEAR));
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_PROMPT_BET_CLEAR));
 			}
 			else
 			{
@@ -1552,7 +1552,7 @@ namespace Obsato
 		/// <param name="a"></param>
 		private void ProcessConfirmBet(RouletteProto.SC_SUBS_SEND_BET_CONFIRM a)
 		{
-			if (a.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				// Other players' confirms only add to the shared table totals. This player's own
 				// confirm moves the chips from unconfirmed to confirmed and deducts them from the
@@ -1581,9 +1581,9 @@ namespace Obsato
 				ResetPlayerInfoText();
 				ShowTips(mArtFontBetConfirmSpt);
 
-				RenteZo<SoundManager>.GetInstance()
+				Singleton<SoundManager>.GetInstance()
 					.playSoundBasedOnVolume(
-						RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
+						Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETCONFIRM));
 				
 				if (mDataBaseScp.CurPageIsHistory)
 				{
@@ -1604,9 +1604,9 @@ namespace Obsato
 			SetGameStatus(GameState.enGameState_bet, a.waitTime, a.waitTime);
         	ShowTips(mArtFontPlaceBetsSpt);
         	
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_PLACEYOURBETS));
 			m_LiveStream.ChangeVideoPath(a.vedioAddress, true);
 		}
 
@@ -1632,7 +1632,7 @@ namespace Obsato
 		{
 			// Results are sent to every player. Only the one addressed to this account is
 			// processed.
-			if (a.nowPlayer.playerid.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (a.nowPlayer.playerid.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1642,7 +1642,7 @@ namespace Obsato
 			// state is left unchanged.
 			if (a.ball == 0)
 			{
-				ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER));
+				ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_RESULT_LATER));
 				return;
 			}
 
@@ -1668,9 +1668,9 @@ namespace Obsato
 			// Number voice clips are consecutive AudioKey values starting at 11 for ball 1.
 			// Example: ball 7 plays key 17, and ball 0 would use the ball-50 clip.
 			var cbri = cbra + (a.ball == 0 ? 50 : a.ball) - 1;
-			RenteZo<SoundManager>.GetInstance()
+			Singleton<SoundManager>.GetInstance()
 				.playSoundBasedOnVolume(
-					RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX((SFXRoulette) cbri));
+					Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX((SFXRoulette) cbri));
 			// 当前有投注
 			if (a.nowPlayer.confirmBet != 0)
 			{
@@ -1698,9 +1698,9 @@ namespace Obsato
 					{
 						if (CurTenWinType.Contains(a.winBet[i].betType))
 						{
-							RenteZo<SoundManager>.GetInstance()
+							Singleton<SoundManager>.GetInstance()
 								.playSoundBasedOnVolume(
-									RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_LUCKYWIN));
+									Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_LUCKYWIN));
 							hasPlayWhat = true;
 							break;
 						}
@@ -1708,9 +1708,9 @@ namespace Obsato
 
 					if (!hasPlayWhat)
 					{
-						RenteZo<SoundManager>.GetInstance()
+						Singleton<SoundManager>.GetInstance()
 							.playSoundBasedOnVolume(
-								RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETWIN));
+								Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_BETWIN));
 					}
 				}
 			}
@@ -1755,11 +1755,11 @@ namespace Obsato
 					}
 					else if (a.his[i].gameId.Equals("12"))
 					{
-						data.game = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
+						data.game = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME12_TITLE);
 					}
 					else if (a.his[i].gameId.Equals("13"))
 					{
-						data.game = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
+						data.game = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
 					}
 					
 					mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.History, data);
@@ -1772,8 +1772,8 @@ namespace Obsato
 
 		private void HandleLeaveRequest()
 		{
-			RenteZo<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
-			RenteZo<GameManager>.GetInstance().bfm(CurGameId);
+			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
+			Singleton<GameManager>.GetInstance().bfm(CurGameId);
 			mn.bax(mn.sn, false);
 			var data = JsonUtility.ToJson(
 				new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -1785,7 +1785,7 @@ namespace Obsato
 
 		private void ProcessLeaveGame(RouletteProto.SC_SUBS_ROOM_BACKLOBBY nDataString)
 		{
-			if (nDataString.levelPlayerId.CompareTo(RenteZo<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
+			if (nDataString.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().mAccountBaseInfo.id) != 0)
 			{
 				return;
 			}
@@ -1795,13 +1795,13 @@ namespace Obsato
 				// 离开成功
 				if (nDataString.jetton > -999999999)
 				{
-					RenteZo<LoginManager>.GetInstance().SetAllCoin(nDataString.jetton);
+					Singleton<LoginManager>.GetInstance().SetAllCoin(nDataString.jetton);
 				}
 				
 				if (StateMachine.GetCurrentStateName() == "CStateGame")
 				{
 					StateMachine.ChangeState("CStateHome", false);
-					RenteZo<LobbyManager>.GetInstance().SetBackReason(string.Empty);
+					Singleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
 					// The reason "0" means none. A numeric reason is looked up as an ErrorType
 					// text, and any other text is shown as it is.
 					if (!string.IsNullOrEmpty(nDataString.reason) && nDataString.reason != "0")
@@ -1809,22 +1809,22 @@ namespace Obsato
 						var code = 0;
 						if (int.TryParse(nDataString.reason, out code))
 						{
-							RenteZo<LobbyManager>.GetInstance()
-								.SetBackReason(RenteZo<LocManager>.GetInstance().GetText((LocKey)code));
+							Singleton<LobbyManager>.GetInstance()
+								.SetBackReason(Singleton<LocManager>.GetInstance().GetText((LocKey)code));
 						}
 						else
 						{
-							RenteZo<LobbyManager>.GetInstance().SetBackReason(nDataString.reason);
+							Singleton<LobbyManager>.GetInstance().SetBackReason(nDataString.reason);
 						}
 					}
 					
-					Debug.LogError("backReason444:" + RenteZo<LobbyManager>.GetInstance().GetBackReason() + ":");
+					Debug.LogError("backReason444:" + Singleton<LobbyManager>.GetInstance().GetBackReason() + ":");
 					// 添加横竖屏判断
 					if (LoginManager.IsVerticalMode)
 					{
 						if (mWhirlMgScp.GetCurScenceStatus() == enPositionType.HorizontalScreen)
 						{
-							RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
+							Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(true);
 							if (Input.deviceOrientation != DeviceOrientation.Portrait ||
 							    Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
 							{
@@ -1833,7 +1833,7 @@ namespace Obsato
 						}
 						else
 						{
-							RenteZo<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
+							Singleton<GameManager>.GetInstance().ChangeLPUIDisplayInGame(false);
 							Screen.orientation = ScreenOrientation.Portrait;
 						}
 					}
@@ -1927,13 +1927,13 @@ namespace Obsato
 			switch (a)
 			{
 				case RoomType.enRoomType_24ball:
-					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
+					name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_24);
 					break;
 				case RoomType.enRoomType_36ball:
-					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
+					name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_36);
 					break;
 				case RoomType.enRoomType_50ball:
-					name = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
+					name = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_LOBBY_TABLE_TITLE_50);
 					break;
 			}
 

@@ -63,7 +63,7 @@ namespace Obsato
 			
 				private void HandNumberEvent(GameObject go, PointerEventData e)
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 					// The length cap keeps the shown text under 18 characters, which keeps the
 					// amount inside long range.
 					if (this.mNumText.text.Length < 18)
@@ -80,7 +80,7 @@ namespace Obsato
 			
 				private void HandOKEvent()
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 					// Zero is rejected with a tip and the panel stays open; a positive amount
 					// hides the panel before the callback runs.
 					if (this.mNowNum > 0L)
@@ -94,14 +94,14 @@ namespace Obsato
 					}
 					else
 					{
-						UIGame7Root.Instance.ShowTips(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_INPUT_ERROR), 2f);
+						UIGame7Root.Instance.ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_INPUT_ERROR), 2f);
 					}
 				}
 
 			
 				private void HandCloseEvent()
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 					base.gameObject.SetActive(false);
 					UIGame7TableInputChips.InputOk_Delegate inputClose = this.onInputClose;
 					if (inputClose != null)
@@ -113,7 +113,7 @@ namespace Obsato
 			
 				private void HandDeleteEvent()
 				{
-					RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
+					Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCasinoRouletteSFX(SFXRoulette.ROULETTE_CLICK2));
 					// Drops the last digit: 123 becomes 12, and a single digit becomes 0.
 					this.mNowNum /= 10L;
 					this.SetNumShow();

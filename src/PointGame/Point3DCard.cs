@@ -600,7 +600,7 @@ namespace PointGame
                 // sequence.
                 if (pos == 0 || !bIsXipai)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_FLIPPING_CARDS));
 
 
                     Tweener t2w = null;
@@ -850,7 +850,7 @@ namespace PointGame
                     m_Cards[order].transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
                 if (domino_key != SFXDomino.DOMINO_NONE)
                 {
-                    RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(domino_key));
+                    Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(domino_key));
                 }
             });
 
@@ -907,7 +907,7 @@ namespace PointGame
         IEnumerator _DisappearWaitToChangeCards()
         {
             yield return new WaitForSeconds(_CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
 
             Vector3 midp3 = (m_CardFourthFlyBackTf.localPosition + m_Cards[3].transform.localPosition) / 2f;
             SingleCard(3, true, midp3, m_CardFourthFlyBackTf.localPosition, m_CardFourthFlyBackTf.localRotation.eulerAngles, _CARD_FOURTH_CLICK_FLY_TO_TABLE_TIME_);

@@ -662,7 +662,7 @@ namespace PointGame
                 {
                     // Compared before remapping, because GetSelfChairId is matched against
                     // unmapped seat numbers.
-                    hasSelf = chairs[i] == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+                    hasSelf = chairs[i] == Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
                 }
                 if (!IsSetValidChairId(ref chairs[i]))
                 {

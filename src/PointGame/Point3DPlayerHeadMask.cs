@@ -47,7 +47,7 @@ namespace PointGame
                     // flag and StopCountDown sets it so the sound cannot play after a stop.
                     if (!mIsPlayrLastThreeSound && mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3f)
                     {
-                        RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
+                        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
                         mIsPlayrLastThreeSound = true;
                     }
                 }

@@ -190,7 +190,7 @@ namespace PointGame
         if (info.feeJetton > 0L)
         {
           stringBuilder.Append("\n");
-          stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()));
+          stringBuilder.Append(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", info.feeJetton.ToString()));
         }
         m_ChipText.text = stringBuilder.ToString();
       }
@@ -271,7 +271,7 @@ namespace PointGame
         stringBuilder.Append(mp.bds(win));
         stringBuilder.Append("\n");
         string feeText = mp.bds(fee);
-        stringBuilder.Append(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
+        stringBuilder.Append(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
         m_ChipText.text = stringBuilder.ToString();
       }
     }
@@ -356,10 +356,10 @@ namespace PointGame
     /// </summary>
     private void ShowPlayerDetail()
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-      if (RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+      if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
       {
-        GameObject pageGo = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+        GameObject pageGo = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
         if (pageGo != null)
         {
           InfoDetailForPointGame detail = pageGo.GetComponent<InfoDetailForPointGame>();
@@ -391,7 +391,7 @@ namespace PointGame
 
     private void OnInviteClick()
     {
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
       Debug.Log("邀请好友");
     }
 
@@ -401,16 +401,16 @@ namespace PointGame
     /// </summary>
     private void OnSitDownClick()
     {
-      ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+      ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
       DominoProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
-      if (RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
+      if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
       {
-        RootForPointGame.GetInstance().ShowWarning(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+        RootForPointGame.GetInstance().ShowWarning(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
         return;
       }
       Debug.Log("坐下:" + _chairId);
-      RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-      long coin = RenteZo<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
+      Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+      long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
       GameObject pageGo = mn.bax(mn.bac(), false);
       if (pageGo != null)
       {

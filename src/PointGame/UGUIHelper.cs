@@ -6,7 +6,7 @@ namespace PointGame
     /// Holds the point game page templates assigned in the inspector. Each property returns null
     /// for an unassigned slot.
     /// </summary>
-    public class UGUIHelper : RenteZo<UGUIHelper>
+    public class UGUIHelper : Singleton<UGUIHelper>
     {
 
         [SerializeField]

@@ -386,7 +386,7 @@ namespace PointGame
             mRulesColseButton2.transform.parent.transform.Find("Root").GetComponent<Image>().rectTransform.DOLocalMoveX(-777, 0.3f).SetEase(Ease.OutQuad).OnComplete(
             () =>
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
             });
             // Listeners are removed and both references cleared, so later presses do nothing.
             // OnDestroy then skips them through its null check.
@@ -404,7 +404,7 @@ namespace PointGame
         {
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Opening the rules hides the combine page. Closing the rules makes it visible again.
-            UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
+            UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
         }
         void OnRulesButtonClick()
         {
@@ -575,7 +575,7 @@ namespace PointGame
         /// </summary>
         void OnHideBackMenuAnimationComplete()
         {
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGamePagePrefab);
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGamePagePrefab);
         }
 
         void Clo()//隐藏界面的关闭方法

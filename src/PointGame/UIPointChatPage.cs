@@ -170,11 +170,11 @@ namespace PointGame
             if (base.gameObject.name.ToLower().EndsWith("v"))
             {
                 DG.Tweening.Tweener t = this.mRootImage.rectTransform.DOAnchorPosY(-x2, 0.4f, false).SetEase(DG.Tweening.Ease.OutQuad);
-                TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t, () => UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
+                TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t, () => UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
                 return;
             }
             DG.Tweening.Tweener t2 = this.mRootImage.rectTransform.DOAnchorPosX(-y, 0.25f, false).SetEase(DG.Tweening.Ease.OutQuad);
-            TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t2, () => UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
+            TweenSettingsExtensions.OnComplete<DG.Tweening.Tweener>(t2, () => UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab));
         }
 
         private void OnEnable()
@@ -197,15 +197,15 @@ namespace PointGame
 
         private void OnClickClosePage()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             this.UpdateRootImageOutScreenPosition();
         }
 
         public void OnShortMessageClick(GameObject targetButton, string text)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, text);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+            Singleton<LobbyManager>.GetInstance().SendChatMessage(false, text);
         }
 
         /// <summary>
@@ -214,21 +214,21 @@ namespace PointGame
         /// </summary>
         public void OnEmotionButtonClick(GameObject targetButton, string emotionId)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatMessage(true, emotionId);
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+            Singleton<LobbyManager>.GetInstance().SendChatMessage(true, emotionId);
         }
 
         public void OnMessageClick(GameObject targetButton, string text)
         {
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, text);
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+            Singleton<LobbyManager>.GetInstance().SendChatMessage(false, text);
         }
 
         public void OnEmotionClick(GameObject targetButton, string emotionId)
         {
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
-            RenteZo<LobbyManager>.GetInstance().SendChatMessage(false, emotionId);
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameChatPagePrefab);
+            Singleton<LobbyManager>.GetInstance().SendChatMessage(false, emotionId);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace PointGame
         {
             // When this check fails, the chat tab is hidden and the page shows only the game-move
             // log, whatever showChat says.
-            if (!RenteZo<LoginManager>.GetInstance().GetShowChat_game5())
+            if (!Singleton<LoginManager>.GetInstance().GetShowChat_game5())
             {
                 showChat = false;
                 this.mTapBarChat.gameObject.SetActive(false);
@@ -305,7 +305,7 @@ namespace PointGame
             this.UpdateGameMoveMsg(false);
             // Items are added on every call and never cleared, so calling this again duplicates
             // them.
-            List<FenbeNex.ChatEmojItem> list = RenteZo<LobbyManager>.GetInstance().GetEmojisByGame("4");
+            List<FenbeNex.ChatEmojItem> list = Singleton<LobbyManager>.GetInstance().GetEmojisByGame("4");
             for (int i = 0; i < list.Count; i++)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mEmotionPrefabObj);
@@ -324,7 +324,7 @@ namespace PointGame
                     }
                 }
             }
-            List<FenbeNex.ChatCommonItem> list2 = RenteZo<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
+            List<FenbeNex.ChatCommonItem> list2 = Singleton<LobbyManager>.GetInstance().GetChatCommonItemsByGame("4");
             for (int j = 0; j < list2.Count; j++)
             {
                 GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.mShorMsgPrefabObj);

@@ -85,7 +85,7 @@ namespace PointGame
             mCard2.mainTexture = RootForPointGame.GetInstance().GetCardFrontTexture(mActivityIdsSign[1]);
             mStopSeeTime = -1f;
             isWillClosePage = false;
-            RenteZo<GlobalEventNotify>.GetInstance().Fire(2, null);
+            Singleton<GlobalEventNotify>.GetInstance().Fire(2, null);
         }
 
         private void Start()

@@ -489,7 +489,7 @@ namespace PointGame
                             {
                                 // The toggle group is reset only after the panel has finished
                                 // sliding out.
-                                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
+                                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
                             });
                     });
             }

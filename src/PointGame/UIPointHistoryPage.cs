@@ -241,7 +241,7 @@ namespace PointGame
         {
             Debug.Log("关闭历史");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
+            UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
         }
 
         private void OnEnable()

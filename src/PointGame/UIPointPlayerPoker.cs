@@ -193,7 +193,7 @@ namespace PointGame
                 SetChips(jetton, roll);
                 if (checkAllIn && jetton == 0)
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
                     SetRMBImg();
                     mHeadImage.transform.Find("touxiang").gameObject.SetActive(true);
                 }
@@ -727,7 +727,7 @@ namespace PointGame
                     SetChips(jetton, true);
                 }, true);
             }
-            SetCardTypeAndFeeStr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeJetton.ToString()), 1.5f);
+            SetCardTypeAndFeeStr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeJetton.ToString()), 1.5f);
         }
 
         public string GetUnWatchName()
@@ -851,7 +851,7 @@ namespace PointGame
                 SetCardTypeAndFeeStr(string.Empty, -1f);
                 if (data.feeJetton > 0)
                 {
-                    SetCardTypeAndFeeStr(RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", data.feeJetton.ToString()), -1f);
+                    SetCardTypeAndFeeStr(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", data.feeJetton.ToString()), -1f);
                 }
                 if (showResult)
                 {
@@ -1314,7 +1314,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mChipsText.text = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
+                    mChipsText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_USER_GOLD_ALLIN);
                 }
             }
         }
@@ -1374,10 +1374,10 @@ namespace PointGame
 
         void OnClickHead()
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            if (RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
             {
-                GameObject tables = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                GameObject tables = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
                 if (tables != null)
                 {
                     InfoDetailForPointGame info = tables.GetComponent<InfoDetailForPointGame>();
@@ -1521,7 +1521,7 @@ namespace PointGame
         /// </summary>
         IEnumerator PaizhuoziRoutine(bool flyToOpen, int card = 0)
         {
-            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
+            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_THROW_CARD));
             if (mPsRootGo != null)
             {
                 mPsRootGo.SetActive(false);

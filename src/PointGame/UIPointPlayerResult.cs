@@ -48,16 +48,16 @@ namespace PointGame {
             string _result = string.Empty;
             switch (winType) {
                 case 2:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 default:
                     _result = string.Empty;
@@ -105,15 +105,15 @@ namespace PointGame {
 
                     // Matching is by exact comparison with the current localized string, so text
                     // produced under another language matches no image and plays no sound.
-                    if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_QIUQIU)) {
+                    if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_QIUQIU)) {
                         mWinTextImg[0].gameObject.SetActive (true);
-                    } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES)) {
+                    } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES)) {
                         mWinTextImg[1].gameObject.SetActive (true);
-                    } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) {
+                    } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) {
                         mWinTextImg[2].gameObject.SetActive (true);
-                    } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) {
+                    } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) {
                         mWinTextImg[3].gameObject.SetActive (true);
-                    } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD)) {
+                    } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD)) {
                         mWinTextImg[4].gameObject.SetActive (true);
                     }
                     // The sound plays only when mSpecialWinTextGo is assigned, because this call
@@ -166,14 +166,14 @@ namespace PointGame {
         /// sound.
         /// </summary>
         private void PlayWinTypeSound (string winTypeText) {
-            if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SMALL_SERIES));
-            } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES)) {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BI_SERIES));
-            } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TWIN_SERIES));
-            } else if (winTypeText == RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD)) {
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
+            if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES)) {
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SMALL_SERIES));
+            } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES)) {
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BI_SERIES));
+            } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES)) {
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TWIN_SERIES));
+            } else if (winTypeText == Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD)) {
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_SIX_GOD));
             }
         }
 
@@ -231,16 +231,16 @@ namespace PointGame {
             string _result = string.Empty;
             switch (winType) {
                 case 2:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
                 case 3:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
                 case 4:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
                 case 5:
-                    _result = RenteZo<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
+                    _result = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
                 default:
                     _result = string.Empty;

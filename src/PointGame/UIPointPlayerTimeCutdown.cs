@@ -90,7 +90,7 @@ namespace PointGame {
                         // countdown that starts with less than 3 seconds left plays it on the
                         // first frame.
                         if (mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3.0f) {
-                            RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
+                            Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_TIME_OUT));
                             mIsPlayrLastThreeSound = true;
                         }
                     }

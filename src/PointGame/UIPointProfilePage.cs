@@ -124,7 +124,7 @@ namespace PointGame
             // finishes.
             mRootImage.rectTransform.DOAnchorPosX(mRootImage.rectTransform.sizeDelta.x, 0.3f).SetEase(Ease.OutQuart).OnComplete(() =>
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
 
@@ -132,7 +132,7 @@ namespace PointGame
         {
             mRootImage.rectTransform.DOAnchorPosX(mRootImage.rectTransform.sizeDelta.x, 0.3f).SetEase(Ease.OutQuart).OnComplete(() =>
             {
-                UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
+                UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             });
         }
         private void Start()

@@ -42,15 +42,15 @@ namespace PointGame
             if (this.mRes.AllJackpotWinRes != null)
             foreach (var t in this.mRes.AllJackpotWinRes)
             {
-                if (t.CharId == RenteZo<LobbyManager>.GetInstance().GetMySeatIndex() &&
+                if (t.CharId == Singleton<LobbyManager>.GetInstance().GetMySeatIndex() &&
                     t.winJetton >= PLAY_WIN_SOUND_THRESHOLD)
                     isBigWin = true;
             }
 
             if (isBigWin)
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_BIG_WIN));
             else
-                RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
+                Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_WIN));
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace PointGame
             Debug.LogError("processJactPotWin" + this.mRes.AllJackpotWinRes);
             if (this.mRes.AllJackpotWinRes == null)
                 return;
-            var localCharaId = RenteZo<LobbyManager>.GetInstance().GetMySeatIndex();
+            var localCharaId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
             for (var index = 0; index < this.mRes.AllJackpotWinRes.Length; ++index)
             {
                 if (localCharaId == this.mRes.AllJackpotWinRes[index].CharId)

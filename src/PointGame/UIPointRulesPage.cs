@@ -119,7 +119,7 @@ namespace PointGame
 			SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			// Close destroys the currently active view held by UGUIHelper, not necessarily this
 			// panel's own GameObject.
-			UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
+			UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameRulesPagePrefab);
 		}
 
 		private void _OnGoToPage3BtnClicked()

@@ -15,11 +15,11 @@ namespace PointGame
 
 		private void OnCloseButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			// Slides the page up to y 368 after 0.1 s, and then closes the active page.
 			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
 			{
-				UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
+				UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
 			});
 		}
 
@@ -50,12 +50,12 @@ namespace PointGame
 
 		private void OnNewTableButtonClick()
 		{
-			RenteZo<SoundManager>.GetInstance().playSoundBasedOnVolume(RenteZo<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
+			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
 			TweenSettingsExtensions.SetEase<Tweener>(TweenSettingsExtensions.SetDelay<Tweener>(this.mRootImage.rectTransform.DOLocalMoveY(368f, 0.4f, false), 0.1f), Ease.OutQuad).OnComplete(delegate()
 			{
-				RenteZo<LobbyManager>.GetInstance().autoMach = -1;
-				RenteZo<LobbyManager>.GetInstance().RequestAutoSitDown("5", RenteZo<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
-				UGUIHelper.ReturnToPool(RenteZo<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
+				Singleton<LobbyManager>.GetInstance().autoMach = -1;
+				Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("5", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
+				UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance().PointGameTopTipPagePrefab);
 			});
 		}
 

@@ -261,7 +261,7 @@ namespace PointGame
         //显示加注确认界面
         void OnOperBetClick(string name, SC_SUBS_NOTICE_BET notice)
         {
-            GameObject safeGameObject = UGUIHelper.SpawnObject(RenteZo<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
+            GameObject safeGameObject = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
             // The open-raise request goes out only when the confirm page was spawned.
             if (safeGameObject != null)
             {

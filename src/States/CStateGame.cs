@@ -50,7 +50,7 @@ namespace States
 			// attached with no load started.
 			SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 			SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(OnSceneUnloaded);
-			SC_CMD_ROOM_ENTER_body roomEnterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			SC_CMD_ROOM_ENTER_body roomEnterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			// No scene is loaded without a room-enter body; only an error is logged.
 			if (roomEnterBody == null)
 			{
@@ -92,7 +92,7 @@ namespace States
 			// Same steps as OnStateEnter.
 			SceneManager.sceneLoaded += new UnityEngine.Events.UnityAction<Scene, LoadSceneMode>(OnSceneLoaded);
 			SceneManager.sceneUnloaded += new UnityEngine.Events.UnityAction<Scene>(OnSceneUnloaded);
-			SC_CMD_ROOM_ENTER_body enterBody = RenteZo<LobbyManager>.GetInstance().RoomEnterBody();
+			SC_CMD_ROOM_ENTER_body enterBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
 			if (enterBody == null)
 			{
 				Debug.LogError("Invalid roomEnterBody");

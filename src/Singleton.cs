@@ -11,7 +11,7 @@ using UnityEngine.UI;
 //압축화일
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.Compression;
-public class RenteZo<T> : MonoBehaviour where T : UnityEngine.Component
+public class Singleton<T> : MonoBehaviour where T : UnityEngine.Component
 	{
 		private static T _instance;
 

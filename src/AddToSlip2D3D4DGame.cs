@@ -342,10 +342,10 @@ public class AddToSlip2D3D4DGame : GameIDManager
         {
             betLists = bets.ToArray()
         });
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         // All bets on the slip go to the server in one JSON message built from the list as it is
         // now.
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, betsStr);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, betsStr);
 
 
     }

@@ -52,8 +52,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             betLists = bets.ToArray()
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
     /// <summary>
@@ -387,8 +387,8 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             betLists = bets.ToArray()
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, strBet);
     }
 
     public override void StopLastAmountAni()

@@ -474,8 +474,8 @@ public class AddToSlipJituGame : GameIDManager
         _send.betLists = bets.ToArray();
         string _ss = JsonUtility.ToJson(_send);
 
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
     public void submitSlipBets()
@@ -485,8 +485,8 @@ public class AddToSlipJituGame : GameIDManager
         _send.betLists = bets.ToArray();
         string _ss = JsonUtility.ToJson(_send);
 
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, _ss);
     }
 
     void _reomoveSlipItem(int _index)

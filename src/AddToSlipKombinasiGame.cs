@@ -468,8 +468,8 @@ public class AddToSlipKombinasiGame : GameIDManager
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         string bet = UnityEngine.JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
-        mn.bax(mn.sm, false);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, bet);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, bet);
     }
     //删除一注
     void DeleteSlip(int a)

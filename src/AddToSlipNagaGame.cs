@@ -531,8 +531,8 @@ public class AddToSlipNagaGame : GameIDManager
             betLists = bets.ToArray()
         });
 
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, value);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, value);
     }
 
     private void BtnStateReset()

@@ -120,8 +120,8 @@ public class AddToSlipShioGame : GameIDManager
         // The whole slip is serialized and sent as a single message, and the loader is shown while
         // it is in flight.
         string sin = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, sin);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, sin);
 
     }
 

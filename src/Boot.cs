@@ -194,7 +194,7 @@ public partial class Boot : Singleton<Boot>
 
     private void GetTeshu(string s)
     {
-        GameObject announcementObj = mn.bax(mn.sq, false);
+        GameObject announcementObj = PageManager.bax(PageManager.sq, false);
         if (announcementObj != null)
         {
             UIAnnouncementPage ui = announcementObj.GetComponent<UIAnnouncementPage>();
@@ -207,7 +207,7 @@ public partial class Boot : Singleton<Boot>
         Debug.LogError("Token:" + e.Message.From);
         if (e.Message.Notification != null && e.Message.Notification.Body != null && e.Message.Notification.Body != string.Empty)
         {
-            GameObject notificationObj = mn.bax(mn.sz, false);
+            GameObject notificationObj = PageManager.bax(PageManager.sz, false);
             if (notificationObj != null)
             {
                 NotificationTopTipsPage notificationTopTipsPage = notificationObj.GetComponent<NotificationTopTipsPage>();
@@ -220,7 +220,7 @@ public partial class Boot : Singleton<Boot>
     {
         if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
 
         if (isSuccess)
@@ -244,9 +244,9 @@ public partial class Boot : Singleton<Boot>
 
         if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            if (mn.bau() != System.IO.Path.GetFileName(mn.zt()))
+            if (PageManager.bau() != System.IO.Path.GetFileName(PageManager.zt()))
             {
-                mn.bax(mn.zt(), false);
+                PageManager.bax(PageManager.zt(), false);
             }
 
             NetWorkManager.IsReconnecting = true;

@@ -548,7 +548,7 @@ public class CardManager : MonoBehaviour
 		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.GetInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -630,7 +630,7 @@ public class CardManager : MonoBehaviour
 		// betType.
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	private void PlayManager()
 	{
@@ -655,7 +655,7 @@ public class CardManager : MonoBehaviour
 		tsb.playCardType = (Big2Proto.enCTCardType)CardDataManager.GetInstance().handCType;
 		tsb.cardList = sendcard;
 		string json = JsonUtility.ToJson(tsb);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 		if (card != null)
 		{
 			foreach (int i in sendcard)
@@ -679,7 +679,7 @@ public class CardManager : MonoBehaviour
 	private void OnHeadClick()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		GameObject panel = mn.baw(mn.ut, mr.xh);
+		GameObject panel = PageManager.baw(PageManager.ut, mr.xh);
 		if (panel != null)
 		{
 			Game14ProfilePage profilePage = panel.GetComponent<Game14ProfilePage>();
@@ -692,7 +692,7 @@ public class CardManager : MonoBehaviour
 	private void OnClickStakes()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		GameObject panel = mn.baw(mn.ut, mr.xh);
+		GameObject panel = PageManager.baw(PageManager.ut, mr.xh);
 		if (panel == null)
 		{
 			return;
@@ -1945,7 +1945,7 @@ public class CardManager : MonoBehaviour
 		p.playCardType = Big2Proto.enCTCardType.CT_INVALID;
 		p.cardList = null;
 		string json = JsonUtility.ToJson(p);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "14", 3, json);
 	}
 	public void ReSetData()
 	{
@@ -2215,8 +2215,8 @@ public class CardManager : MonoBehaviour
 			{
 				myName.text = info.name;
 				Debug.Log("11111111111111111111111111111111111");
-				stakes.text = mp.bds(r.chairStatusList[i].totalJetton);
-				head.sprite = mn.baz(int.Parse(info.icon));
+				stakes.text = CoinFormat.Grouped(r.chairStatusList[i].totalJetton);
+				head.sprite = PageManager.baz(int.Parse(info.icon));
 				// charId is zero-based, and SitNum is read one place higher.
 				imgSit.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitle.SetActive(false);
@@ -2225,8 +2225,8 @@ public class CardManager : MonoBehaviour
 				// int. A difference beyond the int range wraps.
 				myAllStakes = (int)(info.coin - myStakes);
 				myNameS.text = info.name;
-				stakesS.text = mp.bds(r.chairStatusList[i].totalJetton);
-				headS.sprite = mn.baz(int.Parse(info.icon));
+				stakesS.text = CoinFormat.Grouped(r.chairStatusList[i].totalJetton);
+				headS.sprite = PageManager.baz(int.Parse(info.icon));
 				imgSitS.sprite = UIGame14Root.GetInstance().SitNum[r.chairStatusList[i].charId + 1];
 				mMustCardTitleS.SetActive(false);
 				Big2Proto.ChairStatus chair = r.chairStatusList[i];
@@ -2246,19 +2246,19 @@ public class CardManager : MonoBehaviour
 			{
 				continue;
 			}
-			Sprite headSprite = mn.baz(int.Parse(info.icon));
+			Sprite headSprite = PageManager.baz(int.Parse(info.icon));
 			Sprite sitSprite = UIGame14Root.GetInstance().SitNum[chair.charId + 1];
 			myName.text = info.name;
 			Debug.Log("11111111111111111111111111111111111");
-			stakes.text = mp.bds(chair.totalJetton);
+			stakes.text = CoinFormat.Grouped(chair.totalJetton);
 			head.sprite = headSprite;
 			imgSit.sprite = sitSprite;
 			mMustCardTitle.SetActive(false);
 			myStakes = chair.totalJetton;
 			myAllStakes = (int)(info.coin - myStakes);
 			myNameS.text = info.name;
-			stakesS.text = mp.bds(chair.totalJetton);
-			headS.sprite = mn.baz(int.Parse(info.icon));
+			stakesS.text = CoinFormat.Grouped(chair.totalJetton);
+			headS.sprite = PageManager.baz(int.Parse(info.icon));
 			imgSitS.sprite = sitSprite;
 			mMustCardTitleS.SetActive(false);
 			myCardNum = chair.cardCount;
@@ -2301,7 +2301,7 @@ public class CardManager : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		ImgCoin.SetActive(jugement);
 		myBet.transform.localPosition = new Vector3(0f, 0f, 0f);
-		myBet.text = mp.bds(bet);
+		myBet.text = CoinFormat.Grouped(bet);
 		// The badge is sized from the text's preferred width. For a width of 80, the badge is 140
 		// wide, the coin sits at -36 and the arrow at -60.
 		float width = myBet.preferredWidth;
@@ -2317,7 +2317,7 @@ public class CardManager : MonoBehaviour
 		});
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = new Vector3(0f, 0f, 0f);
-		myBetS.text = mp.bds(bet);
+		myBetS.text = CoinFormat.Grouped(bet);
 		float widthS = myBetS.preferredWidth;
 		myBetS.transform.localPosition = new Vector3(myBetS.transform.localPosition.x + 20f, myBetS.transform.localPosition.y, 0f);
 		ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(widthS + 60f, 25f);
@@ -2333,7 +2333,7 @@ public class CardManager : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		ImgCoin.SetActive(jugement);
 		myBet.transform.localPosition = Vector3.zero;
-		myBet.text = mp.bds(bet);
+		myBet.text = CoinFormat.Grouped(bet);
 		// Same badge layout as myBetNumberM: width 80 gives size 140, coin -36, arrow -60.
 		float width = myBet.preferredWidth;
 		Vector3 betPos = myBet.transform.localPosition;
@@ -2345,7 +2345,7 @@ public class CardManager : MonoBehaviour
 		ImgCoin.transform.DOLocalMoveY(40f, 1f).OnComplete(() => UIGame14Root.GetInstance().RollNumber(addJetton, stakes, false, true, null, restDetton, false, 0.5f));
 		ImgCoinS.SetActive(jugement);
 		myBetS.transform.localPosition = Vector3.zero;
-		myBetS.text = mp.bds(bet);
+		myBetS.text = CoinFormat.Grouped(bet);
 		float widthS = myBetS.preferredWidth;
 		Vector3 betPosS = myBetS.transform.localPosition;
 		myBetS.transform.localPosition = new Vector3(betPosS.x + 20f, betPosS.y, 0f);

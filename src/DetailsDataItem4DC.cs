@@ -43,7 +43,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         // 104 make it visible.
         typeText.gameObject.SetActive(value: false);
 
-        betText.text = mp.bds(oiz.betJetton);
+        betText.text = CoinFormat.Grouped(oiz.betJetton);
         // betText's parent must have an Image. Otherwise GetComponent returns null and this line
         // throws.
         betText.transform.parent.GetComponent<Image>().enabled = false;
@@ -76,8 +76,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         }
 
         // The cast truncates toward zero, so 299.9 is shown as 299.
-        disCountText.text = mp.bds((int)num);
-        subText.text = mp.bds(oiz.actualBetJetton);
+        disCountText.text = CoinFormat.Grouped((int)num);
+        subText.text = CoinFormat.Grouped(oiz.actualBetJetton);
         // When this flag is set, the result text and its color stay as they were from the row's
         // previous use.
         if (ojb) {
@@ -93,7 +93,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
             else if (oiz.win > 0) {
                 // win is held in ten-thousandths, so win 50000 is shown as "+5".
-                textWl.text = "+" + mp.bds(oiz.win / 10000);
+                textWl.text = "+" + CoinFormat.Grouped(oiz.win / 10000);
             }
             else {
                 textWl.text = "LOSE";
@@ -257,7 +257,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         base.gameObject.SetActive(value: true);
         typeText.gameObject.SetActive(value: false);
 
-        betText.text = mp.bds(a.betJetton);
+        betText.text = CoinFormat.Grouped(a.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // 1500 is shown as "1k". This only applies when "Screen" is not 1.
         if (PlayerPrefs.GetInt("Screen") != 1 && a.betJetton >= 1000) {
@@ -279,8 +279,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             num = a.betJetton * ((float)a.disc / 10000f);
         }
 
-        disCountText.text = mp.bds((int)num);
-        subText.text = mp.bds(a.actualBetJetton);
+        disCountText.text = CoinFormat.Grouped((int)num);
+        subText.text = CoinFormat.Grouped(a.actualBetJetton);
         if (c) {
         }
         else {
@@ -291,7 +291,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             }
             else if (a.win > 0) {
                 // win is in ten-thousandths: 50000 shows as "+5".
-                textWl.text = "+" + mp.bds(a.win / 10000);
+                textWl.text = "+" + CoinFormat.Grouped(a.win / 10000);
             }
             else {
                 textWl.text = "LOSE";
@@ -453,7 +453,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
         typeText.gameObject.SetActive(value: false);
         base.gameObject.SetActive(value: true);
 
-        betText.text = mp.bds(a.betJetton);
+        betText.text = CoinFormat.Grouped(a.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // With "Screen" at 1 the sizes are 30 and 40; otherwise they are the smaller 20 and 30.
         // Unlike the history methods, the stake is never abbreviated to "k" here.
@@ -472,7 +472,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             betText.fontSize = 30;
         }
 
-        subText.text = mp.bds(a.betActualJetton);
+        subText.text = CoinFormat.Grouped(a.betActualJetton);
         var num = 0.0;
         // Same discount rule, in ten-thousandths. For example, stake 1000, odds -5000 and disc
         // 2000 give 300.
@@ -483,7 +483,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             num = a.betJetton * ((float)a.disc / 10000f);
         }
 
-        disCountText.text = mp.bds((int)num);
+        disCountText.text = CoinFormat.Grouped((int)num);
         WriteAllCoinData.WritedibetOdds(oddsText[0], a.odds);
         if (a.roomType <= 2) {
             for (int i = 0; i < itemNum.Length; i++) {
@@ -622,7 +622,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
     {
         typeText.gameObject.SetActive(value: false);
         base.gameObject.SetActive(value: true);
-        betText.text = mp.bds(oix.betJetton);
+        betText.text = CoinFormat.Grouped(oix.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         // Sizes are 30/40 with "Screen" at 1 and 20/30 otherwise. The stake is never abbreviated
         // here.
@@ -641,7 +641,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             betText.fontSize = 30;
         }
 
-        subText.text = mp.bds(oix.betActualJetton);
+        subText.text = CoinFormat.Grouped(oix.betActualJetton);
         var num = 0.0;
         // Same discount rule, in ten-thousandths.
         if (oix.odds < 0) {
@@ -651,7 +651,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IBetDetailsItem {
             num = oix.betJetton * ((float)oix.disc / 10000f);
         }
 
-        disCountText.text = mp.bds((int)num);
+        disCountText.text = CoinFormat.Grouped((int)num);
         WriteAllCoinData.WritedibetOdds(oddsText[0], oix.odds);
         // Slots are hidden first only when roomType is at most 2.
         if (oix.roomType <= 2) {

@@ -123,7 +123,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), itemInfo.odds);
         }
 
-        betText.text = mp.bds(itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(itemInfo.betJetton);
 
         // PlayerPrefs.GetInt returns 0 for an unset key, so the short form applies unless Screen
         // is exactly 1. Integer division truncates: 1500 becomes "1k", while 999 stays in full.
@@ -158,8 +158,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = itemInfo.betJetton * (itemInfo.disc / 10000f);
         }
 
-        disText.text = mp.bds((int)time3);
-        subText.text = mp.bds(itemInfo.actualBetJetton);
+        disText.text = CoinFormat.Grouped((int)time3);
+        subText.text = CoinFormat.Grouped(itemInfo.actualBetJetton);
 
         // When isWin is true, the result text and colour are not set here, so they keep whatever
         // the row last held.
@@ -175,7 +175,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             else if (itemInfo.win > 0L)
             {
                 // win is divided by 10000 with integer division, so 25000 shows as +2.
-                textWl.text = "+" + mp.bds(itemInfo.win / 10000L);
+                textWl.text = "+" + CoinFormat.Grouped(itemInfo.win / 10000L);
             }
             else
             {
@@ -228,7 +228,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         // Open bets use a smaller font when Screen is not 1, and they never abbreviate to "k".
@@ -262,8 +262,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = mp.bds((int)time3);
-        subText.text = mp.bds(_itemInfo.betActualJetton);
+        disText.text = CoinFormat.Grouped((int)time3);
+        subText.text = CoinFormat.Grouped(_itemInfo.betActualJetton);
         gameObject.SetActive(true);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
@@ -307,7 +307,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -340,8 +340,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = mp.bds((int)time3);
-        subText.text = mp.bds(_itemInfo.betActualJetton);
+        disText.text = CoinFormat.Grouped((int)time3);
+        subText.text = CoinFormat.Grouped(_itemInfo.betActualJetton);
         gameObject.SetActive(true);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
@@ -393,7 +393,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText[0].GetComponent<Text>(), _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
 
         if (PlayerPrefs.GetInt("Screen") != 1 && _itemInfo.betJetton >= 1000L)
         {
@@ -421,8 +421,8 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = mp.bds((int)time3);
-        subText.text = mp.bds(_itemInfo.actualBetJetton);
+        disText.text = CoinFormat.Grouped((int)time3);
+        subText.text = CoinFormat.Grouped(_itemInfo.actualBetJetton);
 
         if (!isWin)
         {
@@ -433,7 +433,7 @@ public class DetailsDataItem5050 : MonoBehaviour, IBetDetailsItem
             }
             else if (_itemInfo.win > 0L)
             {
-                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
+                textWl.text = "+" + CoinFormat.Grouped(_itemInfo.win / 10000L);
             }
             else
             {

@@ -67,7 +67,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         // Open bets use a smaller font when Screen is not 1, and they never abbreviate to "k".
@@ -104,8 +104,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             time3 = _itemInfo.betJetton * (_itemInfo.disc / 10000f);
         }
 
-        disText.text = mp.bds((int)time3);
-        subText.text = mp.bds(_itemInfo.betActualJetton);
+        disText.text = CoinFormat.Grouped((int)time3);
+        subText.text = CoinFormat.Grouped(_itemInfo.betActualJetton);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
     }
@@ -189,7 +189,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         bool bigBet = _itemInfo.betJetton >= 1000000L;
@@ -206,8 +206,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             ? _itemInfo.betJetton * (1f - _itemInfo.odds / 10000f) * (_itemInfo.disc / 10000f)
             : _itemInfo.betJetton * (_itemInfo.disc / 10000f);
 
-        disText.text = mp.bds((int)discount);
-        subText.text = mp.bds(_itemInfo.betActualJetton);
+        disText.text = CoinFormat.Grouped((int)discount);
+        subText.text = CoinFormat.Grouped(_itemInfo.betActualJetton);
         textWl.color = new Color(0.24f, 0.6f, 0, 1);
         textWl.text = itemText;
     }
@@ -232,7 +232,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
 
         // PlayerPrefs.GetInt returns 0 for an unset key, so the short form applies unless Screen
         // is exactly 1. Integer division truncates: 1500 becomes "1k".
@@ -252,10 +252,10 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             betText.fontSize = 40;
         }
 
-        subText.text = mp.bds(_itemInfo.actualBetJetton);
+        subText.text = CoinFormat.Grouped(_itemInfo.actualBetJetton);
         // This discount leaves odds out: a stake of 1000 with disc 200 shows 20 even when odds are
         // negative.
-        disText.text = mp.bds((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
+        disText.text = CoinFormat.Grouped((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
 
         // When isWin is true, the result text and colour are not set here, so they keep whatever
         // the row last held.
@@ -270,7 +270,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             else if (_itemInfo.win > 0L)
             {
                 // Integer division by 10000, so a win of 25000 shows as +2.
-                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
+                textWl.text = "+" + CoinFormat.Grouped(_itemInfo.win / 10000L);
             }
             else
             {
@@ -301,7 +301,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             WriteAllCoinData.WritedibetOdds(oddsText, _itemInfo.odds);
         }
 
-        betText.text = mp.bds(_itemInfo.betJetton);
+        betText.text = CoinFormat.Grouped(_itemInfo.betJetton);
 
         if (PlayerPrefs.GetInt("Screen") != 1 && _itemInfo.betJetton >= 1000L)
         {
@@ -319,8 +319,8 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             betText.fontSize = 40;
         }
 
-        subText.text = mp.bds(_itemInfo.actualBetJetton);
-        disText.text = mp.bds((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
+        subText.text = CoinFormat.Grouped(_itemInfo.actualBetJetton);
+        disText.text = CoinFormat.Grouped((long)(_itemInfo.betJetton * (_itemInfo.disc / 10000f)));
 
         if (!isWin)
         {
@@ -331,7 +331,7 @@ public class DetailsDataItemKK : MonoBehaviour, IBetDetailsItem
             }
             else if (_itemInfo.win > 0L)
             {
-                textWl.text = "+" + mp.bds(_itemInfo.win / 10000L);
+                textWl.text = "+" + CoinFormat.Grouped(_itemInfo.win / 10000L);
             }
             else
             {

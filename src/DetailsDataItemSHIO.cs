@@ -32,14 +32,14 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
         guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)(itemData.betType - 501 + 43));
         gameObject.SetActive(true);
         WriteAllCoinData.WritedibetOdds(oddsText, itemData.odds); //注券倍率
-        betText.text = mp.bds(itemData.betJetton); //总注下注
+        betText.text = CoinFormat.Grouped(itemData.betJetton); //总注下注
         // In every screen mode except 1, stakes of 1000 or more are shortened with integer
         // division, so 2500 shows as "2k".
         if (PlayerPrefs.GetInt("Screen") !=1 && itemData.betJetton >= 1000)
         {
             betText.text = ( itemData.betJetton / 1000)+ "k"; //总注下注
         }
-        subText.text = mp.bds(itemData.actualBetJetton);  //瓜分
+        subText.text = CoinFormat.Grouped(itemData.actualBetJetton);  //瓜分
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (itemData.betJetton >= 1000000)
@@ -64,11 +64,11 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
         // The int cast truncates, so 299.9 shows as 299.
-        disText.text = mp.bds((int)disCountValue); //主区折扣
+        disText.text = CoinFormat.Grouped((int)disCountValue); //主区折扣
 
         if (isBet) //已经进入瓜分阶段，显示瓜分数
         {
-            subText.text = mp.bds(itemData.actualBetJetton);
+            subText.text = CoinFormat.Grouped(itemData.actualBetJetton);
         }
         else
         {
@@ -79,7 +79,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
                 textWl.text = itemData.wlShow;
             }else if(itemData.win > 0)
             {
-                textWl.text = "+" + mp.bds(itemData.win / 10000);
+                textWl.text = "+" + CoinFormat.Grouped(itemData.win / 10000);
             }
             else
             {
@@ -101,8 +101,8 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
         guessZ.transform.Find("Text").GetComponent<Text>().text = LocManager.GetInstance().GetText((LocKey)(itemData.betType - 501 + 43));
         gameObject.SetActive(true);
         WriteAllCoinData.WritedibetOdds(oddsText, itemData.odds); //注券倍率
-        betText.text = mp.bds(itemData.betJetton);
-        subText.text = mp.bds(itemData.betActualJetton);
+        betText.text = CoinFormat.Grouped(itemData.betJetton);
+        subText.text = CoinFormat.Grouped(itemData.betActualJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
         if (PlayerPrefs.GetInt("Screen") == 1)
         {
@@ -136,7 +136,7 @@ public class DetailsDataItemSHIO : MonoBehaviour, IBetDetailsItem {
         {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
-        disText.text = mp.bds((int)disCountValue);
+        disText.text = CoinFormat.Grouped((int)disCountValue);
 
         textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
         textWl.text = huiText;

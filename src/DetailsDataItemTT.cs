@@ -41,7 +41,7 @@ public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
             WriteAllCoinData.WritedibetOdds(oddsText[0], itemData.odds);
         }
         
-        betText.text = mp.bds(itemData.betJetton);
+        betText.text = CoinFormat.Grouped(itemData.betJetton);
         betText.transform.parent.GetComponent<Image>().enabled = false;
 
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -79,8 +79,8 @@ public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
         // The long cast truncates the fractional part of the discount.
-        disCountText.text = mp.bds((long)disCountValue);
-        subText.text = mp.bds(itemData.betActualJetton);
+        disCountText.text = CoinFormat.Grouped((long)disCountValue);
+        subText.text = CoinFormat.Grouped(itemData.betActualJetton);
         // Room 10 and any other room leave guessM and guessE as they were before this call.
         switch (itemData.roomType)
         {
@@ -152,7 +152,7 @@ public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
             WriteAllCoinData.WritedibetOdds(oddsText[0], itemData.odds);
         }
         
-        betText.text = mp.bds(itemData.betJetton);
+        betText.text = CoinFormat.Grouped(itemData.betJetton);
         // In every screen mode except 1, stakes of 1000 or more are shortened with integer
         // division, so 1999 shows as "1k".
         if (PlayerPrefs.GetInt("Screen") != 1 && itemData.betJetton>=1000)
@@ -179,8 +179,8 @@ public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
         {
             disCountValue = itemData.betJetton * (itemData.disc / 10000f);
         }
-        disCountText.text = mp.bds((long)disCountValue);
-        subText.text = mp.bds(itemData.actualBetJetton);
+        disCountText.text = CoinFormat.Grouped((long)disCountValue);
+        subText.text = CoinFormat.Grouped(itemData.actualBetJetton);
         // The result is shown only before the bet reaches the distribution phase. After that
         // textWl keeps its previous text and color.
         if (!isBet) //未进入瓜分阶段时显示输赢
@@ -193,7 +193,7 @@ public class DetailsDataItemTT : MonoBehaviour, IBetDetailsItem {
             else if (itemData.win > 0)
             {
                 // win is scaled by 10000, and the integer division drops the remainder.
-                textWl.text = "+" + mp.bds(itemData.win / 10000);
+                textWl.text = "+" + CoinFormat.Grouped(itemData.win / 10000);
             }
             else
             {

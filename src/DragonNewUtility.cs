@@ -77,7 +77,7 @@ internal static class DragonNewUtility
         // bank page; only the live app on other platforms opens the other one.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject gameObject = mn.bax(mn.baf(), false);
+            GameObject gameObject = PageManager.bax(PageManager.baf(), false);
             if (gameObject != null)
             {
                 UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -89,7 +89,7 @@ internal static class DragonNewUtility
             return;
         }
 
-        GameObject gameObject2 = mn.bax(mn.bae(), false);
+        GameObject gameObject2 = PageManager.bax(PageManager.bae(), false);
         if (gameObject2 != null)
         {
             UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -142,7 +142,7 @@ internal static class DragonNewUtility
         internal long startValue;
         internal Text target;
         public TextCounter() { }
-        internal void SetValue(long value) { target.text = mp.bds(value); }
+        internal void SetValue(long value) { target.text = CoinFormat.Grouped(value); }
         /// <summary>
         /// The getter always returns the start value, so DOTween reads the starting point once and
         /// drives every later value through the setter.

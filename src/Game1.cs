@@ -88,7 +88,7 @@ public class Game1 : GameIDManager {
 	static void BtnSMain_FX( MessageBoxResult os){
 		// Only code 0 closes the dialog.
 		if ((int)os == 0) {
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 	}
 
@@ -139,7 +139,7 @@ public class Game1 : GameIDManager {
         }
         // The message box is created before the empty check, so both the confirm and the error
         // path reuse this one object.
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = PageManager.bax(PageManager.zt(), false);
         // Reaching here with rows in bets means every row with content passed, because any bad row
         // returns early.
         if (bets.Count != 0)
@@ -351,7 +351,7 @@ public class Game1 : GameIDManager {
     static void SendOrderOne(MessageBoxResult Os){
         if ((int)Os == 0)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
      }
     /// <summary>
@@ -360,7 +360,7 @@ public class Game1 : GameIDManager {
     /// <param name="Os">Os.</param>
     void SendOrder(MessageBoxResult Os){
         // The dialog is hidden on any button, but bets are sent only when the code is 0.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if ((int)Os == 0)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -378,9 +378,9 @@ public class Game1 : GameIDManager {
 	}
 	string jsonData = JsonUtility.ToJson(Message);
 	// The loading overlay is shown before the request goes out, while the reply is awaited.
-	mn.bax(mn.sm, false);
+	PageManager.bax(PageManager.sm, false);
 	// Sent as JSON under game id "40".
-	mn.bbb(CommandId.CMD_GAME_MESSAGE,"40", 1, jsonData);
+	PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"40", 1, jsonData);
 	
       
     }

@@ -57,22 +57,22 @@ public class Game10ColokTengaHtepi : GameIDManager
         {
             betLists = this.bets.ToArray()
         });
-        GameObject gameObject = mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, text);
+        GameObject gameObject = PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, text);
     }
 
     private static void OnInvalidBetsClosed(MessageBoxResult result)
     {
         if (result == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
     private void OnConfirmBets(MessageBoxResult result)
     {
         // The message box is closed before sending, whether the player chose OK or cancel.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -101,7 +101,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         // are not written from their sums.
         if (num > 0)
         {
-            this.objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
+            this.objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(num);
         }
         else
         {
@@ -111,8 +111,8 @@ public class Game10ColokTengaHtepi : GameIDManager
             return;
         }
 
-        this.objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(num2);
-        this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
+        this.objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(num2);
+        this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(num3);
     }
 
     public void bdhr(int value)
@@ -195,7 +195,7 @@ public class Game10ColokTengaHtepi : GameIDManager
             }
         }
 
-        GameObject gameObject = mn.bax(mn.zt(), false);
+        GameObject gameObject = PageManager.bax(PageManager.zt(), false);
         // An empty list here means no row was filled at all, since any bad row already returned
         // above.
         if (this.bets.Count != 0)
@@ -337,7 +337,7 @@ public class Game10ColokTengaHtepi : GameIDManager
             }
         }
 
-        GameObject gameObject = mn.bax(mn.zt(), false);
+        GameObject gameObject = PageManager.bax(PageManager.zt(), false);
         if (this.bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");

@@ -64,8 +64,8 @@ public class Game10Item : MonoBehaviour
             transform.Find("TextType").gameObject.SetActive(aa);
 
             txtDiscount.text = disc + "%";
-            txtSubtotal.text = "Subtotal: " + mp.bds((int)subtoN);
-            txtDiscountS.text = "Discount: " + mp.bds((int)discN);
+            txtSubtotal.text = "Subtotal: " + CoinFormat.Grouped((int)subtoN);
+            txtDiscountS.text = "Discount: " + CoinFormat.Grouped((int)discN);
             int oo = 0;
             if (numType == 601)
             {
@@ -114,8 +114,8 @@ public class Game10Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = mp.bds((long)subtoN);
-        txtDiscount.text = mp.bds((long)discN);
+        txtSubtotal.text = CoinFormat.Grouped((long)subtoN);
+        txtDiscount.text = CoinFormat.Grouped((long)discN);
 
         if (numType <= 0 || lotteryNum == 0)
         {
@@ -314,8 +314,8 @@ public class Game10Item : MonoBehaviour
 
             // Double_Discount is already a percentage, such as 5 for a 5% rate.
             txtDiscount.text = Double_Discount + "%";
-            txtSubtotal.text = "Subtotal: " + mp.bds((int)subtoN);
-            txtDiscountS.text = "Discount: " + mp.bds((int)discN);
+            txtSubtotal.text = "Subtotal: " + CoinFormat.Grouped((int)subtoN);
+            txtDiscountS.text = "Discount: " + CoinFormat.Grouped((int)discN);
             int odds = 0;
             if (numType == 601)
             {
@@ -580,8 +580,8 @@ public class Game10Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = mp.bds((long)subtoN);
-        txtDiscount.text = mp.bds((long)discN);
+        txtSubtotal.text = CoinFormat.Grouped((long)subtoN);
+        txtDiscount.text = CoinFormat.Grouped((long)discN);
 
         // With no type chosen or a zero stake the detail labels are swapped for their placeholder
         // "Texth" children, even though the totals above were already written.

@@ -89,7 +89,7 @@ public class Game11Dasar : GameIDManager
     {
         if (button == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
@@ -128,9 +128,9 @@ public class Game11Dasar : GameIDManager
 
         // The wait panel is shown before the request goes out, so the player cannot act while the
         // server replies.
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
     #endregion
@@ -187,7 +187,7 @@ public class Game11Dasar : GameIDManager
         if (Num > 0)
         {
             //输入的押注数
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(Num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(Num);
             
         }
         else
@@ -198,9 +198,9 @@ public class Game11Dasar : GameIDManager
             return;
         }
         //总 折扣数
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(DisMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(DisMoney);
         //总 赔率金额
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(sumOfMoney);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(sumOfMoney);
     }
 
     public override void SendMsgBuyOld()
@@ -243,7 +243,7 @@ public class Game11Dasar : GameIDManager
 
 
         //这里弹出对话框	
-        GameObject pBox = mn.bax(mn.zt(), false);
+        GameObject pBox = PageManager.bax(PageManager.zt(), false);
         // The confirm box sends nothing by itself. Only changeDate, called with OK, sends the
         // bets.
         if (bets.Count != 0)
@@ -327,7 +327,7 @@ public class Game11Dasar : GameIDManager
 
 
         //这里弹出对话框	
-        GameObject pBox = mn.bax(mn.zt(), false);
+        GameObject pBox = PageManager.bax(PageManager.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -407,9 +407,9 @@ public class Game11Dasar : GameIDManager
         //变换一下结构
         string Key = JsonUtility.ToJson(new CS_SUBS_SEND_BET { betLists = bets.ToArray() });
 
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, Key);
 
     }
 
@@ -430,7 +430,7 @@ public class Game11Dasar : GameIDManager
         if (Num > 0)
         {
             //输入的押注数
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(Num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(Num);
             
         }
         else
@@ -441,9 +441,9 @@ public class Game11Dasar : GameIDManager
             return;
         }
         //总 折扣数
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(DisMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(DisMoney);
         //总 赔率金额
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(sumOfMoney);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(sumOfMoney);
     }
     public void OnNumberClick(int index)
     {
@@ -555,7 +555,7 @@ public class Game11Dasar : GameIDManager
     /// </summary>
     void changeDate(MessageBoxResult button)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if(button== MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -617,7 +617,7 @@ public class Game11Dasar : GameIDManager
     }
     private void changeDate003(MessageBoxResult button)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (button == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -630,7 +630,7 @@ public class Game11Dasar : GameIDManager
     {
         if (button == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 }

@@ -531,8 +531,8 @@ public class Game11Item : MonoBehaviour
             }
         }
 
-        txtSubtotal.text = mp.bds((int) subtoN);
-        txtDiscount.text = mp.bds((int) discN);
+        txtSubtotal.text = CoinFormat.Grouped((int) subtoN);
+        txtDiscount.text = CoinFormat.Grouped((int) discN);
 
         if (typeLast < 0 || subtotal == 0)
         {
@@ -850,8 +850,8 @@ public class Game11Item : MonoBehaviour
         }
 
         // The casts to int truncate toward zero before formatting, so 970.6 shows as 970.
-        txtSubtotal.text = mp.bds((int) subtoN);
-        txtDiscount.text = mp.bds((int) discN);
+        txtSubtotal.text = CoinFormat.Grouped((int) subtoN);
+        txtDiscount.text = CoinFormat.Grouped((int) discN);
 
         // The totals stay hidden behind the placeholder children until an option is picked and a
         // non-zero stake is typed.

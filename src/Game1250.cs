@@ -162,7 +162,7 @@ public class Game1250 : GameIDManager
               
             }
         }  
-        GameObject obj = mn.bax(mn.zt(), false);//得到父节点弹弹窗
+        GameObject obj = PageManager.bax(PageManager.zt(), false);//得到父节点弹弹窗
         // No rows were collected, either because every row was empty or nothing passed, so only an
         // OK notice is shown.
         if(bets.Count != 0)
@@ -175,7 +175,7 @@ public class Game1250 : GameIDManager
                 {
                     Page.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (result) =>
                    {
-                       mn.bas(mn.zt());
+                       PageManager.bas(PageManager.zt());
                        if (result == MessageBoxResult.OK)
                        {
                            Debug.Log("向服务器发送 赌注信息");
@@ -197,7 +197,7 @@ public class Game1250 : GameIDManager
                 {
                     Page.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Title", "Please check again the detail ", (result) =>
                     {
-                        mn.bas(mn.zt());
+                        PageManager.bas(PageManager.zt());
                     });
                 }
             }
@@ -222,8 +222,8 @@ public class Game1250 : GameIDManager
             betLists = bets.ToArray()
         });
 
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -250,7 +250,7 @@ public class Game1250 : GameIDManager
         // non-zero.
         if (TotalMoey > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(TotalMoey);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(TotalMoey);
         }
         else
         {
@@ -260,8 +260,8 @@ public class Game1250 : GameIDManager
             return;
         }
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(TotalCount);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(TotalSub);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(TotalCount);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(TotalSub);
     }
 
     public override void CheangeDetailsColorBet(int a)

@@ -852,8 +852,8 @@ public class Game12Item : MonoBehaviour
 			discN = amount * discN;
 			subtoN = amount - discN;
 		}
-		txtSubtotal.text = mp.bds((long)subtoN);
-		txtDiscount.text = mp.bds((long)discN);
+		txtSubtotal.text = CoinFormat.Grouped((long)subtoN);
+		txtDiscount.text = CoinFormat.Grouped((long)discN);
 		// With no type picked, or an amount of 0, the figures are hidden behind their placeholders
 		// even though the text was just written.
 		if (typeLast == -1 || bet == 0)

@@ -492,8 +492,8 @@ public class Game13Item : MonoBehaviour
 			// Non-negative odds: the discount is stake times curDisNum/10000 and the subtotal is
 			// the rest. With a stake of 100, multiple 2 and curDisNum 1500: num2 = 200, discount
 			// 30, subtotal 170.
-			this.txtDiscount.text = mp.bds((long)((float)num2 * (num / 10000f)));
-			this.txtSubtotal.text = mp.bds((long)((float)num2 - (float)num2 * (num / 10000f)));
+			this.txtDiscount.text = CoinFormat.Grouped((long)((float)num2 * (num / 10000f)));
+			this.txtSubtotal.text = CoinFormat.Grouped((long)((float)num2 - (float)num2 * (num / 10000f)));
 			// discN and subtoN keep the unrounded float values; GetDiscount and GetSubTotal
 			// truncate them to long when read.
 			this.discN = (float)num2 * (num / 10000f);
@@ -504,8 +504,8 @@ public class Game13Item : MonoBehaviour
 			// Negative odds: the base becomes num2 plus num2 times |oddsN|, and the discount
 			// applies to that. With num2 = 200, oddsN = -0.5 and curDisNum 1500: base 300,
 			// discount 45, subtotal 255.
-			this.txtDiscount.text = mp.bds((long)(((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
-			this.txtSubtotal.text = mp.bds((long)((float)num2 * this.oddsN * -1f + (float)num2 - ((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
+			this.txtDiscount.text = CoinFormat.Grouped((long)(((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
+			this.txtSubtotal.text = CoinFormat.Grouped((long)((float)num2 * this.oddsN * -1f + (float)num2 - ((float)num2 * this.oddsN * -1f + (float)num2) * (num / 10000f)));
 			Debug.Log(string.Concat(new object[]
 			{
 				"当前的ODDS: ",

@@ -184,7 +184,7 @@ public class Game13SilangHomo : GameIDManager
             }
         }
 
-        GameObject bb = mn.bax(mn.zt());
+        GameObject bb = PageManager.bax(PageManager.zt());
         // Reached only when no row has a positive stake, since any out-of-range stake returned
         // above; the dialog then only offers OK.
         if (bets.Count == 0)
@@ -257,7 +257,7 @@ public class Game13SilangHomo : GameIDManager
         // shown, even if some row reports a nonzero value.
         if (curCount > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(curCount);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(curCount);
         }
         else
         {
@@ -268,8 +268,8 @@ public class Game13SilangHomo : GameIDManager
         }
 
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(lastDis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(lastMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(lastDis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(lastMoney);
     }
 
     private void OnWriteOdds()
@@ -344,7 +344,7 @@ public class Game13SilangHomo : GameIDManager
             }
         }
 
-        GameObject bb = mn.bax(mn.zt());
+        GameObject bb = PageManager.bax(PageManager.zt());
         if (bets.Count == 0)
         {
             string ee = ",";
@@ -386,9 +386,9 @@ public class Game13SilangHomo : GameIDManager
             betLists = this.bets.ToArray(),
         });
 
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         // The bets go out as a game message with the JSON body built above.
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsons);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsons);
     }
 
     public void bdpr()
@@ -462,7 +462,7 @@ public class Game13SilangHomo : GameIDManager
     private void OnConfirmBet(MessageBoxResult a)
     {
         // The dialog is closed whatever the player picks; bets are sent only on OK.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (a == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -475,7 +475,7 @@ public class Game13SilangHomo : GameIDManager
         // The no-bet dialog has only an OK button, so only that result closes it.
         if (a == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 }

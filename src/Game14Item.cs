@@ -592,15 +592,15 @@ public class Game14Item : MonoBehaviour
         UnityEngine.Debug.Log("当前的Odds为" + oddsN);
         if (oddsN >= 0)
         {
-            txtDiscount.text = mp.bds((long)((curBet) * (dis / 10000)));
-            txtSubtotal.text = mp.bds((long)(curBet - (curBet) * (dis / 10000)));
+            txtDiscount.text = CoinFormat.Grouped((long)((curBet) * (dis / 10000)));
+            txtSubtotal.text = CoinFormat.Grouped((long)(curBet - (curBet) * (dis / 10000)));
             discN = (curBet) * (dis / 10000);
             subtoN = curBet - (curBet) * (dis / 10000);
         }
         else
         {
-            txtDiscount.text = mp.bds((long)((curBet * oddsN * -1 + curBet) * (dis / 10000f)));
-            txtSubtotal.text = mp.bds((long)(curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000)));
+            txtDiscount.text = CoinFormat.Grouped((long)((curBet * oddsN * -1 + curBet) * (dis / 10000f)));
+            txtSubtotal.text = CoinFormat.Grouped((long)(curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000)));
             discN = (curBet * oddsN * -1 + curBet) * (dis / 10000f);
             subtoN = curBet * oddsN * -1 + curBet - (curBet * oddsN * -1 + curBet) * (dis / 10000f);
         }

@@ -278,7 +278,7 @@ public class Game14KembangKempis : GameIDManager
         }
 
         // The message box is spawned before the branch, so either outcome reuses the same page.
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = PageManager.bax(PageManager.zt(), false);
 
         // An empty list here means every row was zero. All out-of-range rows have already returned
         // above.
@@ -325,7 +325,7 @@ public class Game14KembangKempis : GameIDManager
     {
         // The page is despawned on any button, so cancelling also closes it. Bets go out only on
         // OK.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
 
         if (type == MessageBoxResult.OK)
         {
@@ -338,7 +338,7 @@ public class Game14KembangKempis : GameIDManager
     {
         if (type == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
@@ -354,8 +354,8 @@ public class Game14KembangKempis : GameIDManager
             JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() {betLists = bets.ToArray()});
         // This page is spawned under a different root from the confirm page and is not despawned
         // here.
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, jsonString); //非http请求动作
     }
 
     // Update is called once per frame
@@ -407,7 +407,7 @@ public class Game14KembangKempis : GameIDManager
         // This keeps a stale discount or subtotal from showing.
         if (totalBetCoin > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalBetCoin);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(totalBetCoin);
         }
         else
         {
@@ -418,9 +418,9 @@ public class Game14KembangKempis : GameIDManager
         }
 
 
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDis);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(totalDis);
 
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(Subtotal);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(Subtotal);
     }
 
     public void ClearBetData()

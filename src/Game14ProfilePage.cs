@@ -61,7 +61,7 @@ public class Game14ProfilePage : MonoBehaviour
 		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
 		// Slides the panel out to x 718 over 0.3s and only closes the window once the tween
 		// finishes.
-		this.mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f, false).SetEase(Ease.OutQuad).OnComplete(() => mn.bas(mn.ut));
+		this.mRootImage.rectTransform.DOLocalMoveX(718f, 0.3f, false).SetEase(Ease.OutQuad).OnComplete(() => PageManager.bas(PageManager.ut));
 	}
 
 	private void Update()
@@ -83,7 +83,7 @@ public class Game14ProfilePage : MonoBehaviour
 	public void ClosePlayInfoPanel()
 	{
 		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-		mn.bas(mn.ut);
+		PageManager.bas(PageManager.ut);
 	}
 
 	private void OnEnable()
@@ -124,25 +124,25 @@ public class Game14ProfilePage : MonoBehaviour
 		{
 			num = int.Parse(member.icon);
 		}
-		this.mHeadIconImage.sprite = mn.baz(num);
-		this.mHeadIconImageS.sprite = mn.baz(num);
+		this.mHeadIconImage.sprite = PageManager.baz(num);
+		this.mHeadIconImageS.sprite = PageManager.baz(num);
 		// The total-money line is shown only for the local player, in both layouts.
 		if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
 		{
 			this.mChipsAll.transform.parent.gameObject.SetActive(true);
 			this.mChipsAll.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-			this.mChipsAll.text = mp.bds(allMoney);
+			this.mChipsAll.text = CoinFormat.Grouped(allMoney);
 			this.mChipsAllS.transform.parent.gameObject.SetActive(true);
 			this.mChipsAllS.transform.parent.GetComponent<Text>().text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE);
-			this.mChipsAllS.text = mp.bds(allMoney);
+			this.mChipsAllS.text = CoinFormat.Grouped(allMoney);
 		}
 		else
 		{
 			this.mChipsAll.transform.parent.gameObject.SetActive(false);
 			this.mChipsAllS.transform.parent.gameObject.SetActive(false);
 		}
-		this.mChips.text = mp.bds(member.jetton);
-		this.mChipsS.text = mp.bds(member.jetton);
+		this.mChips.text = CoinFormat.Grouped(member.jetton);
+		this.mChipsS.text = CoinFormat.Grouped(member.jetton);
 		Debug.Log(string.Concat(new object[]
 		{
 			"当前我拿上桌子的钱为",

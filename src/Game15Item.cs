@@ -490,8 +490,8 @@ public class Game15Item : MonoBehaviour
         // The display scales the stake by 1000 and takes off dis in hundredths of a percent. A bet
         // of 5 with dis 250 shows a discount of 5000*0.025 = 125 and a subtotal of 4875. The
         // products are in int, so a large stake can overflow.
-        txtSubtotal.text = mp.bds((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
-        txtDiscount.text = mp.bds((int)((bet * 1000 * (dis / 10000.0f))));
+        txtSubtotal.text = CoinFormat.Grouped((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
+        txtDiscount.text = CoinFormat.Grouped((int)((bet * 1000 * (dis / 10000.0f))));
 
         // Zero stake or zero discount hides both values and shows the Texth placeholders instead.
         if (bet == 0 || dis == 0)
@@ -872,8 +872,8 @@ public class Game15Item : MonoBehaviour
 
     private void RefreshTotal(float dis, int bet)
     {
-        txtSubtotal.text = mp.bds((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
-        txtDiscount.text = mp.bds((int)((bet * 1000 * (dis / 10000.0f))));
+        txtSubtotal.text = CoinFormat.Grouped((int)((bet * 1000) - ((bet * 1000) * (dis / 10000.0f))));
+        txtDiscount.text = CoinFormat.Grouped((int)((bet * 1000 * (dis / 10000.0f))));
 
         if (bet == 0 || dis == 0)
         {

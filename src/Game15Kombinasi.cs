@@ -72,7 +72,7 @@ public class Game15Kombinasi : GameIDManager
         // discount and subtotal figures from staying visible.
         if (disMoney > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(disMoney);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(disMoney);
         }
         else
         {
@@ -81,8 +81,8 @@ public class Game15Kombinasi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(disRate);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(subRate);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(disRate);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(subRate);
     }
 
     // 更新底部计算金额
@@ -110,9 +110,9 @@ public class Game15Kombinasi : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalMoney);
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(totalSub);
+        objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(totalMoney);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(totalDis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(totalSub);
     }
 
 
@@ -122,7 +122,7 @@ public class Game15Kombinasi : GameIDManager
     /// <param name="result"></param>
     private void sendMessage(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result == MessageBoxResult.OK)
         {
             UnityEngine.Debug.Log("向服务器发送 赌注信息");
@@ -137,7 +137,7 @@ public class Game15Kombinasi : GameIDManager
     /// <param name="result"></param>
     private void sendMessage2(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result != MessageBoxResult.OK)
         {
             return;
@@ -259,9 +259,9 @@ public class Game15Kombinasi : GameIDManager
         });
 
         // The loading panel is shown right before the bet message goes out.
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         // Game id "40" with sub-command 1 carries the JSON bet list.
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, cmd_ChampionRace);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, cmd_ChampionRace);
     }
 
     /// <summary>
@@ -274,8 +274,8 @@ public class Game15Kombinasi : GameIDManager
         LotteryProto.CS_SUBS_SEND_BET sendBet = new LotteryProto.CS_SUBS_SEND_BET();
         sendBet.betLists = bets.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sm, false);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     /// <summary>
@@ -391,7 +391,7 @@ public class Game15Kombinasi : GameIDManager
 
         // The message box panel is shown before the branch, so it appears both for a confirm and
         // for the "check again" notice.
-        var msgBox = mn.bax(mn.zt(), false);
+        var msgBox = PageManager.bax(PageManager.zt(), false);
         // No line had a type-2 stake. That path shows only an OK notice, and nothing is sent.
         if (bets.Count != 0)
         {
@@ -418,7 +418,7 @@ public class Game15Kombinasi : GameIDManager
                     {
                         if (result == MessageBoxResult.OK)
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                         }
                     });
                 }
@@ -604,7 +604,7 @@ public class Game15Kombinasi : GameIDManager
             }
         }
 
-        var msgBox = mn.bax(mn.zt(), false);
+        var msgBox = PageManager.bax(PageManager.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -629,7 +629,7 @@ public class Game15Kombinasi : GameIDManager
                     {
                         if (result == MessageBoxResult.OK)
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                         }
                     });
                 }

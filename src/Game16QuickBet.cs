@@ -138,13 +138,13 @@ public class Game16QuickBet : GameIDManager
             // disc_normal is in hundredths of a percent. For example, amount 5, multiple 1000 and
             // disc_normal 500 give 5000 × 0.95 = 4750.
             long a1 = (long)((int.Parse(curBet) * money) * (1 - curRoomOne.disc.disc_normal / 10000f));
-            pay.text = mp.bds(a1);
+            pay.text = CoinFormat.Grouped(a1);
             // The winnings part is the undiscounted stake times the selected item's rate. For
             // example, 5 × 1000 × 1.9 gives "9500".
             string a2 = ((long)(int.Parse(curBet) * money * observerRate)).ToString();
             // The shown payout is those winnings plus the discounted cost from above. With the
             // figures above that is 9500 + 4750 = 14250.
-            payOut.text = mp.bds((int.Parse(a2) + a1));
+            payOut.text = CoinFormat.Grouped((int.Parse(a2) + a1));
         }
         else
         {
@@ -362,8 +362,8 @@ public class Game16QuickBet : GameIDManager
         bets.Add(m_bets);
         data.betLists = bets.ToArray(); ;
         string json = JsonUtility.ToJson(data);
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
 
     public void BetSuccess(int a)

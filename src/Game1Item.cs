@@ -360,8 +360,8 @@ public class Game1Item : MonoBehaviour
     /// </summary>
     private void RefreshSubtotal(float discount, long bet)
     {
-        this.txtSubtotal.text = mp.bds((long)((float)(bet * (long)this.multiple) - (float)(bet * (long)this.multiple) * (discount / 10000f)));
-        this.txtDiscount.text = mp.bds((long)((float)((long)this.multiple * bet) * (discount / 10000f)));
+        this.txtSubtotal.text = CoinFormat.Grouped((long)((float)(bet * (long)this.multiple) - (float)(bet * (long)this.multiple) * (discount / 10000f)));
+        this.txtDiscount.text = CoinFormat.Grouped((long)((float)((long)this.multiple * bet) * (discount / 10000f)));
         if (discount == 0f || bet == 0L)
         {
             ((Text)((Component)base.transform.Find("TextDis")).GetComponent<Text>()).enabled = false;

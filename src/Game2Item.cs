@@ -478,8 +478,8 @@ public class Game2Item : MonoBehaviour {
         // The discount is in units of 1/10000, and the display scales the stake by 1000. For
         // example, a bet of 5 with num 1500 shows a subtotal of 5000 - 750 = 4250 and a discount
         // of 750.
-        txtSubtotal.text =mp.bds((long) (betCount*1000-betCount * 1000 *(num/10000)));
-        txtDiscount.text = mp.bds((long)(betCount *1000*(num / 10000)));
+        txtSubtotal.text =CoinFormat.Grouped((long) (betCount*1000-betCount * 1000 *(num/10000)));
+        txtDiscount.text = CoinFormat.Grouped((long)(betCount *1000*(num / 10000)));
         // A zero stake hides both figures and shows their placeholders instead.
         if(betCount<=0)
         {

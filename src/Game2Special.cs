@@ -58,8 +58,8 @@ public class Game2Special : GameIDManager
             betLists = bets.ToArray()
         });
         // A wait box is shown before the request goes out.
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
     void InitGame()
     {
@@ -171,7 +171,7 @@ public class Game2Special : GameIDManager
             }
         }
 
-        GameObject messageBox = mn.bax(mn.zt(), false);
+        GameObject messageBox = PageManager.bax(PageManager.zt(), false);
         // An empty bets list means every row was skipped, so the user is told to check the details
         // instead of being asked to confirm.
         if (bets.Count != 0)
@@ -186,7 +186,7 @@ public class Game2Special : GameIDManager
                     a.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (evt) =>
                     {
                         // The box is unloaded before acting, so both OK and Cancel close it.
-                        mn.bas(mn.zt());
+                        PageManager.bas(PageManager.zt());
 
                         if (evt == MessageBoxResult.OK)
                         {
@@ -221,7 +221,7 @@ public class Game2Special : GameIDManager
                     {
                         if (evt == MessageBoxResult.OK)
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                         }
                     });
                 }
@@ -268,7 +268,7 @@ public class Game2Special : GameIDManager
         // With no stake at all, discount and subtotal are reset to "-" rather than shown as zero.
         if (num > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(num);
         }
         else
         {
@@ -277,8 +277,8 @@ public class Game2Special : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(dis);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(subtotal);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(dis);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(subtotal);
     }
 
     /// <summary>

@@ -167,7 +167,7 @@ public class Game3Combinations : GameIDManager
             aa.betJetton = (long.Parse(curBetNum) * multiple);
             oneBet.Add(aa);
         }
-        GameObject messageBox = mn.bax(mn.zt(), false);
+        GameObject messageBox = PageManager.bax(PageManager.zt(), false);
 
         // The confirm box is shown before this check, so with an empty list it is left open with
         // no handler attached.
@@ -188,7 +188,7 @@ public class Game3Combinations : GameIDManager
     private void DealMessageBox(MessageBoxResult ret)
     {
 
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (ret == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -233,14 +233,14 @@ public class Game3Combinations : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -allTNums1.Count * 80 - 60);
         // Total stake = stake * multiple * row count. Example: 10 * 2 * 6 = 120.
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(long.Parse(curBetNum) * multiple * allTNums1.Count);
         // disc_2d is in units of 1/10000, so 500 means 5%. The rebate is worked out per bet,
         // truncated, then multiplied by the row count: 10 * 2 * 0.05 = 1, times 6 = 6.
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
         // The net amount is truncated once on the total rather than per bet, so it need not equal
         // total minus rebate when fractions are involved.
         allMoney.transform.Find("TextSub").GetComponent<Text>().text = 
-            mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
+            CoinFormat.Grouped((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
     }
 
     private void SetCurBet()
@@ -585,8 +585,8 @@ public class Game3Combinations : GameIDManager
         sendBetMsg.betLists = oneBet.ToArray(); //发送的阵列
         string sendString = JsonUtility.ToJson(sendBetMsg);
 
-        mn.bax(mn.sm, false);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, sendString);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "40", 1, sendString);
     }
 
     private void btnConrT(bool yv)
@@ -683,9 +683,9 @@ public class Game3Combinations : GameIDManager
         allMoney.transform.SetParent(mContent.transform);
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -allTNums1.Count * 163 - 80);
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * allTNums1.Count);
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(long.Parse(curBetNum) * multiple * allTNums1.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f))) * allTNums1.Count);
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped((long)(int.Parse(curBetNum) * multiple * (1 - (curRoomList.disc.disc_2d / 10000f)) * allTNums1.Count));
     }
 
 
@@ -808,7 +808,7 @@ public class Game3Combinations : GameIDManager
 
         if (illegalNO != LocKey.KEY_NONE)
         {
-            GameObject objTips = mn.bax(mn.zx(), false);
+            GameObject objTips = PageManager.bax(PageManager.zx(), false);
             if (objTips != null)
             {
                 UITipsPage tipsPage = objTips.GetComponent<UITipsPage>();

@@ -98,8 +98,8 @@ public class Game3Item : MonoBehaviour
             }
             txtType.transform.Find("TYPEM").gameObject.SetActive(true);
                 txtType.text = "2D";
-                txtDiscount.text = mp.bds((long)(long.Parse(bet) * multiple * (oneProto.disc.disc_2d / 10000f)));
-                txtSubtotal.text =mp.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_2d / 10000f)));
+                txtDiscount.text = CoinFormat.Grouped((long)(long.Parse(bet) * multiple * (oneProto.disc.disc_2d / 10000f)));
+                txtSubtotal.text =CoinFormat.Grouped((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_2d / 10000f)));
 
                 switch (num.Substring(num.Length - 1, 1))
                 {
@@ -134,8 +134,8 @@ public class Game3Item : MonoBehaviour
             txtType.text = "3D";
             numsBtn[0].transform.Find("TextNum").gameObject.SetActive(false);
             numType = 2;
-            txtDiscount.text = mp.bds((long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f));
-            txtSubtotal.text = mp.bds((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f)));
+            txtDiscount.text = CoinFormat.Grouped((long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f));
+            txtSubtotal.text = CoinFormat.Grouped((long.Parse(bet) * multiple - (long)(long.Parse(bet) * multiple * oneProto.disc.disc_3d / 10000f)));
         }
         else
         {
@@ -145,8 +145,8 @@ public class Game3Item : MonoBehaviour
             // multiple 2 gives a discount of (long)(200 * 0.05) = 10 and a subtotal of 190. The
             // cast truncates the fraction.
             long disCount = (long)(long.Parse(bet) *multiple* (oneProto.disc.disc_4d / 10000f));
-            txtDiscount.text = mp.bds(disCount);
-            txtSubtotal.text = mp.bds((long.Parse(bet) * multiple - disCount));
+            txtDiscount.text = CoinFormat.Grouped(disCount);
+            txtSubtotal.text = CoinFormat.Grouped((long.Parse(bet) * multiple - disCount));
         }
 
         // When speace4D is 2, 20 is added to every type code (1 becomes 21, 2 becomes 22), and the

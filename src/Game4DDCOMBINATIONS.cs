@@ -136,7 +136,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
 
     public override void SendMsgBuyOld()
     {
-        GameObject page = mn.bax(mn.zt(), false);
+        GameObject page = PageManager.bax(PageManager.zt(), false);
         Debug.Log("没有不合法的 押注");
         if (page != null)
         {
@@ -346,11 +346,11 @@ public class Game4DDCOMBINATIONS : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(529, -myNumsBet.Count * 80 - 60);
         //总下注
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(long.Parse(curBetNum) * multiple * myNumsBet.Count);
         //优惠
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
         //应付
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
     }
     /// <summary>
     /// This is the layout used when the "Screen" preference is not 1. Rows are 163 tall and 9 rows
@@ -387,11 +387,11 @@ public class Game4DDCOMBINATIONS : GameIDManager
         allMoney.SetActive(true);
         allMoney.transform.localPosition = new Vector2(571.5f, -myNumsBet.Count * 163 - 80);
         //总下注
-        allMoney.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(long.Parse(curBetNum) * multiple * myNumsBet.Count);
+        allMoney.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(long.Parse(curBetNum) * multiple * myNumsBet.Count);
         //优惠
-        allMoney.transform.Find("TextDis").GetComponent<Text>().text = mp.bds((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
+        allMoney.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped((long)(long.Parse(curBetNum) * multiple * (curRoomList.disc.disc_2d / 10000f)) * myNumsBet.Count);
         //应付
-        allMoney.transform.Find("TextSub").GetComponent<Text>().text = mp.bds((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
+        allMoney.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped((long)(int.Parse(curBetNum) * multiple * (1 - curRoomList.disc.disc_2d / 10000f) * myNumsBet.Count));
     }
     /// <summary>
     /// Fills myNumsBet from the big/small choice. -1 means none, so 0 to 99 are used; 0 gives 0 to
@@ -685,7 +685,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
     }
     private void MsgCallBack(MessageBoxResult flags)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (flags == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -714,8 +714,8 @@ public class Game4DDCOMBINATIONS : GameIDManager
         }
         sendBet.betLists = onebtes.ToArray();
         string json = JsonUtility.ToJson(sendBet);
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
     }
     #endregion
 }

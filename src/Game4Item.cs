@@ -58,8 +58,8 @@ public class Game4Item : MonoBehaviour
             {
 				Debug.Log("当前我的钱为 ：" + curBet+ " 当前的DISC ：" + infoHead.disc.disc_2d);
                 WriteAllCoinData.WritedibetOdds(txtOdds, infoHead.odds[i].odds);
-                txtDiscount.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
-                txtSubtotal.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f))); 
+                txtDiscount.text = CoinFormat.Grouped((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
+                txtSubtotal.text = CoinFormat.Grouped((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f))); 
                 break;
             }
         }
@@ -257,8 +257,8 @@ public class Game4Item : MonoBehaviour
             {
                 Debug.Log("当前我的钱为 ：" + curBet + " 当前的DISC ：" + infoHead.disc.disc_2d);
                 WriteAllCoinData.WritedibetOdds(txtOdds, infoHead.odds[i].odds);
-                txtDiscount.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
-                txtSubtotal.text = mp.bds((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f)));
+                txtDiscount.text = CoinFormat.Grouped((long)((long.Parse(curBet) * infoHead.multiple) * (infoHead.disc.disc_2d / 10000f)));
+                txtSubtotal.text = CoinFormat.Grouped((long)((long.Parse(curBet) * infoHead.multiple) * (1f - infoHead.disc.disc_2d / 10000f)));
                 break;
             }
         }

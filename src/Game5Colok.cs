@@ -120,7 +120,7 @@ public class Game5Colok : GameIDManager
 		// With no stake, all three totals show "-" instead of zero.
 		if (num > 0)
 		{
-			objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(num);
 		}
 		else
 		{
@@ -129,8 +129,8 @@ public class Game5Colok : GameIDManager
 			objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(num2);
-		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(num2);
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(num3);
 	}
 
 	public override void HideMask()
@@ -182,7 +182,7 @@ public class Game5Colok : GameIDManager
 				}
 			}
 		}
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (bets.Count != 0)
 		{
 			UnityEngine.Debug.Log("没有不合法的 押注");
@@ -287,7 +287,7 @@ public class Game5Colok : GameIDManager
 	{
 		if (result == MessageBoxResult.OK)
 		{
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 	}
 
@@ -302,7 +302,7 @@ public class Game5Colok : GameIDManager
 	private void Send_Bet(MessageBoxResult mes)
 	{
 		// The box closes whatever the answer; bets go out only on OK.
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 		if (mes == MessageBoxResult.OK)
 		{
 			UnityEngine.Debug.Log("向服务器发送 赌注信息");
@@ -319,7 +319,7 @@ public class Game5Colok : GameIDManager
 		});
 		// The blocking window is shown before sending so no input reaches the panel while the
 		// server replies.
-		mn.bax(mn.sm, false);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+		PageManager.bax(PageManager.sm, false);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 }

@@ -135,10 +135,10 @@ public class Game5ColokItem : MonoBehaviour
             return;
         }
         //写入小计和折扣
-        txtSubtotal.text = mp.bds((int)((1000 * curBetNum) - (1000 * curBetNum * (dixcountNum / 10000f))));
+        txtSubtotal.text = CoinFormat.Grouped((int)((1000 * curBetNum) - (1000 * curBetNum * (dixcountNum / 10000f))));
         // This uses the same scale as the subtotal. With a stake of 5 and a discount of 250, it
         // shows 125, and discount plus subtotal equals 5000 before truncation.
-        txtDiscount.text = mp.bds((int)((1000 * curBetNum) * (dixcountNum / 10000f)));
+        txtDiscount.text = CoinFormat.Grouped((int)((1000 * curBetNum) * (dixcountNum / 10000f)));
         // A zero stake hides the values and shows the placeholder text instead.
         if (curBetNum == 0)
         {

@@ -199,7 +199,7 @@ public class Game6ColokBebas : GameIDManager
 			UIGame40Root.GetInstance().hko(text);
 			return;
 		}
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		// A non-empty list means every staked row passed the range check, so the player is asked
 		// to confirm before anything is sent.
 		if (bets.Count != 0)
@@ -283,7 +283,7 @@ public class Game6ColokBebas : GameIDManager
 			UIGame40Root.GetInstance().hko(text);
 			return;
 		}
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (bets.Count != 0)
 		{
 			Debug.Log("没有不合法的 押注");
@@ -376,15 +376,15 @@ public class Game6ColokBebas : GameIDManager
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 		string json = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() });
-		// The same open call is made with mn.sm before the bet message is sent with game id "40".
-		mn.bax(mn.sm, false);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
+		// The same open call is made with PageManager.sm before the bet message is sent with game id "40".
+		PageManager.bax(PageManager.sm, false);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, json);
 	}
 
 	private void OnConfirmBet(MessageBoxResult result)
 	{
 		// The message box is closed before acting on the result, for both OK and cancel.
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 		if (result == MessageBoxResult.OK)
 		{
 			Debug.Log("向服务器发送 赌注信息");
@@ -411,7 +411,7 @@ public class Game6ColokBebas : GameIDManager
 		// With no positive stake, all three totals show "-" instead of zero.
 		if (num > 0)
 		{
-			objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(num);
+			objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(num);
 		}
 		else
 		{
@@ -420,8 +420,8 @@ public class Game6ColokBebas : GameIDManager
 			objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(num2);
-		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(num3);
+		objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(num2);
+		objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(num3);
 	}
 
 	private static void OnCheckAgainClosed(MessageBoxResult a)
@@ -429,7 +429,7 @@ public class Game6ColokBebas : GameIDManager
 		// The box is only closed on OK; other results leave it open.
 		if (a == MessageBoxResult.OK)
 		{
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 	}
 }

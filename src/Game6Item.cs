@@ -63,8 +63,8 @@ public class Game6Item : MonoBehaviour {
 	void UpdateAmountDisplay (float discount ,int betBalance) {
 		// Same formula as RefreshAmount: the subtotal is the gross minus the discount share, each
 		// truncated to int before formatting.
-		txtSubtotal.text = mp.bds((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
-		txtDiscount.text = mp.bds((int)(betBalance * multiple * (discount / 10000f)));
+		txtSubtotal.text = CoinFormat.Grouped((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
+		txtDiscount.text = CoinFormat.Grouped((int)(betBalance * multiple * (discount / 10000f)));
 		// A zero stake hides the amount texts and shows the placeholder "Texth" children in their
 		// place.
 		if (betBalance == 0) {
@@ -240,8 +240,8 @@ public class Game6Item : MonoBehaviour {
 		numType = string.Empty;
 	}
 	private void RefreshAmount(float discount, int betBalance) {
-		txtSubtotal.text = mp.bds((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
-		txtDiscount.text = mp.bds((int)(betBalance * multiple * (discount / 10000f)));
+		txtSubtotal.text = CoinFormat.Grouped((int)(betBalance * multiple - betBalance * multiple * (discount / 10000f)));
+		txtDiscount.text = CoinFormat.Grouped((int)(betBalance * multiple * (discount / 10000f)));
 		if (betBalance == 0) {
 			transform.Find ("TextDis").GetComponent<Text> ().enabled = false;
 			transform.Find ("TextSubtotal").GetComponent<Text> ().enabled = false;

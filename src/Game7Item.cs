@@ -462,8 +462,8 @@ public class Game7Item : MonoBehaviour
     {
         // Same formula as GetNetBetAmount. The int cast truncates, so subtotal plus discount can
         // be one less than the gross amount.
-        txtSubtotal.text = mp.bds((int) ((perbet * multiple) - (perbet * multiple * (par / 10000f))));
-        txtDiscount.text = mp.bds((int) (perbet * multiple * (par / 10000f)));
+        txtSubtotal.text = CoinFormat.Grouped((int) ((perbet * multiple) - (perbet * multiple * (par / 10000f))));
+        txtDiscount.text = CoinFormat.Grouped((int) (perbet * multiple * (par / 10000f)));
         // Incomplete digits reset the odds to dashes. Complete digits with a zero stake hide the
         // totals but keep the odds shown.
         if (numType <= 0)

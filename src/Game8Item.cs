@@ -542,8 +542,8 @@ public class Game8Item : MonoBehaviour
     {
         // disNum is a float, so the division keeps fractions here. Stake 100, multiple 2 and
         // disNum 500 give a discount of 10 and a subtotal of 190, both truncated by the int cast.
-        txtSubtotal.text = mp.bds((int)(betNum * multiple - betNum * multiple * (disNum / 10000)));
-        txtDiscount.text = mp.bds((int)(betNum * multiple * (disNum / 10000)));
+        txtSubtotal.text = CoinFormat.Grouped((int)(betNum * multiple - betNum * multiple * (disNum / 10000)));
+        txtDiscount.text = CoinFormat.Grouped((int)(betNum * multiple * (disNum / 10000)));
 
         float tmp = betNum * multiple - betNum * multiple * (disNum / 10000);
         Debug.Log("押注后 实际钱数为：" + tmp);

@@ -63,7 +63,7 @@ public class Game8Naga : GameIDManager
         }
         // When nothing is bet, all three fields show "-" instead of 0.
         if (totalBet > 0)
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = mp.bds(totalBet);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = CoinFormat.Grouped(totalBet);
         else
         {
             objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
@@ -71,8 +71,8 @@ public class Game8Naga : GameIDManager
             objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        objAllMoney.Find("TextDis").GetComponent<Text>().text = mp.bds(totalDicBet);
-        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = mp.bds(totalTransBet);
+        objAllMoney.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(totalDicBet);
+        objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = CoinFormat.Grouped(totalTransBet);
     }
 
     public override void SelectItem(int num)
@@ -135,7 +135,7 @@ public class Game8Naga : GameIDManager
     private void OnLineBetObjEvent(MessageBoxResult netMessageBoxButton)
     {
         // The box is closed for both buttons; only the confirm button sends.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (netMessageBoxButton == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -158,9 +158,9 @@ public class Game8Naga : GameIDManager
         {
             betLists = bets.ToArray()
         });
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         // The game id "40" and the sub-command 1 go to the server together with the bet list.
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, data);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, data);
     }
 
     public void OnMultipleCoinResult(int num)
@@ -231,7 +231,7 @@ public class Game8Naga : GameIDManager
 
         // The confirm box is opened before the count is checked, so both branches reuse the same
         // box root.
-        GameObject msgBoxRoot = mn.bax(mn.zt(), false);
+        GameObject msgBoxRoot = PageManager.bax(PageManager.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");
@@ -323,7 +323,7 @@ public class Game8Naga : GameIDManager
     {
         if (netMessageBoxButton == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
@@ -384,7 +384,7 @@ public class Game8Naga : GameIDManager
 
         Debug.Log("当前合法的项目有" + bets.Count);
 
-        GameObject msgBoxRoot = mn.bax(mn.zt(), false);
+        GameObject msgBoxRoot = PageManager.bax(PageManager.zt(), false);
         if (bets.Count != 0)
         {
             Debug.Log("没有不合法的 押注");

@@ -152,7 +152,7 @@ public class Game9ColokShio : GameIDManager
            
         }
 
-        UnityEngine.GameObject obj = mn.bax(mn.zt(), false);
+        UnityEngine.GameObject obj = PageManager.bax(PageManager.zt(), false);
         // Reaching this point means every touched row passed, so an empty list only means no row
         // was touched at all.
         if (bets.Count != 0)
@@ -181,7 +181,7 @@ public class Game9ColokShio : GameIDManager
                         {
                             if (result == MessageBoxResult.OK)
                             {
-                                mn.bas(mn.zt());
+                                PageManager.bas(PageManager.zt());
                             }
                         });
                 }
@@ -269,7 +269,7 @@ public class Game9ColokShio : GameIDManager
         if (totalBet > 0)
         {
             objAllMoney.Find("TextNum").GetComponent<Text>().text =
-                mp.bds(totalBet);
+                CoinFormat.Grouped(totalBet);
         }
         else
         {
@@ -281,9 +281,9 @@ public class Game9ColokShio : GameIDManager
         }
 
         objAllMoney.Find("TextDis").GetComponent<Text>().text =
-            mp.bds(totalDisc);
+            CoinFormat.Grouped(totalDisc);
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text =
-            mp.bds(totalOdds);
+            CoinFormat.Grouped(totalOdds);
 
     }
     /// <summary>
@@ -344,7 +344,7 @@ public class Game9ColokShio : GameIDManager
     private void SendMessageToServer(MessageBoxResult result)
     {
         // The confirm box is closed before the result is checked, so Cancel also closes it.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result == MessageBoxResult.OK)
         {
             Debug.Log("向服务器发送 赌注信息");
@@ -359,8 +359,8 @@ public class Game9ColokShio : GameIDManager
         // Unity.
         string s = JsonUtility.ToJson(new CS_SUBS_SEND_BET{betLists =bets.ToArray()});
         // This opens the network connection view again, this time for the request itself.
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40", 1, s);
     }
 
     #endregion

@@ -353,8 +353,8 @@ public class Game9Item : MonoBehaviour
 	{
 		// Discount is in units of 1/10000. With bet 5, multiple 100 and discount 250: gross 500,
 		// discount (int)(500*0.025)=12, subtotal (int)(500-12.5)=487.
-		txtSubtotal.text = mp.bds((int)(bet * multiple - (float)(bet * multiple) * (discount / 10000f)));
-		txtDiscount.text = mp.bds((int)((float)(bet * multiple) * (discount / 10000f)));
+		txtSubtotal.text = CoinFormat.Grouped((int)(bet * multiple - (float)(bet * multiple) * (discount / 10000f)));
+		txtDiscount.text = CoinFormat.Grouped((int)((float)(bet * multiple) * (discount / 10000f)));
 		// With no zodiac type picked or a zero stake, the placeholder texts show instead of the
 		// figures, though the figures are still written.
 		if (numType == 0 || bet == 0)

@@ -1,7 +1,7 @@
 /// <summary>
 /// Game ids of the slot hub and the switches that choose between the old and the new client of
 /// Five Dragon and Cash Cove. The ids equal the names of the hub's items; a new client's id is
-/// its room id in mn's page table (1000 plus the game id).
+/// its room id in PageManager's page table (1000 plus the game id).
 /// </summary>
 internal static class GameDefine
 {

@@ -104,7 +104,7 @@ public class GameIDManager : MonoBehaviour
     public virtual void SetMiNiGameBeginDataShow(int day, string playerID, string playIDRound)
     {
         // day is shown as the cash amount, not as a date.
-        ctry.text = mp.bds(day);
+        ctry.text = CoinFormat.Grouped(day);
         pId.text = playerID;
         dTimee.text = playIDRound;
         // The round text is moved to x = -50, y = 0 every time this runs, overriding its layout
@@ -121,7 +121,7 @@ public class GameIDManager : MonoBehaviour
     {
         // Same as the int overload above: it sets the amount, player and round text, then resets
         // the round text position to (-50, 0).
-        ctry.text = mp.bds(amount);
+        ctry.text = CoinFormat.Grouped(amount);
         pId.text = playerID;
         dTimee.text = playIDRound;
         dTimee.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50, 0);

@@ -292,15 +292,15 @@ public partial class GameManager : Singleton<GameManager>
 		{
 			if (closeType == GameManager.MessageType.enType_Tip)
 			{
-				if (mn.bau().CompareTo(System.IO.Path.GetFileName(mn.zx())) == 0)
+				if (PageManager.bau().CompareTo(System.IO.Path.GetFileName(PageManager.zx())) == 0)
 				{
-					mn.bas(mn.zx());
+					PageManager.bas(PageManager.zx());
 				}
 			}
 		}
-		else if (mn.bau().CompareTo(System.IO.Path.GetFileName(mn.zt())) == 0)
+		else if (PageManager.bau().CompareTo(System.IO.Path.GetFileName(PageManager.zt())) == 0)
 		{
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 		string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
 		string empty = string.Empty;
@@ -341,8 +341,8 @@ public partial class GameManager : Singleton<GameManager>
 	{
 		// This closes any open message box before showing a new one, so only one box exists at a
 		// time. Pressing OK closes it again.
-		mn.bas(mn.zt());
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		PageManager.bas(PageManager.zt());
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (gameObject != null)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -350,7 +350,7 @@ public partial class GameManager : Singleton<GameManager>
 			{
 				component.ShowMessage(MessageBoxType.enMessageBoxType_OK, title, content, delegate(MessageBoxResult result)
 				{
-					mn.bas(mn.zt());
+					PageManager.bas(PageManager.zt());
 				});
 			}
 		}
@@ -358,7 +358,7 @@ public partial class GameManager : Singleton<GameManager>
 
 	private static void ShowTips(string content)
 	{
-		GameObject gameObject = mn.bax(mn.zx(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();

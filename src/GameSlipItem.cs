@@ -93,7 +93,7 @@ public class GameSlipItem : MonoBehaviour
         base.gameObject.SetActive(true);
         // The stake is shown in thousands with integer division, so 2,500,000 shows as 2500 and
         // 999 shows as 0.
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         // From 1,000,000 upward the stake shows four or more digits in thousands, so a smaller
         // font is used to fit it.
         if (_info.betJetton >= 1000000)
@@ -104,11 +104,11 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
         LotteryProto.roomOdds item = UIGame40Root.GetInstance().hku(402, 6);
         // The discount is the gap between stake and amount paid, so it is 0 when nothing was
         // discounted.
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         oddsText[0].text = "3D " + _info.odds / 10000f + "x";
         oddsText[1].text = "4D " + item.odds / 10000f + "x";
         oddsText[1].gameObject.SetActive(true);
@@ -174,7 +174,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -183,8 +183,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // Bet types start at 501, so type 501 takes sprite 0 and localisation key 43, and each
         // following type moves one step along both.
@@ -196,7 +196,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -205,8 +205,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // betType minus 2001 packs two choices: divided by 4 gives the position word and the
         // remainder gives the size or parity word. For example, 2011 gives 10, which is position 2
@@ -221,7 +221,7 @@ public class GameSlipItem : MonoBehaviour
     {
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -230,8 +230,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         // The first odds line is the bet's own 2D odds. The 3D and 4D lines come from the level-5
         // odds of types 302 and 303.
         oddsText[0].text = "2D " + _info.odds / 10000f + "x";
@@ -307,7 +307,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -316,8 +316,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // The kind label is hidden above and shown again here, once the shared fields are written.
         typeText.gameObject.SetActive(true);
@@ -376,7 +376,7 @@ public class GameSlipItem : MonoBehaviour
         }
         typeText.gameObject.SetActive(false);
         base.gameObject.SetActive(true);
-        betText.text = mp.bds(_info.betJetton / 1000);
+        betText.text = CoinFormat.Grouped(_info.betJetton / 1000);
         if (_info.betJetton >= 1000000)
         {
             betText.fontSize = 30;
@@ -385,8 +385,8 @@ public class GameSlipItem : MonoBehaviour
         {
             betText.fontSize = 40;
         }
-        subText.text = mp.bds(_info.betActualJetton);
-        disCountText.text = mp.bds(_info.betJetton - _info.betActualJetton);
+        subText.text = CoinFormat.Grouped(_info.betActualJetton);
+        disCountText.text = CoinFormat.Grouped(_info.betJetton - _info.betActualJetton);
         WriteAllCoinData.WritedibetOdds(oddsText[0], _info.odds);
         // Types from 20 upward hide every digit cell first, so only the cells set in the switch
         // below reappear.

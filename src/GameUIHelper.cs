@@ -41,7 +41,7 @@ internal static class GameUIHelper
 		state.target = text;
 		return DOTween.To(delegate(float x)
 		{
-			state.target.text = mp.bds((long)Mathf.Floor(x));
+			state.target.text = CoinFormat.Grouped((long)Mathf.Floor(x));
 			// If the parent or background is missing, the error is logged on every update, but the
 			// text itself has already been set.
 			try
@@ -64,7 +64,7 @@ internal static class GameUIHelper
 	{
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = PageManager.bax(PageManager.baf(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -76,7 +76,7 @@ internal static class GameUIHelper
 		}
 		else
 		{
-			GameObject gameObject2 = mn.bax(mn.bae(), false);
+			GameObject gameObject2 = PageManager.bax(PageManager.bae(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -217,7 +217,7 @@ internal static class GameUIHelper
 	{
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = PageManager.bax(PageManager.baf(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -229,7 +229,7 @@ internal static class GameUIHelper
 		}
 		else
 		{
-			GameObject gameObject2 = mn.bax(mn.bae(), false);
+			GameObject gameObject2 = PageManager.bax(PageManager.bae(), false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -282,7 +282,7 @@ internal static class GameUIHelper
 		float num = (!slow) ? GameUIHelper.ScoreTweenDuration : GameUIHelper.LongScoreTweenDuration;
 		return DOTween.To(delegate(float x)
 		{
-			state.target.text = mp.bds((long)Mathf.Floor(x));
+			state.target.text = CoinFormat.Grouped((long)Mathf.Floor(x));
 		}, (float)from, (float)to, num);
 	}
 
@@ -312,7 +312,7 @@ internal static class GameUIHelper
 		state.target = text;
 		return DOTween.To(delegate(float x)
 		{
-			state.target.text = mp.bds((long)Mathf.Floor(x));
+			state.target.text = CoinFormat.Grouped((long)Mathf.Floor(x));
 			try
 			{
 				state.target.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta = new Vector2(state.target.preferredWidth + 100f, state.target.preferredHeight);
@@ -389,7 +389,7 @@ internal static class GameUIHelper
 		float num = (!slow) ? GameUIHelper.ScoreTweenDuration : GameUIHelper.LongScoreTweenDuration;
 		return DOTween.To(delegate(float x)
 		{
-			state.target.text = mp.bds((long)Mathf.Floor(x));
+			state.target.text = CoinFormat.Grouped((long)Mathf.Floor(x));
 		}, (float)from, (float)to, num);
 	}
 
@@ -568,13 +568,13 @@ internal static class GameUIHelper
 		internal void UpdateText(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			this.target.text = mp.bds(num);
+			this.target.text = CoinFormat.Grouped(num);
 		}
 
 		internal void RefreshText(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			this.target.text = mp.bds(num);
+			this.target.text = CoinFormat.Grouped(num);
 		}
 
 		internal Text target;
@@ -619,7 +619,7 @@ internal static class GameUIHelper
 		internal void RefreshText(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			this.target.text = mp.bds(num);
+			this.target.text = CoinFormat.Grouped(num);
 			try
 			{
 				this.target.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta = new Vector2(this.target.preferredWidth + 100f, this.target.preferredHeight);
@@ -633,7 +633,7 @@ internal static class GameUIHelper
 		internal void UpdateText(float value)
 		{
 			long num = (long)Mathf.Floor(value);
-			this.target.text = mp.bds(num);
+			this.target.text = CoinFormat.Grouped(num);
 			try
 			{
 				this.target.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta = new Vector2(this.target.preferredWidth + 100f, this.target.preferredHeight);

@@ -51,7 +51,7 @@ public class HistoryMy : MonoBehaviour
 			this.Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
 		}
 		this.jetton.transform.Find("TextBet").localPosition = new Vector3(0f, 0f, 0f);
-		this.jetton.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(deskJetton);
+		this.jetton.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(deskJetton);
 		float preferredWidth = this.jetton.transform.Find("TextBet").GetComponent<Text>().preferredWidth;
 		// Label is reset to the origin, then shifted right 20 so it sits beside the chip icon and
 		// arrow.
@@ -60,9 +60,9 @@ public class HistoryMy : MonoBehaviour
 		this.jetton.GetComponent<RectTransform>().sizeDelta = new Vector2(preferredWidth + 60f, 25f);
 		this.jetton.transform.Find("Image").localPosition = new Vector3(-(preferredWidth / 2f - 4f), 0f, 0f);
 		this.jetton.transform.Find("ImgArrow").localPosition = new Vector3(-(preferredWidth / 2f + 20f), 0f, 0f);
-		this.myCoin.text = mp.bds(meCoin);
+		this.myCoin.text = CoinFormat.Grouped(meCoin);
 		this.myName.text = meName;
-		this.head.sprite = mn.baz(iconId);
+		this.head.sprite = PageManager.baz(iconId);
 		Debug.Log("我的座位是+++++++++++" + seat);
 		this.sitNum.sprite = this.numImg[seat];
 		if (list.Length == 0)

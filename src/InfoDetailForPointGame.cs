@@ -50,7 +50,7 @@ public class InfoDetailForPointGame : MonoBehaviour
             _headIconIndex = int.Parse(info.icon);
         }
 
-        mHeadIconImage.sprite = mn.baz(_headIconIndex);
+        mHeadIconImage.sprite = PageManager.baz(_headIconIndex);
 
         // Only the local user sees the second total. It is their account coin minus the chips at
         // the table, for example 5000 coin with 1200 jetton gives 3800.
@@ -58,14 +58,14 @@ public class InfoDetailForPointGame : MonoBehaviour
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = mp.bds(info.jetton);
+        mChips.text = CoinFormat.Grouped(info.jetton);
 
         mNameText.text = info.name;
 
@@ -136,20 +136,20 @@ public class InfoDetailForPointGame : MonoBehaviour
             _headIconIndex = int.Parse(info.icon);
         }
 
-        mHeadIconImage.sprite = mn.baz(_headIconIndex);
+        mHeadIconImage.sprite = PageManager.baz(_headIconIndex);
 
         if (info.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
 
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin - info.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
 
-        mChips.text = mp.bds(info.jetton);
+        mChips.text = CoinFormat.Grouped(info.jetton);
 
         mNameText.text = info.name;
 

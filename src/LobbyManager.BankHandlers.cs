@@ -17,7 +17,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleRollingBroadcast(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_ROLLING_BROADMSG data = ba.Parse<ClientProto.SC_CMD_ROLLING_BROADMSG>();
@@ -40,7 +40,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         {
             uniqueId = body.uniqueId
         });
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, data.gameid, 12, ack);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, data.gameid, 12, ack);
 
     }
 
@@ -80,7 +80,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     public void ChangeNickname(string newName)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_CHANGE_NICKNAME cs = new ClientProto.CS_CMD_CHANGE_NICKNAME();
         cs.cmd = 37;
         cs.body = new ClientProto.CS_CMD_CHANGE_NICKNAME_body();
@@ -94,7 +94,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleChangePasswordResult(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_CHANGE_PASSWD data = ba.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -117,7 +117,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         ClientProto.CS_SUBS_QUERY_COUNTRYLIST request = new ClientProto.CS_SUBS_QUERY_COUNTRYLIST();
         request.roomType = roomType;
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, gameId, 11, JsonUtility.ToJson(request));
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameId, 11, JsonUtility.ToJson(request));
     }
 
 
@@ -345,7 +345,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleOglokRoomList(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (ba == null)
             return;
@@ -364,7 +364,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleBirdsRoomList(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ba == null)
             return;
         ClientProto.SC_CMD_GAME_MESSAGE data = ba.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -382,7 +382,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleSicboRoomList(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (ba == null)
             return;
@@ -546,7 +546,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleLotteryNumber(NetPacket ba)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ba == null)
             return;
         ClientProto.SC_WIN_NUMBER_LOTTERY data = ba.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
@@ -582,7 +582,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void SendBankWithdraw(long money)
     {
         Debug.LogError("SendDoingWithdraw:" + money);
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW cs = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
         cs.cmd = 64;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
@@ -598,7 +598,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void RequestBankWithdraw(long money)
     {
         Debug.LogError("SendDoingWithdraw:" + money);
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW cs = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
         cs.cmd = 64;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
@@ -609,7 +609,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     public void SendInsertBank(ClientProto.bankInfo info)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_INSERT_BANK cs = new ClientProto.CS_CMD_INSERT_BANK();
         cs.cmd = 62;
         cs.body = new ClientProto.CS_CMD_INSERT_BANK_body();
@@ -662,7 +662,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// <param name="money">元</param>
     public void SendBankDeposit(long money, string data)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_DOING_BANK_DEPOSIT cs = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT();
         cs.cmd = 63;
         cs.body = new ClientProto.CS_CMD_DOING_BANK_DEPOSIT_body();

@@ -76,7 +76,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
         else
         {
@@ -85,7 +85,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
     }
 
@@ -105,7 +105,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
         else
         {
@@ -114,7 +114,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
                 addToJetton = amount,
             };
             var package = JsonUtility.ToJson(requset);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameNo, 14, package);
         }
     }
 
@@ -122,7 +122,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     {
         // The loading page is opened before the send so it is already showing while the request is
         // in flight.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         CS_CMD_DOING_BANK_DEPOSIT request = new CS_CMD_DOING_BANK_DEPOSIT();
         request.cmd = 63;
         request.body = new CS_CMD_DOING_BANK_DEPOSIT_body();
@@ -280,7 +280,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     {
         // The loading page is closed before the null check, so it goes away even when the packet
         // is null.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
@@ -315,7 +315,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleJokerRoomList2(NetPacket packet)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         Debug.Log("查询5POKER房间列表");
         if (packet == null)
             return;
@@ -387,7 +387,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     private void HandleDragonsRoomList(NetPacket packet)
     {
         // The loading page is closed before the null check, as in the other room-list handlers.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         print("HandQueryRoomListEvent_Obsato ok");
         if (packet == null)
             return;
@@ -505,7 +505,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
             return;
         // If the page or its UIMessageBoxPage component is missing, the notice is silently
         // dropped.
-        GameObject page = mn.bax(mn.zt(), false);
+        GameObject page = PageManager.bax(PageManager.zt(), false);
         if (page != null)
         {
             UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage>();
@@ -786,7 +786,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     {
         // The querying page is closed even when the packet is null, so the wait indicator never
         // stays up after a reply.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet == null)
             return;
         var body = packet.Parse<SC_CMD_QUERY_GAMEHISTORY>();
@@ -812,7 +812,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleSuperDragonRoomList2(NetPacket packet)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();
@@ -979,7 +979,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     /// <param name="selectCashType"></param>
     public void QueryTransWinLose3(int n, string day, int selectCashType)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         CS_CMD_QUERY_TRANS_WINLOSE request = new CS_CMD_QUERY_TRANS_WINLOSE();
         request.cmd = 89;
         request.body = new CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -1037,7 +1037,7 @@ public partial class LobbyManager : Singleton<LobbyManager> {
     /// <param name="packet"></param>
     private void HandleBig2RoomDetail(NetPacket packet)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet == null)
             return;
         var response = packet.Parse<SC_CMD_GAME_MESSAGE>();

@@ -64,7 +64,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             string ret = JsonUtility.ToJson(online);
             // Answers on the same game id with sub-command 12, matching the number of the probe
             // this method handles.
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameBody.gameid, 12, ret);
         }
     }
 
@@ -189,7 +189,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // Runs before the null check, so the loading page closes even when no room list message
         // arrives.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
         if (_msg != null)
         {

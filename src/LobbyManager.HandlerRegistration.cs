@@ -94,7 +94,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // The page call runs before the request is built and sent, so it happens even if sending
         // fails afterwards.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         UnityEngine.Debug.LogError("AutoSeat:" + roomType);
         ClientProto.CS_CMD_AUTO_SITDOWN protocal = new ClientProto.CS_CMD_AUTO_SITDOWN();
         protocal.cmd = 45;
@@ -233,7 +233,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             string msg = JsonUtility.ToJson(data);
             // The reply goes to the game id taken from the incoming packet, with sub-command 12.
             // That is the same sub-command this handler is registered under for game "10".
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, _outcome.gameid, 12, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, _outcome.gameid, 12, msg);
         }
     }
     /// <summary>
@@ -604,7 +604,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleRoomStandup(NetPacket a)
     {
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (a != null)
         {
             ClientProto.SC_CMD_ROOM_STANDUP _result = a.Parse<ClientProto.SC_CMD_ROOM_STANDUP>();

@@ -188,7 +188,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // This page call sits before the null check, so it runs even when msg is null and no event
         // follows.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (msg != null)
         {
             // This reply is used as a whole. There is no privatedata JSON step, and event 44 gets
@@ -232,7 +232,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // As with the lottery winner reply, the page call runs before the null check, so it
         // happens even when msg is null.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE resp = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -417,7 +417,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void OnPoker7RoomList(NetPacket msg)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE resp = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();

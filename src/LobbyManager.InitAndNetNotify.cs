@@ -73,7 +73,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void HandJokerPoker7Result( NetPacket a)
     {
 		// Called before the null check, so it runs even when no data arrives.
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
         Debug.Log( "接收历史消息");
 
         if (a != null)
@@ -168,7 +168,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void HandleGameHistoryResult(NetPacket a)
     {
 		// Runs before parsing, whatever the outcome of the parse.
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
         if (a != null)
         {
             ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -255,7 +255,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// <param name="receiveData"></param>
     private void Handle4DLotteryLobbyResult(NetPacket receiveData)
     {
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
         if (receiveData != null)
         {
 			ClientProto.SC_WIN_NUMBER_LOTTERY returnResultBody  = receiveData.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
@@ -283,7 +283,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // bax is called before the mail is sent. The request goes out with cmd 42 and the given
         // title and message unchanged.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_SEND_MAIL sendObj = new ClientProto.CS_CMD_SEND_MAIL();
         sendObj.cmd = 42;
         sendObj.body = new ClientProto.CS_CMD_SEND_MAIL_body();
@@ -617,7 +617,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void ChangeMyHead(string head)
     {
         // Same order as the other send methods: bax first, then the JSON request with cmd 35.
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
         var parm2 = new ClientProto.CS_CMD_CHANGE_HEAD();
         parm2.cmd = 35;
@@ -667,7 +667,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // Builds the same cmd 31 request as SendEnterRoomMessage. takeInJetton is sent as given,
         // with no range check here.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         ClientProto.CS_CMD_ROOM_ENTER sendMessage13 = new ClientProto.CS_CMD_ROOM_ENTER();
         sendMessage13.cmd = 31;
@@ -692,7 +692,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // Identical to EnterRoomSetNetMessage. Both send cmd 31 with game id, room id and
         // takeInJetton.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         ClientProto.CS_CMD_ROOM_ENTER sendMessage13 = new ClientProto.CS_CMD_ROOM_ENTER();
         sendMessage13.cmd = 31;
@@ -737,7 +737,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// <param name="a"></param>
     private void HandleGame7GameHistoryResult(NetPacket a)
     {
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (a != null)
         {
             ClientProto.SC_CMD_QUERY_GAMEHISTORY returnResultObj = a.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -772,7 +772,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// <param name="receiveData"></param>
 	private void HandCommonBroadCast( NetPacket receiveData )
 	{
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
 		Debug.Log( "接收钱数刷新的消息" );
 
 		if ( receiveData != null )
@@ -991,7 +991,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// <param name="a"></param>
     private void HandLotteryTransationDetail(NetPacket a)
     {
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (a != null)
         {
             ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL returnResultObj = a.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
@@ -999,7 +999,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             {
                 // The page object comes from baw. When it is null, the result is dropped without
                 // notice.
-                GameObject detailObj = mn.baw(mn.wb, mr.xm);
+                GameObject detailObj = PageManager.baw(PageManager.wb, mr.xm);
                 if (detailObj != null)
                 {
                     UILotteryDetailsPage detailPage = detailObj.GetComponent<UILotteryDetailsPage>();
@@ -1114,7 +1114,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private static void HandleNetNotify(MessageBoxResult netEvent)
     {
         Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
 	#region 以下功能走大厅
@@ -1200,7 +1200,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	private void HandQueryRoomList( NetPacket receiveData )
 	{
 		// Called with sn, not sm like the history handlers, before the room list is parsed.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		
 		print( "HandQueryRoomListEvent_Obsato ok" );
 

@@ -78,7 +78,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	void HandleLotteryBalanceRefresh(NetPacket packet)
 	{
 		// The loading page is closed before the null check, so a null packet still dismisses it.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		UnityEngine.Debug.Log("接收钱数刷新的消息");
 		if (packet != null)
 		{
@@ -158,7 +158,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The loading page is closed before the null check, so it goes away even when no history
 		// event is fired.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY history = packet.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -190,7 +190,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void InsertBank(ClientProto.bankInfo bank)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_INSERT_BANK request = new ClientProto.CS_CMD_INSERT_BANK();
 		request.cmd = 62;
 		request.body = new ClientProto.CS_CMD_INSERT_BANK_body();
@@ -305,7 +305,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	void HandleGameHistoryRefresh(NetPacket packet)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY history = packet.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -412,7 +412,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The waiting page is closed before the null check. This reply goes out on channel 40 as a
 		// BirdsRoomListEvent instead of on the shared game channel 9.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE message = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -509,7 +509,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			// is shown. On success this handler does nothing, and the waiting page stays open.
 			if (!result.body.result)
 			{
-				mn.bas(mn.sn);
+				PageManager.bas(PageManager.sn);
 				GameManager.ShowMessage(result.body.reason, GameManager.MessageType.enType_Tip, string.Empty);
 			}
 		}
@@ -564,7 +564,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The waiting page is closed before the null check, so it is dismissed even when the
 		// packet is null.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_CHANGE_PASSWD result = packet.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -582,7 +582,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			}
 			// If the tips page or its UITipsPage component is missing, the tip is dropped
 			// silently, but the success branch below still closes the form.
-			GameObject tipsObject = mn.bax(mn.zx(), false);
+			GameObject tipsObject = PageManager.bax(PageManager.zx(), false);
 			if (tipsObject != null)
 			{
 				UITipsPage tipsPage = tipsObject.GetComponent<UITipsPage>();
@@ -595,7 +595,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			// stays open under the error tip.
 			if (result.body.result)
 			{
-				mn.bas(mn.zw());
+				PageManager.bas(PageManager.zw());
 			}
 		}
 
@@ -656,7 +656,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void QueryTransWinLose2(int queryType, string queryDate, int range)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE request = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		request.cmd = 70;
 		request.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -860,9 +860,9 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			DaduProto.SC_SUBS_IS_ONLINE reply = new DaduProto.SC_SUBS_IS_ONLINE();
 			reply.uniqueId = data.uniqueId;
 			string json = UnityEngine.JsonUtility.ToJson(reply);
-			// The reply goes out through mn.bbb, not through
+			// The reply goes out through PageManager.bbb, not through
 			// NetWorkManager.Send like the bank and win/loss queries.
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, message.gameid, 12, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, message.gameid, 12, json);
 		}
 
 	}

@@ -910,7 +910,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 				uniqueId = isOnline.uniqueId
 			};
 			string text = JsonUtility.ToJson(message);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, gameMessage.gameid, 15, text);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameMessage.gameid, 15, text);
 		}
 	}
 
@@ -1021,7 +1021,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void HandleChangeNicknameResult(NetPacket packet)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_CHANGE_NICKNAME changeNickname = packet.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
@@ -1036,7 +1036,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			else
 			{
 				// Every failed result shows the nickname-already-exists tip, whatever the cause.
-				GameObject gameObject = mn.bax(mn.zx(), false);
+				GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 				if (gameObject != null)
 				{
 					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();

@@ -446,7 +446,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleHistoryMessage(NetPacket packet)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         Debug.Log("接收历史消息");
         if (packet != null)
         {
@@ -616,7 +616,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     private void HandleWinnerLottery(NetPacket packet)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet != null)
         {
             SC_WIN_WINNER_LOTTERY sC_WIN_WINNER_LOTTERY = packet.Parse<SC_WIN_WINNER_LOTTERY>();

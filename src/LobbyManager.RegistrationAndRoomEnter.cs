@@ -342,7 +342,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         string data = JsonUtility.ToJson(req);
         // Uses game id "4" and sub 4, the same pair registered to HandleTexasSendBet. Keep the two
         // in step if either number changes.
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
     }
 
     private void HandleSakongGameStart(NetPacket msg)
@@ -415,7 +415,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
             // If the box or its UIMessageBoxPage is missing, the word is dropped without being
             // shown.
-            var gobj = mn.bax(mn.zt(), false);
+            var gobj = PageManager.bax(PageManager.zt(), false);
             if (gobj != null)
             {
                 UIMessageBoxPage comNode = gobj.GetComponent<UIMessageBoxPage>();
@@ -488,7 +488,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void HandleSuperDragonRoomList(NetPacket msg)
     {
         // The loading box is closed before the null check, so it goes away even when msg is null.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (msg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = msg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -552,7 +552,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         {
             Debug.LogError("TIME:" + System.DateTime.Now.Second + ":" + System.DateTime.Now.Millisecond);
             //进入房间了 可以隐藏各种弹框了
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             // Event 8 fires with a null payload before the reply is parsed. Its listeners
             // therefore run on every room-enter reply, success or failure, and must not read the
             // argument.
@@ -568,7 +568,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
                 // 没有Game资源
                 if (!Singleton<GameManager>.GetInstance().HasGame(gameid))
                 {
-                    mn.bas(mn.sn);
+                    PageManager.bas(PageManager.sn);
                     string tip = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     // The localized template carries {GAMENAME} and {HC} placeholders. The game
                     // name from GameNameLookup goes into the first, and {HC} becomes a line break.
@@ -580,10 +580,10 @@ public partial class LobbyManager : Singleton<LobbyManager>
                     // is stored as mBackLoginReason and the state switches to login.
                     if (str == "CStateLogin")
                     {
-                        mn.bas(mn.sq);
+                        PageManager.bas(PageManager.sq);
                         // The tip is skipped when a common-tag box is already the current tip box,
                         // so a second box is not stacked over it.
-                        if (mn.bau() != mn.zt())
+                        if (PageManager.bau() != PageManager.zt())
                         {
                             GameManager.ShowMessage(tip, GameManager.MessageType.enType_Box, string.Empty);
                         }
@@ -644,9 +644,9 @@ public partial class LobbyManager : Singleton<LobbyManager>
             else
             {
                 // The failure path clears every page and the loading box before the tip is shown.
-                mn.bas(mn.sm);
-                mn.bas(mn.sn);
-                GameObject comNode = mn.bax(mn.zx(), false);
+                PageManager.bas(PageManager.sm);
+                PageManager.bas(PageManager.sn);
+                GameObject comNode = PageManager.bax(PageManager.zx(), false);
                 if (comNode != null)
                 {
                     UITipsPage tipsPage = comNode.GetComponent<UITipsPage>();
@@ -673,7 +673,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private static void HandleScreenNavigate(MessageBoxResult result)
     {
         // The result is ignored; every outcome closes the common-tag box.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     #region 福彩20
@@ -681,7 +681,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // Every page is closed before the null check, so the screen is cleared even when nothing
         // is parsed.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (msg != null)
         {
             ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY received_obj = msg.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>();
@@ -760,7 +760,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void QueryTransWinLose(int iPageIndex, string sQueryDate, int iHal)
     {
         // The loading box is shown before sending and stays until something destroys TagLoading.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         CS_CMD_QUERY_TRANS_WINLOSE req = new CS_CMD_QUERY_TRANS_WINLOSE();
         req.cmd = 70;
         req.body = new CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -803,7 +803,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void HandleGameHistory2(NetPacket a)
     {
         // Every page is closed before the null check, so it happens even when a is null.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (a != null)
         {
             SC_CMD_QUERY_GAMEHISTORY query = a.Parse<SC_CMD_QUERY_GAMEHISTORY>();
@@ -854,7 +854,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void HandleChangeHead2(NetPacket msg)
     {
         // Every page is closed before the null check, so it happens even when msg is null.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (msg != null)
         {
             SC_CMD_CHANGE_HEAD received_msg = msg.Parse<SC_CMD_CHANGE_HEAD>();

@@ -42,7 +42,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         NetWorkManager.ClearReconnectLoginWait();
         if (StateMachine.GetCurrentStateName() == "CStateGame")
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
         }
 
         Debug.LogError("HandReloginEvent");
@@ -83,7 +83,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // The wait page is closed before the null check, so it goes away even when no history
         // arrives.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packData != null)
         {
             ClientProto.SC_CMD_QUERY_GAMEHISTORY recvData = packData.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -135,7 +135,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // The loading page opens before the send. QueryBankRecords builds the same cmd 58 message
         // from the same arguments, so the two requests cannot be told apart by their content.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_BANK sendMsg = new ClientProto.CS_CMD_QUERY_BANK();
         sendMsg.cmd = 58;
         sendMsg.body = new ClientProto.CS_CMD_QUERY_BANK_body();
@@ -206,7 +206,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     void HandleJokerRoomList(NetPacket packData)   //查询5poker房间列表的协议
     {
         // The loading page is closed before the null check, so it closes even on a null packet.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         Debug.Log("查询5POKER房间列表");
         if (packData != null)
         {
@@ -317,7 +317,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     }
     private void HandleChangeHead(NetPacket packData)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packData != null)
         {
             var recvData = packData.Parse<ClientProto.SC_CMD_CHANGE_HEAD>();
@@ -494,7 +494,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         NetWorkManager.ClearReconnectLoginWait();
         if (StateMachine.GetCurrentStateName() == "CStateGame")
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
         }
 
         Debug.LogError("HandReloginEvent");
@@ -535,12 +535,12 @@ public partial class LobbyManager : Singleton<LobbyManager>
             // The money is set before the box opens, so the balance is updated even if the message
             // box cannot be shown.
             LoginManager.GetInstance().SetAllCoin(recvData.balance);
-            GameObject temp = mn.bax(mn.zt(), false);
+            GameObject temp = PageManager.bax(PageManager.zt(), false);
             if (temp)
             {
                 // The purchase wait page is closed only when the message box opened. If OpenPage
                 // returns nothing, the wait page stays up.
-                mn.bas(mn.sn);
+                PageManager.bas(PageManager.sn);
                 UIMessageBoxPage mPageScript = temp.GetComponent<UIMessageBoxPage>();
                 if (mPageScript != null)
                 {
@@ -548,7 +548,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
                     // success.". OnSessionReset is handed to the box as its callback.
                     mPageScript.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                         "Purchase Success",
-                        string.Format("Purchase {0} success.", mp.bds(recvData.addMoney)),
+                        string.Format("Purchase {0} success.", CoinFormat.Grouped(recvData.addMoney)),
                         OnSessionReset);
                 }
 
@@ -717,7 +717,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     public void QueryBankRecords(int _queryType, bool _inLobby = true, string _tbcode = "")
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_BANK recordMsg = new ClientProto.CS_CMD_QUERY_BANK();
         recordMsg.cmd = 58;
         recordMsg.body = new ClientProto.CS_CMD_QUERY_BANK_body();
@@ -786,7 +786,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     void HandleCashCoveRoomList(NetPacket packData)
     {
         // As in HandleJokerRoomList, the loading page is closed before the null check.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packData != null)
         {
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -819,13 +819,13 @@ public partial class LobbyManager : Singleton<LobbyManager>
             SAKONGProto.SC_SUBS_IS_ONLINE replyMsg = new SAKONGProto.SC_SUBS_IS_ONLINE();
             replyMsg.uniqueId = onlineMsg.uniqueId;
             string replyJson = JsonUtility.ToJson(replyMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, gameStart.gameid, 12, replyJson);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, gameStart.gameid, 12, replyJson);
         }
     }
 
     public void QueryBankNameLength()
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH sendMsg = new ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH();
         // Only cmd is set here; body is left unassigned.
         sendMsg.cmd = 71;
@@ -851,7 +851,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void HandleBig2RoomDetail2(NetPacket packData)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packData != null)
         {
             var gameStart = packData.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -870,16 +870,16 @@ public partial class LobbyManager : Singleton<LobbyManager>
             // These are the same steps as HandlePurchaseSuccess: balance first, then the box, then
             // the wait page closed only if the box opened.
             LoginManager.GetInstance().SetAllCoin(chipsData.balance);
-            GameObject boxObj = mn.bax(mn.zt(), false);
+            GameObject boxObj = PageManager.bax(PageManager.zt(), false);
             if (boxObj)
             {
-                mn.bas(mn.sn);
+                PageManager.bas(PageManager.sn);
                 UIMessageBoxPage boxPage = boxObj.GetComponent<UIMessageBoxPage>();
                 if (boxPage != null)
                 {
                     boxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK,
                         "Purchase Success",
-                        string.Format("Purchase {0} success.", mp.bds(chipsData.addMoney)),
+                        string.Format("Purchase {0} success.", CoinFormat.Grouped(chipsData.addMoney)),
                         OnSessionReset);
                 }
             }

@@ -44,7 +44,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void RequestRoomListForGame(string gameId, int roomType)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_ROOMLIST cS_CMD_QUERY_ROOMLIST = new ClientProto.CS_CMD_QUERY_ROOMLIST();
 		cS_CMD_QUERY_ROOMLIST.cmd = 28;
 		cS_CMD_QUERY_ROOMLIST.body = new ClientProto.CS_CMD_QUERY_ROOMLIST_body();
@@ -56,7 +56,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
 	public void RequestRoomList(string gameId, int roomType)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_ROOMLIST cS_CMD_QUERY_ROOMLIST = new ClientProto.CS_CMD_QUERY_ROOMLIST();
 		cS_CMD_QUERY_ROOMLIST.cmd = 28;
 		cS_CMD_QUERY_ROOMLIST.body = new ClientProto.CS_CMD_QUERY_ROOMLIST_body();
@@ -71,7 +71,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void RequestWinLoseReport(int page, string queryDate, int hal)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_WINLOSE cS_CMD_QUERY_TRANS_WINLOSE = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
 		cS_CMD_QUERY_TRANS_WINLOSE.cmd = 89;
 		cS_CMD_QUERY_TRANS_WINLOSE.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
@@ -83,7 +83,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
 	/// <summary>
 	/// The target game id is the fixed string "4" with sub-id 4; the bet goes out through
-	/// mn.bbb, not SequenceController.
+	/// PageManager.bbb, not SequenceController.
 	/// </summary>
 	public void SendBetRequest(int betType, long betCount)
 	{
@@ -91,7 +91,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 		cS_SUBS_SEND_BET.betCount = betCount;
 		cS_SUBS_SEND_BET.betType = betType;
 		string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "4", 4, data);
 	}
 
 	/// <summary>
@@ -99,7 +99,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void RequestAllTransactions(int page)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
@@ -108,7 +108,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
 	public void RequestTransactionSummary(int page)
 	{
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
@@ -117,7 +117,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
 	private static void OnLobbyReturn(MessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	/// <summary>
@@ -202,7 +202,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void OnCashCoveRoomListReceived(NetPacket packet)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -486,7 +486,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void OnLotteryBalanceRefreshed(NetPacket packet)
 	{
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
 		global::UnityEngine.Debug.Log("接收钱数刷新的消息");
 		if (packet != null)
 		{
@@ -538,7 +538,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 		if (packet != null)
 		{
 			UnityEngine.Debug.LogError("TIME:" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond);
-			mn.bas(mn.sm);
+			PageManager.bas(PageManager.sm);
 			Singleton<GlobalEventNotify>.GetInstance().Fire(8, null);
 			ClientProto.SC_CMD_ROOM_ENTER sC_CMD_ROOM_ENTER = packet.Parse<ClientProto.SC_CMD_ROOM_ENTER>();
 			// The failure branch below closes sm and sn and shows errmsg in a tips page. The
@@ -552,7 +552,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 				// path.
 				if (!Singleton<GameManager>.GetInstance().HasGame(text))
 				{
-					mn.bas(mn.sn);
+					PageManager.bas(PageManager.sn);
 					string text2 = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
 					text2 = text2.Replace("{GAMENAME}", mr.bee(text));
 					// {HC} in the localized text becomes a line break. {GAMENAME} is filled from
@@ -563,8 +563,8 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					// login-return reason and the state switches to CStateLogin.
 					if (StateMachine.GetCurrentStateName() == "CStateLogin")
 					{
-						mn.bas(mn.sq);
-						if (mn.bau() != mn.zt())
+						PageManager.bas(PageManager.sq);
+						if (PageManager.bau() != PageManager.zt())
 						{
 							GameManager.ShowMessage(text2, GameManager.MessageType.enType_Box, string.Empty);
 						}
@@ -621,9 +621,9 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			}
 			else
 			{
-				mn.bas(mn.sm);
-				mn.bas(mn.sn);
-				GameObject gameObject = mn.bax(mn.zx(), false);
+				PageManager.bas(PageManager.sm);
+				PageManager.bas(PageManager.sn);
+				GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 				if (gameObject != null)
 				{
 					UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -681,7 +681,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 				uniqueId = sC_SUBS_IS_ONLINE.uniqueId
 			};
 			string data = JsonUtility.ToJson(value);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 15, data);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 15, data);
 		}
 	}
 
@@ -691,7 +691,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void OnBig2RoomListReceived(NetPacket packet)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_GAME_MESSAGE sC_CMD_GAME_MESSAGE = packet.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -730,7 +730,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 				uniqueId = sC_SUBS_IS_ONLINE.uniqueId
 			};
 			string data = JsonUtility.ToJson(value);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 12, data);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, sC_CMD_GAME_MESSAGE.gameid, 12, data);
 		}
 	}
 
@@ -739,7 +739,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void OnBackToLobbyReceived(NetPacket packet)
 	{
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
 		if (packet != null)
 		{
 			ClientProto.SC_CMD_ROOM_BACKLOBBY sC_CMD_ROOM_BACKLOBBY = packet.Parse<ClientProto.SC_CMD_ROOM_BACKLOBBY>();
@@ -796,7 +796,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	private void OnLotteryHistoryReceived(NetPacket packet)
 	{
-		mn.bas(mn.sm);
+		PageManager.bas(PageManager.sm);
 		if (packet != null)
 		{
 			ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY sC_SUBS_QUERY_LOTTERY_HISTORY = packet.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_HISTORY>();

@@ -575,7 +575,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             TexaspokerProto.CS_SUBS_IS_ONLINE ret = new TexaspokerProto.CS_SUBS_IS_ONLINE();
             ret.uniqueId = payload.uniqueId;
             string content = JsonUtility.ToJson(ret);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, info.gameid, 15, content);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, info.gameid, 15, content);
         }
     }
     #endregion
@@ -690,7 +690,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     void HandleBalanceRefresh(NetPacket packet)
     {
         // Closed before the null check, so the waiting page goes away even for a null packet.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         Debug.Log("接收钱数刷新的消息");
         if (packet != null)
         {
@@ -824,7 +824,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void RequestNicknameChange(string nickName)
     {
         // Opens the loading page before sending; this method does not close it.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         CS_CMD_CHANGE_NICKNAME send = new CS_CMD_CHANGE_NICKNAME();
         send.cmd = 37;
         send.body = new CS_CMD_CHANGE_NICKNAME_body();
@@ -849,7 +849,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     void HandleChangePasswordResult3(NetPacket packet)
     {
         // Runs before the null check, so the loading page closes even when no packet arrives.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet != null)
         {
             SC_CMD_CHANGE_PASSWD info = packet.Parse<SC_CMD_CHANGE_PASSWD>();
@@ -865,7 +865,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
                 tips = LocManager.GetInstance().GetText(LocKey.KEY_PROFILE_CHANGE_PASSWORD_OK);
             }
 
-            GameObject itemPrefab = mn.bax(mn.zx(), false);
+            GameObject itemPrefab = PageManager.bax(PageManager.zx(), false);
             if (itemPrefab != null)
             {
                 UITipsPage view = itemPrefab.GetComponent<UITipsPage>();
@@ -878,7 +878,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             // failure the form stays up.
             if (info.body.result)
             {
-                mn.bas(mn.zw());
+                PageManager.bas(PageManager.zw());
             }
         }
     }
@@ -889,7 +889,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     void HandleRoomListQuery(NetPacket packet)
     {
         // Closed before the null check, so a null packet still clears the loading page.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (packet != null)
         {
             SC_CMD_QUERY_ROOMLIST info = packet.Parse<SC_CMD_QUERY_ROOMLIST>();

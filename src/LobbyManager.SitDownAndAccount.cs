@@ -181,7 +181,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnRoomSitDown(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
@@ -203,7 +203,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnChangePassword(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_PASSWD>();
@@ -275,7 +275,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         param_Body.uniqueId = evp.uniqueId;
 
         string param = UnityEngine.JsonUtility.ToJson(param_Body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
     }
     
     void OnCashCoveSetAutoTimes(NetPacket ev)
@@ -334,7 +334,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnRouletteRoomListQueried(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -348,7 +348,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnRollingBroadcast(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROLLING_BROADMSG>();
@@ -480,7 +480,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnRoomStandUpResult(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_ROOM_STANDUP>();
@@ -499,7 +499,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnQueryRoomList(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_ROOMLIST>();
@@ -516,7 +516,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         var rd = ev.Parse<ClientProto.SC_CMD_AUTO_SITDOWN>();
         if (!rd.body.result)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(rd.body.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
     }
@@ -532,12 +532,12 @@ public partial class LobbyManager : Singleton<LobbyManager>
         param_Body.uniqueId = evp.uniqueId;
 
         string param = UnityEngine.JsonUtility.ToJson(param_Body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, tt.gameid, 15, param);
     }
 
     public void RequestChangePassword(string oldpsw, string newpsw)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         //缓存一份密码，修改成功时，保存密码
         NewPassword = newpsw;
@@ -602,7 +602,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     public void RequestAutoSitDown(string gameid, int openPt, int playerCount, int isFast)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         UnityEngine.Debug.LogError("AutoSeat:" + openPt);
 
         var cmd = new ClientProto.CS_CMD_AUTO_SITDOWN();
@@ -699,7 +699,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnDragons5QueryRoomList(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         UnityEngine.MonoBehaviour.print("HandQueryRoomListEvent_Obsato ok");
         if (ev != null)
         {
@@ -802,7 +802,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     static void OnSessionReset(MessageBoxResult result)
     {
         Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
-        mn.bas(mn.bau());
+        PageManager.bas(PageManager.bau());
     }
 
     void OnLobbyWordGame(NetPacket ev)
@@ -819,7 +819,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     void OnQueryGameHistory(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -845,12 +845,12 @@ public partial class LobbyManager : Singleton<LobbyManager>
             betType = betType
         });
 
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, body);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, body);
     }
 
     void OnChangeNickname(NetPacket ev)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (ev != null)
         {
             var tt = ev.Parse<ClientProto.SC_CMD_CHANGE_NICKNAME>();
@@ -865,7 +865,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             else
             {
                 //弹窗提示，昵称已存在
-                var go = mn.bax(mn.zx(), false);
+                var go = PageManager.bax(PageManager.zx(), false);
                 if (go != null)
                 {
                     var nameBox = go.GetComponent<UITipsPage>();

@@ -26,7 +26,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The loading panel opens before the request is sent and is not closed in this method. The
 		// other request methods below follow the same pattern.
-		mn.bax (mn.sn, false);
+		PageManager.bax (PageManager.sn, false);
 
 		ClientProto.CS_CMD_QUERY_TRANS_ALL request = new ClientProto.CS_CMD_QUERY_TRANS_ALL ();
 		request.cmd = (int)ClientProto.CommandId.CMD_QUERY_TRANS_ALL;
@@ -80,7 +80,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void ChangePassword(string oldpassword,string newpassword)
 	{
-		mn.bax (mn.sn, false);
+		PageManager.bax (PageManager.sn, false);
 		// NewPassword is overwritten before the request goes out. It therefore holds the new value
 		// while the reply is pending, whether or not the change later succeeds.
 		NewPassword = newpassword;
@@ -100,7 +100,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void SendMail(string title,string message)
 	{
-		mn.bax (mn.sn, false);
+		PageManager.bax (PageManager.sn, false);
 
 		ClientProto.CS_CMD_SEND_MAIL request = new ClientProto.CS_CMD_SEND_MAIL ();
 		request.cmd = (int)ClientProto.CommandId.CMD_SEND_MAIL;
@@ -117,7 +117,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// </summary>
 	public void QueryBankNameLength2()
 	{
-		mn.bax (mn.sn, false);
+		PageManager.bax (PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH request = new ClientProto.CS_CMD_QUERY_BANK_NAME_LENGTH ();
 		request.cmd = (int)ClientProto.CommandId.CMD_QUERY_BANK_NAME_LENGTH;
 
@@ -181,7 +181,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The wait panel closes before any check, so a null packet or null message still dismisses
 		// it. In that case no event fires.
-		mn.bas (mn.sn);
+		PageManager.bas (PageManager.sn);
 		if (mcb != null) {
 
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
@@ -206,7 +206,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// Handled the same way as OnGameHistoryReceived and fired on the same event 11, so
 		// listeners see no difference between the two.
-		mn.bas (mn.sn);
+		PageManager.bas (PageManager.sn);
 		if (mcb != null) {
 
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY msg = mcb.Parse<SC_CMD_QUERY_GAMEHISTORY> ();
@@ -229,7 +229,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	{
 		// The loading panel closes even when the packet is null. The room list is decoded as the
 		// Roulette type and fired on event 29.
-		mn.bas (mn.sn);
+		PageManager.bas (PageManager.sn);
 		if (mcb != null) {
 			ClientProto.SC_CMD_GAME_MESSAGE msg = mcb.Parse<ClientProto.SC_CMD_GAME_MESSAGE> ();
 
@@ -252,7 +252,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			// new message keeps its default. It goes back to the same gameid the query came from,
 			// with subcommand 12.
 			string ssqb = JsonUtility.ToJson (new DrariTia.SC_SUBS_IS_ONLINE (){ uniqueId = ssq.uniqueId });
-			mn.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, ssqb);
+			PageManager.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, ssqb);
 		}
 	}
 
@@ -263,14 +263,14 @@ public partial class LobbyManager : Singleton<LobbyManager>
 			Big2Proto.SC_SUBS_IS_ONLINE ssq = JsonUtility.FromJson<Big2Proto.SC_SUBS_IS_ONLINE> (msg.body.privatedata);
 			// Same echo as the AduQ handler, but with subcommand 15.
 			string ssqb = JsonUtility.ToJson (new Big2Proto.SC_SUBS_IS_ONLINE (){ uniqueId = ssq.uniqueId });
-			mn.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 15, ssqb);
+			PageManager.bbb (CommandId.CMD_GAME_MESSAGE, msg.gameid, 15, ssqb);
 		}
 	}
 
 	void OnRoomBackLobby(NetPacket mcb)
 	{
 		// The wait panel closes first, even when the packet is null or the result is false.
-		mn.bas (mn.sn);
+		PageManager.bas (PageManager.sn);
 		if (mcb != null) {
 			ClientProto.SC_CMD_ROOM_BACKLOBBY msg = mcb.Parse<ClientProto.SC_CMD_ROOM_BACKLOBBY> ();
 			UnityEngine.Debug.LogError ("backReason:"+msg.body.result+":"+msg.body.reason);

@@ -64,7 +64,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void OnSuperDragonDeluxeRoomList(NetPacket p)
     {
         // The loading page is closed before the null check, so even a null packet dismisses it.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             // The room list travels as a JSON string inside body.privatedata, so it is parsed in
@@ -78,7 +78,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     }
     private void OnPoker7RoomList2(NetPacket p)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE mgs = p.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
@@ -202,13 +202,13 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // The waiting page is closed first, so it is dismissed even when the packet or the parsed
         // message is null.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL>();
             if (msg != null)
             {
-                var go = mn.baw(mn.wb, mr.xm);
+                var go = PageManager.baw(PageManager.wb, mr.xm);
                 if (go != null)
                 {
                     var item = go.GetComponent<UILotteryDetailsPage>();
@@ -363,7 +363,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     private void OnRoomSitDown2(NetPacket p)
     {
         // The waiting page closes on every reply, success or failure.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             ClientProto.SC_CMD_ROOM_SITDOWN msg = p.Parse<ClientProto.SC_CMD_ROOM_SITDOWN>();
@@ -495,7 +495,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     {
         // The loading page is opened before the request is sent and stays up until something
         // closes it.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = 67;
         string msg = JsonUtility.ToJson(body);
@@ -508,7 +508,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     public void ReqBankTransactionRecord(int cmd, string queryDate, int page)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = cmd;
         body.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
@@ -523,7 +523,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     /// </summary>
     public void ReqGameTransactionRecord(int cmd, string queryDate, int page)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = cmd;
         body.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
@@ -544,7 +544,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     }
     private void OnGameHistory(NetPacket p)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -567,7 +567,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     private void OnGameHistoryList(NetPacket p)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -639,7 +639,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
             subMsg.uniqueId = jsonObj.uniqueId;
             var subMsgString = JsonUtility.ToJson(subMsg);
             // The reply goes to the same gameid it arrived from, under sub-command 12.
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, subMsgString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, msg.gameid, 12, subMsgString);
         }
     }
 
@@ -678,7 +678,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 
     private void OnGameHistoryItems(NetPacket p)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -709,7 +709,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     }
     private void OnGameHistoryRecords(NetPacket p)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (p != null)
         {
             var msg = p.Parse<ClientProto.SC_CMD_QUERY_GAMEHISTORY>();
@@ -779,7 +779,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
     public void ChangeHeadIcon(string s)
     {
         // The waiting page opens before sending. The reply handler is expected to close it.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_CHANGE_HEAD cs = new ClientProto.CS_CMD_CHANGE_HEAD();
         cs.cmd = 35;
         cs.body = new ClientProto.CS_CMD_CHANGE_HEAD_body();
@@ -797,7 +797,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
         // betCount is a long, so amounts above the int range are serialized unchanged.
         var jsonObj = new DominoProto.CS_SUBS_SEND_BET() { betCount = betCount, betType = type };
         var reqMessage = JsonUtility.ToJson(jsonObj);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, reqMessage);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "5", 4, reqMessage);
     }
 
     private void NotifySitDown2(int chair, ClientProto.SC_CMD_ROOM_SITDOWN_body body)

@@ -394,7 +394,7 @@ public sealed class LoginManager : Singleton<LoginManager>
 
     public void ReqRegister(string strAccount, string strPassword, string email, string phone)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         mAccount = strAccount;
         mPassword = strPassword;
@@ -426,7 +426,7 @@ public sealed class LoginManager : Singleton<LoginManager>
         Debug.LogError("APPiD:" + Application.identifier);
         Singleton<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         ClientProto.CS_CMD_LOGIN actorLogin = new ClientProto.CS_CMD_LOGIN();
 
@@ -455,7 +455,7 @@ public sealed class LoginManager : Singleton<LoginManager>
     #region 页面跳转--游戏、商城
     public void EnterLobby()
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
 
@@ -485,7 +485,7 @@ public sealed class LoginManager : Singleton<LoginManager>
     /// <param name="gameId"></param>
     public void QueryCurrentFixRoom(string gameId)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_CURRENTFIXROOM csCmdQueryFixRoom = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
         csCmdQueryFixRoom.cmd = 46;
         csCmdQueryFixRoom.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
@@ -498,7 +498,7 @@ public sealed class LoginManager : Singleton<LoginManager>
 
     private void _ShowBulletin(string content)
     {
-        GameObject go = mn.bax(mn.sq, false);
+        GameObject go = PageManager.bax(PageManager.sq, false);
 
         if (go != null)
         {
@@ -516,7 +516,7 @@ public sealed class LoginManager : Singleton<LoginManager>
     /// <param name="pack"></param>
     private void _OnRegisterRes(NetPacket pack)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (pack == null)
         {
@@ -526,7 +526,7 @@ public sealed class LoginManager : Singleton<LoginManager>
         ClientProto.SC_CMD_REGISTER registerRes = pack.Parse<ClientProto.SC_CMD_REGISTER>();
         if (registerRes.body.result)
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 var tipsPage = go.GetComponent<UITipsPage>();
@@ -536,7 +536,7 @@ public sealed class LoginManager : Singleton<LoginManager>
                 }
             }
 
-            mn.bas(mn.si);
+            PageManager.bas(PageManager.si);
             PlayerPrefs.SetString(ConstDefine.USERNAME, mAccount);
             PlayerPrefs.SetString(ConstDefine.PASSWORD, mPassword);
             UILoginPage.GetInstance().RegisterAccount(mAccount, mPassword);
@@ -554,7 +554,7 @@ public sealed class LoginManager : Singleton<LoginManager>
     /// <param name="pack"></param>
     private void __OnQueryFixRoomRes(NetPacket pack)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (pack == null)
         {
@@ -605,7 +605,7 @@ public sealed class LoginManager : Singleton<LoginManager>
         Debug.LogError(string.Concat(new object[] { "applicationFocus:", focus, ":", focusTime, ":", Time.realtimeSinceStartup }));
         if (focus && focusTime > 0f && Time.realtimeSinceStartup - focusTime > 200f && StateMachine.GetCurrentStateName() != "CStateLogin")
         {
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
         }
     }
 
@@ -657,14 +657,14 @@ public sealed class LoginManager : Singleton<LoginManager>
 
     private void __OnGameListRes(NetPacket pack)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (pack != null)
         {
             ClientProto.SC_CMD_GAMELIST body = UnityEngine.JsonUtility.FromJson<ClientProto.SC_CMD_GAMELIST>(pack.json);
 
             if (body != null)
             {
-                mn.bas(mn.sn);
+                PageManager.bas(PageManager.sn);
 
                 mGameListBody = body.body;
 
@@ -730,7 +730,7 @@ public sealed class LoginManager : Singleton<LoginManager>
     {
         Singleton<LobbyManager>.GetInstance().SetCurrentGameId(null);     //避免连续登录，自动连接对局。
 
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         ClientProto.CS_GET_URL_AD req = new ClientProto.CS_GET_URL_AD();
 
@@ -744,7 +744,7 @@ public sealed class LoginManager : Singleton<LoginManager>
 
     private void _OnGetUrlADRes(NetPacket pack)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (pack == null)
         {
@@ -756,7 +756,7 @@ public sealed class LoginManager : Singleton<LoginManager>
 
         if (res.isShow && res.url != null && res.url != string.Empty)
         {
-            GameObject go = mn.bax(mn.sy, false);
+            GameObject go = PageManager.bax(PageManager.sy, false);
             if (go != null)
             {
                 go.GetComponent<UIUrlAds>().ShowAds(res.url);
@@ -792,9 +792,9 @@ public sealed class LoginManager : Singleton<LoginManager>
             }
             else
             {
-                mn.bas(mn.sn);
+                PageManager.bas(PageManager.sn);
 
-                GameObject go = mn.bax(mn.zt(), false);
+                GameObject go = PageManager.bax(PageManager.zt(), false);
                 if (go != null)
                 {
                     var messageBox = go.GetComponent<UIMessageBoxPage>();
@@ -811,7 +811,7 @@ public sealed class LoginManager : Singleton<LoginManager>
                         }
                         else
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                             GameManager.ShowMessage(loginRes.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
                         }
                     }
@@ -865,7 +865,7 @@ public sealed class LoginManager : Singleton<LoginManager>
 
     private void _OnLoginRED(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         UnityEngine.Application.OpenURL(updateUrl);
     }
 }

@@ -129,7 +129,7 @@ public static partial class NetWorkManager
     {
         if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            GameObject gameObject = mn.bax(mn.zx(), false);
+            GameObject gameObject = PageManager.bax(PageManager.zx(), false);
             if (gameObject != null)
             {
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -176,7 +176,7 @@ public static partial class NetWorkManager
                     }
                     if (text == "CStateHome")
                     {
-                        mn.bas(mn.sm);
+                        PageManager.bas(PageManager.sm);
                     }
                 }
                 NetWorkManager.IsReconnecting = false;
@@ -189,7 +189,7 @@ public static partial class NetWorkManager
         }
         else if (StateMachine.GetCurrentStateName() == "CStateLogin")
         {
-            GameObject gameObject = mn.bax(mn.zx(), false);
+            GameObject gameObject = PageManager.bax(PageManager.zx(), false);
             if (gameObject != null)
             {
                 UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -337,7 +337,7 @@ public static partial class NetWorkManager
                         Time.realtimeSinceStartup
                     }));
                     NetWorkManager.waitingReconnectLogin = false;
-                    mn.bas(mn.sm);
+                    PageManager.bas(PageManager.sm);
                     StateMachine.ChangeState("CStateLogin", false);
                 }
                 return;
@@ -360,7 +360,7 @@ public static partial class NetWorkManager
                     {
                         if (StateMachine.GetCurrentStateName() != "CStateLogin")
                         {
-                            mn.bas(mn.sm);
+                            PageManager.bas(PageManager.sm);
                             Singleton<LoginManager>.GetInstance().mBackLoginReason = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_RECONNECT_FAIL_TO_LOGIN_PAGE);
                             StateMachine.ChangeState("CStateLogin", false);
                         }
@@ -383,9 +383,9 @@ public static partial class NetWorkManager
             {
                 // The top-page check stops the tip page from being pushed again while it is
                 // already showing.
-                if (mn.bau() != System.IO.Path.GetFileName(mn.sm))
+                if (PageManager.bau() != System.IO.Path.GetFileName(PageManager.sm))
                 {
-                    mn.bax(mn.sm, false);
+                    PageManager.bax(PageManager.sm, false);
                 }
                 Debug.Log(string.Concat(new object[]
                 {

@@ -73,7 +73,7 @@ static class NiuniuUtil {
 			result = value.ToString();
 		} else {
 			value /= 1000L;
-			result = mp.bds(value) + "k";
+			result = CoinFormat.Grouped(value) + "k";
 		}
 		return result;
 	}

@@ -23,7 +23,7 @@ public class NotificationTopTipsPage : MonoBehaviour
 	{
 		if (Time.time - this.mStartPlayTime > this.mCloseCD)
 		{
-			mn.bas(mn.sz);
+			PageManager.bas(PageManager.sz);
 		}
 	}
 

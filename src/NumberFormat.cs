@@ -127,7 +127,7 @@ internal class NumberFormat {
             // Integer division truncates, so 1999 is formatted from 1 and 2500 from 2, never
             // rounded up.
             local_number = local_number / 1000;
-            local_get = mp.bds(local_number) + "k";
+            local_get = CoinFormat.Grouped(local_number) + "k";
         }
         return local_get;
     }

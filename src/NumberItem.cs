@@ -24,7 +24,7 @@ public class NumberItem : MonoBehaviour
     void OnClickGetRealNum()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject uIPageBase = mn.baw(mn.we, mr.xm);
+        GameObject uIPageBase = PageManager.baw(PageManager.we, mr.xm);
         if(null!=uIPageBase)
         {
             var uI = uIPageBase.GetComponent<UIGame40LotteryNumberData>();
@@ -35,7 +35,7 @@ public class NumberItem : MonoBehaviour
     void OnClickDetails()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject uIPageBase = mn.baw(mn.wf, mr.xm);
+        GameObject uIPageBase = PageManager.baw(PageManager.wf, mr.xm);
         if (null != uIPageBase)
         {
             var uI = uIPageBase.GetComponent<UIGame40LotteryNumberDetails>();

@@ -134,7 +134,7 @@ internal static class OgUtils
         // with the live identifier.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject go = mn.bax(mn.baf(), false);
+            GameObject go = PageManager.bax(PageManager.baf(), false);
             if (go != null)
             {
                 UIBankPageForVertical comp = go.GetComponent<UIBankPageForVertical>();
@@ -146,7 +146,7 @@ internal static class OgUtils
             return;
         }
 
-        GameObject go2 = mn.bax(mn.bae(), false);
+        GameObject go2 = PageManager.bax(PageManager.bae(), false);
         if (go2 != null)
         {
             UIBankGartaroPage comp2 = go2.GetComponent<UIBankGartaroPage>();
@@ -164,7 +164,7 @@ internal static class OgUtils
     {
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject go = mn.bax(mn.baf(), false);
+            GameObject go = PageManager.bax(PageManager.baf(), false);
             if (go != null)
             {
                 UIBankPageForVertical comp = go.GetComponent<UIBankPageForVertical>();
@@ -176,7 +176,7 @@ internal static class OgUtils
             return;
         }
 
-        GameObject go2 = mn.bax(mn.bae(), false);
+        GameObject go2 = PageManager.bax(PageManager.bae(), false);
         if (go2 != null)
         {
             UIBankGartaroPage comp2 = go2.GetComponent<UIBankGartaroPage>();
@@ -264,7 +264,7 @@ internal static class OgUtils
         return result;
     }
 
-    // Contador numérico de bonus (usa mp.bds)
+    // Contador numérico de bonus (usa CoinFormat.Grouped)
     internal static Tweener CountUpWinScore(this Text uiText, long startValue, long endValue, bool isBonus = false)
     {
         // Bonus counts run for 3 s (BombWaitScreenShake). Ordinary counts finish in 0.25 s
@@ -272,9 +272,9 @@ internal static class OgUtils
         float duration = isBonus ? BombWaitScreenShake : BombWait2ForParticle;
         Tweener result = DOTween.To(() => startValue, delegate(long value)
         {
-            // mp.bds formats each intermediate value, so the text shows the same number format
+            // CoinFormat.Grouped formats each intermediate value, so the text shows the same number format
             // during the count and at its end.
-            uiText.text = mp.bds(value);
+            uiText.text = CoinFormat.Grouped(value);
         }, endValue, duration);
         return result;
     }
@@ -284,19 +284,19 @@ internal static class OgUtils
         float duration = isBonus ? BombWaitScreenShake : BombWait2ForParticle;
         Tweener result = DOTween.To(() => startValue, delegate(long value)
         {
-            uiText.text = mp.bds(value);
+            uiText.text = CoinFormat.Grouped(value);
         }, endValue, duration);
         return result;
     }
 
-    // Contador con formateador de números (mp.bds)
+    // Contador con formateador de números (CoinFormat.Grouped)
     internal static Tweener CycleCountUpWinScore(this Text uiText, long startValue, long endValue)
     {
         // Uses the fixed result duration of 2 s (ResultCountDuration) regardless of the size of
         // the gap between the two values.
         Tweener result = DOTween.To(() => startValue, delegate(long value)
         {
-            uiText.text = mp.bds(value);
+            uiText.text = CoinFormat.Grouped(value);
         }, endValue, ResultCountDuration);
         return result;
     }
@@ -305,7 +305,7 @@ internal static class OgUtils
     {
         Tweener result = DOTween.To(() => startValue, delegate(long value)
         {
-            uiText.text = mp.bds(value);
+            uiText.text = CoinFormat.Grouped(value);
         }, endValue, ResultCountDuration);
         return result;
     }

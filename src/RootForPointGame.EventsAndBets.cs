@@ -167,7 +167,7 @@ public partial class RootForPointGame : MonoBehaviour
         int iMyChairId = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (iMyChairId >= 0)
         {
-            mn.bas(mn.bac());
+            PageManager.bas(PageManager.bac());
         }
     }
     private void onl(long total, GameObject chipsRoot = null, bool flag = false, float interval = 0.1f, bool updatePot = false)
@@ -199,7 +199,7 @@ public partial class RootForPointGame : MonoBehaviour
             if (fixRoomTexasInfo.maxGold <= addChips.addToJetton)
             {
                 opc(mAddChipsButton, false);
-                mn.bas(mn.bac());
+                PageManager.bas(PageManager.bac());
             }
             Singleton<LoginManager>.GetInstance().SetAllCoin(addChips.allPacketJetton);
         }
@@ -399,7 +399,7 @@ public partial class RootForPointGame : MonoBehaviour
         // Players with no seat get no take-coin page.
         if (curChairID < 0) return;
         long jettons = mGamePlayerList[curChairID].GetChipShowNum();
-        GameObject curPage = mn.bax(mn.bac(), false);
+        GameObject curPage = PageManager.bax(PageManager.bac(), false);
         if (curPage != null)
         {
             UITakeCoinPage takeCoinPage = curPage.GetComponent<UITakeCoinPage>();
@@ -638,7 +638,7 @@ public partial class RootForPointGame : MonoBehaviour
         // is.
         if (chair < 0)
         {
-            GameObject curMsgBox = mn.bax(mn.zt(), false);
+            GameObject curMsgBox = PageManager.bax(PageManager.zt(), false);
             if (curMsgBox != null)
             {
                 UIMessageBoxPage messageBox = curMsgBox.GetComponent<UIMessageBoxPage>();
@@ -788,7 +788,7 @@ public partial class RootForPointGame : MonoBehaviour
     {
         string curStr = Singleton<LocManager>.GetInstance().GetText((LocKey)historyKey);
         curStr = curStr.Replace(MOVEHIS_KEY_NAME, playerName);
-        curStr = curStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(money));
+        curStr = curStr.Replace(MOVEHIS_KEY_MONEY, CoinFormat.Grouped(money));
         string cardStr = string.Empty;
         if (cards != null)
         {
@@ -827,7 +827,7 @@ public partial class RootForPointGame : MonoBehaviour
         }
         curStr = curStr.Replace(MOVEHIS_KEY_CARD, cardStr);
         curStr = curStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
-        curStr = curStr.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
+        curStr = curStr.Replace(MOVEHIS_KEY_FEE, CoinFormat.Grouped(fee));
         AddMoveHistory(curStr);
     }
     public static RootForPointGame bocd()

@@ -85,7 +85,7 @@ public partial class RootForPointGame : MonoBehaviour
         // the pot text is reset.
         mTablePotChange = DOTween.To(x =>
         {
-            numText.text = mp.bds(long.Parse(((int) x).ToString()));
+            numText.text = CoinFormat.Grouped(long.Parse(((int) x).ToString()));
         }, curStart, toAllNum, time).OnComplete(delegate
         {
             if (callBack != null)
@@ -884,12 +884,12 @@ public partial class RootForPointGame : MonoBehaviour
     private void HandleClickBack(MessageBoxResult result)
     {
         // The popup page is removed whatever the result. Leaving only happens on OK.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result == MessageBoxResult.OK)
         {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
             Singleton<GameManager>.GetInstance().bfm(mGameID);
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
             // The back-to-lobby request is sent as JSON with cmd 32, after the lobby page has been
             // pushed.
             string pack = UnityEngine.JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {cmd = 32});

@@ -34,7 +34,7 @@ public partial class RootForPointGame : MonoBehaviour
 		}
 		mOpenHistoryPageTimes++;
 		GameObject go = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
-		mn.bax(mn.sn, false);
+		PageManager.bax(PageManager.sn, false);
 		if (go != null) {
 			UIPointHistoryPage w = go.GetComponent<UIPointHistoryPage> ();
 			if (w != null) {
@@ -146,7 +146,7 @@ public partial class RootForPointGame : MonoBehaviour
 				if (gameStatus.potShow [i] != 0) {
 					GameObject parent = this.GetIdleChipsText (true).transform.parent.gameObject;
 					parent.transform.localScale = new Vector3 (1, 1, 1);
-					this.GetIdleChipsText (false).text = mp.bds(gameStatus.potShow [i]);
+					this.GetIdleChipsText (false).text = CoinFormat.Grouped(gameStatus.potShow [i]);
 					this.boei (this.GetIdleChipsText (false));
 					this.SetSoloChipsAni (gameStatus.potShow [i], parent, true, 0, false);
 					m_3DController.SetPoolChips (i, gameStatus.potShow [i]);
@@ -580,7 +580,7 @@ public partial class RootForPointGame : MonoBehaviour
 		int SitdownId = kk.resultCode;
 		// A negative chair means the sit-down failed, so an OK message box is shown instead.
 		if (SitdownId < 0) {
-			GameObject box = mn.bax(mn.zt(), false);
+			GameObject box = PageManager.bax(PageManager.zt(), false);
 			if(box != null)
 			{
 				UIMessageBoxPage script = box.GetComponent<UIMessageBoxPage> ();

@@ -28,7 +28,7 @@ public partial class RootForPointGame : MonoBehaviour
 
   private void OnCloseMessageBox(MessageBoxResult result)
   {
-    mn.bas(mn.zt());
+    PageManager.bas(PageManager.zt());
   }
 
   private void AddMoveHistoryStandUp(string name)
@@ -205,7 +205,7 @@ public partial class RootForPointGame : MonoBehaviour
   {
     string str = Singleton<LocManager>.GetInstance().GetText((LocKey)pType);
     str = str.Replace(MOVEHIS_KEY_NAME, pName);
-    str = str.Replace(MOVEHIS_KEY_MONEY, mp.bds(pKeepMoney));
+    str = str.Replace(MOVEHIS_KEY_MONEY, CoinFormat.Grouped(pKeepMoney));
     string sCardStr = string.Empty;
     // When cards is null the card slot is replaced with an empty string.
     if (cards != null)
@@ -244,7 +244,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     str = str.Replace(MOVEHIS_KEY_CARD, sCardStr);
     str = str.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
-    str = str.Replace(MOVEHIS_KEY_FEE, mp.bds(pFee));
+    str = str.Replace(MOVEHIS_KEY_FEE, CoinFormat.Grouped(pFee));
     AddMoveHistory(str);
   }
 
@@ -297,7 +297,7 @@ public partial class RootForPointGame : MonoBehaviour
       if (mFixRoomTexasInfo.maxGold <= recv.addToJetton)
       {
         SetInteractable(mAddChipsButton, false);
-        mn.bas(mn.bac());
+        PageManager.bas(PageManager.bac());
       }
       Singleton<LoginManager>.GetInstance().SetAllCoin(recv.allPacketJetton);
     }
@@ -696,7 +696,7 @@ public partial class RootForPointGame : MonoBehaviour
         return;
     }
     long needGold = mGamePlayerList[self].GetChipShowNum();
-    GameObject takeCoinPanel = mn.bax(mn.bac(), false);
+    GameObject takeCoinPanel = PageManager.bax(PageManager.bac(), false);
     if (takeCoinPanel != null)
     {
       UITakeCoinPage UITakeCoinPageTarget = takeCoinPanel.GetComponent<UITakeCoinPage>();
@@ -725,7 +725,7 @@ public partial class RootForPointGame : MonoBehaviour
     }
     mOpenHistoryPageTimes++;
     GameObject targetObj = PointGame.UGUIHelper.SpawnObject(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameHistoryPagePrefab);
-    mn.bax(mn.sn, false);
+    PageManager.bax(PageManager.sn, false);
     if (targetObj != null)
     {
       UIPointHistoryPage pointHistoryPage = targetObj.GetComponent<UIPointHistoryPage>();
@@ -821,12 +821,12 @@ public partial class RootForPointGame : MonoBehaviour
   // 返回大厅确认
   private void OnLeaveRoomMessageBox(MessageBoxResult result)
   {
-    mn.bas(mn.zt());
+    PageManager.bas(PageManager.zt());
     if (result == MessageBoxResult.OK)
     {
       Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
       Singleton<GameManager>.GetInstance().bfm(mGameID);
-      mn.bax(mn.sn, false);
+      PageManager.bax(PageManager.sn, false);
       string json = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() { cmd = 32 });
       NetWorkManager.Send(json, false);
     }

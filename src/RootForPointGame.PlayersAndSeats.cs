@@ -391,7 +391,7 @@ public partial class RootForPointGame : MonoBehaviour
     public void ShowJackPotWin(JackpotRes data)
     {	
 	Debug.LogError("showJackPotWin");
-        GameObject jpPage = mn.bax(mn.tk, false);
+        GameObject jpPage = PageManager.bax(PageManager.tk, false);
         if (jpPage != null)
         {
             UIPointWinJackpotPage page = jpPage.GetComponent<UIPointWinJackpotPage>();
@@ -754,7 +754,7 @@ public partial class RootForPointGame : MonoBehaviour
         int myChair = Singleton<LobbyManager>.GetInstance().GetMySeatIndex();
         if (myChair >= 0)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
@@ -888,7 +888,7 @@ public partial class RootForPointGame : MonoBehaviour
     void ShowEscapeMessageBox()
     {
         //展示提示框
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage msgBoxScript = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (msgBoxScript != null)
         {
@@ -1060,7 +1060,7 @@ public partial class RootForPointGame : MonoBehaviour
 
     void onCallBackCancel(MessageBoxResult callBackData)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     #endregion
 

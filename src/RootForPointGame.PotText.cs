@@ -266,7 +266,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                text = mp.bds(clamped);
+                text = CoinFormat.Grouped(clamped);
             }
 
             this.label.text = text;
@@ -296,7 +296,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                text = mp.bds(clamped);
+                text = CoinFormat.Grouped(clamped);
             }
 
             this.label.text = text;
@@ -319,7 +319,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                this.label.text = mp.bds(this.finalValue);
+                this.label.text = CoinFormat.Grouped(this.finalValue);
             }
             else
             {
@@ -337,7 +337,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             else if (this.useSeparators)
             {
-                this.label.text = mp.bds(this.finalValue);
+                this.label.text = CoinFormat.Grouped(this.finalValue);
             }
             else
             {

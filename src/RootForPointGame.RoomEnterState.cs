@@ -324,7 +324,7 @@ public partial class RootForPointGame : MonoBehaviour
                         .transform.parent.gameObject;
                     potObject.transform.localScale = new Vector3(1, 1, 1);
                     GetIdleChipsText(false)
-                        .text = mp.bds(gameStatus.potShow[i]);
+                        .text = CoinFormat.Grouped(gameStatus.potShow[i]);
                     onk(GetIdleChipsText(false));
                     onl(gameStatus.potShow[i], potObject, true, 0.0f, false);
 
@@ -928,7 +928,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance()
                 .PointGameProfilePagePrefab);
             UGUIHelper.ReturnToPool(Singleton<UGUIHelper>.GetInstance()
@@ -983,7 +983,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             mTypeText.text  = GetRoomTypeName((RoomType) roomInfo.roomtype) + " " + roomNumberText;
-            mChipsText.text = mp.Kmb2(texasInfo.smallStake);
+            mChipsText.text = CoinFormat.Kmb2(texasInfo.smallStake);
             mSmallBlind     = texasInfo.smallStake;
 
             mMaxPlayer = roomInfo.maxmember;
@@ -1085,7 +1085,7 @@ public partial class RootForPointGame : MonoBehaviour
     private void olu()
     {
         // The dialog object is kept in mEscapeMessageBox. Confirming calls olv.
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {

@@ -381,7 +381,7 @@ public partial class RootForPointGame : MonoBehaviour
                 }
             }
 
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
             PointGame.UGUIHelper.ReturnToPool(Singleton<PointGame.UGUIHelper>.GetInstance().PointGameConfirmPagePrefab);
             //7 重连处理
@@ -436,7 +436,7 @@ public partial class RootForPointGame : MonoBehaviour
             }
             mTypeText.text = GetRoomName((RoomType)roomInfo.roomtype) + " " + idValue;
             // chips text
-            mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
+            mChipsText.text = CoinFormat.Grouped(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
             // round info
             mMaxPlayer = roomInfo.maxmember;

@@ -194,7 +194,7 @@ public class StateMachine
 				if (!Singleton<GameManager>.GetInstance().HasGame(gameid))
 				{
                     //非强更错误，不显示错误弹窗，直接过渡大厅页面随后再提示
-                    mn.bas(mn.sn);
+                    PageManager.bas(PageManager.sn);
 
                     string reason = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_LOAD_SCENE_ERROR);
                     reason = reason.Replace("{GAMENAME}", mr.bee(gameid));

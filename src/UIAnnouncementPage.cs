@@ -74,7 +74,7 @@ private void OnDisable()
     /// </summary>
     public void SetRules()
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         CS_CMD_RULES_NEWS csData = new CS_CMD_RULES_NEWS();
         csData.cmd = 66;
         csData.body = new CS_CMD_RULES_NEWS_body();
@@ -91,7 +91,7 @@ private void OnDisable()
     {
             // A null reply leaves both buttons hidden, and only the five-second timer can then
             // offer Close.
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             if (data != null)
             {
                 SC_CMD_RULES_NEWS scData = data.Parse<SC_CMD_RULES_NEWS>();
@@ -118,8 +118,8 @@ private void OnDisable()
 
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
 
-        mn.bas(mn.sq);
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sq);
+        PageManager.bas(PageManager.sn);
 
        
             // An existing room-create body means the player returns to a game; otherwise login
@@ -141,6 +141,6 @@ private void OnDisable()
 
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
 
-        mn.bas(mn.sq);
+        PageManager.bas(PageManager.sq);
     }
 }

@@ -134,8 +134,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         float value = curCoin*1.0f / maxMoney ;
         mScrollbar.value = value;
         mScrollbar_v.value = value;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     /// <summary>
@@ -189,17 +189,17 @@ public class UIBandarADQStakesPage : MonoBehaviour
         mStepMinMoney = curLimit / 200;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
        
-        minStakes.text = mp.Kmb2(minCoin);
-        myMoney.text = mp.Kmb2(myCoin);
-        maxStakes.text = mp.Kmb2(maxCoin);
+        minStakes.text = CoinFormat.Kmb2(minCoin);
+        myMoney.text = CoinFormat.Kmb2(myCoin);
+        maxStakes.text = CoinFormat.Kmb2(maxCoin);
 
-        minStakes_v.text = mp.Kmb2(minCoin);
-        myMoney_v.text = mp.Kmb2(myCoin);
-        maxStakes_v.text = mp.Kmb2(maxCoin);
+        minStakes_v.text = CoinFormat.Kmb2(minCoin);
+        myMoney_v.text = CoinFormat.Kmb2(myCoin);
+        maxStakes_v.text = CoinFormat.Kmb2(maxCoin);
 
         //初始化当前下注为最小值
-        curStakes.text = mp.Kmb2(minCoin);
-        curStakes_v.text = mp.Kmb2(minCoin);
+        curStakes.text = CoinFormat.Kmb2(minCoin);
+        curStakes_v.text = CoinFormat.Kmb2(minCoin);
     }
 
     /// <summary>
@@ -251,7 +251,7 @@ public class UIBandarADQStakesPage : MonoBehaviour
     void ClickCloseButton()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
-        mn.bas(mn.uh);
+        PageManager.bas(PageManager.uh);
     }
     /// <summary>
     /// min and max arrive as int, while the stake is held as long. i seeds the countdown digit.
@@ -297,8 +297,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
                 // 0.5*19900=9950, which becomes 99 steps of 100 = 9900, plus 100 gives 10000.
                 curCoin = mStepMinMoney > 0 ? ((long)(value * (maxCoinTest - minCoin)) / (mStepMinMoney)) * (mStepMinMoney) + minCoin : (long)(value * (maxCoinTest - minCoin)) + minCoin;
             }
-            curStakes.text = mp.Kmb2(curCoin);
-            curStakes_v.text = mp.Kmb2(curCoin);
+            curStakes.text = CoinFormat.Kmb2(curCoin);
+            curStakes_v.text = CoinFormat.Kmb2(curCoin);
         }
         
     }
@@ -343,8 +343,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         {
             curCoin = minCoin;
         }
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     /// <summary>
@@ -366,8 +366,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         mScrollbar.GetComponent<Scrollbar>().value = 0;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0;
         curCoin = minCoin;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
 
@@ -380,8 +380,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         bet.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为"+curCoin);
         string value = JsonUtility.ToJson(bet);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
-        mn.bas(mn.uh);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", 2, value);
+        PageManager.bas(PageManager.uh);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
     }
 
@@ -406,8 +406,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         float progress = (coinNew * 1.0f) / curLimit;
         
         curCoin = coinNew;
-        curStakes.text = mp.Kmb2(coinNew);
-        curStakes_v.text = mp.Kmb2(coinNew);
+        curStakes.text = CoinFormat.Kmb2(coinNew);
+        curStakes_v.text = CoinFormat.Kmb2(coinNew);
         mScrollbar.value = progress;
         mScrollbar_v.value = progress;
     }
@@ -525,8 +525,8 @@ public class UIBandarADQStakesPage : MonoBehaviour
         {
             curCoin = curLimit;
         }
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     private void Update()

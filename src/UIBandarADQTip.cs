@@ -110,7 +110,7 @@ public class UIBandarADQTip : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
 
-        mn.bas(mn.ui);
+        PageManager.bas(PageManager.ui);
     }
 
     void OnBuy()
@@ -118,7 +118,7 @@ public class UIBandarADQTip : MonoBehaviour
 
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // Opens the buy page in top-up mode (last argument true), then closes this prompt.
-        var obj = mn.baw(mn.ue, mr.xg);
+        var obj = PageManager.baw(PageManager.ue, mr.xg);
         if(obj != null)
         {
             var buyPage = obj.GetComponent<UIBdADQBuyPage>();
@@ -128,7 +128,7 @@ public class UIBandarADQTip : MonoBehaviour
             }
 				
         }
-        mn.bas(mn.ui);
+        PageManager.bas(PageManager.ui);
     }
 
 }

@@ -143,8 +143,8 @@ public class UIBandarQStakesPage:MonoBehaviour
                 // = 3663, then 3650, then a stake of 3750.
                 curCoin = ((long)(value * (maxLimit - minCoin))) / mStepMinMoney * mStepMinMoney + minCoin;
             }
-            curStakes.text = mp.Kmb2(curCoin);
-            curStakes_v.text = mp.Kmb2(curCoin);
+            curStakes.text = CoinFormat.Kmb2(curCoin);
+            curStakes_v.text = CoinFormat.Kmb2(curCoin);
         }
     }
     /// <summary>
@@ -173,8 +173,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         float curValue = curCoin / (float)maxLimit;
         mScrollbar.value = curValue;
         mScrollbar_v.value = curValue;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     // Use this for initialization
@@ -281,14 +281,14 @@ public class UIBandarQStakesPage:MonoBehaviour
         if (mStepMinMoney < 1)
             mStepMinMoney = 1;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
-        minStakes.text = mp.Kmb2(minCoin);
-        myMoney.text = mp.Kmb2(myCoin);
-        maxStakes.text = mp.Kmb2(maxCoin);
-        minStakes_v.text = mp.Kmb2(minCoin);
-        myMoney_v.text = mp.Kmb2(myCoin);
-        maxStakes_v.text = mp.Kmb2(maxCoin);
-        curStakes.text = mp.Kmb2(minCoin);
-        curStakes_v.text = mp.Kmb2(minCoin);
+        minStakes.text = CoinFormat.Kmb2(minCoin);
+        myMoney.text = CoinFormat.Kmb2(myCoin);
+        maxStakes.text = CoinFormat.Kmb2(maxCoin);
+        minStakes_v.text = CoinFormat.Kmb2(minCoin);
+        myMoney_v.text = CoinFormat.Kmb2(myCoin);
+        maxStakes_v.text = CoinFormat.Kmb2(maxCoin);
+        curStakes.text = CoinFormat.Kmb2(minCoin);
+        curStakes_v.text = CoinFormat.Kmb2(minCoin);
     }
     private void Update()
     {
@@ -349,8 +349,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         // The bar position is a fraction of curLimit. For example, 4000 out of 10000 gives 0.4.
         float value = (float)curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = mp.Kmb2(curMoney);
-        curStakes_v.text = mp.Kmb2(curMoney);
+        curStakes.text = CoinFormat.Kmb2(curMoney);
+        curStakes_v.text = CoinFormat.Kmb2(curMoney);
         mScrollbar.value = value;
         mScrollbar_v.value = value;
     }
@@ -396,7 +396,7 @@ public class UIBandarQStakesPage:MonoBehaviour
     private void OnClickClose()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
-        mn.bas(mn.ua);
+        PageManager.bas(PageManager.ua);
     }
     /// <summary>
     /// 清除
@@ -409,8 +409,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         mScrollbar.GetComponent<Scrollbar>().value = 0f;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
         curCoin = minCoin;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
     /// <summary>
     /// 确认
@@ -425,10 +425,10 @@ public class UIBandarQStakesPage:MonoBehaviour
         tmpJson.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         string json = UnityEngine.JsonUtility.ToJson(tmpJson);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 2, json);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "9", 2, json);
 
         // The panel closes right after the bet is sent.
-        mn.bas(mn.ua);
+        PageManager.bas(PageManager.ua);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
     }
     /// <summary>
@@ -442,8 +442,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         curCoin += mStepMinMoney;
         if (curCoin >= curLimit)
             curCoin = curLimit;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
     #endregion
 
@@ -549,8 +549,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         // The stake never goes below minCoin. The bars are not moved here.
         if (curCoin <= minCoin)
             curCoin = minCoin;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
     #endregion
 
@@ -591,8 +591,8 @@ public class UIBandarQStakesPage:MonoBehaviour
         mAddSubFormCount = Time.frameCount;
         float valuePer = curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = mp.Kmb2(curMoney);
-        curStakes_v.text = mp.Kmb2(curMoney);
+        curStakes.text = CoinFormat.Kmb2(curMoney);
+        curStakes_v.text = CoinFormat.Kmb2(curMoney);
         mScrollbar.value = valuePer;
         mScrollbar_v.value = valuePer;
     }

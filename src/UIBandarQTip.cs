@@ -39,7 +39,7 @@ public class UIBandarQTip : MonoBehaviour
 
         // The buy page opens before this tip closes. Its values are handed over in add-chips mode
         // (isTow true), so confirming sends an add-chips request, not a sit-down.
-        var uiBandarTips = mn.baw(mn.tx, mr.xg);
+        var uiBandarTips = PageManager.baw(PageManager.tx, mr.xg);
 
         if (uiBandarTips != null)
         {
@@ -51,7 +51,7 @@ public class UIBandarQTip : MonoBehaviour
             }
         }
 
-        mn.bas(mn.ub);
+        PageManager.bas(PageManager.ub);
     }
 
     //设置玩家数据
@@ -83,7 +83,7 @@ public class UIBandarQTip : MonoBehaviour
         // 取消buyin音效
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
 
-        mn.bas(mn.ub);
+        PageManager.bas(PageManager.ub);
     }
 
     private void Start()

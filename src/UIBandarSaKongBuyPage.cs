@@ -142,24 +142,24 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         // yields 0, so the +/- buttons do nothing.
         mStepMinMoney = myCoin / 2000;
 
-        minStakes.text = mp.bds(minCoin);
+        minStakes.text = CoinFormat.Grouped(minCoin);
 
-        mBandarStakes.text = mp.bds(bandarCoin);
+        mBandarStakes.text = CoinFormat.Grouped(bandarCoin);
 
-        minStakes_v.text = mp.bds(minCoin);
+        minStakes_v.text = CoinFormat.Grouped(minCoin);
 
-        mBandarStakes_v.text = mp.bds(bandarCoin);
+        mBandarStakes_v.text = CoinFormat.Grouped(bandarCoin);
 
-        curMoney.text = mp.bds(myCoin);
+        curMoney.text = CoinFormat.Grouped(myCoin);
 
-        curMoney_v.text = mp.bds(myCoin);
+        curMoney_v.text = CoinFormat.Grouped(myCoin);
     }
 
     //点击关闭按钮
     void HandleCloseEvent()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
-        mn.bas(mn.ul);
+        PageManager.bas(PageManager.ul);
     }
 
     //滑动条值改变
@@ -186,8 +186,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
                 // + 1000 = 34300.
                 curMoney = ((long)(_value * (myCoin - minCoin))) / step * step + minCoin;
             }
-            this.curMoney.text = mp.bds(curMoney);
-            curMoney_v.text = mp.bds(curMoney);
+            this.curMoney.text = CoinFormat.Grouped(curMoney);
+            curMoney_v.text = CoinFormat.Grouped(curMoney);
             mCurMoney = curMoney;
             Debug.Log(curMoney + "!!!");
         }
@@ -267,8 +267,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
     //点击减按钮
     void HandleSubEvent()
@@ -280,8 +280,8 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
 
     /// <summary>
@@ -292,7 +292,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
         // The page closes first, so every branch below, including the early returns, leaves it
         // closed.
-        mn.bas(mn.ul);//关闭本界面
+        PageManager.bas(PageManager.ul);//关闭本界面
 
 
         // Occupied seat: show a notice and open the room group so the prompt is visible, then
@@ -302,7 +302,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         {
             UIGame11Root.GetInstance().ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-            mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
+            PageManager.bas(PageManager.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -313,7 +313,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         {
             UIGame11Root.GetInstance().ShowTipsTxt(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            mn.bas(mn.bau());//这个暂时只是用于打开prompt界面
+            PageManager.bas(PageManager.bau());//这个暂时只是用于打开prompt界面
             Debug.Log("必须成为Bandar才能坐下");
             return;
         }
@@ -330,7 +330,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
             subscend.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string jsoncon = JsonUtility.ToJson(subscend);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 11, jsoncon);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "11", 11, jsoncon);
         }
         else
         {
@@ -389,9 +389,9 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         mCurMoney = curMoney;
 
-        this.curMoney.text = mp.bds(curMoney);
+        this.curMoney.text = CoinFormat.Grouped(curMoney);
         Debug.Log(curMoney);
-        curMoney_v.text = mp.bds(curMoney);
+        curMoney_v.text = CoinFormat.Grouped(curMoney);
     }
 
     public void HandleInputOk0(long _money)
@@ -412,9 +412,9 @@ public class UIBandarSaKongBuyPage : MonoBehaviour {
 
         mCurMoney = curMoney;
 
-        this.curMoney.text = mp.bds(curMoney);
+        this.curMoney.text = CoinFormat.Grouped(curMoney);
         Debug.Log(curMoney);
-        curMoney_v.text = mp.bds(curMoney);
+        curMoney_v.text = CoinFormat.Grouped(curMoney);
     }
 
     public void InitBuyGame0(long _myCoin, long _minCoin, long _bandarCoin, string _roomId, int _chairId, bool _isScend = false)

@@ -275,8 +275,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
                 // multiple.
                 curCoin = mStepMinMoney > 0 ? (long)(value * (limit - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin : (long)(value * (limit - minCoin)) + minCoin;
             }
-            curStakes.text = mp.Kmb2(curCoin);
-            curStakes_v.text = mp.Kmb2(curCoin);
+            curStakes.text = CoinFormat.Kmb2(curCoin);
+            curStakes_v.text = CoinFormat.Kmb2(curCoin);
         }
     }
 
@@ -291,9 +291,9 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         // keeps that mismatch from changing curCoin.
         float value = (float)curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = mp.Kmb2(curMoney);
+        curStakes.text = CoinFormat.Kmb2(curMoney);
         mScrollbar.value = value;
-        curStakes_v.text = mp.Kmb2(curMoney);
+        curStakes_v.text = CoinFormat.Kmb2(curMoney);
         mScrollbar_v.value = value;
     }
 
@@ -303,13 +303,13 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         mScrollbar.GetComponent<Scrollbar>().value = 0;
         mScrollbar_v.GetComponent<Scrollbar>().value = 0;
         curCoin = minCoin;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     void OnCloseBtnClickEvent() {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
-        mn.bas(mn.uo);
+        PageManager.bas(PageManager.uo);
     }
     /// <summary>
     /// Stopping the countdown first keeps the timeout from firing a close again while this window
@@ -322,8 +322,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         sendData.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         var json = JsonUtility.ToJson(sendData);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 2, json);
-        mn.bas(mn.uo);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "11", 2, json);
+        PageManager.bas(PageManager.uo);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
     }
 
@@ -351,8 +351,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         float value = (float)curCoin / (float)limit;
         mScrollbar.value = value;
         mScrollbar_v.value = value;
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
 
     }
     #endregion
@@ -388,8 +388,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         if (curCoin <= minCoin) {
             curCoin = minCoin;
         }
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
     public void UpdateLogic(long curMoney) {
@@ -400,9 +400,9 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         mAddSubFormCount = Time.frameCount;//同帧不处理slider value changed 赋值的修改.
         float value = (float)curMoney / (float)curLimit;
         curCoin = curMoney;
-        curStakes.text = mp.Kmb2(curMoney);
+        curStakes.text = CoinFormat.Kmb2(curMoney);
         mScrollbar.value = value;
-        curStakes_v.text = mp.Kmb2(curMoney);
+        curStakes_v.text = CoinFormat.Kmb2(curMoney);
         mScrollbar_v.value = value;
     }
 
@@ -460,8 +460,8 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         if (curCoin >= curLimit) {
             curCoin = curLimit;
         }
-        curStakes.text = mp.Kmb2(curCoin);
-        curStakes_v.text = mp.Kmb2(curCoin);
+        curStakes.text = CoinFormat.Kmb2(curCoin);
+        curStakes_v.text = CoinFormat.Kmb2(curCoin);
     }
 
 
@@ -475,20 +475,20 @@ public class UIBandarSaKongStakesPage : MonoBehaviour {
         // step rounding.
         mStepMinMoney = curLimit / 200L;
         Debug.Log("mStepMinMoney" + mStepMinMoney);
-        minStakes.text = mp.Kmb2(minCoin);
-        myMoney.text = mp.Kmb2(myCoin);
-        maxStakes.text = mp.Kmb2(maxCoin);
-        minStakes_v.text = mp.Kmb2(minCoin);
-        myMoney_v.text = mp.Kmb2(myCoin);
-        maxStakes_v.text = mp.Kmb2(maxCoin);
+        minStakes.text = CoinFormat.Kmb2(minCoin);
+        myMoney.text = CoinFormat.Kmb2(myCoin);
+        maxStakes.text = CoinFormat.Kmb2(maxCoin);
+        minStakes_v.text = CoinFormat.Kmb2(minCoin);
+        myMoney_v.text = CoinFormat.Kmb2(myCoin);
+        maxStakes_v.text = CoinFormat.Kmb2(maxCoin);
 
-        curStakes.text = mp.Kmb2(minCoin);
-        curStakes_v.text = mp.Kmb2(minCoin);
+        curStakes.text = CoinFormat.Kmb2(minCoin);
+        curStakes_v.text = CoinFormat.Kmb2(minCoin);
     }
 
     void EventHandler() {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
-        mn.bas(mn.uo);
+        PageManager.bas(PageManager.uo);
     }
     #endregion
 

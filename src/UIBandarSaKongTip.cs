@@ -39,7 +39,7 @@ public class UIBandarSaKongTip : MonoBehaviour {
     void OnClickBuyIn () {
         Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (Singleton<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
 
-        GameObject _Buy = mn.baw(mn.ul, mr.xg);
+        GameObject _Buy = PageManager.baw(PageManager.ul, mr.xg);
         if (_Buy != null) {
             UIBandarSaKongBuyPage uIBanderSaKongBuy = _Buy.GetComponent<UIBandarSaKongBuyPage> ();
             if (uIBanderSaKongBuy != null) {
@@ -51,14 +51,14 @@ public class UIBandarSaKongTip : MonoBehaviour {
 
         // The tip hides itself after opening the buy-in page, so only one of the two is left on
         // screen.
-        mn.bas(mn.up);
+        PageManager.bas(PageManager.up);
     }
     #endregion
 
     #region //取消
     void OnClickNo () {
         Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (Singleton<LocManager>.GetInstance ().GetGrabsaSFX (SFXGrabsa.BANDERSK_UICLICK));
-        mn.bas(mn.up);
+        PageManager.bas(PageManager.up);
 
     }
     #endregion

@@ -135,8 +135,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			curCoin = maxCoin;
 		}
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -353,8 +353,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
 		string jsonStr = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
-		mn.bas(mn.ts);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, jsonStr);
+		PageManager.bas(PageManager.ts);
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 
@@ -382,7 +382,7 @@ public class UIBandarStakesPage : MonoBehaviour
 	private void ClickClose()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-		mn.bas(mn.ts);
+		PageManager.bas(PageManager.ts);
 	}
 
 	/// <summary>
@@ -424,8 +424,8 @@ public class UIBandarStakesPage : MonoBehaviour
 				// = 2550.
 				curCoin = (long)(rate * (float)(num - minCoin)) / step * step + minCoin;
 			}
-			curStakes.text = mp.Kmb2(curCoin);
-			curStakes_v.text = mp.Kmb2(curCoin);
+			curStakes.text = CoinFormat.Kmb2(curCoin);
+			curStakes_v.text = CoinFormat.Kmb2(curCoin);
 		}
 	}
 
@@ -438,8 +438,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -463,8 +463,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		curCoin = num;
 		mScrollbar.value = num2;
 		mScrollbar_v.value = num2;
-		curStakes.text = mp.Kmb2(num);
-		curStakes_v.text = mp.Kmb2(num);
+		curStakes.text = CoinFormat.Kmb2(num);
+		curStakes_v.text = CoinFormat.Kmb2(num);
 	}
 
 	/// <summary>
@@ -478,8 +478,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			curCoin = minCoin;
 		}
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -509,8 +509,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		float num3 = (float)curCoin / (float)num2;
 		mScrollbar.value = num3;
 		mScrollbar_v.value = num3;
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	private void SetBtnState()
@@ -520,14 +520,14 @@ public class UIBandarStakesPage : MonoBehaviour
 		// curLimit. For example, a curLimit of 5000 gives 25.
 		mStepMinMoney = curLimit / 200;
 		Debug.Log("mStepMinMoney" + mStepMinMoney);
-		minStakes.text = mp.Kmb2(minCoin);
-		myMoney.text = mp.Kmb2(myCoin);
-		maxStakes.text = mp.Kmb2(maxCoin);
-		curStakes.text = mp.Kmb2(minCoin);
-		minStakes_v.text = mp.Kmb2(minCoin);
-		myMoney_v.text = mp.Kmb2(myCoin);
-		maxStakes_v.text = mp.Kmb2(maxCoin);
-		curStakes_v.text = mp.Kmb2(minCoin);
+		minStakes.text = CoinFormat.Kmb2(minCoin);
+		myMoney.text = CoinFormat.Kmb2(myCoin);
+		maxStakes.text = CoinFormat.Kmb2(maxCoin);
+		curStakes.text = CoinFormat.Kmb2(minCoin);
+		minStakes_v.text = CoinFormat.Kmb2(minCoin);
+		myMoney_v.text = CoinFormat.Kmb2(myCoin);
+		maxStakes_v.text = CoinFormat.Kmb2(maxCoin);
+		curStakes_v.text = CoinFormat.Kmb2(minCoin);
 	}
 
 	private void AddAllListeners()
@@ -556,8 +556,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			curCoin = minCoin;
 		}
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	public void OnScrollPointerDown(PointerEventData data)
@@ -583,8 +583,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		curCoin = num;
 		mScrollbar.value = num2;
 		mScrollbar_v.value = num2;
-		curStakes.text = mp.Kmb2(num);
-		curStakes_v.text = mp.Kmb2(num);
+		curStakes.text = CoinFormat.Kmb2(num);
+		curStakes_v.text = CoinFormat.Kmb2(num);
 	}
 
 	/// <summary>
@@ -604,14 +604,14 @@ public class UIBandarStakesPage : MonoBehaviour
 		Debug.Log("当前我的最大钱数为" + curLimit + "当前我的钱为" + myCoin);
 		mStepMinMoney = curLimit / 200;
 		Debug.Log("mStepMinMoney" + mStepMinMoney);
-		minStakes.text = mp.Kmb2(minCoin);
-		myMoney.text = mp.Kmb2(myCoin);
-		maxStakes.text = mp.Kmb2(maxCoin);
-		curStakes.text = mp.Kmb2(minCoin);
-		minStakes_v.text = mp.Kmb2(minCoin);
-		myMoney_v.text = mp.Kmb2(myCoin);
-		maxStakes_v.text = mp.Kmb2(maxCoin);
-		curStakes_v.text = mp.Kmb2(minCoin);
+		minStakes.text = CoinFormat.Kmb2(minCoin);
+		myMoney.text = CoinFormat.Kmb2(myCoin);
+		maxStakes.text = CoinFormat.Kmb2(maxCoin);
+		curStakes.text = CoinFormat.Kmb2(minCoin);
+		minStakes_v.text = CoinFormat.Kmb2(minCoin);
+		myMoney_v.text = CoinFormat.Kmb2(myCoin);
+		maxStakes_v.text = CoinFormat.Kmb2(maxCoin);
+		curStakes_v.text = CoinFormat.Kmb2(minCoin);
 	}
 
 	/// <summary>
@@ -676,14 +676,14 @@ public class UIBandarStakesPage : MonoBehaviour
 		float num3 = (float)curCoin / (float)num2;
 		mScrollbar.value = num3;
 		mScrollbar_v.value = num3;
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	private void ClickClose1()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-		mn.bas(mn.ts);
+		PageManager.bas(PageManager.ts);
 	}
 
 	private void ClickClear1()
@@ -692,8 +692,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		mScrollbar.GetComponent<Scrollbar>().value = 0f;
 		mScrollbar_v.GetComponent<Scrollbar>().value = 0f;
 		curCoin = minCoin;
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	/// <summary>
@@ -707,8 +707,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		{
 			curCoin = maxCoin;
 		}
-		curStakes.text = mp.Kmb2(curCoin);
-		curStakes_v.text = mp.Kmb2(curCoin);
+		curStakes.text = CoinFormat.Kmb2(curCoin);
+		curStakes_v.text = CoinFormat.Kmb2(curCoin);
 	}
 
 	private void ChangeScrollbar1(float rate)
@@ -735,8 +735,8 @@ public class UIBandarStakesPage : MonoBehaviour
 				long step = mStepMinMoney > 0 ? mStepMinMoney : 1;
 				curCoin = (long)(rate * (float)(num - minCoin)) / step * step + minCoin;
 			}
-			curStakes.text = mp.Kmb2(curCoin);
-			curStakes_v.text = mp.Kmb2(curCoin);
+			curStakes.text = CoinFormat.Kmb2(curCoin);
+			curStakes_v.text = CoinFormat.Kmb2(curCoin);
 		}
 	}
 
@@ -826,8 +826,8 @@ public class UIBandarStakesPage : MonoBehaviour
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		cS_SUBS_SEND_BET.betCount = (int)curCoin;
 		Debug.Log("向服务器发送的钱数为" + curCoin);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
-		mn.bas(mn.ts);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 2, JsonUtility.ToJson(cS_SUBS_SEND_BET));
+		PageManager.bas(PageManager.ts);
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 	}
 }

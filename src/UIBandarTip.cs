@@ -82,7 +82,7 @@ public class UIBandarTip : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 
-        mn.bas(mn.tt);
+        PageManager.bas(PageManager.tt);
     }
 
     public void OnClickBdBossBuyIn(long mycoin, long minCoin, long bander , int roomID , int chairID) {
@@ -113,7 +113,7 @@ public class UIBandarTip : MonoBehaviour
 
         // The buy page opens before this prompt is popped off the back stack, so the prompt's
         // values are handed over while it still holds them.
-        var obj = mn.baw(mn.tp, mr.xg);
+        var obj = PageManager.baw(PageManager.tp, mr.xg);
         if (obj != null)
         {
             var uiBd = obj.GetComponent<UIBdDaDuBuyPage>();
@@ -125,7 +125,7 @@ public class UIBandarTip : MonoBehaviour
             }
         }
 
-        mn.bas(mn.tt);
+        PageManager.bas(PageManager.tt);
     }
 
 

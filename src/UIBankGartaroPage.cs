@@ -163,7 +163,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         // Only failures are handled here; a successful general query just closes nothing further.
         if (!response.body.result)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(response.body.errmsg, GameManager.MessageType.enType_Box);
         }
     }
@@ -174,7 +174,7 @@ public class UIBankGartaroPage : MonoBehaviour {
     /// </summary>
     protected void handQueryBankEvent(int key, object message)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         var bankEvent = message as BankNameLengthEvent;
         Debug.LogError("handQueryBankEvent"+(bankEvent.bonus!=null)+":"+
                 (bankEvent.deposit!=null)+":"+
@@ -204,7 +204,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         mQueryWithdrawCache = withdrawObj;//取款信息缓存
 
-        mWithdrawBalance.text = mp.bds(withdrawObj.body.balance);
+        mWithdrawBalance.text = CoinFormat.Grouped(withdrawObj.body.balance);
 
         mWithdrawPassword.text = string.Empty;
 
@@ -312,7 +312,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
     private void _OnWithdrawInputOk(long money)
     {
-        mWithdrawAmount.text = mp.bds(money);
+        mWithdrawAmount.text = CoinFormat.Grouped(money);
     }
 
     private void _OnClickWithdrawSubmit()
@@ -353,7 +353,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         if (showMessage != null)
         {
-            GameObject tipsPage = mn.bax(mn.zx(), false);
+            GameObject tipsPage = PageManager.bax(PageManager.zx(), false);
             if (tipsPage != null)
             {
                 UITipsPage tips = tipsPage.GetComponent<UITipsPage>();
@@ -397,7 +397,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
     private void _OpenErrMessageBoxOk(MessageBoxResult message)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     public string GetDateString(string DateString)
@@ -422,7 +422,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
     protected virtual void handInsertBankCallBack(int key, object message)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         BankDepositEvent callBack = message as BankDepositEvent;
         string noticeStr = string.Empty;
         Debug.LogError("insertBack:" + callBack.insertBank +":"+ callBack.deposit
@@ -445,7 +445,7 @@ public class UIBankGartaroPage : MonoBehaviour {
 
         if (!string.IsNullOrEmpty(noticeStr))
         {
-            GameObject messageBoxObj = mn.bax(mn.zt(), false);
+            GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
             if (messageBoxObj != null)
             {
                 UIMessageBoxPage messageBoxSys = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -487,7 +487,7 @@ public class UIBankGartaroPage : MonoBehaviour {
     {
         Debug.Log("关闭银行");
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.bau());
+        PageManager.bas(PageManager.bau());
         Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
@@ -512,7 +512,7 @@ public class UIBankGartaroPage : MonoBehaviour {
         else
         {
             string msg = "The interval between two clicks of the button is one minute.";
-            GameObject messageBoxObj = mn.bax(mn.zt(), false);
+            GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
             if (messageBoxObj)
             {
                 UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();

@@ -76,7 +76,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private void _OnPromtOpenSkipPhone(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     protected override void Start()
@@ -96,7 +96,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     private void _OnNoticeMesasge(string message)
     {
         string strTitle = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = PageManager.bax(PageManager.zt(), false);
         if (obj != null)
         {
             UIMessageBoxPage messageBoxPage = obj.GetComponent<UIMessageBoxPage>();
@@ -163,7 +163,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             // This text is fixed and does not read m_LIntervalsTime.
             string strError = "The interval between two clicks of the button is one minute.";
-            GameObject objMessage = mn.bax(mn.zt(), false);
+            GameObject objMessage = PageManager.bax(PageManager.zt(), false);
             if (objMessage)
             {
                 UIMessageBoxPage messagePage = objMessage.GetComponent<UIMessageBoxPage>();
@@ -187,7 +187,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         if (!signal.body.result)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(signal.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         }
         else
@@ -262,8 +262,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         _clearWithdrawInputFields();
         mQueryWithdrawCache = signal;
-        mWithdrawBalance.text = mp.bds(signal.body.balance);
-        mWithdrawBalanceV.text = mp.bds(signal.body.balance);
+        mWithdrawBalance.text = CoinFormat.Grouped(signal.body.balance);
+        mWithdrawBalanceV.text = CoinFormat.Grouped(signal.body.balance);
         mWithdrawPassword.text = string.Empty;
         mWithdrawPasswordV.text = string.Empty;
         mWithdrawAmount.text = string.Empty;
@@ -465,7 +465,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         Debug.Log("关闭银行");
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.bas(mn.bae());
+        PageManager.bas(PageManager.bae());
         Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
@@ -482,7 +482,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     /// </summary>
     protected void _handQueryBankEvent(int eventId, object data)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         BankNameLengthEvent ev = (BankNameLengthEvent)data;
         Debug.LogError("handQueryBankEvent" + (ev.bonus != null) + ":" + (ev.deposit != null) + ":" + (ev.withdraw != null) + ":" + (ev.history != null) + ":" + (ev.bank != null));
         if (ev.withdraw != null)
@@ -501,7 +501,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private static void _OnCloseMessageBoxButtonClickHandler(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     /// <summary>
@@ -539,7 +539,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
         if (strError != null)
         {
-            GameObject objMessage = mn.bax(mn.zx(), false);
+            GameObject objMessage = PageManager.bax(PageManager.zx(), false);
             if(objMessage != null)
             {
                 UITipsPage tipsPage = objMessage.GetComponent<UITipsPage>();
@@ -553,7 +553,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
     private void _onInputOk(long value)
     {
-        mWithdrawAmount.text = mp.bds(value);
-        mWithdrawAmountV.text = mp.bds(value);
+        mWithdrawAmount.text = CoinFormat.Grouped(value);
+        mWithdrawAmountV.text = CoinFormat.Grouped(value);
     }
 }

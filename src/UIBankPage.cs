@@ -136,7 +136,7 @@ public class UIBankPage : MonoBehaviour
 		// requested. The reply fills the dropdown in onQueryBankName_Cmd.
 		if (!bank_obj.body.result)
 		{
-			mn.bas(mn.sn);
+			PageManager.bas(PageManager.sn);
 			GameManager.ShowMessage(bank_obj.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 		}
 		else if (bank_obj.body.isShowInsertBank)
@@ -148,7 +148,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void handQueryBankEvent(int eventType, object param)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		BankNameLengthEvent data = (BankNameLengthEvent)param;
 		Debug.LogError("handQueryBankEvent" + (data.bonus != null) + ":" + (data.deposit != null) + ":" + (data.withdraw != null) + ":" + (data.history != null) + ":" + (data.bank != null));
 		// A reply is handled for only the first non-null field in this order, so if one event
@@ -181,7 +181,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void handInsertBankEvent(int eventType, object param)
 	{
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		BankDepositEvent data = (BankDepositEvent)param;
 		string empty = string.Empty;
 		UnityEngine.Debug.LogError("insertBack:" + data.insertBank + ":" + data.deposit + ":" + data.withdraw);
@@ -232,7 +232,7 @@ public class UIBankPage : MonoBehaviour
 		// reaches this notice.
 		if (!string.IsNullOrEmpty(empty))
 		{
-			GameObject gameObject = mn.bax(mn.zt(), false);
+			GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 			if (gameObject != null)
 			{
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -257,7 +257,7 @@ public class UIBankPage : MonoBehaviour
 	{
 		UnityEngine.Debug.LogError("inserBanskcallBack:");
 		mInsertBankPage.gameObject.SetActive(value: false);
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 		// Re-running query type 1 after an insert refreshes the bank state with the same lobby
 		// flag and tbcode given to OpenBankPage.
 		Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
@@ -265,7 +265,7 @@ public class UIBankPage : MonoBehaviour
 
 	private static void onInfoCallBack(MessageBoxResult boxbt)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	private void clearBonusContent()
@@ -281,7 +281,7 @@ public class UIBankPage : MonoBehaviour
 	private void ShowUIBankNoticePage(string bodyStr)
 	{
 		string localValue = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (gameObject != null)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -294,7 +294,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void onErrorMsgCB(MessageBoxResult boxbt)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	private void onWithdrawQuery(SC_CMD_QUERY_BANK_WITHDRAW withdrawQuery_obj)
@@ -304,7 +304,7 @@ public class UIBankPage : MonoBehaviour
 		mWithdrawBankName.text = withdrawQuery_obj.body.bank.bankName;
 		mWithdrawAccountNumber.text = withdrawQuery_obj.body.bank.accNumber;
 		mWithdrawAccountName.text = withdrawQuery_obj.body.bank.accName;
-		mWithdrawBalance.text = mp.bds(withdrawQuery_obj.body.balance);
+		mWithdrawBalance.text = CoinFormat.Grouped(withdrawQuery_obj.body.balance);
 		mWithdrawPassword.text = string.Empty;
 		mWithdrawAmount.text = string.Empty;
 		mWithdrawPage.gameObject.SetActive(value: true);
@@ -394,7 +394,7 @@ public class UIBankPage : MonoBehaviour
 	{
 		UnityEngine.Debug.Log("关闭银行");
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		mn.bas(mn.bau());
+		PageManager.bas(PageManager.bau());
 		Singleton<LobbyManager>.GetInstance().SendCheckBalance();
 	}
 
@@ -452,7 +452,7 @@ public class UIBankPage : MonoBehaviour
 			Singleton<LobbyManager>.GetInstance().SendBankDeposit(GetInputMoney(mDepositAmount.text), mDepositDate.getDate().ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 			return;
 		}
-		GameObject gameObject = mn.bax(mn.zx(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -558,7 +558,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void onWithdrawAmountInputCB(long inputAmount)
 	{
-		mWithdrawAmount.text = mp.bds(inputAmount);
+		mWithdrawAmount.text = CoinFormat.Grouped(inputAmount);
 	}
 
 	private void onWithdrawPopUpOnclick()
@@ -601,7 +601,7 @@ public class UIBankPage : MonoBehaviour
 		}
 		if (newValue != null)
 		{
-			GameObject gameObject = mn.bax(mn.zx(), false);
+			GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 			if (gameObject != null)
 			{
 				UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -615,7 +615,7 @@ public class UIBankPage : MonoBehaviour
 
 	private void onDepositAmountInputCB(long inputAmount)
 	{
-		mDepositAmount.text = mp.bds(inputAmount);
+		mDepositAmount.text = CoinFormat.Grouped(inputAmount);
 	}
 
 	private bool checkStringNotNull(string input)
@@ -702,7 +702,7 @@ public class UIBankPage : MonoBehaviour
 			Singleton<LobbyManager>.GetInstance().SendInsertBank(bankInfo);
 			return;
 		}
-		GameObject gameObject = mn.bax(mn.zx(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zx(), false);
 		if (gameObject != null)
 		{
 			UITipsPage component = gameObject.GetComponent<UITipsPage>();
@@ -727,14 +727,14 @@ public class UIBankPage : MonoBehaviour
 		{
 			// On failure the current page is closed, not the loading page, before the error is
 			// shown.
-			mn.bas(mn.bau());
+			PageManager.bas(PageManager.bau());
 			GameManager.ShowMessage(bank_obj.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
 			return;
 		}
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		if (bank_obj.body.bank == null)
 		{
-			mn.bas(mn.bau());
+			PageManager.bas(PageManager.bau());
 			GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box, string.Empty);
 			return;
 		}
@@ -770,7 +770,7 @@ public class UIBankPage : MonoBehaviour
 			return true;
 		}
 		string bodyStr = "The interval between two clicks of the button is one minute.";
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (gameObject)
 		{
 			gameObject.GetComponent<UIMessageBoxPage>().ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", bodyStr, onInfoCallBack);

@@ -181,7 +181,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// </summary>
     private void HandQueryBankEvent(int eventId, object data)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         BankNameLengthEvent _Result = (BankNameLengthEvent)data;
         Debug.LogError("handQueryBankEvent" + (_Result.bonus != null) + ":" + (_Result.deposit != null) + ":" + (_Result.withdraw != null) + ":" + (_Result.history != null) + ":" + (_Result.bank != null));
         if (_Result.bonus != null)
@@ -216,7 +216,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     /// </summary>
     private void HandInsertBankEvent(int eventId, object data)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         BankDepositEvent _Result = (BankDepositEvent)data;
         string _Msg = string.Empty;
         Debug.LogError("insertBack:" + _Result.insertBank + ":" + _Result.deposit + ":" + _Result.withdraw);
@@ -267,7 +267,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         if (!string.IsNullOrEmpty(_Msg))
         {
-            GameObject go = mn.bax(mn.zt(), false);
+            GameObject go = PageManager.bax(PageManager.zt(), false);
             if (go != null)
             {
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
@@ -334,12 +334,12 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void ShowBankPageBack(SC_CMD_QUERY_BANK_NAME_LENGTH bNameInfo)
     {
         if (!bNameInfo.body.result) {
-            mn.bas(mn.uyb());
+            PageManager.bas(PageManager.uyb());
             GameManager.ShowMessage(bNameInfo.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         } else {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             if (bNameInfo.body.bank == null) {
-                mn.bas(mn.uyb());
+                PageManager.bas(PageManager.uyb());
                 GameManager.ShowMessage("Something Error", GameManager.MessageType.enType_Box, string.Empty);
             } else {
                 _bankNameAndLengthInfo = bNameInfo.body.bank;
@@ -357,7 +357,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void ShowTakeCoinBack(SC_CMD_QUERY_BANK status)
     {
         if (!status.body.result) {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(status.body.errmsg, GameManager.MessageType.enType_Box, string.Empty);
         } else {
             // Opens the insert page when the server says no bank account is registered yet, and
@@ -384,8 +384,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         m_WithdrawAccountNumberV.text = status.body.bank.accNumber;
         m_WithdrawAccountNameH.text = status.body.bank.accName;
         m_WithdrawAccountNameV.text = status.body.bank.accName;
-        m_WithdrawBalanceH.text = mp.bds(status.body.balance);
-        m_WithdrawBalanceV.text = mp.bds(status.body.balance);
+        m_WithdrawBalanceH.text = CoinFormat.Grouped(status.body.balance);
+        m_WithdrawBalanceV.text = CoinFormat.Grouped(status.body.balance);
         m_WithdrawPasswordH.text = string.Empty;
         m_WithdrawPasswordV.text = string.Empty;
         m_WithdrawAmountH.text = string.Empty;
@@ -503,13 +503,13 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         Debug.LogError("inserBanskcallBack:");
         m_InsertBankPageH.gameObject.SetActive(false);
         m_InsertBankPageV.gameObject.SetActive(false);
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         Singleton<LobbyManager>.GetInstance().QueryBank(1, isLobby, tbcode);
     }
 
     private void CloseMessageBoxCallBack(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     /// <summary>
@@ -589,8 +589,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     }
     private void OnInputDepositAmountCallBack(long num)
     {
-        m_DepositAmountH.text = mp.bds(num);
-        m_DepositAmountV.text = mp.bds(num);
+        m_DepositAmountH.text = CoinFormat.Grouped(num);
+        m_DepositAmountV.text = CoinFormat.Grouped(num);
     }
     private void OnInputWithdrawAmountButtonClick()
     {
@@ -600,8 +600,8 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     }
     private void OnInputWithdrawAmountCallBack(long num)
     {
-        m_WithdrawAmountH.text = mp.bds(num);
-        m_WithdrawAmountV.text = mp.bds(num);
+        m_WithdrawAmountH.text = CoinFormat.Grouped(num);
+        m_WithdrawAmountV.text = CoinFormat.Grouped(num);
     }
     private void OnDepositSubmitButtonClick()
     {
@@ -631,7 +631,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         else
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -714,7 +714,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         else
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -760,7 +760,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         if (_ErrStr != null)
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage _PageCmp = go.GetComponent<UITipsPage>();
@@ -788,7 +788,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     void OnBackButtonClick()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.uyb());
+        PageManager.bas(PageManager.uyb());
         Singleton<LobbyManager>.GetInstance().SendCheckBalance();
     }
 
@@ -903,14 +903,14 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         else
         {
             string _HintInfo = "The interval between two clicks of the button is one minute.";
-            GameObject go = mn.bax(mn.zt(), false);
+            GameObject go = PageManager.bax(PageManager.zt(), false);
             if (go)
             {
                 // Any click inside the interval opens a "Please wait" box and returns false
                 // without touching the stored time, so repeated early clicks do not push the
                 // window forward.
                 UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();
-                _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", _HintInfo, result => mn.bas(mn.zt()));
+                _PageCmp.ShowMessage(MessageBoxType.enMessageBoxType_OK, "Please wait", _HintInfo, result => PageManager.bas(PageManager.zt()));
             }
         }
         return false;
@@ -1130,7 +1130,7 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
     private void ShowNoticeTips(string msg)
     {
         string title = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
-        GameObject go = mn.bax(mn.zt(), false);
+        GameObject go = PageManager.bax(PageManager.zt(), false);
         if (go != null)
         {
             UIMessageBoxPage _PageCmp = go.GetComponent<UIMessageBoxPage>();

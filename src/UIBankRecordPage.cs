@@ -97,8 +97,8 @@ public class UIBankRecordPage : MonoBehaviour
 	private void ClickBackButton() {
 		MonoBehaviour.print ("关闭银行记录");
 		SoundManager.GetInstance ().playSoundBasedOnVolume(mt.xs);
-		mn.bas(mn.bag());
-		mn.bas(mn.uyb());
+		PageManager.bas(PageManager.bag());
+		PageManager.bas(PageManager.uyb());
 	}
 
 	private string queryDate = "";
@@ -108,7 +108,7 @@ public class UIBankRecordPage : MonoBehaviour
 	{
 		// The loading window opened by a request is closed on any reply, even one that carries
 		// neither payload.
-		mn.bas(mn.sn);
+		PageManager.bas(PageManager.sn);
 		TransAllEvent gameEvent = (TransAllEvent)param;
 		print ("handQueryTransEvent" + (gameEvent.transAll != null) + ":" + (gameEvent.transWinLose != null));
 		// Only one payload is handled per event: the daily list is checked first, and the win/lose
@@ -140,7 +140,7 @@ public class UIBankRecordPage : MonoBehaviour
             // Game 17 has two record windows; GameDefine.IsNewFiveDragonOpen picks which one is opened.
             if (GameDefine.IsNewFiveDragonOpen)
             {
-                GameObject UIGameFiveDragonRecord = mn.bap(1017, mn.UIPageID.RecordPage, 0);
+                GameObject UIGameFiveDragonRecord = PageManager.bap(1017, PageManager.UIPageID.RecordPage, 0);
                 if (UIGameFiveDragonRecord != null)
                 {
                     CyroZo.UICyroZoRecordPage com = UIGameFiveDragonRecord.GetComponent<CyroZo.UICyroZoRecordPage>();
@@ -152,7 +152,7 @@ public class UIBankRecordPage : MonoBehaviour
             }
             else
             {
-                GameObject FiveDragonWheelRecord = mn.baw(mn.ve, mr.xi);
+                GameObject FiveDragonWheelRecord = PageManager.baw(PageManager.ve, mr.xi);
                 if (FiveDragonWheelRecord != null)
                 {
                     Evrolia.UIGame17RecordPage com = FiveDragonWheelRecord.GetComponent<Evrolia.UIGame17RecordPage>();
@@ -165,7 +165,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
         else if (swj == "18")
 		{
-            GameObject UIGameCasinocoveRecord = mn.baw(mn.vh, GameDefine.GameId.CashCove.ToString());
+            GameObject UIGameCasinocoveRecord = PageManager.baw(PageManager.vh, GameDefine.GameId.CashCove.ToString());
 			if (UIGameCasinocoveRecord != null)
 			{
 				Lorvivio.UIGame18RecordPage com = UIGameCasinocoveRecord.GetComponent<Lorvivio.UIGame18RecordPage>();
@@ -177,7 +177,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
         else if (swj == "19")
 		{
-            GameObject aasd = mn.baw(mn.vk, GameDefine.GameId.SuperDragon.ToString());
+            GameObject aasd = PageManager.baw(PageManager.vk, GameDefine.GameId.SuperDragon.ToString());
             if (aasd != null)
             {
                 Game19.UIGame19RecordPage OldGame19 = aasd.GetComponent<Game19.UIGame19RecordPage>();
@@ -190,7 +190,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (swj == "20")
 		{
-            GameObject OldGame20 = mn.baw(mn.vn, GameDefine.GameId.SuperDragonDeluxe.ToString());
+            GameObject OldGame20 = PageManager.baw(PageManager.vn, GameDefine.GameId.SuperDragonDeluxe.ToString());
             if (OldGame20 != null)
             {
                 Game20.UIGame20RecordPage con = OldGame20.GetComponent<Game20.UIGame20RecordPage>();
@@ -202,7 +202,7 @@ public class UIBankRecordPage : MonoBehaviour
 		}
 		else if (swj == "21")
 		{
-            GameObject UIGamePhoenixRecord = mn.baw(mn.vq, GameDefine.GameId.BirdsParty.ToString());
+            GameObject UIGamePhoenixRecord = PageManager.baw(PageManager.vq, GameDefine.GameId.BirdsParty.ToString());
             if (UIGamePhoenixRecord != null)
 			{
 				Game21.UIGame21RecordPage com = UIGamePhoenixRecord.GetComponent<Game21.UIGame21RecordPage>();
@@ -214,7 +214,7 @@ public class UIBankRecordPage : MonoBehaviour
         //越南跑得快
         else if (swj == "25")
         {
-            GameObject UIGameRunFasterRecord = mn.baw(mn.vt, GameDefine.LormelixGemsName);
+            GameObject UIGameRunFasterRecord = PageManager.baw(PageManager.vt, GameDefine.LormelixGemsName);
 			if (UIGameRunFasterRecord != null)
 			{
 				UIGame25RecordPage com = UIGameRunFasterRecord.GetComponent<UIGame25RecordPage>();
@@ -226,7 +226,7 @@ public class UIBankRecordPage : MonoBehaviour
         //印尼跑得快
         else if (swj == "30")
         {
-            GameObject UIGameIndonesiaRunRecord = mn.baw(mn.vx, mr.xk);
+            GameObject UIGameIndonesiaRunRecord = PageManager.baw(PageManager.vx, mr.xk);
             if (UIGameIndonesiaRunRecord != null)
 			{
                 UIGame30RecordPage com = UIGameIndonesiaRunRecord.GetComponent<UIGame30RecordPage>();
@@ -239,7 +239,7 @@ public class UIBankRecordPage : MonoBehaviour
 		{
 			// Lottery details come from the server instead of a local window, so a loading screen
 			// is shown until the reply closes it.
-			mn.bax(mn.sn, false);
+			PageManager.bax(PageManager.sn, false);
 			string jsonStr = JsonUtility.ToJson(new CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL {
 				cmd = 111,
 				refStr = swl
@@ -493,9 +493,9 @@ public class UIBankRecordPage : MonoBehaviour
 	//显示金额.
 	private void ShowWinLoseAll(long swa, long swb, long swc)
 	{
-		((Text)mBottleTotal.transform.Find("deposit").GetComponent<Text>()).text = mp.Kmb2(swa);
-		((Text)mBottleTotal.transform.Find("withdraw").GetComponent<Text>()).text = mp.Kmb2(swb);
-		((Text)mBottleTotal.transform.Find("winlose").GetComponent<Text>()).text = mp.Kmb2(swc);
+		((Text)mBottleTotal.transform.Find("deposit").GetComponent<Text>()).text = CoinFormat.Kmb2(swa);
+		((Text)mBottleTotal.transform.Find("withdraw").GetComponent<Text>()).text = CoinFormat.Kmb2(swb);
+		((Text)mBottleTotal.transform.Find("winlose").GetComponent<Text>()).text = CoinFormat.Kmb2(swc);
 	}
 	
 	

@@ -210,8 +210,8 @@ public class UIBdADQBuyPage : MonoBehaviour
                 currentValue = myCoin;
             }
 
-            curMoney.text = mp.bds(currentValue);
-            curMoney_v.text = mp.bds(currentValue);
+            curMoney.text = CoinFormat.Grouped(currentValue);
+            curMoney_v.text = CoinFormat.Grouped(currentValue);
             mCurMoney = currentValue;
         }
         // The suppression lasts for one callback only.
@@ -271,8 +271,8 @@ public class UIBdADQBuyPage : MonoBehaviour
         mScrollbar.value = dist;
         mScrollbar_v.value = dist;
         mCurMoney = curCoin;
-        curMoney.text = mp.bds(curCoin);
-        curMoney_v.text = mp.bds(curCoin);
+        curMoney.text = CoinFormat.Grouped(curCoin);
+        curMoney_v.text = CoinFormat.Grouped(curCoin);
 
     }
     /// <summary>
@@ -300,8 +300,8 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
     void HandleSubEvent()
     {
@@ -313,14 +313,14 @@ public class UIBdADQBuyPage : MonoBehaviour
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
     void HandCloseEvent()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
 
-        mn.bas(mn.ue);
+        PageManager.bas(PageManager.ue);
     }
 
     public void OnScrollbarClick(PointerEventData data)
@@ -334,19 +334,19 @@ public class UIBdADQBuyPage : MonoBehaviour
 
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
         // The page is hidden before the checks, so a rejected request still closes it.
-        mn.bas(mn.ue);
+        PageManager.bas(PageManager.ue);
 
         if (UIGame10Root.GetInstance().CheckChairHasPlayer(mChairId))
         {
             UIGame10Root.GetInstance().ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
             UnityEngine.Debug.Log("已经有玩家坐下了");
             return;
         }
         if (UIGame10Root.GetInstance().JudgeToChouMa(mCurMoney))
         {
             UIGame10Root.GetInstance().ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
             UnityEngine.Debug.Log("必须成为Bandar才能坐下");
 
             return;
@@ -357,7 +357,7 @@ public class UIBdADQBuyPage : MonoBehaviour
             m_sendBetInfo.addToJetton = mCurMoney;
             Debug.Log( "发送二次添加的钱为" + mCurMoney);
             string str = JsonUtility.ToJson(m_sendBetInfo);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", (int)DrariTia.SubCommand.CMD_TYPE_SUBS_ADD_CHIPS, str);
         }
         else
         {
@@ -377,14 +377,14 @@ public class UIBdADQBuyPage : MonoBehaviour
     {
         // Example: a balance of 10000 gives a step of 5.
         mStepMinMoney = (long)myCoin / 2000;
-        minStakes.text = mp.bds(minCoin);
-        mBandarStakes.text = mp.bds(bandarCoin);
+        minStakes.text = CoinFormat.Grouped(minCoin);
+        mBandarStakes.text = CoinFormat.Grouped(bandarCoin);
 
-        minStakes_v.text = mp.bds(minCoin);
-        mBandarStakes_v.text = mp.bds(bandarCoin);
+        minStakes_v.text = CoinFormat.Grouped(minCoin);
+        mBandarStakes_v.text = CoinFormat.Grouped(bandarCoin);
 
-        curMoney.text = mp.bds(myCoin);
-        curMoney_v.text = mp.bds(myCoin);
+        curMoney.text = CoinFormat.Grouped(myCoin);
+        curMoney_v.text = CoinFormat.Grouped(myCoin);
     }
 
 

@@ -151,7 +151,7 @@ public class UIBdADQSeatPage : MonoBehaviour
        Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(
                     Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE)
                     );
-        mn.bas(mn.ud);
+        PageManager.bas(PageManager.ud);
     }
 
     public void OpenQuickSeatPage(string gameId)

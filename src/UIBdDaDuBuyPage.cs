@@ -225,8 +225,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             mCurMoney = myCoin;
         }
 
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
 
     public void OnTakeNumInputOk(long takeNumMoney)
@@ -250,8 +250,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         mScrollbar.value = val;
         mScrollbar_v.value = val;
         mCurMoney = curMon;
-        curMoney.text = mp.bds(curMon);
-        curMoney_v.text = mp.bds(curMon);
+        curMoney.text = CoinFormat.Grouped(curMon);
+        curMoney_v.text = CoinFormat.Grouped(curMon);
     }
 
     private void InitLabel()
@@ -260,21 +260,21 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         // 2000 uses a step of 1, so the slider division in OnTxtValueChanged always has a divisor.
         mStepMinMoney = System.Math.Max(1L, myCoin / 2000);
 
-        minStakes.text = mp.bds(minCoin);
-        mBandarStakes.text = mp.bds(bandarCoin);
+        minStakes.text = CoinFormat.Grouped(minCoin);
+        mBandarStakes.text = CoinFormat.Grouped(bandarCoin);
 
-        minStakes_v.text = mp.bds(minCoin);
-        mBandarStakes_v.text = mp.bds(bandarCoin);
+        minStakes_v.text = CoinFormat.Grouped(minCoin);
+        mBandarStakes_v.text = CoinFormat.Grouped(bandarCoin);
 
-        curMoney.text = mp.bds(myCoin);
-        curMoney_v.text = mp.bds(myCoin);
+        curMoney.text = CoinFormat.Grouped(myCoin);
+        curMoney_v.text = CoinFormat.Grouped(myCoin);
     }
 
     private void HandleCloseEvent()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
 
-        mn.bas(mn.tp);
+        PageManager.bas(PageManager.tp);
     }
 
     public void OnClickBuy(long mycoin, long mincoin, long bandCoin, string roomId, int chairId, bool isScend1 = false)
@@ -298,13 +298,13 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
 
         // The page is popped before the checks, and each failing check pops one more entry from
         // the back stack.
-        mn.bas(mn.tp);
+        PageManager.bas(PageManager.tp);
 
         if (UIGame8Root.GetInstance().IsOtherPlayerSeat(mChairId))
         {
             UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
 
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
 
             Debug.Log("已经有玩家坐下了");
             return;
@@ -317,7 +317,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         {
             UIGame8Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR ));
 
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
 
             Debug.Log("必须成为Bandar才能坐下");
             return;
@@ -331,7 +331,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             obj.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             var msg = JsonUtility.ToJson(obj);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", (int)DaduProto.AllProtocol.CS_SUBS_ADD_CHIPS, msg);
         }
         else
         {
@@ -387,8 +387,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
                 // rounded to 450,000, plus the minimum makes 550,000.
                 curMoney = (long)(changeValue * (myCoin  - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;
             }
-            this.curMoney.text = mp.bds(curMoney);
-            curMoney_v.text = mp.bds(curMoney);
+            this.curMoney.text = CoinFormat.Grouped(curMoney);
+            curMoney_v.text = CoinFormat.Grouped(curMoney);
             mCurMoney = curMoney;
         }
         // isTrue is reset on every call, so it skips only one update after a typed entry.
@@ -415,8 +415,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
         mScrollbar.value = val;
         mScrollbar_v.value = val;
         mCurMoney = curMon;
-        curMoney.text = mp.bds(curMon);
-        curMoney_v.text = mp.bds(curMon);
+        curMoney.text = CoinFormat.Grouped(curMon);
+        curMoney_v.text = CoinFormat.Grouped(curMon);
     }
 
     public void OnPointDown(PointerEventData eventData)
@@ -438,8 +438,8 @@ public class UIBdDaDuBuyPage : MonoBehaviour {
             mCurMoney = minCoin;
         }
 
-        curMoney.text = mp.bds(mCurMoney);
-        curMoney_v.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
+        curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
 
 }

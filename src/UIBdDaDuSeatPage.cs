@@ -249,7 +249,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     void OnCloseButtonClick()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-        mn.bas(mn.to);
+        PageManager.bas(PageManager.to);
     }
 
     void refrateTableLimit()
@@ -328,7 +328,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
     private void onCloseButtonClick()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-        mn.bas(mn.to);
+        PageManager.bas(PageManager.to);
     }
 
     private void onSearchBtnClick()

@@ -144,8 +144,8 @@ public class UIBdQBuyPage : MonoBehaviour
         mScrollbar.value = valueSet;
         mScrollbar_v.value = valueSet;
         this.mCurMoney = curChangedMoney;
-        this.curMoney.text = mp.bds(curChangedMoney);
-        this.curMoney_v.text = mp.bds(curChangedMoney);
+        this.curMoney.text = CoinFormat.Grouped(curChangedMoney);
+        this.curMoney_v.text = CoinFormat.Grouped(curChangedMoney);
     }
 
     //独有监听
@@ -201,13 +201,13 @@ public class UIBdQBuyPage : MonoBehaviour
 
         // The page closes before the checks, so a rejected request needs the dialog to be opened
         // again.
-        mn.bas(mn.tx);
+        PageManager.bas(PageManager.tx);
 
         //已有人坐下
         if (UIGame9Root.GetInstance().IsChairHasPlayer(mChairId))
         {
             UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -216,7 +216,7 @@ public class UIBdQBuyPage : MonoBehaviour
         if (UIGame9Root.GetInstance().IsNeedBandarCoin(mCurMoney))
         {
             UIGame9Root.GetInstance().DisPlayTips(LocManager.GetInstance().GetText(LocKey.KEY_GAME8BDDADU_BTHTIPS_NotBANDAR));
-            mn.bas(mn.bau());
+            PageManager.bas(PageManager.bau());
             Debug.Log("必须成为Bandar才能坐下");
             return;
         }
@@ -230,7 +230,7 @@ public class UIBdQBuyPage : MonoBehaviour
             addMoney.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string strMsg = JsonUtility.ToJson(addMoney);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "9", 11, strMsg);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "9", 11, strMsg);
         }
         else 
         {
@@ -253,7 +253,7 @@ public class UIBdQBuyPage : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));//播放横竖屏点开退出
 
-        mn.bas(mn.tx);
+        PageManager.bas(PageManager.tx);
     }
     //自身函数
     private void HandleSubEvent()
@@ -265,8 +265,8 @@ public class UIBdQBuyPage : MonoBehaviour
         {
             mCurMoney = minCoin;
         }
-        this.curMoney.text = mp.bds(mCurMoney);
-        this.curMoney_v.text = mp.bds(mCurMoney);
+        this.curMoney.text = CoinFormat.Grouped(mCurMoney);
+        this.curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
     //自身函数
     private void SetInitMinMoney()
@@ -274,12 +274,12 @@ public class UIBdQBuyPage : MonoBehaviour
         // Each +/- press moves by one two-thousandth of the balance, rounded down. For example,
         // 10000 gives a step of 5.
         mStepMinMoney = myCoin / 2000;
-        this.minStakes.text = mp.bds(minCoin);
-        this.mBandarStakes.text = mp.bds(bandarCoin);
+        this.minStakes.text = CoinFormat.Grouped(minCoin);
+        this.mBandarStakes.text = CoinFormat.Grouped(bandarCoin);
 
-        this.minStakes_v.text = mp.bds(minCoin);
-        this.mBandarStakes_v.text = mp.bds(bandarCoin);
-        this.curMoney_v.text = mp.bds(myCoin);
+        this.minStakes_v.text = CoinFormat.Grouped(minCoin);
+        this.mBandarStakes_v.text = CoinFormat.Grouped(bandarCoin);
+        this.curMoney_v.text = CoinFormat.Grouped(myCoin);
     }
     //自身函数
     private void HandleAddEvent()
@@ -291,8 +291,8 @@ public class UIBdQBuyPage : MonoBehaviour
         {
             mCurMoney = myCoin;
         }
-        this.curMoney.text = mp.bds(mCurMoney);
-        this.curMoney_v.text = mp.bds(mCurMoney);
+        this.curMoney.text = CoinFormat.Grouped(mCurMoney);
+        this.curMoney_v.text = CoinFormat.Grouped(mCurMoney);
     }
     //自身函数
     private void HandleScrollValueChange(float value)
@@ -324,8 +324,8 @@ public class UIBdQBuyPage : MonoBehaviour
                     : (long)(value * (myCoin - minCoin)) + minCoin;
             }
 
-            curMoney.text = mp.bds(realSet);
-            curMoney_v.text = mp.bds(realSet);
+            curMoney.text = CoinFormat.Grouped(realSet);
+            curMoney_v.text = CoinFormat.Grouped(realSet);
             mCurMoney = realSet;
         }
         isTrue = false;
@@ -350,8 +350,8 @@ public class UIBdQBuyPage : MonoBehaviour
         this.mRoomId = mRoomId;
         this.mChairId = mChairId;
         this.isScend = isTow;
-        this.curMoney.text = mp.bds(myCoin);
-        this.curMoney_v.text = mp.bds(myCoin);
+        this.curMoney.text = CoinFormat.Grouped(myCoin);
+        this.curMoney_v.text = CoinFormat.Grouped(myCoin);
     }
 
 

@@ -216,7 +216,7 @@ public class UIBdQSeatPage : MonoBehaviour
 	private void onCloseClicked()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
-		mn.bas(mn.tw);
+		PageManager.bas(PageManager.tw);
 	}
 
 	private void Update()

@@ -48,7 +48,7 @@ public class UIBdSKSeatPage : MonoBehaviour {
 	private void OnBackButton()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
-		mn.bas(mn.uk);
+		PageManager.bas(PageManager.uk);
 	}
 
     void OnTableLimitTapBarClick(int iIndex)

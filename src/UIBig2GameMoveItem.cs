@@ -43,11 +43,11 @@ public class UIBig2GameMoveItem : MonoBehaviour
 		gameStart.gameObject.SetActive(false);
 		if (array[0] == "*1")
 		{
-			head.sprite = mn.baz(int.Parse(array[1]));
+			head.sprite = PageManager.baz(int.Parse(array[1]));
 			playMove.text = array[2];
 			return;
 		}
-		head.sprite = mn.baz(int.Parse(array[0]));
+		head.sprite = PageManager.baz(int.Parse(array[0]));
 		playMove.text = array[1];
 	}
 
@@ -71,11 +71,11 @@ public class UIBig2GameMoveItem : MonoBehaviour
 		gameStart.gameObject.SetActive(false);
 		if (array[0] == "*1")
 		{
-			head.sprite = mn.baz(int.Parse(array[1]));
+			head.sprite = PageManager.baz(int.Parse(array[1]));
 			playMove.text = array[2];
 			return;
 		}
-		head.sprite = mn.baz(int.Parse(array[0]));
+		head.sprite = PageManager.baz(int.Parse(array[0]));
 		playMove.text = array[1];
 	}
 }

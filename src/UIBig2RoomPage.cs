@@ -372,7 +372,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		// UIBankGartaroPage opens.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = mn.bax(mn.baf(), isForceCreate: false);
+			GameObject gameObject = PageManager.bax(PageManager.baf(), isForceCreate: false);
 			if (gameObject != null)
 			{
 				UIBankPage component = gameObject.GetComponent<UIBankPage>();
@@ -384,7 +384,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		}
 		else
 		{
-			GameObject gameObject2 = mn.bax(mn.bae(), isForceCreate: false);
+			GameObject gameObject2 = PageManager.bax(PageManager.bae(), isForceCreate: false);
 			if (gameObject2 != null)
 			{
 				UIBankGartaroPage component2 = gameObject2.GetComponent<UIBankGartaroPage>();
@@ -436,7 +436,7 @@ public class UIBig2RoomPage : MonoBehaviour
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		Debug.Log("快速开始");
-		GameObject gameObject = mn.baw(mn.ur, mr.xh);
+		GameObject gameObject = PageManager.baw(PageManager.ur, mr.xh);
 		if (gameObject != null)
 		{
 			UIGame14SeatPage component = gameObject.GetComponent<UIGame14SeatPage>();
@@ -467,7 +467,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = mn.bax(mn.zt(), false);
+		GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 		if (gameObject)
 		{
 			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -483,7 +483,7 @@ public class UIBig2RoomPage : MonoBehaviour
 		// The page is closed only when the box returns the default result value.
 		if (result == default(MessageBoxResult))
 		{
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 	}
 
@@ -1053,7 +1053,7 @@ public class UIBig2RoomPage : MonoBehaviour
 
 	private void OnNoticeClosed(MessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	private void OnRoomDetail(int eventId, object data)
@@ -1093,7 +1093,7 @@ public class UIBig2RoomPage : MonoBehaviour
 			}
 			if (message != null && message != string.Empty)
 			{
-				GameObject gameObject = mn.bax(mn.zt(), false);
+				GameObject gameObject = PageManager.bax(PageManager.zt(), false);
 				if (gameObject != null)
 				{
 					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();

@@ -111,7 +111,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
         else {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = mp.bds(fixRoom.blind);
+        mBlindText.text = CoinFormat.Grouped(fixRoom.blind);
         mFastImg.gameObject.SetActive(fixRoom.fast);
 
     }
@@ -196,7 +196,7 @@ public class UIBig2RoomPageItem : MonoBehaviour
         {
             mTableMemberFull.GetComponent<Image>().sprite = mTableFullImg[1];
         }
-        mBlindText.text = mp.bds(fixRoom.blind);
+        mBlindText.text = CoinFormat.Grouped(fixRoom.blind);
         mFastImg.gameObject.SetActive(fixRoom.fast);
     }
     private void MEB_OnEnable()

@@ -36,7 +36,7 @@ public class UIBig2RulePage : MonoBehaviour
     private void BtnCloseClickCallBack()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-        mn.bas(mn.uu);
+        PageManager.bas(PageManager.uu);
     }
 
     // Update is called once per frame
@@ -90,6 +90,6 @@ public class UIBig2RulePage : MonoBehaviour
     private void MEB_OnCloseBtnFunc()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-        mn.bas(mn.uu);
+        PageManager.bas(PageManager.uu);
     }
 }

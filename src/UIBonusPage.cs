@@ -20,7 +20,7 @@ public class UIBonusPage : MonoBehaviour
         // The click sound plays before the close request, so it is heard even though the page is
         // going away.
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.bas(mn.sp);
+        PageManager.bas(PageManager.sp);
     }
     private void OnDeInit()
     {
@@ -67,7 +67,7 @@ public class UIBonusPage : MonoBehaviour
     {
         Debug.Log("关闭Bonus");
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.bas(mn.sp);
+        PageManager.bas(PageManager.sp);
     }
     private void OnEnable()
     {

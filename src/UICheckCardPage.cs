@@ -53,7 +53,7 @@ public class UICheckCardPage : MonoBehaviour
         if (Time.realtimeSinceStartup > mCloseTime)
         {
             //Close Page
-            mn.bas(mn.bad());
+            PageManager.bas(PageManager.bad());
             return;
         }
         if (mStopSeeTime > 0)
@@ -68,7 +68,7 @@ public class UICheckCardPage : MonoBehaviour
                 if (nowNormalTIme > 1.5f)
                 {
                     //close page
-                    mn.bas(mn.bad());
+                    PageManager.bas(PageManager.bad());
                     return;
                 }
                 if (nowNormalTIme > 1f)
@@ -100,7 +100,7 @@ public class UICheckCardPage : MonoBehaviour
         // A release within 0.5 s of touching counts as a tap and closes the page at once.
         if (mTouchTime + 0.5f > Time.realtimeSinceStartup)
         {
-            mn.bas(mn.bad());
+            PageManager.bas(PageManager.bad());
             return;
         }
         mStopSeeTime = Time.realtimeSinceStartup;
@@ -244,7 +244,7 @@ public class UICheckCardPage : MonoBehaviour
         }
         if (Time.realtimeSinceStartup < mTouchTime + 0.5f)
         {
-            mn.bas(mn.bad());
+            PageManager.bas(PageManager.bad());
             return;
         }
         mStopSeeTime = Time.realtimeSinceStartup;

@@ -219,7 +219,7 @@ sealed partial class UIDoItemDownScp : MonoBehaviour
                 break;
 
             case EM_ITEM_STATUS.NeedDownload:
-                GameObject tempMessageGo = mn.bax(mn.zt(), false);
+                GameObject tempMessageGo = PageManager.bax(PageManager.zt(), false);
                 if (tempMessageGo != null)
                 {
                     UIMessageBoxPage tempMessageBoxPage = tempMessageGo.GetComponent<UIMessageBoxPage>();

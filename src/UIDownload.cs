@@ -160,7 +160,7 @@ internal sealed partial class UIDownload : MonoBehaviour
         }
         catch (Exception e)
         {
-            GameObject go = mn.bax(mn.zt(), false);
+            GameObject go = PageManager.bax(PageManager.zt(), false);
             if (go)
             {
                 UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();
@@ -171,7 +171,7 @@ internal sealed partial class UIDownload : MonoBehaviour
 
     void NewVersionCheckComfirm(MessageBoxResult type)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         switch(type)
         {
             case  MessageBoxResult.OK:
@@ -268,7 +268,7 @@ internal sealed partial class UIDownload : MonoBehaviour
     /// </summary>
     void _openMessageBox()
     {
-        GameObject go = mn.bax(mn.zt(), false);
+        GameObject go = PageManager.bax(PageManager.zt(), false);
         if (go)
         {
             UIMessageBoxPage page = go.GetComponent<UIMessageBoxPage>();

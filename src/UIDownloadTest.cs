@@ -257,7 +257,7 @@ public partial class UIDownloadTest : MonoBehaviour
         }
         catch (Exception e)
         {
-            var messageBox = mn.bax(mn.zt(), false);
+            var messageBox = PageManager.bax(PageManager.zt(), false);
             if (messageBox)
             {
                 var page = messageBox.GetComponent<UIMessageBoxPage>();
@@ -271,7 +271,7 @@ public partial class UIDownloadTest : MonoBehaviour
     {
         // The box is closed first. OK starts the download and CANCEL quits. Any other result only
         // closes the box.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         switch (result)
         {
             case MessageBoxResult.OK:

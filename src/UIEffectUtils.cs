@@ -81,7 +81,7 @@ internal static class UIEffectUtils {
     internal static Tweener DOCountFreeGameWin ( this Text text , long from , long to ) {
         Tweener tweener = DOTween . To ( delegate ( float value ) {
             long amount = ( long ) Mathf . Floor ( value ) ;
-            text . text = mp . bds ( amount ) ;
+            text . text = CoinFormat . Grouped ( amount ) ;
             try {
                 // The background width follows the text: preferred width plus 100 on X, matching
                 // height on Y. It has to be set after the text changes so the new preferred size
@@ -132,7 +132,7 @@ internal static class UIEffectUtils {
     /// </summary>
     internal static void OpenBankPage ( bool open ) {
         if ( Application . identifier != LoginManager . NORMAL_APP_LIVE_ID || Application . platform == RuntimePlatform . WindowsPlayer ) {
-            GameObject pageObject = mn . bax ( mn . baf ( ) , false ) ;
+            GameObject pageObject = PageManager . bax ( PageManager . baf ( ) , false ) ;
             // If the object or its component is missing, nothing opens and nothing is reported.
             if ( pageObject != null ) {
                 UIBankPageForVertical page = pageObject . GetComponent < UIBankPageForVertical > ( ) ;
@@ -142,7 +142,7 @@ internal static class UIEffectUtils {
             }
         }
         else {
-            GameObject gartaroObject = mn . bax ( mn . bae ( ) , false ) ;
+            GameObject gartaroObject = PageManager . bax ( PageManager . bae ( ) , false ) ;
             if ( gartaroObject != null ) {
                 UIBankGartaroPage gartaroPage = gartaroObject . GetComponent < UIBankGartaroPage > ( ) ;
                 if ( gartaroPage != null ) {
@@ -192,7 +192,7 @@ internal static class UIEffectUtils {
         float duration = slow ? LongCountDuration : ShortCountDuration ;
         Tweener tweener = DOTween . To ( delegate ( float value ) {
             long amount = ( long ) Mathf . Floor ( value ) ;
-            text . text = mp . bds ( amount ) ;
+            text . text = CoinFormat . Grouped ( amount ) ;
         } , ( float ) from , ( float ) to , duration ) ;
         return tweener ;
     }
@@ -259,7 +259,7 @@ internal static class UIEffectUtils {
     internal static Tweener CountFreeGameWin ( Text text , long from , long to ) {
         Tweener tweener = DOTween . To ( delegate ( float value ) {
             long amount = ( long ) Mathf . Floor ( value ) ;
-            text . text = mp . bds ( amount ) ;
+            text . text = CoinFormat . Grouped ( amount ) ;
             try {
                 text . transform . parent . Find ( "image_text_bkg" ) . GetComponent < RectTransform > ( ) . sizeDelta = new Vector2 ( text . preferredWidth + 100f , text . preferredHeight ) ;
             } catch ( Exception ex ) {
@@ -313,7 +313,7 @@ internal static class UIEffectUtils {
     /// </summary>
     internal static void ShowBankPage ( bool open ) {
         if ( Application . identifier != LoginManager . NORMAL_APP_LIVE_ID || Application . platform == RuntimePlatform . WindowsPlayer ) {
-            GameObject pageObject = mn . bax ( mn . baf ( ) , false ) ;
+            GameObject pageObject = PageManager . bax ( PageManager . baf ( ) , false ) ;
             if ( pageObject != null ) {
                 UIBankPageForVertical page = pageObject . GetComponent < UIBankPageForVertical > ( ) ;
                 if ( page != null ) {
@@ -322,7 +322,7 @@ internal static class UIEffectUtils {
             }
         }
         else {
-            GameObject gartaroObject = mn . bax ( mn . bae ( ) , false ) ;
+            GameObject gartaroObject = PageManager . bax ( PageManager . bae ( ) , false ) ;
             if ( gartaroObject != null ) {
                 UIBankGartaroPage gartaroPage = gartaroObject . GetComponent < UIBankGartaroPage > ( ) ;
                 if ( gartaroPage != null ) {
@@ -339,7 +339,7 @@ internal static class UIEffectUtils {
         float duration = slow ? LongCountDuration : ShortCountDuration ;
         Tweener tweener = DOTween . To ( delegate ( float value ) {
             long amount = ( long ) Mathf . Floor ( value ) ;
-            text . text = mp . bds ( amount ) ;
+            text . text = CoinFormat . Grouped ( amount ) ;
         } , ( float ) from , ( float ) to , duration ) ;
         return tweener ;
     }

@@ -177,7 +177,7 @@ public class UIGame10History : MonoBehaviour {
                     if (dic.memList[j].winJetton > 0)
                     {
 
-                        item.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(dic.memList[j].winJetton);
+                        item.Find("TextMoney").GetComponent<Text>().text = "+" + CoinFormat.Grouped(dic.memList[j].winJetton);
                         //绿
                         item.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1, 12f / 255f, 1);
                     }
@@ -185,7 +185,7 @@ public class UIGame10History : MonoBehaviour {
                     {
                         //红
                         item.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        item.Find("TextMoney").GetComponent<Text>().text = mp.bds(dic.memList[j].winJetton);
+                        item.Find("TextMoney").GetComponent<Text>().text = CoinFormat.Grouped(dic.memList[j].winJetton);
                     }
                     // The dealer mark shows when this chair matches the round's Button chair.
                     if (dic.memList[j].iChairId == dic.Button)
@@ -306,7 +306,7 @@ public class UIGame10History : MonoBehaviour {
                     if (dic.memList[j].winJetton > 0)
                     {
 
-                        item.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(dic.memList[j].winJetton);
+                        item.Find("TextMoney").GetComponent<Text>().text = "+" + CoinFormat.Grouped(dic.memList[j].winJetton);
                         //绿
                         item.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1, 12f / 255f, 1);
                     }
@@ -314,7 +314,7 @@ public class UIGame10History : MonoBehaviour {
                     {
                         //红
                         item.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        item.Find("TextMoney").GetComponent<Text>().text = mp.bds(dic.memList[j].winJetton);
+                        item.Find("TextMoney").GetComponent<Text>().text = CoinFormat.Grouped(dic.memList[j].winJetton);
                     }
                     // The dealer mark shows when this chair matches the round's Button chair.
                     if (dic.memList[j].iChairId == dic.Button)
@@ -471,7 +471,7 @@ public class UIGame10History : MonoBehaviour {
     {
 
         //ui show需要一次html
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         // The game id is sent as the string "10".
         string jsonStr = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY
         {

@@ -290,7 +290,7 @@ public class UIGame10Player : MonoBehaviour
         {
             iconIndex = Int32.Parse(iconString);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(iconIndex);
+        grey.GetComponent<Image>().sprite = PageManager.baz(iconIndex);
 
         //設置玩家座位上用户名
         playerName.text = roomMember.name;
@@ -300,7 +300,7 @@ public class UIGame10Player : MonoBehaviour
         ShowOrHide();
 
         curChairJeeton = roomMember.jetton;
-        playerJetton.text = mp.bds(roomMember.jetton);
+        playerJetton.text = CoinFormat.Grouped(roomMember.jetton);
 
         //头像光圈        
         if (isMaster)
@@ -384,7 +384,7 @@ public class UIGame10Player : MonoBehaviour
     public void SetJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = mp.bds(jetton);
+        playerJetton.text = CoinFormat.Grouped(jetton);
     }
 
     //进入游戏时候发的消息，更新视图
@@ -401,8 +401,8 @@ public class UIGame10Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = mp.bds(oldChairJetton);
-            addCoinNum.text = mp.bds(iAddCoinNum);
+            playerJetton.text = CoinFormat.Grouped(oldChairJetton);
+            addCoinNum.text = CoinFormat.Grouped(iAddCoinNum);
         }
 
 
@@ -457,7 +457,7 @@ public class UIGame10Player : MonoBehaviour
             else if (isYuanBaoCoin)
             {
                 //格式化元宝
-                formatStr = mp.bds(longValue);
+                formatStr = CoinFormat.Grouped(longValue);
             }
 
             tText.text = formatStr;
@@ -485,11 +485,11 @@ public class UIGame10Player : MonoBehaviour
                 {
                     // A "+" is only added when isTag is set and the amount is above zero. Zero and
                     // negative amounts show without a sign.
-                    tText.text = "+" + mp.bds(iNewMoney);
+                    tText.text = "+" + CoinFormat.Grouped(iNewMoney);
                 }
                 else
                 {
-                    tText.text = mp.bds(iNewMoney);
+                    tText.text = CoinFormat.Grouped(iNewMoney);
                 }
 
             }
@@ -577,7 +577,7 @@ public class UIGame10Player : MonoBehaviour
 
         winOrLoss.SetActive(isPetWin);//protect
 
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(iRes);//protect
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = CoinFormat.Grouped(iRes);//protect
 
         // Same sizing rule as DoResizeAddCoin: background = text width + 50, and the icon sits 5
         // inside the left edge.
@@ -832,7 +832,7 @@ public class UIGame10Player : MonoBehaviour
         StopAllCoroutines();
         // The shown balance is put back to the last stored curChairJeeton. This drops any count-up
         // that was stopped part-way.
-        playerJetton.text = mp.bds(curChairJeeton);
+        playerJetton.text = CoinFormat.Grouped(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -859,7 +859,7 @@ public class UIGame10Player : MonoBehaviour
 
     public void ShowStakesPage(int stakeIndex, int stakeCount, long stakeCoin, int stakeType)
     {
-        GameObject stakesObj = mn.baw(mn.uh, mr.xg);
+        GameObject stakesObj = PageManager.baw(PageManager.uh, mr.xg);
         if (stakesObj != null)
         {
             UIBandarADQStakesPage stakesPage = stakesObj.GetComponent<UIBandarADQStakesPage>();
@@ -948,7 +948,7 @@ public class UIGame10Player : MonoBehaviour
         Debug.Log("坐下:" + mChairID);
 
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject mObj11 = mn.baw(mn.ue, mr.xg);
+        GameObject mObj11 = PageManager.baw(PageManager.ue, mr.xg);
         if (mObj11 != null)
         {
             UIBdADQBuyPage bandarADQBuyPage = mObj11.GetComponent<UIBdADQBuyPage>();

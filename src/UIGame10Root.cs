@@ -286,7 +286,7 @@ public class UIGame10Root : MonoBehaviour
 
         if (roomEnter != null)
         {
-            mn.bas(mn.ue);
+            PageManager.bas(PageManager.ue);
             if (roomEnter.isReconnect)
             {
                 ShowStatusTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_REVERT_OVER));
@@ -318,10 +318,10 @@ public class UIGame10Root : MonoBehaviour
 
             roomNum.text = "<color=#FFDE00>" + LocRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + LocRoomType((RoomType)roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
-            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
+            minStakes_v.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
+            maxStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.minGold;
             // The round id is shown after a colon prefix. HandleGameStart updates it the same way.
@@ -390,7 +390,7 @@ public class UIGame10Root : MonoBehaviour
         // changes.
         if (posId < 0)
         {
-            GameObject tipPageObj = mn.bax(mn.zt(), false);
+            GameObject tipPageObj = PageManager.bax(PageManager.zt(), false);
             if (tipPageObj != null)
             {
                 UIMessageBoxPage pTip = tipPageObj.GetComponent<UIMessageBoxPage>();
@@ -421,7 +421,7 @@ public class UIGame10Root : MonoBehaviour
         }
         else
         {
-            mn.bas(mn.ue);  // 坐下成功才能会回退
+            PageManager.bas(PageManager.ue);  // 坐下成功才能会回退
             myChair = posId;
             isPlay = mEvent.sitDownBody.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
@@ -429,7 +429,7 @@ public class UIGame10Root : MonoBehaviour
             curTableS[posId].ShowEmailAni(!isPlay);
             // The wallet label shows coins not brought to the table. With 5000 coins and 2000
             // brought, 3000 is shown.
-            myStakes.text = (mp.bds(AccountInfo.coin - tableMoney)).ToString();
+            myStakes.text = (CoinFormat.Grouped(AccountInfo.coin - tableMoney)).ToString();
             Debug.Log("我坐下了++++++++++++++++++++");
             SetSitBtnState(true);
             isSite = true;
@@ -454,7 +454,7 @@ public class UIGame10Root : MonoBehaviour
     /// <param name="aResult"></param>
     private void MessageCallBackUnSucceedSit(MessageBoxResult aResult)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     //谁站起来了
     void ComeOutPlayers(int aEvettype, object aEvent)
@@ -482,7 +482,7 @@ public class UIGame10Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + myInfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(myInfo.coin);
+            myStakes.text = CoinFormat.Grouped(myInfo.coin);
             SetSitBtnState(false);
             isSite = false;
         }
@@ -615,7 +615,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = ((mp.bds(curPeople * stakes))).ToString();
+        AllStakes.text = ((CoinFormat.Grouped(curPeople * stakes))).ToString();
     }
     /// <summary>
     /// 所有玩家状态检查
@@ -871,7 +871,7 @@ public class UIGame10Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + playersStatus[member.chair].allPacketJetton);
                     // The wallet label is the whole wallet minus the chips on the table. With 8000
                     // in the wallet and 3000 on the table, 5000 is shown.
-                    myStakes.text = (mp.bds(playersStatus[member.chair].allPacketJetton - member.jetton)).ToString();
+                    myStakes.text = (CoinFormat.Grouped(playersStatus[member.chair].allPacketJetton - member.jetton)).ToString();
                     tableMoney = member.jetton;
                     Singleton<LoginManager>.GetInstance().SetAllCoin(playersStatus[member.chair].allPacketJetton);
 
@@ -935,7 +935,7 @@ public class UIGame10Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         CheckGameHasBander();
-        myStakes.text = mp.bds(info.coin);
+        myStakes.text = CoinFormat.Grouped(info.coin);
         // The seat and stand buttons follow whether the player was found seated in the room-enter
         // data.
         if (CheckStandBtnState())
@@ -974,14 +974,14 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 4, mesLobby);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", 4, mesLobby);
     }
     //规则栏
     private void OpenRuleEventHandle()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLICK));
-        mn.baw(mn.uf, mr.xg);
+        PageManager.baw(PageManager.uf, mr.xg);
     }
     //历史记录栏
     private void OpenForeseeEventHandle()
@@ -1001,8 +1001,8 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", 3, mesTgBet);
     }
 
     /// <summary>
@@ -1034,8 +1034,8 @@ public class UIGame10Root : MonoBehaviour
             betCount = 0,//押注金币数
 
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 5, mesBand);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", 5, mesBand);
     }
     //发送站起反馈
     private void HandleGameStandupResponse(DrariTia.SC_SUBS_WILL_STANDUP resp)
@@ -1043,7 +1043,7 @@ public class UIGame10Root : MonoBehaviour
         // Only the local player's answer clears the wait popup and updates the button.
         if (resp.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (resp.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -1064,7 +1064,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (resp.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (resp.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -1084,7 +1084,7 @@ public class UIGame10Root : MonoBehaviour
     private void HandleGameStopBetResp(DrariTia.SC_SUBS_GAME_STOP_BET resp)
     {
         Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.uh);
+        PageManager.bas(PageManager.uh);
         // The betting-over tip is shown only when a banker exists.
         if (bandarId != -1)
         {
@@ -1128,7 +1128,7 @@ public class UIGame10Root : MonoBehaviour
                     // remains and the tip appears.
                     if (bet[i].totalJetton - bet[i].bet < minCoin)
                     {
-                        GameObject obj = mn.baw(mn.ui, mr.xg);
+                        GameObject obj = PageManager.baw(PageManager.ui, mr.xg);
                         if (obj != null)
                         {
                             UIBandarADQTip tips = obj.GetComponent<UIBandarADQTip>();
@@ -1144,7 +1144,7 @@ public class UIGame10Root : MonoBehaviour
                 }
             }
         }
-        AllStakes.text = ((mp.bds(stakes))).ToString();
+        AllStakes.text = ((CoinFormat.Grouped(stakes))).ToString();
         // Cleared here so the next round starts with no recorded bettors.
         betPeople.Clear();
     }
@@ -1325,7 +1325,7 @@ public class UIGame10Root : MonoBehaviour
     {
         if (resp.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (resp.willSameGame)
             {
                 sameGame.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -1355,10 +1355,10 @@ public class UIGame10Root : MonoBehaviour
             // The wallet left off the table is the whole wallet minus the chips now on it. With
             // 9000 and 4000 added, 5000 remains.
             int stakes = resp.allPacketJetton - resp.addToJetton;
-            myStakes.text = (mp.bds(stakes));
+            myStakes.text = (CoinFormat.Grouped(stakes));
             Singleton<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
-        mn.bas(mn.ue);
+        PageManager.bas(PageManager.ue);
     }
     #endregion
     #region 隔代加载
@@ -1664,7 +1664,7 @@ public class UIGame10Root : MonoBehaviour
 
         });
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_LOST));
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "10", 13, mes);
         Debug.Log("发送砸牌协议");
 
     }

@@ -29,13 +29,13 @@ public class UIGame10Rule : MonoBehaviour
         close.onClick.AddListener(() =>
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
-            mn.bas(mn.uf);
+            PageManager.bas(PageManager.uf);
         });
 
         close_v.onClick.AddListener(() =>
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetTungkrabog8SFX(SFXTungkrabog8.VelviRo_UICLOSE));
-            mn.bas(mn.uf);
+            PageManager.bas(PageManager.uf);
         });
     }
 

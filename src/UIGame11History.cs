@@ -82,7 +82,7 @@ public class UIGame11History : MonoBehaviour {
     /// so repeated opens never register it twice.
     /// </summary>
     public void ShowPanel () {
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         ClientProto.CS_CMD_QUERY_GAMEHISTORY query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
         query.cmd = 99;
         query.gameid = "11";
@@ -247,11 +247,11 @@ public class UIGame11History : MonoBehaviour {
                     }
                     // Winnings of zero take the red branch and get no plus sign.
                     if (history.memList[k].winJetton > 0) {
-                        Img.Find ("TextMoney").GetComponent<Text> ().text = "+" + mp.bds(history.memList[k].winJetton);
+                        Img.Find ("TextMoney").GetComponent<Text> ().text = "+" + CoinFormat.Grouped(history.memList[k].winJetton);
                         Img.Find ("TextMoney").GetComponent<Text> ().color = new Color (0, 1, 12f / 255f, 1);
                     } else {
                         Img.Find ("TextMoney").GetComponent<Text> ().color = Color.red;
-                        Img.Find ("TextMoney").GetComponent<Text> ().text = mp.bds(history.memList[k].winJetton);
+                        Img.Find ("TextMoney").GetComponent<Text> ().text = CoinFormat.Grouped(history.memList[k].winJetton);
                     }
                     // The dealer mark appears when the seat matches history.Button.
                     if (history.memList[k].iChairId == history.Button) {

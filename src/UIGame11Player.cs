@@ -236,7 +236,7 @@ public class UIGame11Player : MonoBehaviour
         Debug.Log("坐下:" + mChairID);
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 
-        GameObject buyin = mn.baw(mn.ul, mr.xg);
+        GameObject buyin = PageManager.baw(PageManager.ul, mr.xg);
 
         if (buyin != null)
         {
@@ -259,7 +259,7 @@ public class UIGame11Player : MonoBehaviour
         StopAllCoroutines();
         // The chip text is reset to the stored balance, which drops any counting animation value
         // shown.
-        playerJetton.text = mp.bds(curChairJeeton);
+        playerJetton.text = CoinFormat.Grouped(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -290,7 +290,7 @@ public class UIGame11Player : MonoBehaviour
         winOrLoss.SetActive(isWin);
         winOrLoss1.SetActive(isWin);
 
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(showNum);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = CoinFormat.Grouped(showNum);
         var textWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // The background is sized to the text plus 50 px of padding, and the arrow sits 5 px in
         // from its left edge. For example, a 100 px text gives a 150 px bar with the arrow at x =
@@ -350,8 +350,8 @@ public class UIGame11Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = mp.bds(jetton);
-            addCoinNum.text = mp.bds(addBetJeton);
+            playerJetton.text = CoinFormat.Grouped(jetton);
+            addCoinNum.text = CoinFormat.Grouped(addBetJeton);
         }
     }
 
@@ -399,7 +399,7 @@ public class UIGame11Player : MonoBehaviour
             }
             else if (isShow)
             {
-                price = mp.bds(value);
+                price = CoinFormat.Grouped(value);
             }
             tContent.text = price;
             if (callBack != null)
@@ -420,11 +420,11 @@ public class UIGame11Player : MonoBehaviour
             {
                 if (isShowAdd && jetton > 0)
                 {
-                    tContent.text = "+" + mp.bds(jetton);
+                    tContent.text = "+" + CoinFormat.Grouped(jetton);
                 }
                 else
                 {
-                    tContent.text = mp.bds(jetton);
+                    tContent.text = CoinFormat.Grouped(jetton);
                 }
             }
             else
@@ -451,7 +451,7 @@ public class UIGame11Player : MonoBehaviour
             }
             else if (isShow)
             {
-                price = mp.bds(value);
+                price = CoinFormat.Grouped(value);
             }
             tContent.text = price;
             if (callBack != null)
@@ -468,11 +468,11 @@ public class UIGame11Player : MonoBehaviour
             {
                 if (isShowAdd && jetton > 0)
                 {
-                    tContent.text = "+" + mp.bds(jetton);
+                    tContent.text = "+" + CoinFormat.Grouped(jetton);
                 }
                 else
                 {
-                    tContent.text = mp.bds(jetton);
+                    tContent.text = CoinFormat.Grouped(jetton);
                 }
             }
             else
@@ -500,13 +500,13 @@ public class UIGame11Player : MonoBehaviour
     public void UpdateJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = mp.bds(jetton);
+        playerJetton.text = CoinFormat.Grouped(jetton);
     }
 
     public void SetJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = mp.bds(jetton);
+        playerJetton.text = CoinFormat.Grouped(jetton);
     }
 
     //玩家名字
@@ -538,12 +538,12 @@ public class UIGame11Player : MonoBehaviour
             // int.Parse throws on a non-numeric icon string. A null or empty icon uses avatar 0.
             num = int.Parse(str);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(num);
+        grey.GetComponent<Image>().sprite = PageManager.baz(num);
         playerName.text = member.name;
         myName = member.name;
         hideSelf();
         curChairJeeton = member.jetton;
-        playerJetton.text = mp.bds(member.jetton);
+        playerJetton.text = CoinFormat.Grouped(member.jetton);
         // v picks the local player's styling: coinBg indices 1, 2, 3 and the self ring. Other
         // players get 0, 4 and 5, so coinBg needs at least six sprites.
         if (v)
@@ -579,12 +579,12 @@ public class UIGame11Player : MonoBehaviour
         {
             num = int.Parse(str);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(num);
+        grey.GetComponent<Image>().sprite = PageManager.baz(num);
         playerName.text = member.name;
         myName = member.name;
         hideSelf();
         curChairJeeton = member.jetton;
-        playerJetton.text = mp.bds(member.jetton);
+        playerJetton.text = CoinFormat.Grouped(member.jetton);
         if (v)
         {
             grey.transform.Find("ImgMoney").GetComponent<Image>().sprite = coinBg[1];
@@ -654,8 +654,8 @@ public class UIGame11Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = mp.bds(jetton);
-            addCoinNum.text = mp.bds(addBetJeton);
+            playerJetton.text = CoinFormat.Grouped(jetton);
+            addCoinNum.text = CoinFormat.Grouped(addBetJeton);
         }
     }
 
@@ -843,7 +843,7 @@ public class UIGame11Player : MonoBehaviour
 
     public void OpenStakesPage(int type, int index, long amount, int chair)
     {
-        GameObject stakes = mn.baw(mn.uo, mr.xg);
+        GameObject stakes = PageManager.baw(PageManager.uo, mr.xg);
         if (stakes != null)
         {
             UIBandarSaKongStakesPage page = stakes.GetComponent<UIBandarSaKongStakesPage>();
@@ -856,7 +856,7 @@ public class UIGame11Player : MonoBehaviour
 
     public void ShowStakesPage(int type, int index, long amount, int chair)
     {
-        GameObject stakes = mn.baw(mn.uo, mr.xg);
+        GameObject stakes = PageManager.baw(PageManager.uo, mr.xg);
         if (stakes != null)
         {
             UIBandarSaKongStakesPage page = stakes.GetComponent<UIBandarSaKongStakesPage>();
@@ -892,7 +892,7 @@ public class UIGame11Player : MonoBehaviour
     public void ClearRound()
     {
         StopAllCoroutines();
-        playerJetton.text = mp.bds(curChairJeeton);
+        playerJetton.text = CoinFormat.Grouped(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);

@@ -223,7 +223,7 @@ public class UIGame11Root : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLICK));
-        mn.baw(mn.um, mr.xg);
+        PageManager.baw(PageManager.um, mr.xg);
     }
 
 
@@ -346,7 +346,7 @@ public class UIGame11Root : MonoBehaviour
             return;
         }
 
-        mn.bas(mn.ul);
+        PageManager.bas(PageManager.ul);
         if (enterRoomData.isReconnect)
         {
             Debug.Log("显示断线重连++++");
@@ -378,14 +378,14 @@ public class UIGame11Root : MonoBehaviour
         roomNum.text = roomTitle;
         roomNum_v.text = roomTitle;
 
-        string minText = mp.bds(gameRoomInfo.minGold);
+        string minText = CoinFormat.Grouped(gameRoomInfo.minGold);
         minStakes.text = minText;
         minStakes_v.text = minText;
         // Room limits are cast down to int, and the bet panel and the low-funds check use these
         // copies.
         minCoin = (int) gameRoomInfo.minGold;
 
-        string maxText = mp.bds(gameRoomInfo.maxGold);
+        string maxText = CoinFormat.Grouped(gameRoomInfo.maxGold);
         maxStakes.text = maxText;
         maxStakes_v.text = maxText;
         maxCoin = (int) gameRoomInfo.maxGold;
@@ -470,7 +470,7 @@ public class UIGame11Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + chairList[item.chair].allPacketJetton);
                     // The displayed wallet is the whole packet minus the chips already on the
                     // table.
-                    myStakes.text = mp.bds(chairList[item.chair].allPacketJetton - item.jetton);
+                    myStakes.text = CoinFormat.Grouped(chairList[item.chair].allPacketJetton - item.jetton);
                     tableMoney = item.jetton;
                     Singleton<LoginManager>.GetInstance()
                         .SetAllCoin(chairList[item.chair].allPacketJetton);
@@ -532,7 +532,7 @@ public class UIGame11Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + account.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(account.coin);
+            myStakes.text = CoinFormat.Grouped(account.coin);
             SetBtnActive(false);
             isSite = false;
         }
@@ -572,11 +572,11 @@ public class UIGame11Root : MonoBehaviour
             curTableS[myChair].SetJetton(res.addToJetton - res.bet);
             Debug.Log("当前我接收的筹码为" + res.addToJetton + "添加前我所有的筹码" + res.allPacketJetton + "当前我的押注为" + res.bet);
             long stakes = res.allPacketJetton - res.addToJetton;
-            myStakes.text = mp.bds(stakes);
+            myStakes.text = CoinFormat.Grouped(stakes);
             Singleton<LoginManager>.GetInstance().SetAllCoin(stakes);
         }
 
-        mn.bas(mn.ul);
+        PageManager.bas(PageManager.ul);
     }
 
     void OnAccountAddCoinNtf(int notifyId, object param)
@@ -597,8 +597,8 @@ public class UIGame11Root : MonoBehaviour
         {
             betCount = 0,
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 5, sendInfo);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "11", 5, sendInfo);
     }
 
     public void ShowTipsTxt(string str)
@@ -620,8 +620,8 @@ public class UIGame11Root : MonoBehaviour
         {
             betCount = 0,
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 3, sendInfo);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "11", 3, sendInfo);
     }
 
     //重设玩家信息
@@ -664,7 +664,7 @@ public class UIGame11Root : MonoBehaviour
 
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         CanPlayerPlay();
-        myStakes.text = mp.bds(account.coin);
+        myStakes.text = CoinFormat.Grouped(account.coin);
 
 
         // IsSitInGame returns true when the account is not in the member list. The stand and
@@ -714,7 +714,7 @@ public class UIGame11Root : MonoBehaviour
     void StopBet(SAKONGProto.SC_SUBS_GAME_STOP_BET res)
     {
         Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.uo);
+        PageManager.bas(PageManager.uo);
 
         if (bandarId != -1)
         {
@@ -753,7 +753,7 @@ public class UIGame11Root : MonoBehaviour
             {
                 if (listbet[i].totalJetton - listbet[i].bet < minCoin)
                 {
-                    GameObject messageBoxTemp = mn.baw(mn.up, mr.xg);
+                    GameObject messageBoxTemp = PageManager.baw(PageManager.up, mr.xg);
                     if (messageBoxTemp != null)
                     {
                         UIBandarSaKongTip messageBoxRoot = messageBoxTemp.GetComponent<UIBandarSaKongTip>();
@@ -1017,7 +1017,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (res.willStandUp)
             {
                 standUp.GetComponent<Image>().sprite = btnDelay[2];
@@ -1038,7 +1038,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (res.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -1059,7 +1059,7 @@ public class UIGame11Root : MonoBehaviour
     {
         if (res.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (res.willSameGame)
             {
                 sameGame.GetComponent<Image>().sprite = btnDelay[2];
@@ -1732,8 +1732,8 @@ public class UIGame11Root : MonoBehaviour
         {
             betCount = 0,
         });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "11", 4, sendInfo);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "11", 4, sendInfo);
     }
 
 
@@ -1777,7 +1777,7 @@ public class UIGame11Root : MonoBehaviour
         Int32 chairIndex = enterRoomData.resultCode;
         if (chairIndex < 0)
         {
-            GameObject pGameObject = mn.bax(mn.zt(), false);
+            GameObject pGameObject = PageManager.bax(PageManager.zt(), false);
             if (pGameObject != null)
             {
                 UIMessageBoxPage pUI = pGameObject.GetComponent<UIMessageBoxPage>();
@@ -1811,13 +1811,13 @@ public class UIGame11Root : MonoBehaviour
         }
         else
         {
-            mn.bas(mn.ul);
+            PageManager.bas(PageManager.ul);
             myChair = chairIndex;
             isPlay = enterRoomData.sitDownBody.isPlaying;
             UnityEngine.Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[enterRoomData.resultCode].ShowSitButton(!isPlay);
             curTableS[enterRoomData.resultCode].ShowWait(!isPlay);
-            myStakes.text = mp.bds(pAccount.coin - tableMoney);
+            myStakes.text = CoinFormat.Grouped(pAccount.coin - tableMoney);
             UnityEngine.Debug.Log("我坐下了++++++++++++++++++++");
             SetBtnActive(true);
             isSite = true;
@@ -1868,7 +1868,7 @@ public class UIGame11Root : MonoBehaviour
 
     void ReUpPlayerInfo2(MessageBoxResult retEvent)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void ClickOpenHistory()

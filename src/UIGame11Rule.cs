@@ -49,6 +49,6 @@ public class UIGame11Rule : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetGrabsaSFX(SFXGrabsa.BANDERSK_UICLOSE));
-        mn.bas(mn.um);
+        PageManager.bas(PageManager.um);
     }
 }

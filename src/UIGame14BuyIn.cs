@@ -114,16 +114,16 @@ public class UIGame14BuyIn : MonoBehaviour {
         string strMinCoin = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
         // The localized text must contain the {FEE} placeholder. Otherwise the amount does not
         // appear.
-        strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
+        strMinCoin = strMinCoin.Replace("{FEE}", CoinFormat.Grouped(this.minCoin));
         Debug.Log(strMinCoin);
         curMinCoin.GetComponent<Text>().text = strMinCoin;
 
         mRoomId = roomid;
         mChairId = posIndex;
         isScend = isSecend;
-        curMoney.text = mp.bds(coin);
+        curMoney.text = CoinFormat.Grouped(coin);
 
-        curMyMoney.text = mp.bds(coin);
+        curMyMoney.text = CoinFormat.Grouped(coin);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         float temp = (float)tempCurMoney / (float)myCoin;
         mCurMoney = tempCurMoney;
         mScrollbar.value = temp;
-        curMoney.text = mp.bds(tempCurMoney);
+        curMoney.text = CoinFormat.Grouped(tempCurMoney);
     }
     /// <summary>
     /// 对应ui的增加操作
@@ -162,7 +162,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
     }
     /// <summary>
     /// 对应ui的增加操作
@@ -175,7 +175,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             mCurMoney = myCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
     }
     /// <summary>
     /// 对应ui关闭的操作
@@ -183,12 +183,12 @@ public class UIGame14BuyIn : MonoBehaviour {
     private void MEB_OnCloseBtnFunc()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-        mn.bas(mn.ux);
+        PageManager.bas(PageManager.ux);
     }
     private void OnCloseBtnFunc()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLOSE));
-        mn.bas(mn.ux);
+        PageManager.bas(PageManager.ux);
     }
     /// <summary>
     /// Callback from the typed-number page. It uses the same clamping and slider sync as
@@ -210,7 +210,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         float temp = (float)tempCurMoney / (float)myCoin;
         mCurMoney = tempCurMoney;
         mScrollbar.value = temp;
-        curMoney.text = mp.bds(tempCurMoney);
+        curMoney.text = CoinFormat.Grouped(tempCurMoney);
     }
     /// <summary>
     /// 对应ui的购买操作
@@ -219,11 +219,11 @@ public class UIGame14BuyIn : MonoBehaviour {
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
         // The popup closes before the seat check, so it stays closed even when the seat is taken.
-        mn.bas(mn.ux);
+        PageManager.bas(PageManager.ux);
         if (UIGame14Root.GetInstance().CheckSeatDownPlayer(mChairId))
         {
             UIGame14Root.GetInstance().ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -250,12 +250,12 @@ public class UIGame14BuyIn : MonoBehaviour {
     private void OnBuyBtnFunc()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Click));
-        mn.bas(mn.ux);
+        PageManager.bas(PageManager.ux);
         UIGame14Root root = UIGame14Root.GetInstance();
         if (root.CheckSeatDownPlayer(mChairId))
         {
             root.ShowTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             Debug.Log("已经有玩家坐下了");
             return;
         }
@@ -285,7 +285,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
 
     }
     private void MEB_OnSlideValueChanged(float value)
@@ -314,7 +314,7 @@ public class UIGame14BuyIn : MonoBehaviour {
                 tempMoney = (long)(value * (myCoin - minCoin))/ step * step + minCoin;
             }
             
-            curMoney.text = mp.bds(tempMoney);
+            curMoney.text = CoinFormat.Grouped(tempMoney);
             mCurMoney = tempMoney;
         }
         isTrue = false;
@@ -339,7 +339,7 @@ public class UIGame14BuyIn : MonoBehaviour {
                 tempMoney = (long)(value * (myCoin - minCoin)) / step * step + minCoin;
             }
 
-            curMoney.text = mp.bds(tempMoney);
+            curMoney.text = CoinFormat.Grouped(tempMoney);
             mCurMoney = tempMoney;
         }
         isTrue = false;
@@ -377,7 +377,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         {
             mCurMoney = minCoin;
         }
-        curMoney.text = mp.bds(mCurMoney);
+        curMoney.text = CoinFormat.Grouped(mCurMoney);
     }
 
     private void MEB_OnInputBtnClick()
@@ -457,12 +457,12 @@ public class UIGame14BuyIn : MonoBehaviour {
         // One step is 1/2000 of the balance, using integer division. 10000 coins gives 5, and
         // fewer than 2000 coins gives 0.
         mStepMinMoney = myCoin / 2000L;
-        curMoney.text = mp.bds(myCoin);
+        curMoney.text = CoinFormat.Grouped(myCoin);
     }
     private void updata()
     {
         mStepMinMoney = myCoin / 2000L;
-        curMoney.text = mp.bds(myCoin);
+        curMoney.text = CoinFormat.Grouped(myCoin);
     }
     public void MEB_VisbleSelf(long coin, long bscCoin, string roomid, int posIndex, bool isSecend = false)
     {
@@ -477,7 +477,7 @@ public class UIGame14BuyIn : MonoBehaviour {
             this.minCoin = coin;
         }
         string strMinCoin = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME14_MinBuyIn);
-        strMinCoin = strMinCoin.Replace("{FEE}", mp.bds(this.minCoin));
+        strMinCoin = strMinCoin.Replace("{FEE}", CoinFormat.Grouped(this.minCoin));
 
         Debug.Log(strMinCoin);
 
@@ -485,8 +485,8 @@ public class UIGame14BuyIn : MonoBehaviour {
         mRoomId = roomid;
         mChairId = posIndex;
         isScend = isSecend;
-        curMoney.text = mp.bds(coin);
+        curMoney.text = CoinFormat.Grouped(coin);
 
-        curMyMoney.text = mp.bds(coin);
+        curMyMoney.text = CoinFormat.Grouped(coin);
     }
 }

@@ -268,10 +268,10 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     private void OnCloseClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-        // Each of the two close tweens calls mn.bas(mn.uv) when it finishes, so the call runs once
+        // Each of the two close tweens calls PageManager.bas(PageManager.uv) when it finishes, so the call runs once
         // per tween.
-        mRootImage.rectTransform.DOLocalMoveX(-800f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
-        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => mn.bas(mn.uv));
+        mRootImage.rectTransform.DOLocalMoveX(-800f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => PageManager.bas(PageManager.uv));
+        mRootImageS.rectTransform.DOLocalMoveX(2f, 0.25f).SetEase(DG.Tweening.Ease.OutQuad).OnComplete(() => PageManager.bas(PageManager.uv));
     }
 
     private void OnChatTabClicked()
@@ -312,13 +312,13 @@ public class UIGame14ChatPage : UnityEngine.MonoBehaviour
     public void SendEmotion(UnityEngine.GameObject item, string content)
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-        mn.bas(mn.uv);
+        PageManager.bas(PageManager.uv);
         Singleton<LobbyManager>.GetInstance().SendChatMessage(true, content);
     }
 
     public void SendShortMsg(UnityEngine.GameObject item, string content)
     {
-        mn.bas(mn.uv);
+        PageManager.bas(PageManager.uv);
         Singleton<LobbyManager>.GetInstance().SendChatMessage(false, content);
     }
 

@@ -199,7 +199,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 
 		// The wait window stays open until a non-empty reply arrives; an empty history leaves it
 		// open and the panes hidden.
-		mn.bax(mn.sn);
+		PageManager.bax(PageManager.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		aa.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
@@ -290,7 +290,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 		GlobalEventNotify.GetInstance ().Unsubscribe (11, getHistoryData);
 		GlobalEventNotify.GetInstance ().Subscribe (11, getHistoryData);
 
-		mn.bax(mn.sn);
+		PageManager.bax(PageManager.sn);
 
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY aa = new ClientProto.CS_CMD_QUERY_GAMEHISTORY ();
 		aa.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
@@ -347,7 +347,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 			mLeftRootS.SetActive (true);
 			mRightRootS.SetActive (true);
 
-			mn.bas(mn.sn);
+			PageManager.bas(PageManager.sn);
 		}
 
 		Debug.Log ("history page open over time : " + Time.realtimeSinceStartup);
@@ -356,7 +356,7 @@ public class UIGame14HistoryPage : MonoBehaviour {
 	private void onClickCloseButton()
 	{
 		SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-		mn.bas(mn.uw);
+		PageManager.bas(PageManager.uw);
 	}
 		
 	private void historyItemClick(GameObject ss)

@@ -77,7 +77,7 @@ public class UIGame14Options : MonoBehaviour {
         }
         // The options page is closed before any request, notice or buy-in page is shown, whichever
         // branch runs.
-        mn.bas(mn.us);
+        PageManager.bas(PageManager.us);
         string data = string.Empty;
         //已经坐下则起立
         if(isSitDown )
@@ -95,8 +95,8 @@ public class UIGame14Options : MonoBehaviour {
 
             // The reconnecting overlay goes up before the stand-up request is sent. The seat UI is
             // then left to change on the server's reply.
-            mn.bax(mn.sm, false);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 8, data);
+            PageManager.bax(PageManager.sm, false);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 8, data);
         }
         else
         {
@@ -104,7 +104,7 @@ public class UIGame14Options : MonoBehaviour {
             if(isRoomFull)
             {
                 // The full-table notice replaces the buy-in page; no request is sent.
-                GameObject fullTipsGo = mn.bax(mn.zx(), false);
+                GameObject fullTipsGo = PageManager.bax(PageManager.zx(), false);
                 if(null!= fullTipsGo)
                 {
                     UITipsPage uITipsPage = fullTipsGo.GetComponent<UITipsPage>();
@@ -126,7 +126,7 @@ public class UIGame14Options : MonoBehaviour {
                 long coin = Singleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
                 Debug.Log("当前我的钱为++++++++++++++" + coin);
 
-                GameObject go = mn.baw(mn.ux, mr.xh);
+                GameObject go = PageManager.baw(PageManager.ux, mr.xh);
                 if( null != go )
                 {
                     UIGame14BuyIn uIGame14BuyIn = go.GetComponent<UIGame14BuyIn>();
@@ -146,9 +146,9 @@ public class UIGame14Options : MonoBehaviour {
     void OnClickRuleBtn()
     {
         // Options are closed before the rules page opens, so the two never overlap.
-        mn.bas(mn.us);
+        PageManager.bas(PageManager.us);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.baw(mn.uu, mr.xh);
+        PageManager.baw(PageManager.uu, mr.xh);
     }
     /// <summary>
     /// 返回房间回调
@@ -170,7 +170,7 @@ public class UIGame14Options : MonoBehaviour {
     }
     void OnShowBack()
     {
-        GameObject messageBoxGo = mn.bax(mn.zt(), false);
+        GameObject messageBoxGo = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBoxPage = messageBoxGo.GetComponent<UIMessageBoxPage>();
         if( null != messageBoxPage )
         {
@@ -182,7 +182,7 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void OnTrue(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if(result == MessageBoxResult.OK)
         {
             ccOK();
@@ -194,16 +194,16 @@ public class UIGame14Options : MonoBehaviour {
     /// </summary>
     void ccOK()
     {
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         string data10 = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
         {
             cardList = null,
             betType = Big2Proto.enTPBetState.enTPBetState_PASS,
             playCardType = Big2Proto.enCTCardType.CT_SINGLE,
         });
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "14", 7, data10);
 
     }
     /// <summary>
@@ -217,7 +217,7 @@ public class UIGame14Options : MonoBehaviour {
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.3f).SetEase(Ease.OutQuad);
         tweener.OnComplete(() =>
         {
-            mn.bas(mn.us);
+            PageManager.bas(PageManager.us);
         });
     }
     /// <summary>
@@ -371,7 +371,7 @@ public class UIGame14Options : MonoBehaviour {
     void OnCloseButtonS()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBigTwoSFX(SFXBig2.BigTwo_Close));
-        mn.bas(mn.us);
+        PageManager.bas(PageManager.us);
     }
     int GetIdleChair()
     {
@@ -421,7 +421,7 @@ public class UIGame14Options : MonoBehaviour {
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveX(-718f, 0.25f).SetEase(Ease.OutQuad);
         tweener.OnComplete(() =>
         {
-            mn.bas(mn.us);
+            PageManager.bas(PageManager.us);
         });
     }
 

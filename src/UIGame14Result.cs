@@ -126,7 +126,7 @@ public class UIGame14Result : MonoBehaviour
 			if (tempPlayer.playerid == bodyGet.memberlist[i].id)
 			{
 				people[id].transform.Find("ImageHead").GetComponent<Image>().sprite =
-					mn.baz(int.Parse(bodyGet.memberlist[i].icon));
+					PageManager.baz(int.Parse(bodyGet.memberlist[i].icon));
 				people[id].transform.Find("TextName").GetComponent<Text>().text = tempPlayer.nickName;
 			}
 
@@ -203,6 +203,6 @@ public class UIGame14Result : MonoBehaviour
 
 	private void sureOutClink()
 	{
-		mn.bas(mn.uy);
+		PageManager.bas(PageManager.uy);
 	}
 }

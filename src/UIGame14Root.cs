@@ -209,7 +209,7 @@ public class UIGame14Root : MonoBehaviour
     private void OnClickMenu()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject page = mn.baw(mn.us, mr.xh);
+        GameObject page = PageManager.baw(PageManager.us, mr.xh);
         if (page != null)
         {
             page.GetComponent<UIGame14Options>().RefreshSeatStateAndSlideIn();
@@ -248,11 +248,11 @@ public class UIGame14Root : MonoBehaviour
                 break;
             case 7:
                 mLogicSeq = big2.willLobby.logicSeq;
-                mn.bas(mn.sm);
+                PageManager.bas(PageManager.sm);
                 break;
             case 8:
                 mLogicSeq = big2.willStandup.logicSeq;
-                mn.bas(mn.sm);
+                PageManager.bas(PageManager.sm);
                 break;
         }
     }
@@ -263,7 +263,7 @@ public class UIGame14Root : MonoBehaviour
     private void ProcessGameStart(Big2Proto.SC_SUBS_GAME_START start)
     {
         mLogicSeq = start.logicSeq;
-        mn.bas(mn.uy);
+        PageManager.bas(PageManager.uy);
         for (int i = 0; i < mGame14PlayerArray.Length; i++)
         {
             mGame14PlayerArray[i].SetNoMyselfAndClear();
@@ -355,7 +355,7 @@ public class UIGame14Root : MonoBehaviour
                 cardManager.SetMyBet((int)player.winJetton, (int)player.totalJetton);
             }
         }
-        GameObject page = mn.baw(mn.uy, mr.xh);
+        GameObject page = PageManager.baw(PageManager.uy, mr.xh);
         if (page != null)
         {
             page.GetComponent<UIGame14Result>().initData(result.cmpPlayerList, Singleton<LobbyManager>.GetInstance().RoomEnterBody(), result.banker, myLeft);
@@ -407,7 +407,7 @@ public class UIGame14Root : MonoBehaviour
 
     public void ShowTips(string tips)
     {
-        GameObject page = mn.bax(mn.zx(), false);
+        GameObject page = PageManager.bax(PageManager.zx(), false);
         if (page != null)
         {
             UITipsPage tipsPage = page.GetComponent<UITipsPage>();
@@ -514,7 +514,7 @@ public class UIGame14Root : MonoBehaviour
             }
             else if (isShow)
             {
-                price = mp.bds(value);
+                price = CoinFormat.Grouped(value);
             }
             tContent.text = price;
             if (callBack != null)
@@ -529,7 +529,7 @@ public class UIGame14Root : MonoBehaviour
             }
             else if (isShow)
             {
-                tContent.text = (isShowAdd && jetton > 0) ? "+" + mp.bds(jetton) : mp.bds(jetton);
+                tContent.text = (isShowAdd && jetton > 0) ? "+" + CoinFormat.Grouped(jetton) : CoinFormat.Grouped(jetton);
             }
             else
             {

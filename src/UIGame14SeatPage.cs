@@ -288,7 +288,7 @@ public class UIGame14SeatPage : MonoBehaviour {
     void OnClickCloseBtn()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.ur);
+        PageManager.bas(PageManager.ur);
     }
     #endregion
 }

@@ -97,7 +97,7 @@ public class UIGame25RecordPage : MonoBehaviour {
 
    private void OnCloseButton()
     {
-        mn.bas(mn.vt);
+        PageManager.bas(PageManager.vt);
     }
 
    private void OnDrag(UIWhirlScp.EN_WhirlForward a)
@@ -156,7 +156,7 @@ public class UIGame25RecordPage : MonoBehaviour {
 
    void OnCloseTicketButton()
    {
-       mn.bas(mn.vt);
+       PageManager.bas(PageManager.vt);
    }
 
     private void OnReceiveHistoryRequest(int eventType, object data)

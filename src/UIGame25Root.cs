@@ -346,7 +346,7 @@ public class UIGame25Root : MonoBehaviour
         }
         else if (addComma)
         {
-            moneyStr = mp.bds(num);
+            moneyStr = CoinFormat.Grouped(num);
         }
         else
         {
@@ -502,7 +502,7 @@ public class UIGame25Root : MonoBehaviour
         {
             reel = 0
         });
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "25", 19, strReq);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "25", 19, strReq);
     }
     /// <summary>
     /// 左上角退出系统
@@ -510,7 +510,7 @@ public class UIGame25Root : MonoBehaviour
     void OnClickQuitGame()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
-        GameObject quitGameMsgBoxGo = mn.bax(mn.zt(), false);
+        GameObject quitGameMsgBoxGo = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage msgbox = quitGameMsgBoxGo.GetComponent<UIMessageBoxPage>();
         if (msgbox != null)
         {
@@ -540,7 +540,7 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     private void OnClickOpenRuleDesc()
     {
-        GameObject infopage = mn.baw(mn.vs, GameDefine.LormelixGemsName);
+        GameObject infopage = PageManager.baw(PageManager.vs, GameDefine.LormelixGemsName);
         if (infopage != null)
         {
             infopage.GetComponent<UIGame25Rule>().initData(oddUnit);
@@ -553,8 +553,8 @@ public class UIGame25Root : MonoBehaviour
     /// <param name="go"></param>
     void coinBtnSetClick(GameObject go)
     {
-        totalBet.text = mp.bds(int.Parse(go.name) / 10);
-        totalBetS.text = mp.bds(int.Parse(go.name) / 10);
+        totalBet.text = CoinFormat.Grouped(int.Parse(go.name) / 10);
+        totalBetS.text = CoinFormat.Grouped(int.Parse(go.name) / 10);
         totelBetN = int.Parse(go.name);
         Arrow ();
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BET));
@@ -669,8 +669,8 @@ public class UIGame25Root : MonoBehaviour
             }
 			else
 			{
-				coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = mp.bds(value[i]/10);
-                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = mp.bds(value[i] / 10);
+				coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = CoinFormat.Grouped(value[i]/10);
+                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = CoinFormat.Grouped(value[i] / 10);
                 // The button name stores the raw bet value. Add, Minus and coinBtnSetClick read it
                 // back with int.Parse.
                 coinBtnList[i].name = value[i].ToString();
@@ -730,11 +730,11 @@ public class UIGame25Root : MonoBehaviour
 
         perideS.text = "P :" + tableInfo.gameUniqueId.ToString();
         roomIdS.text = "ROOM :" + roomInfo.roomid;
-		totalBetS.text = mp.bds(tableInfo.betCnt / 10);
-		totalBet.text = mp.bds( tableInfo.betCnt / 10);
-        totalWin.text = mp.bds(totelWinN);
+		totalBetS.text = CoinFormat.Grouped(tableInfo.betCnt / 10);
+		totalBet.text = CoinFormat.Grouped( tableInfo.betCnt / 10);
+        totalWin.text = CoinFormat.Grouped(totelWinN);
 
-        totalWinS.text = mp.bds(totelWinN);
+        totalWinS.text = CoinFormat.Grouped(totelWinN);
         totelBetN =  tableInfo.betCnt;
 
         setCoinBtnList(tableInfo.betArry);
@@ -742,8 +742,8 @@ public class UIGame25Root : MonoBehaviour
 		{
 			myName.text = roomInfo.memberlist[0].name;
 			myNameS.text = roomInfo.memberlist[0].name;
-            head.sprite = mn.baz(int.Parse(roomInfo.memberlist[0].icon));
-            headS.sprite = mn.baz(int.Parse(roomInfo.memberlist[0].icon));
+            head.sprite = PageManager.baz(int.Parse(roomInfo.memberlist[0].icon));
+            headS.sprite = PageManager.baz(int.Parse(roomInfo.memberlist[0].icon));
 
             // Only the first member plays; any other viewer spectates with the controls and
             // balance hidden.
@@ -768,8 +768,8 @@ public class UIGame25Root : MonoBehaviour
                 mCurrCoin = roomInfo.memberlist[0].jetton;
 				if(roomInfo.memberlist.Length > 0)//保底操作
 				{
-					myMoney.text = mp.bds(roomInfo.memberlist[0].jetton);
-					myMoneyS.text = mp.bds(roomInfo.memberlist[0].jetton);
+					myMoney.text = CoinFormat.Grouped(roomInfo.memberlist[0].jetton);
+					myMoneyS.text = CoinFormat.Grouped(roomInfo.memberlist[0].jetton);
 				}
 			}
 		}
@@ -804,7 +804,7 @@ public class UIGame25Root : MonoBehaviour
         // it.
         tempInfo.iBet = (int)totelBetN;
         string strReq = JsonUtility.ToJson(tempInfo);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, mGameId, 1, strReq);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, mGameId, 1, strReq);
         // The sequence is raised locally right away so the server's reply falls inside the
         // accepted window.
         mLogicSeq ++;
@@ -822,11 +822,11 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     void OnQuitGameMBOpCallback(MessageBoxResult msgEvent)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         
         if (msgEvent == MessageBoxResult.OK)
         {
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
 
             GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_LormelixGems);
             GameManager.GetInstance().bfm(mGameId);
@@ -913,7 +913,7 @@ public class UIGame25Root : MonoBehaviour
     {
         if (!pkg.result)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(pkg.reason, GameManager.MessageType.enType_Tip, string.Empty);
         }
         else if (LoginManager.GetInstance().mAccountBaseInfo.id.CompareTo(pkg.levelPlayerId) == 0)
@@ -982,9 +982,9 @@ public class UIGame25Root : MonoBehaviour
         // display.
         mCurrCoin -= tempPlayerInfo.iBet / 10;
         peride.text = "P :" + tempPlayerInfo.periode;
-        myMoney.text = mp.bds(mCurrCoin);
+        myMoney.text = CoinFormat.Grouped(mCurrCoin);
         perideS.text = "P :" + tempPlayerInfo.periode;
-        myMoneyS.text = mp.bds(mCurrCoin);
+        myMoneyS.text = CoinFormat.Grouped(mCurrCoin);
         multipleNum = (int)tempPlayerInfo.multipleType;
         SetWinRecord(tempPlayerInfo.iLineBolck, tempPlayerInfo.multipleType);
         //开始转动
@@ -1053,8 +1053,8 @@ public class UIGame25Root : MonoBehaviour
 				break;
 			}
 		}
-		totalBet.text = mp.bds(totelBetN/10);
-        totalBetS.text = mp.bds(totelBetN / 10);
+		totalBet.text = CoinFormat.Grouped(totelBetN/10);
+        totalBetS.text = CoinFormat.Grouped(totelBetN / 10);
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     /// <summary>
@@ -1083,8 +1083,8 @@ public class UIGame25Root : MonoBehaviour
 				break;
 			}
 		}
-		totalBet.text = mp.bds(totelBetN/10);
-        totalBetS.text = mp.bds(totelBetN / 10);
+		totalBet.text = CoinFormat.Grouped(totelBetN/10);
+        totalBetS.text = CoinFormat.Grouped(totelBetN / 10);
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetLormelixGemsSound(ClipType.LormelixGems_GAME_BTN));
     }
     //处理游戏结束
@@ -1378,8 +1378,8 @@ public class UIGame25Root : MonoBehaviour
             default:
                 break;
 		}
-		winText.Find("TextCoin").GetComponent<Text>().text = mp.bds(totelWinN);
-        winTextS.Find("TextCoin").GetComponent<Text>().text = mp.bds(totelWinN);
+		winText.Find("TextCoin").GetComponent<Text>().text = CoinFormat.Grouped(totelWinN);
+        winTextS.Find("TextCoin").GetComponent<Text>().text = CoinFormat.Grouped(totelWinN);
         // Setting this flag makes Update start _CycleShowWinLines to replay the lines after the
         // banner.
         cycleAni = true;

@@ -73,7 +73,7 @@ public class UIGame25Rule : MonoBehaviour
 
 	private void returnHandler()
 	{
-		mn.bas(mn.vs);
+		PageManager.bas(PageManager.vs);
 	}
 
 	private void GoPage(bool isActive)

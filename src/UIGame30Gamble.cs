@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using JokerPokerProto;
 
 /// <summary>
-/// The Five Joker gamble page (prefab mn.vv in the mr.xk folder): after a win the player guesses red
+/// The Five Joker gamble page (prefab PageManager.vv in the mr.xk folder): after a win the player guesses red
 /// (big) or black for the next card to double the amount, or keeps it (the root's Gamble, whose reply
 /// closes the page). UIGame30Root opens it on the gamble start message and passes the guess results
 /// on to it.
@@ -65,7 +65,7 @@ public sealed class UIGame30Gamble : MonoBehaviour
         if (!obj.bPlayNext)
         {
             SetButtons(new int[] { -1 });
-            mn.bas(mn.vv);
+            PageManager.bas(PageManager.vv);
             return;
         }
         SetButtons(obj.gambleButton);
@@ -88,11 +88,11 @@ public sealed class UIGame30Gamble : MonoBehaviour
     {
         if (m_GambleAmountText != null)
         {
-            m_GambleAmountText.text = mp.bds(gambleAmount);
+            m_GambleAmountText.text = CoinFormat.Grouped(gambleAmount);
         }
         if (m_WinText != null)
         {
-            m_WinText.text = mp.bds(win);
+            m_WinText.text = CoinFormat.Grouped(win);
         }
     }
 
@@ -184,6 +184,6 @@ public sealed class UIGame30Gamble : MonoBehaviour
         CS_SUBS_GAMBLE_SELECT select = new CS_SUBS_GAMBLE_SELECT();
         select.IsBig = isBig;
         select.gambleBetType = 1;
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 13, JsonUtility.ToJson(select));
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 13, JsonUtility.ToJson(select));
     }
 }

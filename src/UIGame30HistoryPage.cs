@@ -105,7 +105,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     private void OnCloseClick()
     {
         Debug.Log("退出页面");
-        mn.bas(mn.vw);
+        PageManager.bas(PageManager.vw);
     }
 
     private void OnDisable()
@@ -189,8 +189,8 @@ public class UIGame30HistoryPage : MonoBehaviour
         // The cardType array starts at type 6, so type 6 shows "FUL" and type 12 shows "H ROYAL".
         // Any type outside 6..12 throws IndexOutOfRangeException.
         mTypeText.text = "Tipe: " + cardType[his.cardType - 6];
-        mBetText.text = "Bet: " + mp.Kmb2(his.Bet);
-        mScoreText.text = "Score: " + mp.Kmb2(his.score);
+        mBetText.text = "Bet: " + CoinFormat.Kmb2(his.Bet);
+        mScoreText.text = "Score: " + CoinFormat.Kmb2(his.score);
         mDateText.text = "Date: " + his.Time;
         mPeriodeText.text = "P: " + his.periode;
         // A period of 0 hides the period label.
@@ -211,7 +211,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     public void GetHistoryRoomById(int roomId)
     { 
        
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         var csReq = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         csReq.cmd = 302;
         csReq.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
@@ -234,7 +234,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     void OnRecRoomHistroyDetail(int evtId, object data)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         SC_SUBS_QUERY_ROOM_HISTROY_DETAIL roomHistroyDetail = (SC_SUBS_QUERY_ROOM_HISTROY_DETAIL)data;
         // The list is replaced before the null check, so a null reply leaves an empty list. A
         // button clicked after that throws when it indexes the list.
@@ -315,7 +315,7 @@ public class UIGame30HistoryPage : MonoBehaviour
 
     public void ReqRoomHistroyDetail(int roomId)
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         var csReq = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
         csReq.cmd = 302;
         csReq.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();

@@ -105,7 +105,7 @@ public class UIGame30RecordPage : MonoBehaviour
                         m_PlayerNameText.text = data.detail[i].name;
                         // Amounts are stored in hundredths of a coin. Integer division truncates
                         // before Abs, so a bet of -250 shows as 2.
-                        m_EndBalanceText.text = mp.bds(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
+                        m_EndBalanceText.text = CoinFormat.Grouped(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
                         m_TableText.text = temp.roomGameLog.room_id.ToString();
                         // Keeps the raw bet so the hold entry can compute the multiplier. It stays
                         // 0 if no deal entry comes first.
@@ -117,7 +117,7 @@ public class UIGame30RecordPage : MonoBehaviour
                             .AddSeconds(data.detail[i].savetime).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss");
                         ;
                         m_PlayerNameTextV.text = data.detail[i].name;
-                        m_EndBalanceTextV.text = mp.bds(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
+                        m_EndBalanceTextV.text = CoinFormat.Grouped(Mathf.Abs(data.detail[i].bet / 100)) + " Coin";
                         m_TableTextV.text = temp.roomGameLog.room_id.ToString();
 
                         GetCardName(m_JackpotItem, cardParent, data.detail[i].dealcardlist, data.detail[i].type, 1);
@@ -139,10 +139,10 @@ public class UIGame30RecordPage : MonoBehaviour
                         // of a win line.
                         if (winScore < 0)
                         {
-                            m_WinScoreText.text = mp.bds(winScore * -1);
+                            m_WinScoreText.text = CoinFormat.Grouped(winScore * -1);
                             m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
 
-                            m_WinScoreTextV.text = mp.bds(winScore * -1);
+                            m_WinScoreTextV.text = CoinFormat.Grouped(winScore * -1);
                             m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                         }
                         else
@@ -151,16 +151,16 @@ public class UIGame30RecordPage : MonoBehaviour
 
                             // The multiplier is the raw winscore divided by the raw bet, e.g.
                             // 500/100 gives x5. This divides by zero when no deal entry set bet.
-                            tips = tips + mp.bds(bet / 100) + " Coin x" + data.detail[i].winscore / bet + " = " +
-                                mp.bds(data.detail[i].winscore / 100) + " Coin";
+                            tips = tips + CoinFormat.Grouped(bet / 100) + " Coin x" + data.detail[i].winscore / bet + " = " +
+                                CoinFormat.Grouped(data.detail[i].winscore / 100) + " Coin";
                             if (data.detail[i].winjackpot > 0)
                             {
-                                tips += " JackPot Win " + mp.bds(data.detail[i].winjackpot / 100);
+                                tips += " JackPot Win " + CoinFormat.Grouped(data.detail[i].winjackpot / 100);
                             }
-                            m_WinScoreText.text = mp.bds(winScore / 100) + " Coin";
+                            m_WinScoreText.text = CoinFormat.Grouped(winScore / 100) + " Coin";
                             m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME WIN:";
 
-                            m_WinScoreTextV.text = mp.bds(winScore / 100) + " Coin";
+                            m_WinScoreTextV.text = CoinFormat.Grouped(winScore / 100) + " Coin";
                             m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME WIN:";
 
                             GetCardTitleInfo(titlePerfb, cardParent, tips);
@@ -176,7 +176,7 @@ public class UIGame30RecordPage : MonoBehaviour
                         tips = GetBetType(data.detail[i].gambelBetType);
                         // Dividing by -100 turns the negative stake into a positive coin amount,
                         // e.g. -200 shows as 2.
-                        tips = tips + mp.bds(data.detail[i].bet / -100) + " Coin";
+                        tips = tips + CoinFormat.Grouped(data.detail[i].bet / -100) + " Coin";
 
                         // An even selection reads as Big and an odd one as Small. int.Parse throws
                         // on anything that is not a number.
@@ -192,12 +192,12 @@ public class UIGame30RecordPage : MonoBehaviour
                         if (data.detail[i].winscore <= 0)
                         {
                             tips += " Lose: ";
-                            tips = tips + mp.bds(data.detail[i].bet / -100) + " Coin";
+                            tips = tips + CoinFormat.Grouped(data.detail[i].bet / -100) + " Coin";
                         }
                         else
                         {
                             tips += " Win: ";
-                            tips = tips + mp.bds(data.detail[i].winscore / 100) + " Coin";
+                            tips = tips + CoinFormat.Grouped(data.detail[i].winscore / 100) + " Coin";
                         }
                         height += 250;
                         GetCardName(m_GamblePrefab, cardParent, data.detail[i].gambelCard.ToString(), data.detail[i].type,
@@ -212,8 +212,8 @@ public class UIGame30RecordPage : MonoBehaviour
 
                 // Abs is taken after truncating to whole coins, and the sign decides only the
                 // label below. A net of zero counts as a lose.
-                m_GambelScoreText.text = mp.bds(Math.Abs(gamblScore / 100)) + " Coin";
-                m_GambelScoreTextV.text = mp.bds(Math.Abs(gamblScore / 100)) + " Coin";
+                m_GambelScoreText.text = CoinFormat.Grouped(Math.Abs(gamblScore / 100)) + " Coin";
+                m_GambelScoreTextV.text = CoinFormat.Grouped(Math.Abs(gamblScore / 100)) + " Coin";
                 if (gamblScore > 0)
                 {
                     m_GambelScoreText.transform.parent.GetComponent<Text>().text = "GAMBLE WIN:";
@@ -234,7 +234,7 @@ public class UIGame30RecordPage : MonoBehaviour
 
     void btnClose()
     {
-        mn.bas(mn.vx);
+        PageManager.bas(PageManager.vx);
     }
 
     /// <summary>
@@ -377,7 +377,7 @@ public class UIGame30RecordPage : MonoBehaviour
 
     void onClose()
     {
-        mn.bas(mn.vx);
+        PageManager.bas(PageManager.vx);
     }
     void OnScrollValueChange(UIWhirlScp.EN_WhirlForward whirWhirlValue)
     {

@@ -121,7 +121,7 @@ public partial class UIGame30Root : MonoBehaviour
 
             cs_SUBS_HOLD_CARD.holdCardIndexList = this.myCard.ToArray();
             string reqMsg = JsonUtility.ToJson(cs_SUBS_HOLD_CARD);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 2, reqMsg);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 2, reqMsg);
             this.judge5joker = false;
         }
         else
@@ -193,7 +193,7 @@ public partial class UIGame30Root : MonoBehaviour
         {
             this.winRayol.SetActive(true);
             this.winRayol.transform.Find("TextWin").GetComponent<Text>().text =
-                mp.bds(prizeResult.iWinScore - prizeResult.winJackPotScore);
+                CoinFormat.Grouped(prizeResult.iWinScore - prizeResult.winJackPotScore);
             yield return new WaitForSeconds(2f);
             this.winRayol.SetActive(false);
         }

@@ -52,7 +52,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
     void GambleCloseOnCallBack() {
         Debug.Log("接收Gamble关闭+++++++++++++");
-        mn.bas(mn.vv);
+        PageManager.bas(PageManager.vv);
     }
 
     void OnCallbackDisConnect(int cmd, object body) {
@@ -115,7 +115,7 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void OnClickExchange() {
-        GameObject pageObj = mn.bax(mn.zt(), false);
+        GameObject pageObj = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBox = pageObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null) {
             messageBox.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_BACKPAGE_BACK_MAKESURE), OPenBiWhe);
@@ -268,7 +268,7 @@ public partial class UIGame30Root : MonoBehaviour {
         string retJson = JsonUtility.ToJson(new CS_SUBS_GAME_START() {
             iBet = 0  //随便填一个就行了
         });
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, retJson);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, retJson);
     }
 
     void ShowMoney(string[] path, Text text, string content) {
@@ -468,7 +468,7 @@ public partial class UIGame30Root : MonoBehaviour {
                     } else {
                         myMoney = recive.allPacketJetton;
 
-                        textMoney.text = mp.bds(recive.allPacketJetton);
+                        textMoney.text = CoinFormat.Grouped(recive.allPacketJetton);
                         if (nextDeal.gambleButton != null && nextDeal.gambleButton.Length > 0) {
                             myPlayer.canZhuanZhuanList = new List<int>();
                             for (int i = 0; i < nextDeal.gambleButton.Length; i++) {
@@ -482,7 +482,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 // The gamble page is pushed only once and then reused, so a repeated reconnect
                 // into this state refreshes the existing page.
                 if (mGamble == null) {
-                    mGamble = mn.baw(mn.vv, mr.xk);
+                    mGamble = PageManager.baw(PageManager.vv, mr.xk);
                 }
                 if (mGamble != null) {
                     UIGame30Gamble gScript = mGamble.GetComponent<UIGame30Gamble>();
@@ -548,7 +548,7 @@ public partial class UIGame30Root : MonoBehaviour {
         // Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer) {
-            GameObject go = mn.bax(mn.baf(), false);
+            GameObject go = PageManager.bax(PageManager.baf(), false);
             if (go != null) {
                 if (LoginManager.IsBankRequireRule)  // 判断银行弹框是否按照新的配置
                 {
@@ -564,7 +564,7 @@ public partial class UIGame30Root : MonoBehaviour {
                 }
             }
         } else {
-            GameObject go = mn.bax(mn.bae(), false);
+            GameObject go = PageManager.bax(PageManager.bae(), false);
             if (go != null) {
                 UIBankGartaroPage script = go.GetComponent<UIBankGartaroPage>();
                 if (script != null) {
@@ -679,7 +679,7 @@ public partial class UIGame30Root : MonoBehaviour {
             // Values longer than nine digits are not truncated.
             str = a.ToString().PadLeft(9, '0');
         } else if (useComma) {
-            str = mp.bds(a);
+            str = CoinFormat.Grouped(a);
         } else {
             str = a.ToString();
         }
@@ -726,7 +726,7 @@ public partial class UIGame30Root : MonoBehaviour {
         //游戏中的话  客户端返回大厅视为游戏逃跑
         if (mGameState == GameState.Gaming && (int)state == 0) {
 
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null) {
                 UITipsPage messageBox = go.GetComponent<UITipsPage>();
                 if (messageBox != null) {
@@ -740,7 +740,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The lobby page is popped before OnExitGame runs.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         SendLeaveRoom();
     }//退出游戏
@@ -814,6 +814,6 @@ public partial class UIGame30Root : MonoBehaviour {
     }
 
     void ShowSubPage() {
-        mn.baw(mn.vy, mr.xk);
+        PageManager.baw(PageManager.vy, mr.xk);
     }
 }

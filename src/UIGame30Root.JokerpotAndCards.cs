@@ -50,9 +50,9 @@ public partial class UIGame30Root : MonoBehaviour
         if (com.memberlist.Length > 0)
         {
             textNameS.text = com.memberlist[0].name;
-            textMoneyS.text = mp.bds(com.memberlist[0].jetton);
+            textMoneyS.text = CoinFormat.Grouped(com.memberlist[0].jetton);
             // HeadImg must hold a numeric string or int.Parse throws.
-            headImgS.sprite = mn.baz(int.Parse(myPlayer.icon));
+            headImgS.sprite = PageManager.baz(int.Parse(myPlayer.icon));
         }
 
         ClearCursor(false);
@@ -113,9 +113,9 @@ public partial class UIGame30Root : MonoBehaviour
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = mp.bds(myMoney);
+            textMoney.text = CoinFormat.Grouped(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = mp.bds(myMoney);
+            textMoneyS.text = CoinFormat.Grouped(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
 
@@ -193,7 +193,7 @@ public partial class UIGame30Root : MonoBehaviour
             iBet = 0
         };
         var stringToSend = JsonUtility.ToJson(param);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, stringToSend);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, stringToSend);
     }
 
 
@@ -221,7 +221,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void OnGameExit(SC_SUBS_LEAVE obj)
     {
         Debug.Log("收到返回房间的消息");
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (!obj.result)
         {
             return;
@@ -465,7 +465,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void HandleGameGambleStart(SC_SUBS_GAMBLE_SELECT_START obj)
     {
         Debug.Log("接收Gamble开始+++++++++++++");
-        mGamble = mn.baw(mn.vv, mr.xk);
+        mGamble = PageManager.baw(PageManager.vv, mr.xk);
         if (mGamble != null)
         {
             var gambleui = mGamble.GetComponent<UIGame30Gamble>();
@@ -476,9 +476,9 @@ public partial class UIGame30Root : MonoBehaviour
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
 
-            textMoney.text = mp.bds(myMoney);
+            textMoney.text = CoinFormat.Grouped(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = mp.bds(myMoney);
+            textMoneyS.text = CoinFormat.Grouped(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
             animMask.SetActive(false);
             animMaskS.SetActive(false);
@@ -525,8 +525,8 @@ public partial class UIGame30Root : MonoBehaviour
 
         myMoney = leftMoney;
         Debug.Log("gamble结束 我的钱为" + leftMoney);
-        textMoney.text = mp.bds(myMoney);
-        textMoneyS.text = mp.bds(myMoney);
+        textMoney.text = CoinFormat.Grouped(myMoney);
+        textMoneyS.text = CoinFormat.Grouped(myMoney);
     }
 
     private void OnClickMaxOdds()
@@ -546,7 +546,7 @@ public partial class UIGame30Root : MonoBehaviour
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 14, stringToSend);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 14, stringToSend);
     }
 
     private void HideOddsScroll()
@@ -570,7 +570,7 @@ public partial class UIGame30Root : MonoBehaviour
         param.iBet = (int) myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         var stringToSend = JsonUtility.ToJson(param);
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 12, stringToSend);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 12, stringToSend);
     }
 
     private void HandleGameGambleSelect(SC_SUBS_GAMBLE_SELECT obj)
@@ -648,9 +648,9 @@ public partial class UIGame30Root : MonoBehaviour
             isAnimScend = false;
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = mp.bds(myMoney);
+            textMoney.text = CoinFormat.Grouped(myMoney);
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = mp.bds(myMoney);
+            textMoneyS.text = CoinFormat.Grouped(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
         }
 

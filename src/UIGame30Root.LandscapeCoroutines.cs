@@ -12,7 +12,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void OpenRule()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
-        mn.baw(mn.vy, mr.xk);
+        PageManager.baw(PageManager.vy, mr.xk);
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ public partial class UIGame30Root : MonoBehaviour
         if (prizeResult.winCardType >= 10)
         {
             winRayolS.SetActive(true);
-            winRayolS.transform.Find("TextWin").GetComponent<Text>().text = mp.bds(prizeResult.iWinScore - prizeResult.winJackPotScore);
+            winRayolS.transform.Find("TextWin").GetComponent<Text>().text = CoinFormat.Grouped(prizeResult.iWinScore - prizeResult.winJackPotScore);
             yield return new WaitForSeconds(2f);
             winRayolS.SetActive(false);
         }

@@ -105,7 +105,7 @@ private void RefreshCardList(int removeIndex)
 
     void ProcessJackpotChange(JokerPokerProto.SC_SUBS_REFRESH_BALANCE kPack_body)
     {
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         RefreshAllMoney(kPack_body.allPacketJetton);
     }
 
@@ -322,7 +322,7 @@ private void RefreshCardList(int removeIndex)
             string json = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START() { iBet = myOdds });
             // Message 1 starts a game with the chosen bet, and message 2 below sends the held card
             // indexes.
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 1, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 1, json);
         }
         else
         {
@@ -337,7 +337,7 @@ private void RefreshCardList(int removeIndex)
 
             Debug.Log("一共Hold了" + myCard.Count);
             string json = JsonUtility.ToJson(holdCard);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 2, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 2, json);
         }
     }
 
@@ -491,7 +491,7 @@ private void RefreshCardList(int removeIndex)
         }
         else if (isWin)
         {
-            str = mp.bds(gold);
+            str = CoinFormat.Grouped(gold);
         }
         else
         {
@@ -660,10 +660,10 @@ private void RefreshCardList(int removeIndex)
             myPlayer.icon = roomEnter.memberlist[0].icon;
             textName.text = roomEnter.memberlist[0].name;
             myMoney = roomEnter.memberlist[0].jetton;
-            headImg.sprite = mn.baz(int.Parse(myPlayer.icon));
+            headImg.sprite = PageManager.baz(int.Parse(myPlayer.icon));
         }
 
-        textMoney.text = mp.bds(myMoney);
+        textMoney.text = CoinFormat.Grouped(myMoney);
         animMask.SetActive(false);
         animMaskS.SetActive(false);
         SetFivePotValue((int)tableInfo.localJackpotScore, (int)tableInfo.onlineJackpotScore);

@@ -157,7 +157,7 @@ public partial class UIGame30Root : MonoBehaviour {
 						btnGmableS.gameObject.SetActive (false);
 						saveBtnS.gameObject.SetActive (false);
 					} else {
-						textMoneyS.text = mp.bds (sendObj.allPacketJetton);
+						textMoneyS.text = CoinFormat.Grouped (sendObj.allPacketJetton);
 						myMoney = sendObj.allPacketJetton + myWinCoin;
 					}
 				}
@@ -389,9 +389,9 @@ public partial class UIGame30Root : MonoBehaviour {
 			textName.text = msg.memberlist[0].name;
 			myMoney = msg.memberlist[0].jetton;
 			// This throws if iconID is not a number.
-			headImg.sprite = mn.baz (int.Parse (myPlayer.icon));
+			headImg.sprite = PageManager.baz (int.Parse (myPlayer.icon));
 		}
-		textMoney.text = mp.bds (myMoney);
+		textMoney.text = CoinFormat.Grouped (myMoney);
 
 		animMask.SetActive (false);
 		animMaskS.SetActive (false);
@@ -425,7 +425,7 @@ public partial class UIGame30Root : MonoBehaviour {
 	}
 
 	public void ShowTipss (string arg) {
-		GameObject objs = mn.bax (mn.zx (), false);
+		GameObject objs = PageManager.bax (PageManager.zx (), false);
 		if (objs != null) {
 			UITipsPage tipDest = objs.GetComponent<UITipsPage> ();
 			if (tipDest != null) {
@@ -484,7 +484,7 @@ public partial class UIGame30Root : MonoBehaviour {
 		SetFivePotValue (localStart,onlineStart);
 	}
 	void HandleGameMessageClose () {
-		mn.bas (mn.zt ());
+		PageManager.bas (PageManager.zt ());
 	}
 
 	private void HandleIndivEnterRoomEvent()
@@ -530,10 +530,10 @@ public partial class UIGame30Root : MonoBehaviour {
 		//我的玩家信息
 		if (msg.memberlist.Length > 0) {
 			textNameS.text = msg.memberlist[0].name;
-			textMoneyS.text =  mp.bds (msg.memberlist[0].jetton);
+			textMoneyS.text =  CoinFormat.Grouped (msg.memberlist[0].jetton);
 			// iconID is read from myPlayer, which HandleUpdateRoomEvent fills, so that call must
 			// run before this one.
-			headImgS.sprite = mn.baz (int.Parse (myPlayer.icon));
+			headImgS.sprite = PageManager.baz (int.Parse (myPlayer.icon));
 		}
 
 		ClearCursor (false);
@@ -655,7 +655,7 @@ public partial class UIGame30Root : MonoBehaviour {
 
 	void ClickCloseGamble () {
 		Debug.Log ("接收Gamble关闭+++++++++++++");
-		mn.bas (mn.vv);
+		PageManager.bas (PageManager.vv);
 	}
 	private void ClickOpen () {
 		testObj.SetActive (true);

@@ -75,7 +75,7 @@ public partial class UIGame30Root : MonoBehaviour
         // Only the live app on other platforms opens the UIBankGartaroPage.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            var bank27 = mn.bax(mn.baf(), false);
+            var bank27 = PageManager.bax(PageManager.baf(), false);
             if (bank27 != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -99,7 +99,7 @@ public partial class UIGame30Root : MonoBehaviour
         }
         else
         {
-            var cur = mn.bax(mn.bae(), false);
+            var cur = PageManager.bax(PageManager.bae(), false);
             if (cur != null)
             {
                 var bankPage = cur.GetComponent<UIBankGartaroPage>();
@@ -269,7 +269,7 @@ public partial class UIGame30Root : MonoBehaviour
     //弹出错误信息
     public void ShowTip(string message)
     {
-        GameObject ps = mn.bax(mn.zx(), false);
+        GameObject ps = PageManager.bax(PageManager.zx(), false);
         if (ps != null)
         {
             UITipsPage dels = ps.GetComponent<UITipsPage>();
@@ -356,7 +356,7 @@ private void RefreshJackpotStart()
             JokerPokerProto.CS_SUBS_GAME_START msg = new JokerPokerProto.CS_SUBS_GAME_START();
             msg.iBet = myOdds;
             string sendString = UnityEngine.JsonUtility.ToJson(msg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",1,sendString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"30",1,sendString);
         }
         else
         {
@@ -370,7 +370,7 @@ private void RefreshJackpotStart()
             }
             Debug.Log("一共Hold了" + myCard.Count);
             string sendString = UnityEngine.JsonUtility.ToJson(body);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",2,sendString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"30",2,sendString);
 
         }
     }
@@ -443,7 +443,7 @@ private void RefreshJackpotStart()
         body.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:" + myWinCoin);
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",17,sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"30",17,sendString);
         
     }
     public float JumpScore(long showScore, Text scoreText, bool tweenShow, bool showWin, float delayStart, float duration = -1)
@@ -595,12 +595,12 @@ private void RefreshJackpotStart()
     }
     private void OnBackLobbyResult(MessageBoxResult a)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         // The room-leave message is sent only when the lobby return succeeded. The waiting page is
         // closed either way.
         if(a == MessageBoxResult.OK)
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
 
             GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
             GameManager.GetInstance().bfm("30");
@@ -785,19 +785,19 @@ private void RefreshJackpotStart()
         body.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",14,sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"30",14,sendString);
     }
     private void RefreshScore()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
 
 
-mn.bax(mn.sm, false);
+PageManager.bax(PageManager.sm, false);
         JokerPokerProto.CS_SUBS_GAME_START body = new JokerPokerProto.CS_SUBS_GAME_START();
         body.iBet =(int) myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string sendString = UnityEngine.JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE,"30",18,sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE,"30",18,sendString);
     }
 
     private void Update()

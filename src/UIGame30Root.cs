@@ -332,7 +332,7 @@ public partial class UIGame30Root : MonoBehaviour
         // The wanted cards are sent in the order they were picked.
         mGMPlayer.wantCardList = sendCard.ToArray();
         string jsonGMPlayer = JsonUtility.ToJson(mGMPlayer);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 16, jsonGMPlayer);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 16, jsonGMPlayer);
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ public partial class UIGame30Root : MonoBehaviour
         mGamblePlayer.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string jsonGamble = JsonUtility.ToJson(mGamblePlayer);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 12, jsonGamble);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 12, jsonGamble);
     }
 
     /// <summary>
@@ -376,7 +376,7 @@ public partial class UIGame30Root : MonoBehaviour
     /// </summary>
     private void CheckExitToast()
     {
-        GameObject mGlob = mn.bax(mn.zt(), false);
+        GameObject mGlob = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage mCutToastP = mGlob.GetComponent<UIMessageBoxPage>();
         if (mCutToastP != null)
         {
@@ -413,7 +413,7 @@ public partial class UIGame30Root : MonoBehaviour
     private void RefreshCoin()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_CLICK));
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
         CS_SUBS_GAME_START mPlayerRef = new CS_SUBS_GAME_START();
         // The refresh request sends the same start message as the gamble, with the current win,
@@ -421,7 +421,7 @@ public partial class UIGame30Root : MonoBehaviour
         mPlayerRef.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string jsonPlayerRef = JsonUtility.ToJson(mPlayerRef);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "30", 18, jsonPlayerRef);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "30", 18, jsonPlayerRef);
     }
 
     /// <summary>
@@ -558,10 +558,10 @@ public partial class UIGame30Root : MonoBehaviour
     {
         // The page is closed whatever the choice was. Only the confirm result also leaves the room
         // and returns to the lobby.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (result == MessageBoxResult.OK)
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_5Joker);
             Singleton<GameManager>.GetInstance().bfm("30");
 

@@ -206,7 +206,7 @@ public partial class UIGame30Root : MonoBehaviour
                     }
                     else
                     {
-                        textMoneyS.text = mp.bds(holdCards.allPacketJetton);
+                        textMoneyS.text = CoinFormat.Grouped(holdCards.allPacketJetton);
                         // Winnings are added on top of the packet balance here; OnSCTableInfo sets
                         // myMoney to allPacketJetton alone, so the two sets of widgets can
                         // disagree.
@@ -275,7 +275,7 @@ public partial class UIGame30Root : MonoBehaviour
         // player gets a tip instead, so the winnings are not left undecided.
         if (mGameState == GameState.Gaming && state == SeatRole.mePlayer)
         {
-            GameObject tipsObj = mn.bax(mn.zx(), false);
+            GameObject tipsObj = PageManager.bax(PageManager.zx(), false);
             if (tipsObj != null)
             {
                 UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
@@ -290,7 +290,7 @@ public partial class UIGame30Root : MonoBehaviour
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPokerSFX(SFXPoker.FivePoker_GAME_OUT));
         // The loading screen is shown before the leave request goes out; on_SC_LEAVE hides it
         // again when the reply comes back.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         SendLeaveRoom();
     }
 
@@ -305,14 +305,14 @@ public partial class UIGame30Root : MonoBehaviour
         string reqContent = JsonUtility.ToJson(saveMsg);
         // Subcommand 17 asks the server to save winnings, and the result stage restore above
         // checks for the same value.
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 17, reqContent);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 17, reqContent);
     }
 
     void on_SC_REFLASH_BALANCE(JokerPokerProto.SC_SUBS_REFRESH_BALANCE resultInfo)
     {
         // The animation view is shown first, and then the balance is set, which stops any count-up
         // tween that is still running.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         RefreshAllMoney(resultInfo.allPacketJetton);
     }
 
@@ -326,7 +326,7 @@ public partial class UIGame30Root : MonoBehaviour
     {
         string reqContent = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GM_MESSAGE() { wantCardList = sendCard.ToArray() });
         // Subcommand 16 sends the chosen test-deal cards; on_SC_SUBS_GM_MESSAGE handles the reply.
-        mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 16, reqContent);
+        PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 16, reqContent);
     }
 
     void OnBigBounsMsg(int TriggerType, long bonusScore, long myTotalCoins, long othersRan)
@@ -677,7 +677,7 @@ public partial class UIGame30Root : MonoBehaviour
                         // balance, with the winnings not added.
                         myMoney = holdCards.allPacketJetton;
 
-                        textMoney.text = mp.bds(holdCards.allPacketJetton);
+                        textMoney.text = CoinFormat.Grouped(holdCards.allPacketJetton);
                         if (holdCardsR.gambleButton != null && holdCardsR.gambleButton.Length > 0)
                         {
                             // The double-up choices are rebuilt from scratch so entries from
@@ -699,7 +699,7 @@ public partial class UIGame30Root : MonoBehaviour
                 // from sceneInfo before the hand underneath is rebuilt.
                 if (mGamble == null)
                 {
-                    mGamble = mn.baw(mn.vv, mr.xk);
+                    mGamble = PageManager.baw(PageManager.vv, mr.xk);
                 }
                 if (mGamble != null)
                 {
@@ -775,7 +775,7 @@ public partial class UIGame30Root : MonoBehaviour
         Debug.Log("接收Gamble开始+++++++++++++");
 
         // The dialog is opened on every start message, without the null check used during restore.
-        mGamble = mn.baw(mn.vv, mr.xk);
+        mGamble = PageManager.baw(PageManager.vv, mr.xk);
         if (mGamble != null)
         {
             UIGame30Gamble tGamblePage = mGamble.GetComponent<UIGame30Gamble>();
@@ -785,11 +785,11 @@ public partial class UIGame30Root : MonoBehaviour
             btnGmableS.gameObject.SetActive(false);
             saveBtn.gameObject.SetActive(false);
             saveBtnS.gameObject.SetActive(false);
-            textMoney.text = mp.bds(myMoney);
+            textMoney.text = CoinFormat.Grouped(myMoney);
             // Once double-up starts, the winning row's odds count is reset to "0" on both sets of
             // widgets, and the balance shows myMoney without the winnings.
             cardTypeOdds[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-            textMoneyS.text = mp.bds(myMoney);
+            textMoneyS.text = CoinFormat.Grouped(myMoney);
             cardTypeOddsS[cardWinType - 1].transform.Find("num").GetComponent<Text>().text = "0";
             animMask.SetActive(false);
             animMaskS.SetActive(false);
@@ -808,15 +808,15 @@ public partial class UIGame30Root : MonoBehaviour
         myMoney = money;
 
         Debug.Log("gamble结束 我的钱为" + money);
-        textMoney.text = mp.bds(myMoney);
-        textMoneyS.text = mp.bds(myMoney);
+        textMoney.text = CoinFormat.Grouped(myMoney);
+        textMoneyS.text = CoinFormat.Grouped(myMoney);
     }
 
     void on_SC_LEAVE(JokerPokerProto.SC_SUBS_LEAVE resultInfo)
     {
         Debug.Log("收到返回房间的消息");
         // The loading screen is hidden whether the leave succeeded or failed.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         if (resultInfo.result == false)
         {
             return;

@@ -91,7 +91,7 @@ public class UIGame30Rule : MonoBehaviour
     }
     void CloseC()
     {
-        mn.bas(mn.vy);
+        PageManager.bas(PageManager.vy);
     }
     void LeftC()
     {

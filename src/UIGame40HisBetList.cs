@@ -128,11 +128,11 @@ public class UIGame40HisBetList : MonoBehaviour
                         }
 
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].start);
+                            CoinFormat.Grouped(itemBetList[i].start);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].end);
+                            CoinFormat.Grouped(itemBetList[i].end);
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].money);
+                            CoinFormat.Grouped(itemBetList[i].money);
                     }
                     else if (itemBetList[i].SelfItemInfo.bld > 0)
                     {
@@ -361,7 +361,7 @@ public class UIGame40HisBetList : MonoBehaviour
         Debug.Log("显示当前的betlist");
         his = (LotteryHistoryEvent) data;
 
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         // Layout for a draw with 2 bets: title at -62, bets at -178 and -278, totals at -378, and
         // posY ends at -478. The title step is 116 and all other steps are 100.
         int posY = -62;
@@ -427,7 +427,7 @@ public class UIGame40HisBetList : MonoBehaviour
     void FillTitle(GameObject item, UIGame40HisBetList.b data, int fontSize)
     {
         item.transform.Find("TextRef").GetComponent<Text>().text = "Ref: " + data.btv;
-        item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(data.btq);
+        item.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + CoinFormat.Grouped(data.btq);
         item.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(data.pa) + " " +
                                                                      WriteAllCoinData.GetbetTypeTieleName(data.bld) + "-" +
                                                                      data.periode + " " + data.date;
@@ -512,11 +512,11 @@ public class UIGame40HisBetList : MonoBehaviour
                         }
 
                         perableobj.transform.Find("TextBet").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].start);
+                            CoinFormat.Grouped(itemBetList[i].start);
                         perableobj.transform.Find("TextDis").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].end);
+                            CoinFormat.Grouped(itemBetList[i].end);
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text =
-                            mp.bds(itemBetList[i].money);
+                            CoinFormat.Grouped(itemBetList[i].money);
                     }
                     else if (itemBetList[i].SelfItemInfo.bld > 0)
                     {
@@ -727,7 +727,7 @@ public class UIGame40HisBetList : MonoBehaviour
     void OnCloseClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.bas(mn.wa);
+        PageManager.bas(PageManager.wa);
     }
 
     // Start is called before the first frame update

@@ -81,7 +81,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     public void ReqLotteryHis()
     {
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
 
         var request = JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY
         {
@@ -163,7 +163,7 @@ public class UIGame40HisTrans : MonoBehaviour
     private void OnCloseBtn()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.bas(mn.wg);
+        PageManager.bas(PageManager.wg);
     }
 
     // Use this for initialization

@@ -44,7 +44,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     private void OnCloaseWin()
     {
-        mn.bas(mn.wd);
+        PageManager.bas(PageManager.wd);
     }
 
     void ShowData()
@@ -162,7 +162,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetDataObjact(false);
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY cs = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         cs.cmd = 107;
 

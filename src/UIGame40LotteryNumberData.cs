@@ -108,6 +108,6 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     {
         // The click sound plays before the panel closes.
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.bas(mn.we);
+        PageManager.bas(PageManager.we);
     }
 }

@@ -45,7 +45,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
 
     private void closef()
     {
-        mn.bas(mn.wf);
+        PageManager.bas(PageManager.wf);
     }
 
 
@@ -53,7 +53,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     {
 
         Debug.Log("查询中奖号码的人数");
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         string bet = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery
         {
             cmd = 108,
@@ -146,7 +146,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     {
 
         Debug.Log("查询中奖号码的人数");
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         string bet = JsonUtility.ToJson(new CS_WIN_WINNER_Lottery
         {
             cmd = 108,

@@ -568,9 +568,9 @@ public class UIGame40Root : MonoBehaviour
     private void OnRefreshBalance(
         LotteryProto.SC_SUBS_REFRESH_BALANCE balance)
     {
-        mn.bas(mn.sn);
-        myCoin.text = mp.bds(balance.allPacketJetton);
-        myCoinS.text = mp.bds(balance.allPacketJetton);
+        PageManager.bas(PageManager.sn);
+        myCoin.text = CoinFormat.Grouped(balance.allPacketJetton);
+        myCoinS.text = CoinFormat.Grouped(balance.allPacketJetton);
     }
 
     /// <summary>
@@ -681,7 +681,7 @@ public class UIGame40Root : MonoBehaviour
         ClientProto.SC_CMD_ROOM_ENTER_body Body =
             Singleton<LobbyManager>.GetInstance()
                 .RoomEnterBody();
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         if (Body != null)
         {
             //清楚所有的缓存数据
@@ -693,7 +693,7 @@ public class UIGame40Root : MonoBehaviour
             if (Body.isReconnect)
             {
                 GameObject tips =
-                    mn.bax(mn.zx(), false);
+                    PageManager.bax(PageManager.zx(), false);
                 if (tips != null)
                 {
                     UITipsPage tipsPage =
@@ -763,8 +763,8 @@ public class UIGame40Root : MonoBehaviour
             curCountryId = gameStatus.countryType;
 
 
-            myCoin.text = mp.bds(Body.memberlist[0].jetton);
-            myCoinS.text = mp.bds(Body.memberlist[0].jetton);
+            myCoin.text = CoinFormat.Grouped(Body.memberlist[0].jetton);
+            myCoinS.text = CoinFormat.Grouped(Body.memberlist[0].jetton);
             myName.text = Singleton<LoginManager>
                 .GetInstance()
                 .GetAccountBaseInfo().name;
@@ -785,7 +785,7 @@ public class UIGame40Root : MonoBehaviour
                 iIcon = int.Parse(sIcon);
             }
 
-            Sprite headIcon = mn.baz(iIcon);
+            Sprite headIcon = PageManager.baz(iIcon);
             if (headIcon != null)
             {
                 myHead.sprite = headIcon;
@@ -1042,7 +1042,7 @@ public class UIGame40Root : MonoBehaviour
     public void hko(string message)
     {
         GameObject tips =
-            mn.bax(mn.zx(), false);
+            PageManager.bax(PageManager.zx(), false);
         if (tips != null)
         {
             UITipsPage tipsPage =
@@ -1062,12 +1062,12 @@ public class UIGame40Root : MonoBehaviour
     public void best()
     {
         PlayClickSound();
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE proto =
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string
             reqMsg = JsonUtility.ToJson(proto);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40",
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40",
             14, reqMsg);
     }
 
@@ -1145,7 +1145,7 @@ public class UIGame40Root : MonoBehaviour
         string message)
     {
         GameObject tips =
-            mn.bax(mn.zx(), false);
+            PageManager.bax(PageManager.zx(), false);
         if (tips != null)
         {
             UITipsPage tipsPage =
@@ -1340,12 +1340,12 @@ public class UIGame40Root : MonoBehaviour
     public void hky()
     {
         PlayClickSound();
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         LotteryProto.SC_SUBS_REFRESH_BALANCE proto =
             new LotteryProto.SC_SUBS_REFRESH_BALANCE();
         string
             reqMsg = JsonUtility.ToJson(proto);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "40",
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "40",
             14, reqMsg);
     }
 
@@ -1369,7 +1369,7 @@ public class UIGame40Root : MonoBehaviour
         
         //结算单
         GameObject tmpDetail =
-            mn.baw(mn.wb, mr.xm);
+            PageManager.baw(PageManager.wb, mr.xm);
         if (tmpDetail != null)
         {
             UILotteryDetailsPage detailError =
@@ -1403,7 +1403,7 @@ public class UIGame40Root : MonoBehaviour
 
         Debug.Log("接收到押注信息,开始等待三秒显示转盘：" + Time.realtimeSinceStartup);
 
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
         // On success the wheel spins and input is masked. After three seconds WaitBetResult hides
         // them and opens the details page. The balance is updated right away from the result.
         if (betResult.isOk)
@@ -1418,8 +1418,8 @@ public class UIGame40Root : MonoBehaviour
 
             hjp();
             StartCoroutine(WaitBetResult(betResult));
-            myCoin.text = mp.bds(betResult.totalJetton);
-            myCoinS.text = mp.bds(betResult.totalJetton);
+            myCoin.text = CoinFormat.Grouped(betResult.totalJetton);
+            myCoinS.text = CoinFormat.Grouped(betResult.totalJetton);
         }
         else
         {
@@ -1783,11 +1783,11 @@ public class UIGame40Root : MonoBehaviour
 
         panel.SetActive(true);
         panel.transform.Find("TextNum").GetComponent<Text>().text =
-            mp.bds(price);
+            CoinFormat.Grouped(price);
         panel.transform.Find("TextDis").GetComponent<Text>().text =
-            mp.bds(price - actualPrice);
+            CoinFormat.Grouped(price - actualPrice);
         panel.transform.Find("TextSubtotal").GetComponent<Text>().text
-            = mp.bds(actualPrice);
+            = CoinFormat.Grouped(actualPrice);
         hlc(panel.transform.Find("TextNum").GetComponent<Text>(),
             price);
         hlc(panel.transform.Find("TextDis").GetComponent<Text>(),
@@ -1848,11 +1848,11 @@ public class UIGame40Root : MonoBehaviour
 
         panel.SetActive(true);
         panel.transform.Find("TextNum").GetComponent<Text>().text =
-            mp.bds(price);
+            CoinFormat.Grouped(price);
         panel.transform.Find("TextDis").GetComponent<Text>().text =
-            mp.bds(price - actualPrice);
+            CoinFormat.Grouped(price - actualPrice);
         panel.transform.Find("TextSubtotal").GetComponent<Text>().text
-            = mp.bds(actualPrice);
+            = CoinFormat.Grouped(actualPrice);
         hlc(panel.transform.Find("TextNum").GetComponent<Text>(),
             price);
         hlc(panel.transform.Find("TextDis").GetComponent<Text>(),

@@ -209,7 +209,7 @@ public class UIGame40RootV : MonoBehaviour
             // On success the panel's input is reset through BackOld before the details page opens
             // with the reply.
             allGame[currentItem].GetComponent<GameIDManager>().BackOld();
-            var page = mn.baw(mn.wb, mr.xm);
+            var page = PageManager.baw(PageManager.wb, mr.xm);
             if (page != null)
             {
                 var funcPage = page.GetComponent<UILotteryDetailsPage>();
@@ -481,7 +481,7 @@ public class UIGame40RootV : MonoBehaviour
 
     public void ShowChip(string chip)
     {
-        var page = mn.bax(mn.zx(), false);
+        var page = PageManager.bax(PageManager.zx(), false);
         if (page != null)
         {
             UITipsPage pageJS = page.GetComponent<UITipsPage>();
@@ -513,7 +513,7 @@ public class UIGame40RootV : MonoBehaviour
             //断线重连页面操作
             if (page.isReconnect)
             {
-                var pageInfo = mn.bax(mn.zx(), false);
+                var pageInfo = PageManager.bax(PageManager.zx(), false);
                 if (pageInfo != null)
                 {
                     UITipsPage pageJS = pageInfo.GetComponent<UITipsPage>();
@@ -530,7 +530,7 @@ public class UIGame40RootV : MonoBehaviour
             // against it.
             mLogicSeq = gameStatus.logicSeq;
             curCountryId = gameStatus.countryType;
-            myCoin.text = mp.bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
+            myCoin.text = CoinFormat.Grouped(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin);
             myName.text = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().name;
             // QUICK BET is added before the room list, so it always sits at index 0 of options,
             // record and allGame.
@@ -603,7 +603,7 @@ public class UIGame40RootV : MonoBehaviour
     /// </summary>
     public void OnRecBackLobby(string data)
     {
-        var page = mn.bax(mn.zx(), false);
+        var page = PageManager.bax(PageManager.zx(), false);
         if (page != null)
         {
             UITipsPage pageJs = page.GetComponent<UITipsPage>();

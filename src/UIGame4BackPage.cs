@@ -30,10 +30,10 @@ public class UIGame4BackPage : MonoBehaviour
     {
         // The message box is closed before the button is checked, so it goes away on either
         // choice. Only the left button sends the leave request.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (msgBoxType == MessageBoxResult.OK)
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY backMsg = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             backMsg.cmd = 32;
             string backJson = JsonUtility.ToJson(backMsg);
@@ -107,12 +107,12 @@ public class UIGame4BackPage : MonoBehaviour
     /// </summary>
     static void HideOnCompleteH()
     {
-        mn.bas(mn.zu());
+        PageManager.bas(PageManager.zu());
     }
 
     static void HideOnCompleteV()
     {
-        mn.bas(mn.zu());
+        PageManager.bas(PageManager.zu());
     }
 
     void OnQuickSeatClick()
@@ -171,14 +171,14 @@ public class UIGame4BackPage : MonoBehaviour
             ClientProto.CS_CMD_ROOM_STANDUP standUpMsg = new ClientProto.CS_CMD_ROOM_STANDUP();
             standUpMsg.cmd = 30;
             sitDownMsg = JsonUtility.ToJson(standUpMsg);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             NetWorkManager.Send(sitDownMsg, false);
         }
         else
         {
             if(bfull)
             {
-                GameObject tipsObj = mn.bax(mn.zx(), false);
+                GameObject tipsObj = PageManager.bax(PageManager.zx(), false);
                 if (tipsObj != null)
                 {
                     UITipsPage tipspage = tipsObj.GetComponent<UITipsPage>();
@@ -205,7 +205,7 @@ public class UIGame4BackPage : MonoBehaviour
                     // The menu starts sliding away before the take-coin dialog opens, so the
                     // dialog is not shown over the open menu.
                     Hide();
-                    GameObject heroTakeCoinObj = mn.bax(mn.bac(), false);
+                    GameObject heroTakeCoinObj = PageManager.bax(PageManager.bac(), false);
                     if (heroTakeCoinObj != null)
                     {
                         UITakeCoinPage takeCoinPage = heroTakeCoinObj.GetComponent<UITakeCoinPage>();
@@ -249,7 +249,7 @@ public class UIGame4BackPage : MonoBehaviour
 
     void ShowBackConfirm()
     {
-        GameObject msgBoxObj = mn.bax(mn.zt(), false);
+        GameObject msgBoxObj = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage msgBoxPage = msgBoxObj.GetComponent<UIMessageBoxPage>();
         if (msgBoxPage != null)
         {

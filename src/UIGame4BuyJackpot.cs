@@ -198,7 +198,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
 		};
 
 		var content = UnityEngine.JsonUtility.ToJson(data);
-		mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 6, content);
+		PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "4", 6, content);
     }
     
     /// <summary>
@@ -212,9 +212,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         mBuyJackpotMoney2 = b;
         mBuyJackpotMoney3 = c;
 
-        m500Text.text = mp.bds(a);
-        m1000Text.text = mp.bds(b);
-        m2000Text.text = mp.bds(c);
+        m500Text.text = CoinFormat.Grouped(a);
+        m1000Text.text = CoinFormat.Grouped(b);
+        m2000Text.text = CoinFormat.Grouped(c);
 
         if(a <= 0)
         {
@@ -266,7 +266,7 @@ public class UIGame4BuyJackpot : MonoBehaviour
     {
         // Tips go to the UI page at the top of the stack; when that page has no UITipsPage the
         // message is dropped silently.
-        GameObject uiObject = mn.bax(mn.zx(), false);
+        GameObject uiObject = PageManager.bax(PageManager.zx(), false);
         if (uiObject != null)
         {
             UITipsPage uiLoading = uiObject.GetComponent<UITipsPage>();
@@ -286,9 +286,9 @@ public class UIGame4BuyJackpot : MonoBehaviour
         mBuyJackpotMoney2 = b;
         mBuyJackpotMoney3 = c;
 
-        m500Text.text = mp.bds(a);
-        m1000Text.text = mp.bds(b);
-        m2000Text.text = mp.bds(c);
+        m500Text.text = CoinFormat.Grouped(a);
+        m1000Text.text = CoinFormat.Grouped(b);
+        m2000Text.text = CoinFormat.Grouped(c);
 
         if(a <= 0)
         {

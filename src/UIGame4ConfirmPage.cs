@@ -285,7 +285,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
             mIsBet = false;
             mCheckButton.gameObject.SetActive(false);
             mCallButton.gameObject.SetActive(true);
-            mCallText.text = mp.bds(ob.callValue);
+            mCallText.text = CoinFormat.Grouped(ob.callValue);
             mCallValue = ob.callValue;
             // When raising, the minimum is the highest bet this turn plus the least allowed raise.
             // The confirm value starts at that minimum.
@@ -305,9 +305,9 @@ public class UIGame4ConfirmPage : MonoBehaviour
 
         // These marker labels show 90%, 70% and 40% of the maximum. For example, a max of 1000
         // gives 900, 700 and 400.
-        mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue*0.9f));
-        mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));
-        mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));
+        mNumPercent9.text = CoinFormat.Kmb2((int)(mMaxRaiseValue*0.9f));
+        mNumPercent7.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.7f));
+        mNumPercent4.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.4f));
 
         setButtonStatus(ob.bCanFullPot, mFullPotButton);
         setButtonStatus(ob.bCanHalfPot, mHalfPotButton);
@@ -338,7 +338,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
             {
                 mRootImage.rectTransform.DOAnchorPosX(hhh, 0.2f).SetEase(Ease.OutQuad).OnComplete(() =>
                 {
-                    mn.bas(mn.sj);
+                    PageManager.bas(PageManager.sj);
                 });
             });
         }
@@ -446,7 +446,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 			}
 			if (mTotalText != null)
 			{
-				mTotalText.text = mp.bds(value2);
+				mTotalText.text = CoinFormat.Grouped(value2);
 			}
 
 			updateTextRectWidth();
@@ -570,7 +570,7 @@ public class UIGame4ConfirmPage : MonoBehaviour
 
 		if (mTotalText != null)
 		{
-			mTotalText.text = mp.bds(value);
+			mTotalText.text = CoinFormat.Grouped(value);
 		}
 
 		updateTextRectWidth();

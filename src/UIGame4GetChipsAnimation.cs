@@ -52,7 +52,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
         }
         // The animation starts at the target seat and flies to the home position over 1.5 s.
         mRootImage.transform.position = mTargetTrans.position;
-        mChipsText.text = mp.bds(chips);
+        mChipsText.text = CoinFormat.Grouped(chips);
         // Runs after the text is set, so the width matches the new formatted amount.
         ChangeText();
         mRootImage.gameObject.SetActive(true);
@@ -89,7 +89,7 @@ public class UIGame4GetChipsAnimation : MonoBehaviour
             mInitPos = mRootImage.transform.position;
         }
         mRootImage.transform.position = mTargetTrans.position;
-        mChipsText.text = mp.bds(chips);
+        mChipsText.text = CoinFormat.Grouped(chips);
         ChangeText();
         mRootImage.gameObject.SetActive(true);
         mRootImage.rectTransform.DOMove(mInitPos, 1.5f).SetEase(Ease.OutQuad).OnComplete(() =>

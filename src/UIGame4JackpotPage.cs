@@ -35,7 +35,7 @@ public class UIGame4JackpotPage : MonoBehaviour
 	private void OnCloseClick()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-		mn.bas(mn.st);
+		PageManager.bas(PageManager.st);
 	}
 
 	private void Start()

@@ -139,7 +139,7 @@ public class UIGame4Player : MonoBehaviour
         // what the player holds. minGold and maxGold limit the range the page offers.
         long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 
-        GameObject takeCoin = mn.bax(mn.bac(), false);
+        GameObject takeCoin = PageManager.bax(PageManager.bac(), false);
         if (takeCoin != null)
         {
             UITakeCoinPage take = takeCoin.GetComponent<UITakeCoinPage>();

@@ -33,7 +33,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             this.mValueText.gameObject.SetActive(true);
         }
-        this.mValueText.text = mp.bds(chipCount);
+        this.mValueText.text = CoinFormat.Grouped(chipCount);
         base.gameObject.SetActive(true);
         // Must run before the icon is placed, because the icon's x position is read from the width
         // this sets.
@@ -141,7 +141,7 @@ public class UIGame4PlayerChip : MonoBehaviour
         {
             this.mValueText.gameObject.SetActive(true);
         }
-        this.mValueText.text = mp.bds(chipCount);
+        this.mValueText.text = CoinFormat.Grouped(chipCount);
         base.gameObject.SetActive(true);
         this.ResizeToValueText();
         if (chipCount == 0L)

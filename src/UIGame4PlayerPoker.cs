@@ -131,7 +131,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
     public void SetChipsText(long value)
     {
-        string strJetton = mp.bds(value);
+        string strJetton = CoinFormat.Grouped(value);
         mChipsText.text = strJetton;
         ResizeNickPos();
     }
@@ -853,7 +853,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             icon = int.Parse(roomMember.icon);
         }
-        mHeadImage.sprite = mn.baz(icon);
+        mHeadImage.sprite = PageManager.baz(icon);
 
         if (mZhangJiaImage != null)
         {
@@ -926,7 +926,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 icon = int.Parse(iconStr);
             }
-            mHeadImage.sprite = mn.baz(icon);
+            mHeadImage.sprite = PageManager.baz(icon);
             if (mZhangJiaImage != null)
             {
                 if (isZhuang)
@@ -1006,7 +1006,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         // seat's member.
         if (Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
         {
-            GameObject page = mn.bax(mn.uxx(), false);
+            GameObject page = PageManager.bax(PageManager.uxx(), false);
             if (page != null)
             {
                 UIGame4ProfilePage uiProfile = page.GetComponent<UIGame4ProfilePage>();
@@ -1018,7 +1018,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         }
         else
         {
-            GameObject page = mn.bax(mn.uxx(), false);
+            GameObject page = PageManager.bax(PageManager.uxx(), false);
             if (page != null)
             {
                 UIGame4ProfilePage[] allProfile = page.GetComponentsInChildren<UIGame4ProfilePage>();

@@ -52,7 +52,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
     private static void DestoryMonos()
     {
-        mn.bas(mn.uxx());
+        PageManager.bas(PageManager.uxx());
     }
 
     /// <summary>
@@ -111,21 +111,21 @@ public class UIGame4ProfilePage : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosX(718f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.uxx());
+                PageManager.bas(PageManager.uxx());
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosY(-888, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.uxx());
+                PageManager.bas(PageManager.uxx());
             });
         }
     }
 
     private static void OnHideComplete()
     {
-        mn.bas(mn.uxx());
+        PageManager.bas(PageManager.uxx());
     }
 
     /// <summary>
@@ -143,19 +143,19 @@ public class UIGame4ProfilePage : MonoBehaviour
         {
             iconValue = int.Parse(member.icon);
         }
-        mHeadIconImage.sprite = mn.baz(iconValue);
+        mHeadIconImage.sprite = PageManager.baz(iconValue);
         // Only the local user sees a total. It is coin minus the chips at this table; for example,
         // coin 5000 with jetton 1200 shows 3800.
         if (member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
         {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) +  mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) +  CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         }
         else
         {
             mChipsAll.gameObject.SetActive(false);
         }
-        mChips.text = mp.bds(member.jetton);
+        mChips.text = CoinFormat.Grouped(member.jetton);
         mNameText.text = member.name;
         // Slides in after a 0.1 s delay. The non-"h" layout slides up to Y 0, the mirror of the
         // -888 used when hiding.
@@ -203,14 +203,14 @@ public class UIGame4ProfilePage : MonoBehaviour
         {
             mRootImage.rectTransform.DOAnchorPosX(718f, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.uxx());
+                PageManager.bas(PageManager.uxx());
             });
         }
         else
         {
             mRootImage.rectTransform.DOAnchorPosY(-888, 0.4f).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                mn.bas(mn.uxx());
+                PageManager.bas(PageManager.uxx());
             });
         }
     }
@@ -229,17 +229,17 @@ public class UIGame4ProfilePage : MonoBehaviour
         {
             iconValue = int.Parse(member.icon);
         }
-        mHeadIconImage.sprite = mn.baz(iconValue);
+        mHeadIconImage.sprite = PageManager.baz(iconValue);
         if(member.id == LoginManager.GetInstance().GetAccountBaseInfo().id)
     {
             mChipsAll.gameObject.SetActive(true);
-            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+            mChipsAll.text = LocManager.GetInstance().GetText(LocKey.KEY_GAME4_PROFILE_ALLMONEY_PRE) + CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
         }
         else
     {
             mChipsAll.gameObject.SetActive(false);
         }
-        mChips.text = mp.bds(member.jetton);
+        mChips.text = CoinFormat.Grouped(member.jetton);
         mNameText.text = member.name;
         if (this.gameObject.name.ToLower().EndsWith("h"))
     {

@@ -119,7 +119,7 @@ public class UIGame4Root : MonoBehaviour
         mPreSelectIndex = selectIndex;
         TexaspokerProto.CS_SUBS_PRE_SELECTION req = new TexaspokerProto.CS_SUBS_PRE_SELECTION();
         req.selectRes = selectIndex;
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "4", 9, JsonUtility.ToJson(req));
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "4", 9, JsonUtility.ToJson(req));
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ public class UIGame4Root : MonoBehaviour
 
     public void ShowTipsText(string tips)
     {
-        GameObject page = mn.bax(mn.zx(), false);
+        GameObject page = PageManager.bax(PageManager.zx(), false);
         if (page != null)
         {
             UITipsPage tipsPage = page.GetComponent<UITipsPage>();
@@ -256,7 +256,7 @@ public class UIGame4Root : MonoBehaviour
     void OnClickBack()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject page = mn.bax(mn.uxq(), false);
+        GameObject page = PageManager.bax(PageManager.uxq(), false);
         if (page != null)
         {
             page.GetComponent<UIGame4BackPage>().Show();
@@ -311,7 +311,7 @@ public class UIGame4Root : MonoBehaviour
         mButton = start.button;
         mPreSelectIndex = 0;
         mGameResultControl.Stop();
-        mn.bas(mn.su);
+        PageManager.bas(PageManager.su);
         mPublicCards = new int[0];
         for (int i = 0; i < mPublicCardArray.Length; i++)
         {
@@ -412,7 +412,7 @@ public class UIGame4Root : MonoBehaviour
         {
             mUserBar.TweenRootHideWithCallback();
             mPreSelectIndex = 0;
-            GameObject page = mn.bax(mn.sj, false);
+            GameObject page = PageManager.bax(PageManager.sj, false);
             if (page != null)
             {
                 page.GetComponent<UIGame4ConfirmPage>().OnOpenConfirm(notice.bShowCheck ? "BetButton" : "RaiseButton", notice);
@@ -436,7 +436,7 @@ public class UIGame4Root : MonoBehaviour
             mMyChips = bet.totalJetton;
             if (!UIGame4ConfirmPage.sClosing)
             {
-                mn.bas(mn.sj);
+                PageManager.bas(PageManager.sj);
             }
             Singleton<LoginManager>.GetInstance().SetAllCoin(bet.allPacketJetton);
         }
@@ -450,7 +450,7 @@ public class UIGame4Root : MonoBehaviour
         {
             pot += value;
         }
-        mPotText.text = mp.bds(pot);
+        mPotText.text = CoinFormat.Grouped(pot);
     }
 
     void ProcessCompCards(SC_SUBS_COMP_CARDS_RES result)
@@ -458,7 +458,7 @@ public class UIGame4Root : MonoBehaviour
         mLogicSeq = result.logicSeq;
         if (!UIGame4ConfirmPage.sClosing)
         {
-            mn.bas(mn.sj);
+            PageManager.bas(PageManager.sj);
         }
         mUserBar.TweenRootHideWithCallback();
         mGameResultControl.Play(result, this);
@@ -490,7 +490,7 @@ public class UIGame4Root : MonoBehaviour
     /// </summary>
     void ShowPot(PotCmpRes pot, bool isLast)
     {
-        GameObject page = mn.bax(mn.su, false);
+        GameObject page = PageManager.bax(PageManager.su, false);
         if (page != null)
         {
             page.GetComponent<UIGame4ResultPage>().ShowResult(pot, 0f);

@@ -129,12 +129,12 @@ public class UIGame4TopTipsPage : MonoBehaviour
     {
         Singleton<LobbyManager>.GetInstance().SetState(-1);
         Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("4", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
-        mn.bas(mn.sv);
+        PageManager.bas(PageManager.sv);
     }
 
 
     private static void onCloseBtnDisappearOverCallBack()
     {
-        mn.bas(mn.sv);
+        PageManager.bas(PageManager.sv);
     }
 }

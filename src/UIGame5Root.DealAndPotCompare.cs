@@ -308,7 +308,7 @@ public partial class UIGame5Root : MonoBehaviour
         if (chairNum < 0)
             return;
         long curExistCoin = mGamePlayerList[chairNum].GetTurnAllChip();
-        GameObject takeCoinWHolder = mn.bax(mn.bac(), false);
+        GameObject takeCoinWHolder = PageManager.bax(PageManager.bac(), false);
         if (takeCoinWHolder != null)
         {
             UITakeCoinPage takeCoinPageTemp = takeCoinWHolder.GetComponent<UITakeCoinPage>();
@@ -365,9 +365,9 @@ public partial class UIGame5Root : MonoBehaviour
         // The tween runs on float, which can lose precision for very large amounts, so OnComplete
         // writes targetNum exactly once it ends. Only the last tween started is kept in
         // mTablePotChange.
-        mTablePotChange = DOTween.To((float value) => numText.text = mp.bds((long)value), (float)startNum, (float)targetNum, duration).OnComplete(() =>
+        mTablePotChange = DOTween.To((float value) => numText.text = CoinFormat.Grouped((long)value), (float)startNum, (float)targetNum, duration).OnComplete(() =>
         {
-            numText.text = mp.bds(targetNum);
+            numText.text = CoinFormat.Grouped(targetNum);
             if (onComplete != null)
             {
                 onComplete();
@@ -576,7 +576,7 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (pRoomEnter.isReconnect == true)
             {
-                GameObject uiTips = mn.bax(mn.zx(), false);
+                GameObject uiTips = PageManager.bax(PageManager.zx(), false);
                 if (uiTips != null)
                 {
                     UITipsPage tips = uiTips.GetComponent<UITipsPage>();
@@ -625,7 +625,7 @@ public partial class UIGame5Root : MonoBehaviour
                 roomTemp = roomIdInt.ToString();
             }
             mTypeText.text = GetRoomName((RoomType)roomInfo.roomtype) + " " + roomTemp;
-            mChipsText.text = mp.bds(fixRoomTexasInfo.smallStake);
+            mChipsText.text = CoinFormat.Grouped(fixRoomTexasInfo.smallStake);
             mSmallBlind = fixRoomTexasInfo.smallStake;
             mMaxPlayer = roomInfo.maxmember;
             bool isCountDown = pRoomEnter.isCountDownStart;

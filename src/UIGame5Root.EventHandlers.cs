@@ -401,7 +401,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         // Each chat page found under the page is refreshed with the shared move history and the
         // current chat/show mode.
-        GameObject chatPage = mn.bax(mn.uye(), false);
+        GameObject chatPage = PageManager.bax(PageManager.uye(), false);
         if (chatPage != null)
         {
             var uiGame4ChatPageOfOf = chatPage.GetComponentsInChildren<Game5.UIGame5ChatPage>();
@@ -431,12 +431,12 @@ public partial class UIGame5Root : MonoBehaviour
     /// </summary>
     void OnClickBack(MessageBoxResult enClickState)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (enClickState == MessageBoxResult.OK)
         {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
             Singleton<GameManager>.GetInstance().bfm(mGameID);
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY messageBack = new ClientProto.CS_CMD_ROOM_BACKLOBBY()
             {
                 cmd = 32
@@ -635,7 +635,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         StopPlayResult();
 
-        mn.bas(mn.te);
+        PageManager.bas(PageManager.te);
 
         long bet = a.betCount;
         int type = a.betType;
@@ -757,7 +757,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mChairId == chairId)
         {
-            GameObject filterObj = mn.bax(mn.zx(), false);
+            GameObject filterObj = PageManager.bax(PageManager.zx(), false);
             if (filterObj != null)
             {
                 UITipsPage uiTipsPage = filterObj.GetComponent<UITipsPage>();
@@ -826,7 +826,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     public void ShowToastTips(string tipStr)
     {
-        GameObject filterObj = mn.bax(mn.zx(), false);
+        GameObject filterObj = PageManager.bax(PageManager.zx(), false);
         if (filterObj != null)
         {
             UITipsPage uiTipsPage = filterObj.GetComponent<UITipsPage>();
@@ -844,11 +844,11 @@ public partial class UIGame5Root : MonoBehaviour
     {
         if (show)
         {
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
         }
         else
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
         }
     }
 
@@ -858,7 +858,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         if (mChairId >= 0)
         {
-            mn.bas(mn.th);
+            PageManager.bas(PageManager.th);
         }
     }
 
@@ -866,7 +866,7 @@ public partial class UIGame5Root : MonoBehaviour
     {
         // Reads the component of the message box page at once, so this needs the page object to
         // exist.
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage uiMessageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (uiMessageBoxPage != null)
         {

@@ -549,7 +549,7 @@ public partial class UIGame5Root : MonoBehaviour
         // template's placeholders are then replaced one by one.
         string needAddStr = Singleton<LocManager>.GetInstance().GetText((LocKey)historyId);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_NAME, userName);
-        needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(otherVal));
+        needAddStr = needAddStr.Replace(MOVEHIS_KEY_MONEY, CoinFormat.Grouped(otherVal));
 
         string cardStr = string.Empty;
         // With null cards the card text stays empty, but the card type is still looked up with
@@ -593,7 +593,7 @@ public partial class UIGame5Root : MonoBehaviour
 
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARD, cardStr);
         needAddStr = needAddStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cards));
-        needAddStr = needAddStr.Replace(MOVEHIS_KEY_FEE,  mp.bds(otherVal2));
+        needAddStr = needAddStr.Replace(MOVEHIS_KEY_FEE,  CoinFormat.Grouped(otherVal2));
 
         ClearGameMessageText(needAddStr);
     }

@@ -86,7 +86,7 @@ public partial class UIGame5Root : MonoBehaviour {
             if (fixRoomInfo.maxGold <= jetton.addToJetton)
             {
                 mAddChipsButton.gameObject.SetActive(false);
-                mn.bas(mn.bac());
+                PageManager.bas(PageManager.bac());
             }
             Singleton<LoginManager>.GetInstance().SetAllCoin(jetton.allPacketJetton);
         }
@@ -114,7 +114,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject chatObj = mn.bax(mn.uye(), false);
+        GameObject chatObj = PageManager.bax(PageManager.uye(), false);
         if (chatObj != null)
         {
             Game5.UIGame5ChatPage[] chatPages = chatObj.GetComponentsInChildren<Game5.UIGame5ChatPage>();
@@ -342,7 +342,7 @@ public partial class UIGame5Root : MonoBehaviour {
 
         string jsonStr = Singleton<LocManager>.GetInstance().GetText(langConfigID);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_NAME, name);
-        jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, mp.bds(jetton));
+        jsonStr = jsonStr.Replace(MOVEHIS_KEY_MONEY, CoinFormat.Grouped(jetton));
 
         string cardStr = string.Empty;
         if (cardList != null)
@@ -379,7 +379,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARD, cardStr);
         jsonStr = jsonStr.Replace(MOVEHIS_KEY_CARDTYPE, CardTypeJudgeLogic.GetCardShowTypeByCards(cardList));
-        jsonStr = jsonStr.Replace(MOVEHIS_KEY_FEE, mp.bds(fee));
+        jsonStr = jsonStr.Replace(MOVEHIS_KEY_FEE, CoinFormat.Grouped(fee));
 
         PrivateShowHistoryString(jsonStr);
     }
@@ -622,7 +622,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        GameObject shopObj = mn.bax(mn.tf, false);
+        GameObject shopObj = PageManager.bax(PageManager.tf, false);
         if (shopObj != null)
         {
             Game5.UIGame5JackpotPage jackpotShow = shopObj.GetComponent<Game5.UIGame5JackpotPage>();
@@ -720,7 +720,7 @@ public partial class UIGame5Root : MonoBehaviour {
     public void ShowJackpotWin(DominoProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
-        GameObject winObj = mn.bax(mn.tk, false);
+        GameObject winObj = PageManager.bax(PageManager.tk, false);
         if (winObj != null)
         {
             Game5.UIGame5WinJackpotPage winPage = winObj.GetComponent<Game5.UIGame5WinJackpotPage>();

@@ -179,7 +179,7 @@ public partial class UIGame5Root : MonoBehaviour
         // A non-negative local chair means the player is seated, so the tip page is closed.
         if (iLocalChair >= 0)
         {
-            mn.bas(mn.th);
+            PageManager.bas(PageManager.th);
         }
     }
 
@@ -426,7 +426,7 @@ public partial class UIGame5Root : MonoBehaviour
     public void ShowJackPotWin(JackpotRes res)
     {
         Debug.LogError("showJackPotWin");
-        GameObject obj = mn.bax(mn.tk, false);
+        GameObject obj = PageManager.bax(PageManager.tk, false);
         // The sound and amount are applied only if both the page and its component were found.
         if (obj != null)
         {
@@ -474,7 +474,7 @@ public partial class UIGame5Root : MonoBehaviour
 
     private void OnSitdownFailBoxClosed(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void RefreshGame5AllInRoot(Text chipsText)
@@ -574,7 +574,7 @@ public partial class UIGame5Root : MonoBehaviour
         mZhuangJiaChair = info.button;
         ClearAllPlayer();
 
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
 
         mCheckCardTimeText.text = string.Empty;
         mCheckCardEndTime = 0.0f;
@@ -659,7 +659,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     GameObject go = GetAllinChipsText(true).transform.parent.gameObject;
                     go.transform.localScale = new Vector3(1, 1, 1);
-                    GetAllinChipsText(false).text = mp.bds(info.potShow[i]);
+                    GetAllinChipsText(false).text = CoinFormat.Grouped(info.potShow[i]);
                     TextLengthChangeParentWidth(GetAllinChipsText(false));
                     AddAllinChip(info.potShow[i], go, true, 0, false);
                 }

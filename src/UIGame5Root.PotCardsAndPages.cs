@@ -233,7 +233,7 @@ public partial class UIGame5Root : MonoBehaviour {
         if (mBackAnimator != null)
             mBackAnimator.Play("ui_quan", 0, 0);
 
-        var page = mn.bax(mn.uyd(), false);
+        var page = PageManager.bax(PageManager.uyd(), false);
         if (page != null)
         {
             var ugbps = page.GetComponentsInChildren<UIGame5BackPage>();
@@ -265,8 +265,8 @@ public partial class UIGame5Root : MonoBehaviour {
         mOpenHistoryPageTimes++;
 
 
-        var page = mn.bax(mn.tj, false);
-        mn.bax(mn.sn, false);
+        var page = PageManager.bax(PageManager.tj, false);
+        PageManager.bax(PageManager.sn, false);
 
         if (page != null)
         {
@@ -282,7 +282,7 @@ public partial class UIGame5Root : MonoBehaviour {
     public void OpenTipsWindows(string conten)
     {
 
-        var page = mn.bax(mn.zx(), false);
+        var page = PageManager.bax(PageManager.zx(), false);
         if (page != null)
         {
             var ugbps = page.GetComponent<UITipsPage>();
@@ -395,7 +395,7 @@ public partial class UIGame5Root : MonoBehaviour {
         }
         long cur_get_coin = mGamePlayerList[seatID].GetTotalWinChip();
 
-        GameObject go = mn.bax(mn.bac(), false);
+        GameObject go = PageManager.bax(PageManager.bac(), false);
         if (go != null)
         {
             UITakeCoinPage takePage = go.GetComponent<UITakeCoinPage>();
@@ -494,7 +494,7 @@ public partial class UIGame5Root : MonoBehaviour {
         {
             return;
         }
-        var page = mn.bax(mn.tf, false);
+        var page = PageManager.bax(PageManager.tf, false);
         if (page != null)
         {
             var ugbps = page.GetComponent<UIGame5JackpotPage>();

@@ -116,13 +116,13 @@ public partial class UIGame5Root : MonoBehaviour
 			}
 		}
 
-		mn.bas(mn.sn);
-		mn.bas(mn.tg);
-		mn.bas(mn.te);
+		PageManager.bas(PageManager.sn);
+		PageManager.bas(PageManager.tg);
+		PageManager.bas(PageManager.te);
 
 		if (tSC_CMD_ROOM_ENTER_body.isReconnect)
 		{
-			GameObject toastGo = mn.bax(mn.zx(), false);
+			GameObject toastGo = PageManager.bax(PageManager.zx(), false);
 			if(toastGo != null)
 			{
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
@@ -182,7 +182,7 @@ public partial class UIGame5Root : MonoBehaviour
 		}
 
 		mTypeText.text = GetRoomTypeName((RoomType)tFixRoomInfo.roomtype) + " " + IDStr;
-		mChipsText.text = mp.bds(tFixRoomTexasInfo.smallStake);
+		mChipsText.text = CoinFormat.Grouped(tFixRoomTexasInfo.smallStake);
 		mSmallBlind = tFixRoomTexasInfo.smallStake;
 		mMaxPlayer = tFixRoomInfo.maxmember;
 
@@ -289,7 +289,7 @@ public partial class UIGame5Root : MonoBehaviour
 			if (fixRoomPrivateInfo.maxGold <= (msg.addToJetton))
 			{
 				mAddChipsButton.gameObject.SetActive(false);
-				mn.bas(mn.bac());
+				PageManager.bas(PageManager.bac());
 			}
 
 			// Only the local player's packet balance is debited, using the total the server
@@ -329,7 +329,7 @@ public partial class UIGame5Root : MonoBehaviour
 
 		if(selfID == iCharId)
 		{
-			GameObject toastGo = mn.bax(mn.zx(), false);
+			GameObject toastGo = PageManager.bax(PageManager.zx(), false);
 			if(toastGo != null)
 			{
 				UITipsPage toastUI = toastGo.GetComponent<UITipsPage>();
@@ -700,7 +700,7 @@ public partial class UIGame5Root : MonoBehaviour
 			mBackAnimator.Play("ui_quan", 0, 0);
 		}
 
-		GameObject uiroot = mn.bax(mn.uyd(), false);
+		GameObject uiroot = PageManager.bax(PageManager.uyd(), false);
 		if (uiroot != null)
 		{
 			Game5.UIGame5BackPage[] pages = uiroot.GetComponentsInChildren<Game5.UIGame5BackPage>();

@@ -49,7 +49,7 @@ public partial class UIGame5Root : MonoBehaviour
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
         {
-            GameObject msgPf = mn.bax(mn.zt(), false);
+            GameObject msgPf = PageManager.bax(PageManager.zt(), false);
             if (msgPf != null)
             {
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
@@ -330,7 +330,7 @@ public partial class UIGame5Root : MonoBehaviour
         // 传过来-1 表示暂时未知
         if (inEvtChair < 0)
         {
-            GameObject msgPf = mn.bax(mn.zt(), false);
+            GameObject msgPf = PageManager.bax(PageManager.zt(), false);
             if (msgPf != null)
             {
                 UIMessageBoxPage msg = msgPf.GetComponent<UIMessageBoxPage>();
@@ -421,7 +421,7 @@ public partial class UIGame5Root : MonoBehaviour
         ClearAllPlayer();
         // All running tweens and timers are stopped before the table is rebuilt, so old animations
         // cannot act on the restored state.
-        mn.bas(mn.sm);
+        PageManager.bas(PageManager.sm);
 
         //停止观战ing...
         mCheckCardTimeText.text = string.Empty;
@@ -501,7 +501,7 @@ public partial class UIGame5Root : MonoBehaviour
                 {
                     GameObject clone = GetAllinChipsText(true).transform.parent.gameObject;
                     clone.transform.localScale = new Vector3(1, 1, 1);
-                    GetAllinChipsText(false).text = mp.bds(obj.potShow[i]);
+                    GetAllinChipsText(false).text = CoinFormat.Grouped(obj.potShow[i]);
                     ChangeTextSize(GetAllinChipsText(false));
                     AddAllinChip(obj.potShow[i], clone, true);
                 }

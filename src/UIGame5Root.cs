@@ -475,8 +475,8 @@ public partial class UIGame5Root : MonoBehaviour
             Debug.Log("ReportOpenHistory");
         }
         ++mOpenHistoryPageTimes;
-        GameObject go = mn.bax(mn.tj, false);
-        mn.bax(mn.sn, false);
+        GameObject go = PageManager.bax(PageManager.tj, false);
+        PageManager.bax(PageManager.sn, false);
         if (go != null) {
             UIGame5HistoryPage page = go.GetComponent<UIGame5HistoryPage>();
             if (page != null) {
@@ -578,7 +578,7 @@ public partial class UIGame5Root : MonoBehaviour
             (value) => {
                 // The tweened value is cast to int for display, so totals above int range will
                 // show wrapped values.
-                toText.text = mp.bds((int)value);
+                toText.text = CoinFormat.Grouped((int)value);
             }, beginValue, p, mTime).OnComplete(delegate () {
                 if (end != null) {
                     end();
@@ -587,14 +587,14 @@ public partial class UIGame5Root : MonoBehaviour
     }
 
     private void OnEscapeMessageBoxResult (MessageBoxResult result) {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         // Only OK leaves the table. The page and room id are stored before the loading panel is
         // shown and the back-to-lobby request (cmd 32) is sent.
         if (result == MessageBoxResult.OK) {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
             Singleton<GameManager>.GetInstance().bfm(mGameID);
 
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
             string jsonstr = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY() {
                 cmd = 32
             });
@@ -614,7 +614,7 @@ public partial class UIGame5Root : MonoBehaviour
     private void AndroidBackButton () {
         // Keeps a reference to the dialog instance; the result callback hides it through the panel
         // manager.
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage bp = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
 
         if (bp != null) {

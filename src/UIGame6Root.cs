@@ -501,7 +501,7 @@ public class UIGame6Root : MonoBehaviour
     //遊戲規則
     private void OnRulerButtonClick()
     {
-        mn.bax(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
+        PageManager.bax(Game6.UIGame6Config.S_GAME6_RULERPAGE, false);
     }
     void ShowPokerType()
     {
@@ -570,7 +570,7 @@ public class UIGame6Root : MonoBehaviour
 
     private void MessageBox(MessageBoxType type, string title, string content, OnSelected callback)
     {
-        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
+        GameObject page = PageManager.bax(Game6.UIGame6Config.S_GAME6_TISHIPAGE, false);
         Game6.UIGame6TishiPage tishiPage = page.GetComponent<Game6.UIGame6TishiPage>();
         if (tishiPage != null)
         {
@@ -581,12 +581,12 @@ public class UIGame6Root : MonoBehaviour
     //tips
     void OnCancelForExitGame(MessageBoxResult ButtonID)
     {
-        mn.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_TISHIPAGE);
         if (ButtonID == MessageBoxResult.OK)
         {
             GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_SevenPage);
             GameManager.GetInstance().bfm(GameId);
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
 
             CS_CMD_ROOM_BACKLOBBY tmpBackLobby = new CS_CMD_ROOM_BACKLOBBY();
             tmpBackLobby.cmd = 32;
@@ -604,7 +604,7 @@ public class UIGame6Root : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID
             || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject page = mn.bax(mn.uyb(), false);
+            GameObject page = PageManager.bax(PageManager.uyb(), false);
             if (page != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -627,7 +627,7 @@ public class UIGame6Root : MonoBehaviour
         }
         else
         {
-            GameObject page = mn.bax(mn.bae(), false);
+            GameObject page = PageManager.bax(PageManager.bae(), false);
             if (page != null)
             {
                 UIBankGartaroPage bankPage = page.GetComponent<UIBankGartaroPage>();
@@ -648,7 +648,7 @@ public class UIGame6Root : MonoBehaviour
         {
             CS_SUBS_SET_FULL body = new CS_SUBS_SET_FULL();
             string sendString = JsonUtility.ToJson(body);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, sendString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, sendString);
 
         }
     }
@@ -702,10 +702,10 @@ public class UIGame6Root : MonoBehaviour
     /// </summary>
     private void DestoryWin()
     {
-        mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-        mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
-        mn.bas(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
-        mn.bas(mn.sn);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_CHIPSPAGE);
+        PageManager.bas(PageManager.sn);
     }
 
     private void ReloadGame()
@@ -982,7 +982,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SET_FULL pokertype = new CS_SUBS_SET_FULL();
         pokertype.card = a;
         string p = JsonUtility.ToJson(pokertype);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, p);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, p);
     }
 
     public bool SendBet(int betType)
@@ -996,7 +996,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1006,7 +1006,7 @@ public class UIGame6Root : MonoBehaviour
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         body.betType = betType;
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, sendString);
         AfterSendBet();
         return true;
     }
@@ -1016,7 +1016,7 @@ public class UIGame6Root : MonoBehaviour
         print("----------------------------send save-----------------------------");
         CS_SUBS_SEND_BET body = new CS_SUBS_SEND_BET();
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 8, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 8, sendString);
     }
 
     public void CallIn(int count)
@@ -1025,7 +1025,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, sendString);
         print("call in + " + sendString);
     }
 
@@ -1035,7 +1035,7 @@ public class UIGame6Root : MonoBehaviour
         body.nowCoin = CurTotalJetton;
         body.callCoinCount = count;
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, sendString);
         print("call out + " + sendString);
     }
 
@@ -1065,10 +1065,10 @@ public class UIGame6Root : MonoBehaviour
 
     public void RefreshBalance()
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         SC_SUBS_REFRESH_BALANCE body = new SC_SUBS_REFRESH_BALANCE();
         string sendString = JsonUtility.ToJson(body);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, sendString);
     }
 
     private void AfterSendBet()
@@ -1094,7 +1094,7 @@ public class UIGame6Root : MonoBehaviour
 
     void OpenFulPageEvent()
     {
-        GameObject tempPageInfo = mn.bax(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
+        GameObject tempPageInfo = PageManager.bax(Game6.UIGame6Config.S_GAME6_EDITFULPAGE, false);
 
         if (tempPageInfo != null)
         {
@@ -1113,8 +1113,8 @@ public class UIGame6Root : MonoBehaviour
     public void ShowTips(string tips)
     {
         // Removes any open tips page first so only one is shown at a time.
-        mn.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject page = mn.bax(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_TIPSPAGE);
+        GameObject page = PageManager.bax(Game6.UIGame6Config.S_GAME6_TIPSPAGE, false);
         if (page != null)
         {
             Game6.UIGame6TipsPage tipsPage = page.GetComponent<Game6.UIGame6TipsPage>();
@@ -1216,8 +1216,8 @@ public class UIGame6Root : MonoBehaviour
     #region Update Set Full SC_SUBS_SET_FULL
     void UpdateSetFull(SC_SUBS_SET_FULL b)
     {
-        mn.bas(mn.sn);
-        mn.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
+        PageManager.bas(PageManager.sn);
+        PageManager.bas(Game6.UIGame6Config.S_GAME6_EDITFULPAGE);
         ShowFulVal(b.card);
     }
 
@@ -1281,7 +1281,7 @@ public class UIGame6Root : MonoBehaviour
 
         mGameChips.Init(false);
         IsStart = false;
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         // Only bet type 5 carries balances and chip counts to apply; other bet types only reset
         // the view.
         if (a.betType == 5)
@@ -1807,7 +1807,7 @@ public class UIGame6Root : MonoBehaviour
         { // 遊戲開始中
             mUserBar.ShowBFButton();
         }
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         CurTotalJetton = a.nowCoin;
         PacketJetton = (a.allPacketJetton);
 
@@ -1817,7 +1817,7 @@ public class UIGame6Root : MonoBehaviour
 
     void UpdateRefreshBalance(SC_SUBS_REFRESH_BALANCE a)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         PacketJetton = a.allPacketJetton;
         mGameChips.SetCash(a.allPacketJetton, false);
     }
@@ -1867,7 +1867,7 @@ public class UIGame6Root : MonoBehaviour
 
         if (a.result == false)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             GameManager.ShowMessage(a.reason, GameManager.MessageType.enType_Tip, "");
         }
         else

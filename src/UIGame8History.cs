@@ -27,7 +27,7 @@ public class UIGame8History : MonoBehaviour
     List<string> mHistoryList = new List<string>();
     public void LoadHistory()
     {
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         string data = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY
         {
             cmd = (int)CommandId.CMD_QUERY_GAMEHISTORY,
@@ -160,13 +160,13 @@ public class UIGame8History : MonoBehaviour
                     // A zero amount takes the loss colour and gets no plus sign.
                     if (data.memList[i].winJetton > 0)
                     {
-                        t.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(data.memList[i].winJetton);
+                        t.Find("TextMoney").GetComponent<Text>().text = "+" + CoinFormat.Grouped(data.memList[i].winJetton);
                         t.Find("TextMoney").GetComponent<Text>().color = new Color(0, 1f, 0.04706f, 1);
                     }
                     else
                     {
                         t.Find("TextMoney").GetComponent<Text>().color = new Color(1, 0.4353f, 0, 1);
-                        t.Find("TextMoney").GetComponent<Text>().text = mp.bds(data.memList[i].winJetton);
+                        t.Find("TextMoney").GetComponent<Text>().text = CoinFormat.Grouped(data.memList[i].winJetton);
                     }
                     // Button holds the dealer's chair id, so only that seat shows the house
                     // marker.

@@ -83,8 +83,8 @@ public class UIGame8Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = mp.bds(tempChairJeettonNum);
-            addCoinNum.text = mp.bds(player);
+            playerJetton.text = CoinFormat.Grouped(tempChairJeettonNum);
+            addCoinNum.text = CoinFormat.Grouped(player);
         }
     }
 
@@ -97,7 +97,7 @@ public class UIGame8Player : MonoBehaviour
     /// <param name="type">归集飞碟大小面额类型</param>
     public void SetMoveChipToChairId(int playerId, int tochairId, long betNum, int type)
     {
-        var mgetDown = mn.baw(mn.ts, mr.xg);
+        var mgetDown = PageManager.baw(PageManager.ts, mr.xg);
         if (mgetDown != null)
         {
             var ui = mgetDown.GetComponent<UIBandarStakesPage>();
@@ -295,7 +295,7 @@ public class UIGame8Player : MonoBehaviour
             icons = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = mn.baz(icons);
+        grey.GetComponent<Image>().sprite = PageManager.baz(icons);
         isBander = isBankers;
         playerName.text = info.name;
         playName = info.name;
@@ -303,7 +303,7 @@ public class UIGame8Player : MonoBehaviour
         // The mark has to be turned on separately, through ShowBander or SetBnder.
         ResetPlayer();
         curChairJeeton = info.jetton;
-        playerJetton.text = mp.bds(info.jetton);
+        playerJetton.text = CoinFormat.Grouped(info.jetton);
 
         //显示对应的值
         if (type)
@@ -425,7 +425,7 @@ public class UIGame8Player : MonoBehaviour
         mSelf = mChairID;
         Debug.Log("坐下:" + mChairID);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        var mgetDown = mn.baw(mn.tp, mr.xg);
+        var mgetDown = PageManager.baw(PageManager.tp, mr.xg);
         if (mgetDown != null)
         {
             var ui = mgetDown.GetComponent<UIBdDaDuBuyPage>();
@@ -472,7 +472,7 @@ public class UIGame8Player : MonoBehaviour
             }
             else if (isAnim)
             {
-                str = mp.bds(bbb);
+                str = CoinFormat.Grouped(bbb);
             }
 
             showText.text = str;
@@ -493,11 +493,11 @@ public class UIGame8Player : MonoBehaviour
             {
                 if (polarity && target > 0)
                 {
-                    showText.text = "+" + mp.bds(target);
+                    showText.text = "+" + CoinFormat.Grouped(target);
                 }
                 else
                 {
-                    showText.text = mp.bds(target);
+                    showText.text = CoinFormat.Grouped(target);
                 }
             }
             else
@@ -656,7 +656,7 @@ public class UIGame8Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(isSitDown);
         winOrLoss1.SetActive(isSitDown);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.bds(showNum);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = CoinFormat.Grouped(showNum);
         float textWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
         // Sizes the badge background to the text width plus 50, and puts the arrow 5 units inside
         // its left edge. For a 100-wide text that gives a width of 150, with the arrow at x -70.
@@ -697,7 +697,7 @@ public class UIGame8Player : MonoBehaviour
     public void ResetPlayerState()
     {
         StopAllCoroutines();
-        playerJetton.text = mp.bds(curChairJeeton);
+        playerJetton.text = CoinFormat.Grouped(curChairJeeton);
         greyMask.SetActive(false);
         win.SetActive(false);
         mCoin.SetActive(false);
@@ -717,7 +717,7 @@ public class UIGame8Player : MonoBehaviour
     public void SetPlayerJeetton(long newJeetton)
     {
         curChairJeeton = newJeetton;
-        playerJetton.text = mp.bds(newJeetton);
+        playerJetton.text = CoinFormat.Grouped(newJeetton);
     }
 
     #endregion
@@ -742,13 +742,13 @@ public class UIGame8Player : MonoBehaviour
             icons = int.Parse(icon);
         }
 
-        grey.GetComponent<Image>().sprite = mn.baz(icons);
+        grey.GetComponent<Image>().sprite = PageManager.baz(icons);
         isBander = isBankers;
         playerName.text = info.name;
         playName = info.name;
         ResetPlayer();
         curChairJeeton = info.jetton;
-        playerJetton.text = mp.bds(info.jetton);
+        playerJetton.text = CoinFormat.Grouped(info.jetton);
 
         //显示对应的值
         if (type)

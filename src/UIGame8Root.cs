@@ -330,7 +330,7 @@ public class UIGame8Root : MonoBehaviour
 
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         SetTableTip();
-        myStakes.text = mp.bds(myInfo.coin);
+        myStakes.text = CoinFormat.Grouped(myInfo.coin);
         if (LoadMySeat())
         {
             standUp.GetComponent<Image>().sprite = btnDelay[0];
@@ -371,10 +371,10 @@ public class UIGame8Root : MonoBehaviour
             return;
         }
 
-        mn.bas(mn.tp);
+        PageManager.bas(PageManager.tp);
         if (enterRoomBody.isReconnect)
         {
-            GameObject gameObject = mn.bax(mn.zx(), false);
+            GameObject gameObject = PageManager.bax(PageManager.zx(), false);
             if (gameObject != null)
             {
                 var textTips = gameObject.GetComponent<UITipsPage>();
@@ -408,11 +408,11 @@ public class UIGame8Root : MonoBehaviour
 
         tableNum.text = "<color=#FFDE00>" + GetRoomTypeName((RoomType) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
         tableNum_v.text = "<color=#FFDE00>" + GetRoomTypeName((RoomType) roomInfo.roomtype) + "</color>    " + roomInfo.roomId;
-        minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
-        minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
+        minStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
+        minStakes_v.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
         minCoin = fixRoomTexasInfo.minGold;
-        maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
-        maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
+        maxStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.maxGold);
+        maxStakes_v.text = CoinFormat.Grouped(fixRoomTexasInfo.maxGold);
         maxCoin = fixRoomTexasInfo.maxGold;
         banderBuy = fixRoomTexasInfo.bandarBuyIn;
         timePg.SetActive(false);
@@ -711,7 +711,7 @@ public class UIGame8Root : MonoBehaviour
                     if (beters[i].totalJetton - beters[i].bet < minCoin)
                     {
                         GameObject gameObject =
-                            mn.baw(mn.tt,mr.xg);
+                            PageManager.baw(PageManager.tt,mr.xg);
                         if (gameObject != null)
                         {
                             UIBandarTip banderTip = gameObject.GetComponent<UIBandarTip>();
@@ -750,7 +750,7 @@ public class UIGame8Root : MonoBehaviour
     {
         if (willSameGame.iCharId == myChair)
         {
-            mn.bas( mn.sm);
+            PageManager.bas( PageManager.sm);
             Debug.Log("当前自动下注的状态为");
 
             if (willSameGame.willSameGame)
@@ -912,11 +912,11 @@ public class UIGame8Root : MonoBehaviour
             Debug.Log("当前我接收的筹码为" + addChips.addToJetton + "添加前我所有的筹码" + addChips.allPacketJetton +
                       "当前我的押注为" + addChips.bet);
             long leftMoney = addChips.allPacketJetton - addChips.addToJetton;
-            myStakes.text = mp.bds(leftMoney);
+            myStakes.text = CoinFormat.Grouped(leftMoney);
             Singleton<LoginManager>.GetInstance().SetAllCoin(leftMoney);
         }
 
-        mn.bas(mn.tp);
+        PageManager.bas(PageManager.tp);
     }
 
     private void Jetton(SC_SUBS_SEND_BET sendBet)
@@ -1074,7 +1074,7 @@ public class UIGame8Root : MonoBehaviour
     {
         if (willLobby.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (willLobby.willLobby)
             {
                 renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[2];
@@ -1094,7 +1094,7 @@ public class UIGame8Root : MonoBehaviour
     {
         if (willStandUp.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (willStandUp.willStandUp)
             {
                 standUp.transform.GetComponent<Image>().sprite = btnDelay[2];
@@ -1112,7 +1112,7 @@ public class UIGame8Root : MonoBehaviour
 
     public void ShowTips(string tips)
     {
-        GameObject gameObject = mn.bax(mn.zx(), false);
+        GameObject gameObject = PageManager.bax(PageManager.zx(), false);
         if (gameObject != null)
         {
             UITipsPage textTips = gameObject.GetComponent<UITipsPage>();
@@ -1138,7 +1138,7 @@ public class UIGame8Root : MonoBehaviour
         int chair = sitMsg.resultCode;
         if (chair < 0)
         {
-            GameObject gameObject = mn.bax(mn.zt(), false);
+            GameObject gameObject = PageManager.bax(PageManager.zt(), false);
             if (gameObject != null)
             {
                 UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
@@ -1175,9 +1175,9 @@ public class UIGame8Root : MonoBehaviour
         }
         else
         {
-            mn.bas(mn.tp);
+            PageManager.bas(PageManager.tp);
             myChair = chair;
-            myStakes.text = mp.bds(myInfo.coin - tableMoney);
+            myStakes.text = CoinFormat.Grouped(myInfo.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             isPlay = sitMsg.sitDownBody.isPlaying;
             SetSitButtons(true);
@@ -1236,7 +1236,7 @@ public class UIGame8Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + myInfo.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(myInfo.coin);
+            myStakes.text = CoinFormat.Grouped(myInfo.coin);
             SetSitButtons(false);
             isSite = false;
         }
@@ -1555,7 +1555,7 @@ public class UIGame8Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + allChairInfo[roomMember.chair].allPacketJetton);
                     // Off-table money is the wallet minus the chips brought to the table; e.g.
                     // 5000 total with 1200 at the table shows 3800.
-                    myStakes.text = mp.bds(allChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
+                    myStakes.text = CoinFormat.Grouped(allChairInfo[roomMember.chair].allPacketJetton - roomMember.jetton);
                     tableMoney = roomMember.jetton;
                     Singleton<LoginManager>.GetInstance().SetAllCoin(allChairInfo[roomMember.chair].allPacketJetton);
                     sameGameBet = allChairInfo[roomMember.chair].willSameGame;
@@ -1828,12 +1828,12 @@ public class UIGame8Root : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
-        mn.baw(mn.tq, mr.xg);
+        PageManager.baw(PageManager.tq, mr.xg);
     }
 
     private void OnSitFailConfirm(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void OnEnable()
@@ -1858,8 +1858,8 @@ public class UIGame8Root : MonoBehaviour
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
-        mn.baw(mn.sm, mr.xg);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 5, json);
+        PageManager.baw(PageManager.sm, mr.xg);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 5, json);
     }
 
     private void SwitchSame()
@@ -1868,8 +1868,8 @@ public class UIGame8Root : MonoBehaviour
             GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
-        mn.baw(mn.sm, mr.xg);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 3, json);
+        PageManager.baw(PageManager.sm, mr.xg);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 3, json);
     }
 
     private void BackLobby()
@@ -1891,15 +1891,15 @@ public class UIGame8Root : MonoBehaviour
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
-        mn.baw(mn.sm, mr.xg);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 4, json);
+        PageManager.baw(PageManager.sm, mr.xg);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 4, json);
     }
 
     private void BackDice()
     {
         string json =
             JsonUtility.ToJson(new CS_SUBS_SEND_BET {betCount = 0});
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "8", 13, json);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "8", 13, json);
         Debug.Log("发送筛子暂停协议");
     }
 

@@ -43,7 +43,7 @@ public class UIGame8Rule : MonoBehaviour
 
         // Both the horizontal and vertical close buttons route here, so either layout dismisses
         // the same gameRule popup.
-        mn.bas(mn.tq);
+        PageManager.bas(PageManager.tq);
     }
 
     // Update is called once per frame

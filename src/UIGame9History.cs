@@ -35,7 +35,7 @@ public class UIGame9History : MonoBehaviour {
 
     public void NetRequestData()
     {
-        mn.bax(mn.sm, false);
+        PageManager.bax(PageManager.sm, false);
         string text = JsonUtility.ToJson(new CS_CMD_QUERY_GAMEHISTORY
         {
             cmd = 94,
@@ -215,13 +215,13 @@ public class UIGame9History : MonoBehaviour {
                     // like a loss.
                     if (history.memList[i].winJetton > 0L)
                     {
-                        PageItem.Find("TextMoney").GetComponent<Text>().text = "+" + mp.bds(history.memList[i].winJetton);
+                        PageItem.Find("TextMoney").GetComponent<Text>().text = "+" + CoinFormat.Grouped(history.memList[i].winJetton);
                         PageItem.Find("TextMoney").GetComponent<Text>().color = new Color(0f, 1f, 0.04706f, 1f);
                     }
                     else
                     {
                         PageItem.Find("TextMoney").GetComponent<Text>().color = Color.red;
-                        PageItem.Find("TextMoney").GetComponent<Text>().text = mp.bds(history.memList[i].winJetton);
+                        PageItem.Find("TextMoney").GetComponent<Text>().text = CoinFormat.Grouped(history.memList[i].winJetton);
                     }
                     // The dealer mark compares the zero-based chair id against Button.
                     if (history.memList[i].iChairId == history.Button)

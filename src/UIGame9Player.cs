@@ -159,7 +159,7 @@ public class UIGame9Player : MonoBehaviour
     public void SetChairJetton(long jetton)
     {
         curChairJeeton = jetton;
-        playerJetton.text = mp.Kmb2(jetton);
+        playerJetton.text = CoinFormat.Kmb2(jetton);
     }
 
     public void ShowSitButton(bool status)
@@ -236,12 +236,12 @@ public class UIGame9Player : MonoBehaviour
         {
             iconId = int.Parse(icon);
         }
-        grey.GetComponent<Image>().sprite = mn.baz(iconId);
+        grey.GetComponent<Image>().sprite = PageManager.baz(iconId);
         playerName.text = roomMember.name;
         myName = roomMember.name;
         DefualtStatus();
         curChairJeeton = roomMember.jetton;
-        playerJetton.text = mp.Kmb2(roomMember.jetton);
+        playerJetton.text = CoinFormat.Kmb2(roomMember.jetton);
         if (isSelf)
         {
             // coinBg layout: index 1 is the own background and 0 another player's background; 2
@@ -280,8 +280,8 @@ public class UIGame9Player : MonoBehaviour
         }
         else
         {
-            playerJetton.text = mp.Kmb2(num);
-            addCoinNum.text = mp.Kmb2(addNum);
+            playerJetton.text = CoinFormat.Kmb2(num);
+            addCoinNum.text = CoinFormat.Kmb2(addNum);
         }
     }
 
@@ -338,7 +338,7 @@ public class UIGame9Player : MonoBehaviour
         // Stopping all coroutines cancels pending HideWinLater, UpdateWinStatusAnim and
         // ShowSurpriseCard steps. DOTween tweens are not stopped here.
         this.StopAllCoroutines();
-        playerJetton.text = mp.Kmb2(curChairJeeton);
+        playerJetton.text = CoinFormat.Kmb2(curChairJeeton);
         greyMask.SetActive(false);
         mCoin.SetActive(false);
         win.SetActive(false);
@@ -447,7 +447,7 @@ public class UIGame9Player : MonoBehaviour
             {
                 if (formatKB)
                 {
-                    text = mp.Kmb2(num);
+                    text = CoinFormat.Kmb2(num);
                 }
             }
             label.text = text;
@@ -470,11 +470,11 @@ public class UIGame9Player : MonoBehaviour
                     // show it.
                     if (showPlus && value > 0)
                     {
-                        label.text = "+" + mp.Kmb2(value);
+                        label.text = "+" + CoinFormat.Kmb2(value);
                     }
                     else
                     {
-                        label.text = mp.Kmb2(value);
+                        label.text = CoinFormat.Kmb2(value);
                     }
                 }
                 else
@@ -487,7 +487,7 @@ public class UIGame9Player : MonoBehaviour
 
     public void UpdateBandarQDK(int myid, int schar, long userget, int betType)
     {
-        GameObject dialogObj = mn.baw(mn.ua, mr.xg);
+        GameObject dialogObj = PageManager.baw(PageManager.ua, mr.xg);
         if (dialogObj != null)
         {
             UIBandarQStakesPage uibandar = dialogObj.GetComponent<UIBandarQStakesPage>();
@@ -514,7 +514,7 @@ public class UIGame9Player : MonoBehaviour
         win.SetActive(false);
         winOrLoss.SetActive(status);
         winOrLoss1.SetActive(status);
-        winOrLoss.transform.Find("Text").GetComponent<Text>().text = mp.Kmb2(changeCoin);
+        winOrLoss.transform.Find("Text").GetComponent<Text>().text = CoinFormat.Kmb2(changeCoin);
         // Same sizing rule as ResizeAddCoinBg, applied to the win/loss label.
         float width = (winOrLoss.transform.Find("Text").GetComponent<Text>()).preferredWidth;
         winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(width + 50f, 26f);
@@ -778,7 +778,7 @@ public class UIGame9Player : MonoBehaviour
         mSelf = mChairID;
         UnityEngine.Debug.Log("坐下:" + mChairID);
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject dialogObj = mn.baw(mn.tx, mr.xg);
+        GameObject dialogObj = PageManager.baw(PageManager.tx, mr.xg);
         if (dialogObj != null)
         {
             UIBdQBuyPage uibdq = dialogObj.GetComponent<UIBdQBuyPage>();

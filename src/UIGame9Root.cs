@@ -257,7 +257,7 @@ public class UIGame9Root : MonoBehaviour
         if (roomInfo != null)
         {
 
-            mn.bas(mn.tx);
+            PageManager.bas(PageManager.tx);
             if (roomInfo.isReconnect)
             {
                 Debug.Log("显示断线重连++++");
@@ -287,11 +287,11 @@ public class UIGame9Root : MonoBehaviour
             }
             roomNum.text = "<color=#FFDE00>" + GetTypeName((RoomType)fixRoomInfo.roomtype) + "</color>" + "    " + fixRoomInfo.roomId;
             roomNum_v.text = "<color=#FFDE00>" + GetTypeName((RoomType)fixRoomInfo.roomtype) + "</color>" + "    " + fixRoomInfo.roomId;
-            minStakes.text = mp.bds(fixRoomTexasInfo.minGold);
-            minStakes_v.text = mp.bds(fixRoomTexasInfo.minGold);
+            minStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
+            minStakes_v.text = CoinFormat.Grouped(fixRoomTexasInfo.minGold);
             minCoin = fixRoomTexasInfo.minGold;
-            maxStakes.text = mp.bds(fixRoomTexasInfo.maxGold);
-            maxStakes_v.text = mp.bds(fixRoomTexasInfo.maxGold);
+            maxStakes.text = CoinFormat.Grouped(fixRoomTexasInfo.maxGold);
+            maxStakes_v.text = CoinFormat.Grouped(fixRoomTexasInfo.maxGold);
             maxCoin = fixRoomTexasInfo.maxGold;
             banderBuy = fixRoomTexasInfo.bandarBuyIn;
             pGameNum.text = ":" + fixRoomTexasInfo.gameStatus.gameUniqueId;
@@ -367,8 +367,8 @@ public class UIGame9Root : MonoBehaviour
         }
         Debug.Log("当前座位上的人数为" + tablePeople.Count);
         RefreshWaitBandarTips();
-        myStakes.text = mp.bds(info.coin);
-        myStakes_v.text = mp.bds(info.coin);
+        myStakes.text = CoinFormat.Grouped(info.coin);
+        myStakes_v.text = CoinFormat.Grouped(info.coin);
         if (IsNotSitDown())
         {
             OnSitJedge(false);
@@ -411,8 +411,8 @@ public class UIGame9Root : MonoBehaviour
                     Debug.Log("当前我钱包的钱为" + myStatus.allPacketJetton);
                     // Money shown off the table is the whole wallet minus the chips brought to the
                     // table. Example: a 5000 wallet with 1200 on the table shows 3800.
-                    myStakes.text = mp.bds(myStatus.allPacketJetton - member.jetton);
-                    myStakes_v.text = mp.bds(myStatus.allPacketJetton - member.jetton);
+                    myStakes.text = CoinFormat.Grouped(myStatus.allPacketJetton - member.jetton);
+                    myStakes_v.text = CoinFormat.Grouped(myStatus.allPacketJetton - member.jetton);
                     tableMoney = member.jetton;
                     LoginManager.GetInstance().SetAllCoin(myStatus.allPacketJetton);
                     sameGameBet = myStatus.willSameGame;
@@ -848,7 +848,7 @@ public class UIGame9Root : MonoBehaviour
     void OnGetChairBetHander(BandarQProto.SC_SUBS_GAME_STOP_BET data)
     {
         Debug.Log("接收所有人的赌注成功");
-        mn.bas(mn.ua);
+        PageManager.bas(PageManager.ua);
         if (bandarId != -1)
         {
             SetBuyBanderState(true, 2);
@@ -884,7 +884,7 @@ public class UIGame9Root : MonoBehaviour
                 //当前玩家的筹码不够上桌子的携带的资金
                 if (temp[i].totalJetton - temp[i].bet < minCoin)
                 {
-                    GameObject msgBox = mn.baw(mn.ub, mr.xg);
+                    GameObject msgBox = PageManager.baw(PageManager.ub, mr.xg);
                     if (msgBox != null)
                     {
                         UIBandarQTip msgScp = msgBox.GetComponent<UIBandarQTip>();
@@ -930,8 +930,8 @@ public class UIGame9Root : MonoBehaviour
         // The repeat-bet, leave and stand-up requests all send an empty bet body. Only the
         // sub-command number differs: 3, 4 and 5 here, and 13 for reveal.
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 3, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "9", 3, json);
     }
     /// <summary>
     /// 发送是不是同一把下注的结果
@@ -940,7 +940,7 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (msg.willSameGame)
             {
                 ((Image)sameGame.transform.GetComponent<Image>()).sprite = btnDelay[2];
@@ -1006,8 +1006,8 @@ public class UIGame9Root : MonoBehaviour
         breakRoom = true;
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 4, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "9", 4, json);
     }
 
     /// <summary>
@@ -1017,7 +1017,7 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (msg.willLobby)
             {
                 ((Image)renRoom.gameObject.GetComponent<Image>()).sprite = btnDelay[2];
@@ -1105,11 +1105,11 @@ public class UIGame9Root : MonoBehaviour
             // The wallet is shown as the total minus what is now on the table, and that figure is
             // also written back as the account money.
             long temp = msg.allPacketJetton - msg.addToJetton;
-            myStakes.text = mp.bds(temp);
-            myStakes_v.text = mp.bds(temp);
+            myStakes.text = CoinFormat.Grouped(temp);
+            myStakes_v.text = CoinFormat.Grouped(temp);
             LoginManager.GetInstance().SetAllCoin((long)temp);
         }
-        mn.bas(mn.tx);
+        PageManager.bas(PageManager.tx);
     }
 
     void OnRefreshRoomList(int a, object obj)
@@ -1343,7 +1343,7 @@ public class UIGame9Root : MonoBehaviour
     void LookRule()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
-        mn.baw(mn.ty, mr.xg);
+        PageManager.baw(PageManager.ty, mr.xg);
     }
 
 
@@ -1357,8 +1357,8 @@ public class UIGame9Root : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLICK));
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
-        mn.bax(mn.sm, false);
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 5, json);
+        PageManager.bax(PageManager.sm, false);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "9", 5, json);
     }
 
     /// <summary>
@@ -1420,7 +1420,7 @@ public class UIGame9Root : MonoBehaviour
     #region 用户站起消息
     void SitDownFail(MessageBoxResult _ng)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     void OnUpdataSitHandle(int a, object obj)
     {
@@ -1449,8 +1449,8 @@ public class UIGame9Root : MonoBehaviour
             myChair = -1;
             Debug.Log("当前我的钱为" + info.coin);
             Debug.Log("当前桌子上的钱为" + tableMoney);
-            myStakes.text = mp.bds(info.coin);
-            myStakes_v.text = mp.bds(info.coin);
+            myStakes.text = CoinFormat.Grouped(info.coin);
+            myStakes_v.text = CoinFormat.Grouped(info.coin);
             OnSitJedge(false);
             isSite = false;
         }
@@ -1478,7 +1478,7 @@ public class UIGame9Root : MonoBehaviour
     {
         if (msg.iCharId == myChair)
         {
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             if (msg.willStandUp)
             {
                 ((Image)standUp.transform.GetComponent<Image>()).sprite = btnDelay[2];
@@ -1645,7 +1645,7 @@ public class UIGame9Root : MonoBehaviour
     {
         string json = JsonUtility.ToJson(new BandarQProto.CS_SUBS_SEND_BET { betCount = 0 });
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_LOST));
-        mn.bbb(CommandId.CMD_GAME_MESSAGE, "9", 13, json);
+        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, "9", 13, json);
         Debug.Log("发送砸牌协议");
     }
     #endregion
@@ -2005,7 +2005,7 @@ public class UIGame9Root : MonoBehaviour
         int mChairID = ((SitDownEvent)obj).resultCode;
         if (mChairID < 0)
         {
-            GameObject msgBox = mn.bax(mn.zt(), false);
+            GameObject msgBox = PageManager.bax(PageManager.zt(), false);
             if (msgBox != null)
             {
                 UIMessageBoxPage msgScp = msgBox.GetComponent<UIMessageBoxPage>();
@@ -2030,14 +2030,14 @@ public class UIGame9Root : MonoBehaviour
         }
         else
         {
-            mn.bas(mn.tx);
+            PageManager.bas(PageManager.tx);
             myChair = mChairID;
             isPlay = ((SitDownEvent)obj).sitDownBody.isPlaying;
             Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
             curTableS[((SitDownEvent)obj).resultCode].UpdateGreyMaskStatus(!isPlay);
             curTableS[((SitDownEvent)obj).resultCode].ShowScreenCardBack(!isPlay);
-            myStakes.text = mp.bds(info.coin - tableMoney);
-            myStakes_v.text = mp.bds(info.coin - tableMoney);
+            myStakes.text = CoinFormat.Grouped(info.coin - tableMoney);
+            myStakes_v.text = CoinFormat.Grouped(info.coin - tableMoney);
             Debug.Log("我坐下了++++++++++++++++++++");
             OnSitJedge(true);
             isSite = true;

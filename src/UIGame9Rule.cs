@@ -26,7 +26,7 @@ public class UIGame9Rule : MonoBehaviour
     void OnClickBtnClose()
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetTungkrabogSFX(SFXTungkrabog.BANDERQ_UICLOSE));
-        mn.bas(mn.ty);
+        PageManager.bas(PageManager.ty);
     }
 
     void Start()

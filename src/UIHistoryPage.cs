@@ -97,7 +97,7 @@ public class UIHistoryPage : MonoBehaviour
 		Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 		Singleton<GlobalEventNotify>.GetInstance().Subscribe(EVENT_QUERY_HISTORY, HandleQueryHistoryEvent);
 
-		mn.bax(mn.sr, false);
+		PageManager.bax(PageManager.sr, false);
 		ClientProto.CS_CMD_QUERY_GAMEHISTORY m=new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
 		m.cmd = (int)ClientProto.CommandId.CMD_QUERY_GAMEHISTORY;
 
@@ -454,7 +454,7 @@ public class UIHistoryPage : MonoBehaviour
     {
         Debug.Log("关闭历史");
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        mn.bas(mn.sr);
+        PageManager.bas(PageManager.sr);
     }
 
 	private void OnClickClose()

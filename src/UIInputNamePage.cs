@@ -59,7 +59,7 @@ public class UIInputNamePage : MonoBehaviour
             }
         }
 
-        Sprite sp = mn.baz(iconIndex);
+        Sprite sp = PageManager.baz(iconIndex);
         if (sp != null && mHeadImage != null)
         {
             mHeadImage.sprite = sp;
@@ -83,7 +83,7 @@ public class UIInputNamePage : MonoBehaviour
             NetWorkManager.Send(json, false);
         }
         // The lobby opens this page over itself, where the state change below is no change.
-        mn.bas(mn.sl);
+        PageManager.bas(PageManager.sl);
         StateMachine.ChangeState("CStateHome", false);
     }
 
@@ -157,7 +157,7 @@ public class UIInputNamePage : MonoBehaviour
         {
             noticeMsg = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
-        GameObject tipsObject = mn.bax(mn.zx(), false);
+        GameObject tipsObject = PageManager.bax(PageManager.zx(), false);
         if (tipsObject != null)
         {
             UITipsPage uITips = tipsObject.GetComponent<UITipsPage>();
@@ -227,13 +227,13 @@ public class UIInputNamePage : MonoBehaviour
             }
         }
 
-        Sprite sp = mn.baz(iconIndex);
+        Sprite sp = PageManager.baz(iconIndex);
         if (sp != null)
         {
             mHeadImage.sprite = sp;
         }
 
-        Sprite[] spArr = mn.bba();
+        Sprite[] spArr = PageManager.bba();
         for (int i = 0; i < spArr.Length; i++)
         {
             GameObject obj = GameObject.Instantiate(mHeadItemPrefab);

@@ -80,7 +80,7 @@ public class UIJackpotPage : MonoBehaviour
 	{
 		Debug.Log("关闭 Jackpot");
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-		mn.bas(mn.ss);
+		PageManager.bas(PageManager.ss);
 	}
 	private void OnTexasButtonClick()
 	{

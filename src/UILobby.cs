@@ -110,7 +110,7 @@ public partial class UILobby : MonoBehaviour
     private static string oldApkPackageName = "example.legacygame";
     public bool showJoinInGame(int index)
     {
-        mRoomPage = mn.bax(mn.bam(), false);
+        mRoomPage = PageManager.bax(PageManager.bam(), false);
         mRoomPage.GetComponent<UIRoomPage>().SetRoomByGameIDForOtherGame("4", index);
         return true;
     }
@@ -122,7 +122,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("教程");
-        GameObject go = mn.bax(mn.so, false);
+        GameObject go = PageManager.bax(PageManager.so, false);
         if (go != null)
         {
             UITutorialPage tutorialPage = go.GetComponent<UITutorialPage>();
@@ -157,7 +157,7 @@ public partial class UILobby : MonoBehaviour
         {
             value = 999999999;
         }
-        string valueStr = mp.bds(value);
+        string valueStr = CoinFormat.Grouped(value);
         string name = jackPot.body.name;
 
         if (mJackpotNameText != null)
@@ -203,7 +203,7 @@ public partial class UILobby : MonoBehaviour
 
         }
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + appurl);
-        GameObject messagebox = mn.bax(mn.zt(), false);
+        GameObject messagebox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBoxPage = messagebox.GetComponent<UIMessageBoxPage>();
         // Only checks whether a launch intent exists for the package; nothing is started here. The
         // second argument is not read by openNextApp.
@@ -315,7 +315,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("历史回放");
-        GameObject go = mn.bax(mn.sr, false);
+        GameObject go = PageManager.bax(PageManager.sr, false);
         if (go != null)
         {
             UIHistoryPage historyPage = go.GetComponent<UIHistoryPage>();
@@ -334,9 +334,9 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        mn.bas(mn.bam());
-        mn.bas(mn.uyg());
-        mn.bas(mn.bal());
+        PageManager.bas(PageManager.bam());
+        PageManager.bas(PageManager.uyg());
+        PageManager.bas(PageManager.bal());
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -353,16 +353,16 @@ public partial class UILobby : MonoBehaviour
         {
             mBroadcast.SetActive(false);
         }
-        mn.bas(mn.bam());
-        mn.bas(mn.uyg());
-        mn.bas(mn.bal());
-        mn.bas(mn.tl);
-        mn.bas(mn.tn);
-        mn.bas(mn.tv);
-        mn.bas(mn.uc);
-        mn.bas(mn.uj);
-        mn.bas(mn.OglokRoomPage);
-        mn.bas(mn.SicboRoomPage);
+        PageManager.bas(PageManager.bam());
+        PageManager.bas(PageManager.uyg());
+        PageManager.bas(PageManager.bal());
+        PageManager.bas(PageManager.tl);
+        PageManager.bas(PageManager.tn);
+        PageManager.bas(PageManager.tv);
+        PageManager.bas(PageManager.uc);
+        PageManager.bas(PageManager.uj);
+        PageManager.bas(PageManager.OglokRoomPage);
+        PageManager.bas(PageManager.SicboRoomPage);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -393,7 +393,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        mDuononoRoomPage = mn.bax(mn.uyg(), false);
+        mDuononoRoomPage = PageManager.bax(PageManager.uyg(), false);
         mDuononoRoomPage.GetComponent<UIRoomDuominoPage>().InitPage("5");
         return true;
     }
@@ -404,7 +404,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        mSevenRoomPage = mn.bax(mn.bal(), false);
+        mSevenRoomPage = PageManager.bax(PageManager.bal(), false);
         if (mSevenRoomPage != null)
         {
             mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().EnterRoomPage("6");
@@ -419,7 +419,7 @@ public partial class UILobby : MonoBehaviour
         {
             return false;
         }
-        mNumberGamePage = mn.bax(mn.tl, false);
+        mNumberGamePage = PageManager.bax(PageManager.tl, false);
         if (mNumberGamePage != null)
         {
             mNumberGamePage.GetComponent<UIRoomCasinoRoulettePage>().OpenPage("7");
@@ -444,7 +444,7 @@ public partial class UILobby : MonoBehaviour
 
         // The second argument passes the hot-update game id so the page comes from that game's
         // package.
-        mBandarDaDuPage = mn.bax(mn.tn, false);
+        mBandarDaDuPage = PageManager.bax(PageManager.tn, false);
         if (mBandarDaDuPage != null)
         {
             // "8" and "9" are the room ids passed to the Bandar pages; showNumberGameRoom,
@@ -467,7 +467,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mBandarDaDuPage = mn.bax(mn.tv, false);
+        mBandarDaDuPage = PageManager.bax(PageManager.tv, false);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderQPage>().initRoomBanderQ("9");
@@ -488,7 +488,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mBandarDaDuPage = mn.bax(mn.tn, false);
+        mBandarDaDuPage = PageManager.bax(PageManager.tn, false);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().Show("8");
@@ -651,7 +651,7 @@ public partial class UILobby : MonoBehaviour
             if (userInfo.name == null || userInfo.name.Equals(string.Empty))
             {
                 Debug.LogError("startPage");
-                GameObject pageObj = mn.bax(mn.sl, false);
+                GameObject pageObj = PageManager.bax(PageManager.sl, false);
                 if (pageObj != null)
                 {
                     UIInputNamePage inputNamePage = pageObj.GetComponent<UIInputNamePage>();
@@ -691,7 +691,7 @@ public partial class UILobby : MonoBehaviour
         // it.
         if (LobbyManager.GetInstance().GetBackReason() != null && string.Empty != LobbyManager.GetInstance().GetBackReason())
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage tipsPage = go.GetComponent<UITipsPage>();
@@ -712,7 +712,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邮件");
-        GameObject go = mn.bax(mn.uxv(), false);
+        GameObject go = PageManager.bax(PageManager.uxv(), false);
         if (go != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -744,27 +744,27 @@ public partial class UILobby : MonoBehaviour
             // from them asks to leave the lobby.
             if (mRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
 
                 BackToLobbyPage();
             }
             else if (mDuononoRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
                 BackToLobbyPage();
             }
             else if (mSevenRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
                 BackToLobbyPage();
             }
             else if (mEscapeMessageBox == null)
@@ -799,7 +799,7 @@ public partial class UILobby : MonoBehaviour
             return false;
         }
 
-        mBandarDaDuPage = mn.bax(mn.tn, false);
+        mBandarDaDuPage = PageManager.bax(PageManager.tn, false);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().Show("8");
@@ -831,7 +831,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("银行存取记录");
-        GameObject go = mn.bax(mn.bag(), false);
+        GameObject go = PageManager.bax(PageManager.bag(), false);
         if (go != null)
         {
             UIBankRecordPage bankRecordPage = go.GetComponent<UIBankRecordPage>();
@@ -875,7 +875,7 @@ public partial class UILobby : MonoBehaviour
         MailReadEvent message = (MailReadEvent)param;
         if (message.mailRead.isHaveUnreadMail)
         {
-            GameObject go = mn.bax(mn.zt(), false);
+            GameObject go = PageManager.bax(PageManager.zt(), false);
             if (go)
             {
                 UIMessageBoxPage messageBox = go.GetComponent<UIMessageBoxPage>();
@@ -893,10 +893,10 @@ public partial class UILobby : MonoBehaviour
         {
             case MessageBoxResult.OK:
                 OnMailButtonClicked();
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 break;
             case MessageBoxResult.CANCEL:
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 break;
             default:
                 break;
@@ -935,7 +935,7 @@ public partial class UILobby : MonoBehaviour
         // uses the Gartaro bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject go = mn.bax(mn.uyb(), false);
+            GameObject go = PageManager.bax(PageManager.uyb(), false);
             if (go != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -958,7 +958,7 @@ public partial class UILobby : MonoBehaviour
         }
         else
         {
-            GameObject go = mn.bax(mn.bae(), false);
+            GameObject go = PageManager.bax(PageManager.bae(), false);
             if (go != null)
             {
                 UIBankGartaroPage bankPage = go.GetComponent<UIBankGartaroPage>();
@@ -1023,13 +1023,13 @@ public partial class UILobby : MonoBehaviour
     /// </summary>
     private void ShowEscapeLobbyMessageBox()
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBoxPage != null)
         {
             messageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(LocKey.KEY_ESCAPE_LOBBY), (MessageBoxResult result) =>
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 if (result == MessageBoxResult.OK)
                 {
                     StateMachine.ChangeState("CStateLogin", false);
@@ -1242,7 +1242,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享邀请码");
-        GameObject go = mn.bax(mn.sp, false);
+        GameObject go = PageManager.bax(PageManager.sp, false);
         if (go != null)
         {
             UIBonusPage bonusPage = go.GetComponent<UIBonusPage>();
@@ -1350,7 +1350,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("设置");
-        GameObject go = mn.bax(mn.zy(), false);
+        GameObject go = PageManager.bax(PageManager.zy(), false);
         if (go != null)
         {
             UISettingPage settingPage = go.GetComponent<UISettingPage>();
@@ -1367,7 +1367,7 @@ public partial class UILobby : MonoBehaviour
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("Jackpot");
-        GameObject go = mn.bax(mn.ss, false);
+        GameObject go = PageManager.bax(PageManager.ss, false);
         if (go != null)
         {
             UIJackpotPage jackpotPage = go.GetComponent<UIJackpotPage>();

@@ -254,7 +254,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         if (userInfo != null && (userInfo.name == null || userInfo.name.Equals(string.Empty)))
         {
             Debug.LogError("startPage");
-            GameObject setUserNamePage = mn.bax(mn.sl, false);
+            GameObject setUserNamePage = PageManager.bax(PageManager.sl, false);
             if (setUserNamePage != null)
             {
                 UIInputNamePage page = setUserNamePage.GetComponent<UIInputNamePage>();
@@ -329,7 +329,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         Debug.LogError("backReason:" + LobbyManager.GetInstance().mBackReason);
         if (LobbyManager.GetInstance().mBackReason != null && (string.Empty != LobbyManager.GetInstance().mBackReason))
         {
-            GameObject tipsGO = mn.bax(mn.zx(), false);
+            GameObject tipsGO = PageManager.bax(PageManager.zx(), false);
             if (tipsGO != null)
             {
                 UITipsPage tipsPage = tipsGO.GetComponent<UITipsPage>();
@@ -358,11 +358,11 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             mBroadcast.SetActive(false);
         if (mBroadcastV != null)
             mBroadcastV.SetActive(false);
-        mn.bas(mn.bam());
-        mn.bas(mn.uyg());
-        mn.bas(mn.bal());
-        mn.bas(mn.uz);
-        mn.bas(mn.vz);
+        PageManager.bas(PageManager.bam());
+        PageManager.bas(PageManager.uyg());
+        PageManager.bas(PageManager.bal());
+        PageManager.bas(PageManager.uz);
+        PageManager.bas(PageManager.vz);
         mRoomPage = null;
         mDuononoRoomPage = null;
         mSevenRoomPage = null;
@@ -391,7 +391,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // The value is clamped to 999999999 so the displayed jackpot never exceeds nine digits.
         if (value > 999999999)
             value = 999999999;
-        string valueStr = mp.bds(value);
+        string valueStr = CoinFormat.Grouped(value);
         string label = push.body.name;
         if (mJackpotNameText != null)
             mJackpotNameText.text = label;
@@ -409,7 +409,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
         if (gc_CheckMail.mailRead.isHaveUnreadMail)
         {
-            GameObject messageBoxGO = mn.bax(mn.zt(), false);
+            GameObject messageBoxGO = PageManager.bax(PageManager.zt(), false);
             if (messageBoxGO)
             {
                 UIMessageBoxPage mmb = messageBoxGO.GetComponent<UIMessageBoxPage>();
@@ -595,7 +595,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mDuononoRoomPage = mn.bax(mn.uyg(), false);
+        mDuononoRoomPage = PageManager.bax(PageManager.uyg(), false);
         if (LoginManager.IsSkin11)
         {
             mDuononoRoomPage.GetComponent<UIPointGameHallPage>().OpenHallPage("5");
@@ -607,7 +607,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickDouniruClubGame(int curIndex)
     {
-        mRoomPage = mn.bax(mn.bam(), false);
+        mRoomPage = PageManager.bax(PageManager.bam(), false);
         mRoomPage.GetComponentInChildren<UIRoomPage>().SetRoomByGameIDForOtherGame("4", curIndex);
         return true;
     }
@@ -623,7 +623,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mNumberGamePage = mn.bax(mn.tl, false);
+        mNumberGamePage = PageManager.bax(PageManager.tl, false);
         if (mNumberGamePage != null)
         {
             mNumberGamePage.GetComponent<UIRoomCasinoRoulettePage>().OpenPage("7");
@@ -647,7 +647,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         if (!isShowSeven) return false;
         if (IsSevenPokerLoading) return false;
-        mSevenRoomPage = mn.bax(mn.bal(), false);
+        mSevenRoomPage = PageManager.bax(PageManager.bal(), false);
         if (mSevenRoomPage != null)
         {
             mSevenRoomPage.GetComponentInChildren<UIRoomSevenPage>().EnterRoomPage("6");
@@ -664,7 +664,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mBandarDaDuPage = mn.bax(mn.tn, false);
+        mBandarDaDuPage = PageManager.bax(PageManager.tn, false);
         if (mBandarDaDuPage != null)
         {
             mBandarDaDuPage.GetComponent<UIRoomBanderDaDuPage>().OpenPage("8");
@@ -681,7 +681,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mBandarQPage = mn.bax(mn.tv, false);
+        mBandarQPage = PageManager.bax(PageManager.tv, false);
         if (mBandarQPage != null)
         {
             mBandarQPage.GetComponent<UIRoomBanderQPage>().initRoomBanderQ_v("9");
@@ -698,7 +698,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mBandarADuQPage = mn.bax(mn.uc, false);
+        mBandarADuQPage = PageManager.bax(PageManager.uc, false);
         if (mBandarADuQPage != null)
         {
             mBandarADuQPage.GetComponent<UIRoomBanderADQPage>().MakeRoomList("10");
@@ -715,7 +715,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mBandarSKPage = mn.bax(mn.uj, false);
+        mBandarSKPage = PageManager.bax(PageManager.uj, false);
         if (mBandarSKPage != null)
         {
             mBandarSKPage.GetComponent<UIRoomBanderSaKongPage>().OpenPage("11");
@@ -731,7 +731,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mBig2Page = mn.bax(mn.uq, false);
+        mBig2Page = PageManager.bax(PageManager.uq, false);
         if (mBig2Page != null)
         {
             mBig2Page.GetComponent<UIBig2RoomPage>().OpenRoomPage("14", serverIndex, false);
@@ -742,7 +742,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     public bool ClickSlotMachine(int curIndex)
     {
-        mSlotRoomPage = mn.bax(mn.uz, false);
+        mSlotRoomPage = PageManager.bax(PageManager.uz, false);
         if (mSlotRoomPage != null)
         {
             mSlotRoomPage.GetComponent<UIRoomSlotMachine>().InitAndAutoOpenPage();
@@ -758,7 +758,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mFiveJoker = mn.bax(mn.vu, false);
+        mFiveJoker = PageManager.bax(PageManager.vu, false);
         if (mFiveJoker != null)
         {
             mFiveJoker.GetComponent<UIRoomFivePage>().JoinExtraRoom("30");
@@ -774,7 +774,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         {
             return false;
         }
-        mLottery = mn.bax(mn.vz, false);
+        mLottery = PageManager.bax(PageManager.vz, false);
         if (mLottery != null)
         {
             mLottery.GetComponent<UILotteryPage>().dsGetGameResultBtnClicked("40");
@@ -989,7 +989,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("邮件");
-        GameObject page = mn.bax(mn.uxv(), false);
+        GameObject page = PageManager.bax(PageManager.uxv(), false);
         if (page != null)
         {
             if (LoginManager.IsVerticalMode)
@@ -1011,7 +1011,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("教程");
-        GameObject page = mn.bax(mn.so, false);
+        GameObject page = PageManager.bax(PageManager.so, false);
         if (page != null)
         {
             UITutorialPage tutorialPagePage = page.GetComponent<UITutorialPage>();
@@ -1024,7 +1024,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("Jackpot");
-        GameObject jackpotGO = mn.bax(mn.ss, false);
+        GameObject jackpotGO = PageManager.bax(PageManager.ss, false);
         if (jackpotGO != null)
         {
             UIJackpotPage jackpotPage = jackpotGO.GetComponent<UIJackpotPage>();
@@ -1040,7 +1040,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("历史回放");
-        GameObject info = mn.bax(mn.sr, false);
+        GameObject info = PageManager.bax(PageManager.sr, false);
         if (info != null)
         {
             UIHistoryPage uIHistoryPage = info.GetComponent<UIHistoryPage>();
@@ -1053,7 +1053,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("设置");
-        GameObject page = mn.bax(mn.zy(), false);
+        GameObject page = PageManager.bax(PageManager.zy(), false);
         if (page != null)
         {
             UISettingPage settingPanel = page.GetComponent<UISettingPage>();
@@ -1073,7 +1073,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         // chooses between the vertical and horizontal bank page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankGo = mn.bax(mn.uyb(), false);
+            GameObject bankGo = PageManager.bax(PageManager.uyb(), false);
             if (bankGo != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -1093,7 +1093,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         else
         {
-            GameObject info = mn.bax(mn.bae(), false);
+            GameObject info = PageManager.bax(PageManager.bae(), false);
             if (info != null)
             {
                 UIBankGartaroPage uIBankPage = info.GetComponent<UIBankGartaroPage>();
@@ -1110,7 +1110,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("银行存取记录");
-        GameObject info = mn.bax(mn.bag(), false);
+        GameObject info = PageManager.bax(PageManager.bag(), false);
         if (info != null)
         {
             UIBankRecordPage uIBankRecordPage = info.GetComponent<UIBankRecordPage>();
@@ -1126,7 +1126,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("分享邀请码");
-        GameObject info = mn.bax(mn.sp, false);
+        GameObject info = PageManager.bax(PageManager.sp, false);
         if (info != null)
         {
             UIBonusPage uIBonusPage = info.GetComponent<UIBonusPage>();
@@ -1162,26 +1162,26 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             // and the exit prompt is not shown in that case.
             if (mRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
                 BackToLobbyPage();
             }
             else if (mDuononoRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
                 BackToLobbyPage();
             }
             else if (mSevenRoomPage)
             {
-                mn.bas(mn.zx());
-                mn.bas(mn.baj());
-                mn.bas(mn.uyb());
-                mn.bas(mn.bae());
+                PageManager.bas(PageManager.zx());
+                PageManager.bas(PageManager.baj());
+                PageManager.bas(PageManager.uyb());
+                PageManager.bas(PageManager.bae());
                 BackToLobbyPage();
             }
             else if (mEscapeMessageBox == null)
@@ -1205,7 +1205,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
 
     private void OnEscapeMsgBox()
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage middleBox = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (middleBox != null)
         {
@@ -1219,7 +1219,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
     private void OnOk(MessageBoxResult buttonType)
     {
         // The box is hidden before the state changes, so it isn't left open into the login state.
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
         if (buttonType == MessageBoxResult.OK)
         {
             StateMachine.ChangeState("CStateLogin", false);
@@ -1293,7 +1293,7 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
         }
         Debug.LogError("appId:" + oldApkPackageName + ":LINK:" + link);
 
-        GameObject messageBox = mn.bax(mn.zt(), false);
+        GameObject messageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage mmb = messageBox.GetComponent<UIMessageBoxPage>();
 
         // The installed check uses only the package id parsed above, or the static default when
@@ -1329,10 +1329,10 @@ public partial class UILobbyForVerticalReal : MonoBehaviour {
             case MessageBoxResult.OK:
                 // The mail page is opened first, and then the message box is hidden.
                 OnMailClick();
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 break;
             case MessageBoxResult.CANCEL:
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 break;
             default:
                 break;

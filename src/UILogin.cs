@@ -32,7 +32,7 @@ public class UILogin : MonoBehaviour
                 {
                     showTestWord.text = string.Empty;
                 }
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 if (ipData.ip == null || ipData.ip == string.Empty)
                 {
                     NetWorkManager.Connect(ipData.ip, ipData.port);

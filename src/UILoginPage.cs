@@ -36,7 +36,7 @@ public class UILoginPage : MonoBehaviour
         }
         if (LoginManager.GetInstance().mBackLoginReason != string.Empty && LoginManager.GetInstance().mBackLoginReason != null) 
         {
-            GameObject dialogBoxObj = mn.bax(mn.zt(), false);
+            GameObject dialogBoxObj = PageManager.bax(PageManager.zt(), false);
             if(dialogBoxObj != null)
             {
                 UIMessageBoxPage messageboxpage = dialogBoxObj.GetComponent<UIMessageBoxPage>();
@@ -61,7 +61,7 @@ public class UILoginPage : MonoBehaviour
 
         if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             NetWorkManager.Reconnect();
             return;
         }
@@ -142,7 +142,7 @@ public class UILoginPage : MonoBehaviour
 
     private void OnBackKeyClicked() 
     {
-        mEscapeMessageBox = mn.bax(mn.zt(), false);
+        mEscapeMessageBox = PageManager.bax(PageManager.zt(), false);
         UIMessageBoxPage messageBoxPage = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (messageBoxPage != null)
         {
@@ -163,7 +163,7 @@ public class UILoginPage : MonoBehaviour
         }
         if (buttonType == MessageBoxResult.CANCEL)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }   
     }
 
@@ -247,7 +247,7 @@ public class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = uname;
         mPasswordInputField.text = pwd;
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         StartCoroutine(CusLoginForDelayTime(0));
     }
 
@@ -279,14 +279,14 @@ public class UILoginPage : MonoBehaviour
     {
         mUserNameInputField.text = unameRegister;
         mPasswordInputField.text = pwdRegister;
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         StartCoroutine(CusLoginForDelayTime(0));
     }
 
     private IEnumerator CusLoginForDelayTime(float time)
     {
         yield return new WaitForSeconds(time);
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         LoginManager.GetInstance().ReqLogin(mUserNameInputField.text, mPasswordInputField.text, true);
     }
 
@@ -294,7 +294,7 @@ public class UILoginPage : MonoBehaviour
     {
         if (NetWorkManager.GetConnectStatus() != NetWorkManager.enConnectStatus.enConnectStatus_Connected)
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             NetWorkManager.Reconnect();
             return;
         }
@@ -303,7 +303,7 @@ public class UILoginPage : MonoBehaviour
 
         if (mRegisterPage == null)
         {
-            GameObject registroPage = mn.bax(mn.si, false);
+            GameObject registroPage = PageManager.bax(PageManager.si, false);
             if (registroPage != null)
             {
                 UIRegisterPage registerPage = registroPage.GetComponent<UIRegisterPage>();
@@ -342,12 +342,12 @@ public class UILoginPage : MonoBehaviour
 
     private void OKButtonClicked(MessageBoxResult buttonType)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void ShowMessageBox(MessageBoxType boxType, string title, string message, OnSelected onButtonClick)
     {
-        GameObject messageBoxObj = mn.bax(mn.zt(), false);
+        GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
         if (messageBoxObj != null)
         {
             UIMessageBoxPage messageboxpage = messageBoxObj.GetComponent<UIMessageBoxPage>();

@@ -177,7 +177,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     /// </summary>
     private void SetTextItem(GameObject obj, LotteryProto.oneBet betPl, int fosize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + CoinFormat.Grouped(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(betPl.countryType) + " " + WriteAllCoinData.GetbetTypeTieleName(betPl.roomType) + "-" + betPl.periode + " " + betPl.bet_time;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = fosize;
@@ -316,9 +316,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetListV[i].start);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetListV[i].end);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetListV[i].money);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(itemBetListV[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(itemBetListV[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(itemBetListV[i].money);
 
                         // The extra "Total :" row is instantiated only once, because the flag is
                         // cleared here. It is not pooled, sits 100 below the summary row, and is
@@ -329,7 +329,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject pobj = Instantiate(totalTextS, setParentS.transform);
                             pobj.transform.Find("TextBet").gameObject.SetActive(false);
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(total);
 
                             // A total of zero falls into the red branch; only a positive total is
                             // shown green.
@@ -490,9 +490,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetList[i].start);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetList[i].end);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetList[i].money);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].money);
 
                         // All three summary texts are sized from betJetton, so they share one font
                         // size.
@@ -507,7 +507,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             GameObject pobj = Instantiate(totalText, setParent.transform);
                             pobj.transform.Find("TextBet").gameObject.SetActive(false);
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(total);
                         
                             if (total > 0)
                             {
@@ -714,9 +714,9 @@ public class UILotteryDetailsPage : MonoBehaviour
                         }
 
 
-                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = mp.bds(itemBetList[i].start);
-                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = mp.bds(itemBetList[i].end);
-                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(itemBetList[i].money);
+                        perableobj.transform.Find("TextBet").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].start);
+                        perableobj.transform.Find("TextDis").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].end);
+                        perableobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(itemBetList[i].money);
 
                         verticalShowTheNum(perableobj.transform.Find("TextBet").GetComponent<Text>(),itemBetList[i].start);
                         verticalShowTheNum(perableobj.transform.Find("TextDis").GetComponent<Text>(), itemBetList[i].start);
@@ -731,7 +731,7 @@ public class UILotteryDetailsPage : MonoBehaviour
                             pobj.transform.Find("TextDis").GetComponent<Text>().text = "Total :";
 
                             
-                            pobj.transform.Find("TextSub").GetComponent<Text>().text = mp.bds(total);
+                            pobj.transform.Find("TextSub").GetComponent<Text>().text = CoinFormat.Grouped(total);
 
 
                             if (total > 0)
@@ -914,7 +914,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void closeGameCallback()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.bas(mn.wb);
+        PageManager.bas(PageManager.wb);
     }
     /// <summary>
     /// Font size by magnitude: above 10,000,000 gives 28, above 1,000,000 gives 34, otherwise 40.
@@ -965,7 +965,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     }
     private void SetTextItem(GameObject obj, Title betPl, int fosize)
     {
-        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + mp.bds(myTotalBet);
+        obj.transform.Find("TextNo").GetComponent<Text>().text = "Total Bet: " + CoinFormat.Grouped(myTotalBet);
         obj.transform.Find("TextTitle").GetComponent<Text>().text = WriteAllCoinData.GetRangeTieleName(betPl.countryType) + " " + WriteAllCoinData.GetbetTypeTieleName(betPl.roomType) + "-" + betPl.periode + " " + betPl.date;
         obj.transform.Find("TextRef").GetComponent<Text>().text = strf;
         obj.transform.Find("TextTitle").GetComponent<Text>().fontSize = fosize;
@@ -1020,7 +1020,7 @@ public class UILotteryDetailsPage : MonoBehaviour
     private void closeLotteryPage()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.bas(mn.wb);
+        PageManager.bas(PageManager.wb);
     }
 
     public void RecvSubsSendBetInfo(LotteryProto.SC_SUBS_SEND_BET recvInfo)

@@ -141,7 +141,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject mail = mn.bax(mn.zz(), false);
+        GameObject mail = PageManager.bax(PageManager.zz(), false);
         if (mail != null)
         {
             UIMailPage mailManager = mail.GetComponent<UIMailPage>();
@@ -164,7 +164,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject lobby = mn.bax(mn.sm, false);
+        GameObject lobby = PageManager.bax(PageManager.sm, false);
         ClientProto.SC_CMD_ROOM_ENTER_body roomBody = Singleton<LobbyManager>.GetInstance().RoomEnterBody();
         // Set the function and game id again before leaving so the lobby knows the player came
         // back from game 40.
@@ -185,7 +185,7 @@ public class UILotteryGamePage : MonoBehaviour
         //显示银行明细
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsEditor)
         {
-            GameObject child = mn.bax(mn.baf(), false);
+            GameObject child = PageManager.bax(PageManager.baf(), false);
             if (child != null)
             {
                 UIBankPage bkm = child.GetComponent<UIBankPage>();
@@ -197,7 +197,7 @@ public class UILotteryGamePage : MonoBehaviour
         }
         else
         {
-            GameObject child = mn.bax(mn.bae(), false);
+            GameObject child = PageManager.bax(PageManager.bae(), false);
             if (child != null)
             {
                 UIBankGartaroPage bkm = child.GetComponent<UIBankGartaroPage>();
@@ -216,7 +216,7 @@ public class UILotteryGamePage : MonoBehaviour
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
         Debug.Log("银行存取记录");
-        GameObject child = mn.bax(mn.bag(), false);
+        GameObject child = PageManager.bax(PageManager.bag(), false);
         if (child != null)
         {
             UIBankRecordPage bkRecord = child.GetComponent<UIBankRecordPage>();
@@ -238,7 +238,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject child = mn.baw(mn.wd, mr.xm);
+        GameObject child = PageManager.baw(PageManager.wd, mr.xm);
 
         if (child != null)
         {
@@ -251,7 +251,7 @@ public class UILotteryGamePage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
 
-        GameObject child = mn.baw(mn.wa, mr.xm);
+        GameObject child = PageManager.baw(PageManager.wa, mr.xm);
 
         if (child != null)
         {
@@ -262,7 +262,7 @@ public class UILotteryGamePage : MonoBehaviour
     private void RulesBtnClick()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject child = mn.baw(mn.wc, mr.xm);
+        GameObject child = PageManager.baw(PageManager.wc, mr.xm);
     }
 
     //进入某个国家子房间

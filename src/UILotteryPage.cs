@@ -299,7 +299,7 @@ public class UILotteryPage : MonoBehaviour
     private void OnBtnMailClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject target = mn.bax(mn.zz(), false);
+        GameObject target = PageManager.bax(PageManager.zz(), false);
         if (target != null)
         {
             UIMailPageForVertical Comp = target.GetComponent<UIMailPageForVertical>();
@@ -321,7 +321,7 @@ public class UILotteryPage : MonoBehaviour
     private void onPrizeNumClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject pObj = mn.baw(mn.wd, mr.xm);
+        GameObject pObj = PageManager.baw(PageManager.wd, mr.xm);
         if (pObj != null)
         {
             pObj.GetComponent<UIGame40LotteryNumber>().PopulateCountryOptions(countryName);
@@ -332,14 +332,14 @@ public class UILotteryPage : MonoBehaviour
     private void onRulesClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        mn.baw(mn.wc, mr.xm);
+        PageManager.baw(PageManager.wc, mr.xm);
     }
 
     private void OnTransactionClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         Debug.Log("银行存取记录");
-        GameObject target = mn.bax(mn.bag(), false);
+        GameObject target = PageManager.bax(PageManager.bag(), false);
         if (target != null)
         {
             UIBankRecordPage Comp = target.GetComponent<UIBankRecordPage>();
@@ -398,7 +398,7 @@ public class UILotteryPage : MonoBehaviour
         // openLeftSecond is cleared on each refresh. Nothing in this class adds entries to it.
         openLeftSecond.Clear();
         // The history window is hidden so it is not left showing data from before this refresh.
-        mn.bas(mn.wa);
+        PageManager.bas(PageManager.wa);
 
         if (countyrInside.haveCountryTypes.Length > 0)
         {
@@ -492,7 +492,7 @@ public class UILotteryPage : MonoBehaviour
         int nSErverError = 0;
         if (countyrInside.result == false)
         {
-            GameObject obj = mn.bax(mn.zx(), false);
+            GameObject obj = PageManager.bax(PageManager.zx(), false);
             if (obj != null)
             {
                 UITipsPage comp = obj.GetComponent<UITipsPage>();
@@ -671,7 +671,7 @@ public class UILotteryPage : MonoBehaviour
                 }
 
                 //弹出历史页面
-                mn.baw(mn.wa, mr.xm);
+                PageManager.baw(PageManager.wa, mr.xm);
             }
         }
         // The server gets the variant id minus one, and -1 (no 4D variant) is sent as 0, so 0 can
@@ -828,7 +828,7 @@ public class UILotteryPage : MonoBehaviour
         // Only the live app on other platforms opens the Wlunx bank window.
         if (UnityEngine.Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || UnityEngine.Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject pObj = mn.bax(mn.baf(), false);
+            GameObject pObj = PageManager.bax(PageManager.baf(), false);
             if (pObj != null)
             {
                 UIBankPageForVertical comp = pObj.GetComponent<UIBankPageForVertical>();
@@ -840,7 +840,7 @@ public class UILotteryPage : MonoBehaviour
         }
         else
         {
-            GameObject pObj = mn.bax(mn.bae(), false);
+            GameObject pObj = PageManager.bax(PageManager.bae(), false);
             if (pObj != null)
             {
                 UIBankGartaroPage comp = pObj.GetComponent<UIBankGartaroPage>();
@@ -856,7 +856,7 @@ public class UILotteryPage : MonoBehaviour
     private void onBetListClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
-        GameObject pObj = mn.baw(mn.wa, mr.xm);
+        GameObject pObj = PageManager.baw(PageManager.wa, mr.xm);
         if (pObj != null)
         {
             pObj.GetComponent<UIGame40HisBetList>().gno(countryName);
@@ -899,7 +899,7 @@ public class UILotteryPage : MonoBehaviour
             return;
         }
 
-        GameObject pObj = mn.bax(mn.zt(), false);
+        GameObject pObj = PageManager.bax(PageManager.zt(), false);
         if (pObj)
         {
             UIMessageBoxPage pPage = pObj.GetComponent<UIMessageBoxPage>();
@@ -913,7 +913,7 @@ public class UILotteryPage : MonoBehaviour
                     // Only OK hides the box. Other results leave it to the message box itself.
                     if (result == MessageBoxResult.OK)
                     {
-                        mn.bas(mn.zt());
+                        PageManager.bas(PageManager.zt());
                     }
                 });
             }

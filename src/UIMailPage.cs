@@ -135,7 +135,7 @@ public class UIMailPage : MonoBehaviour
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发送");
 
-        GameObject sendMail = mn.bax(mn.baa(), false);
+        GameObject sendMail = PageManager.bax(PageManager.baa(), false);
         if (sendMail != null)
         {
             var sendPage =  sendMail.GetComponent<UISendMailPage>();
@@ -158,7 +158,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.LogError("sendMail");
         
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (msg != null)
         {
@@ -167,9 +167,9 @@ public class UIMailPage : MonoBehaviour
             // shows in the sent list.
             if (resp.body.result == true)
             {
-                mn.bas(mn.baa());
+                PageManager.bas(PageManager.baa());
                 string strHint = LocManager.GetInstance().GetText(LocKey.KEY_BANK_SEND_MAIL_OK);
-                GameObject hintObj = mn.bax(mn.zx(), false);
+                GameObject hintObj = PageManager.bax(PageManager.zx(), false);
                 if (hintObj != null)
                 {
                     UITipsPage tips = hintObj.GetComponent<UITipsPage>();
@@ -215,7 +215,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnResp_ReadMail(NetPacket msg)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (msg != null)
         {
             var resp = msg.Parse<ClientProto.SC_CMD_READ_MAIL>();
@@ -254,7 +254,7 @@ public class UIMailPage : MonoBehaviour
                     }
 
                     string content = LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_OK);
-                    GameObject hintObj = mn.bax(mn.zx(), false);
+                    GameObject hintObj = PageManager.bax(PageManager.zx(), false);
                     if (hintObj != null)
                     {
                         UITipsPage tips = hintObj.GetComponent<UITipsPage>();
@@ -285,7 +285,7 @@ public class UIMailPage : MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.uxv());
+        PageManager.bas(PageManager.uxv());
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ public class UIMailPage : MonoBehaviour
     {
         mReadPage.gameObject.SetActive(false);
         SetMailOver(mNowReadMail.mailid, false);
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
     }
 
     /// <summary>
@@ -304,7 +304,7 @@ public class UIMailPage : MonoBehaviour
     /// </summary>
     private void OnResp_QueryMailBox(NetPacket msg)
     {
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (msg != null)
         {
@@ -336,7 +336,7 @@ public class UIMailPage : MonoBehaviour
     private void QueryMailList(bool isMailBox)
     {
         // 从服务器获取数据
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
 
         ClientProto.CS_CMD_QUERY_MAILBOX queryMailBoxMsg = new ClientProto.CS_CMD_QUERY_MAILBOX();
         queryMailBoxMsg.cmd = (uint)ClientProto.CommandId.CMD_QUERY_MAILBOX;

@@ -138,7 +138,7 @@ public class UIMailPageForVertical:MonoBehaviour
         //该邮件已读，发送删除请求
         ReqReadMail(mNowReadMail.mailid, false);
         // The waiting page is opened after the request is sent, and OnReadMail closes it.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         Debug.Log("关闭邮件");
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.uxv());
+        PageManager.bas(PageManager.uxv());
 
     }
 
@@ -205,7 +205,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The waiting page is closed even if the reply is null. In that case the list stays empty,
         // because ReqQueryMails already cleared it.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (a != null)
         {
             // For every mail, one H item and one V item are created in the same order. ClearData
@@ -259,7 +259,7 @@ public class UIMailPageForVertical:MonoBehaviour
     {
         // The waiting page is closed before the null check, so it also goes away when no data
         // arrives.
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         if (a != null)
         {
             SC_CMD_READ_MAIL data = a.Parse<SC_CMD_READ_MAIL>();
@@ -315,7 +315,7 @@ public class UIMailPageForVertical:MonoBehaviour
                     }
                     string net_ok_1 = LocManager.GetInstance().GetText(LocKey.KEY_BANK_READ_DELETE_OK);
 
-                    GameObject obj = mn.bax(mn.zx(), false);
+                    GameObject obj = PageManager.bax(PageManager.zx(), false);
                     if (obj != null)
                     {
                         UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
@@ -345,7 +345,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void ReqQueryMails(bool isInbox)
     {
         // The waiting page stays open until OnQueryMails or sendMail closes it.
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         
         CS_CMD_QUERY_MAILBOX mailboxData = new CS_CMD_QUERY_MAILBOX();
         // This command id must match the id the server expects for a mailbox query.
@@ -385,7 +385,7 @@ public class UIMailPageForVertical:MonoBehaviour
     private void sendMail(NetPacket a)
     {
         Debug.LogError("sendMail");
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
         
         if (a != null)
         {
@@ -394,10 +394,10 @@ public class UIMailPageForVertical:MonoBehaviour
             {
                 // On success, the compose page is closed and the current box is queried again, so
                 // new mail shows up in the list.
-                mn.bas(mn.baa());
+                PageManager.bas(PageManager.baa());
                 string net_ok_1 = LocManager.GetInstance().GetText(LocKey.KEY_BANK_SEND_MAIL_OK);
                 
-                GameObject obj = mn.bax(mn.zx(), false);
+                GameObject obj = PageManager.bax(PageManager.zx(), false);
                 if (obj != null)
                 {
                     UITipsPage UITipsPage = obj.GetComponent<UITipsPage>();
@@ -453,7 +453,7 @@ public class UIMailPageForVertical:MonoBehaviour
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("发送");
         
-        GameObject obj = mn.bax(mn.baa(), false);
+        GameObject obj = PageManager.bax(PageManager.baa(), false);
         if (obj != null)
         {
             UISendMailPage mailPage = obj.GetComponent<UISendMailPage>();
@@ -543,6 +543,6 @@ public class UIMailPageForVertical:MonoBehaviour
 
     private void queryback(object notifi)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 }

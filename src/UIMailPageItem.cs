@@ -30,7 +30,7 @@ public class UIMailPageItem : MonoBehaviour
     /// </summary>
     private void OnClickDelButton()
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         // 删除邮件
         ClientProto.CS_CMD_READ_MAIL readMailMsg = new ClientProto.CS_CMD_READ_MAIL();
         readMailMsg.cmd = (uint)ClientProto.CommandId.CMD_READ_MAIL;
@@ -109,7 +109,7 @@ public class UIMailPageItem : MonoBehaviour
 
     private void OnClickReadButton()
     {
-        mn.bax(mn.sn, false);
+        PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_READ_MAIL readMailMsg = new ClientProto.CS_CMD_READ_MAIL();
         readMailMsg.cmd = (uint)ClientProto.CommandId.CMD_READ_MAIL;
         readMailMsg.body = new ClientProto.CS_CMD_READ_MAIL_body();

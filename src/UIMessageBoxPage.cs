@@ -31,7 +31,7 @@ public class UIMessageBoxPage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         // Closes whatever window is on top, which is assumed to be this box.
-        mn.bas(mn.bau());
+        PageManager.bas(PageManager.bau());
     }
 
     void OnOkClick()

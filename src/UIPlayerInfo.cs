@@ -57,7 +57,7 @@ public class UIPlayerInfo : MonoBehaviour {
         }
         // Runs even when the account info is null, in which case avatar 0 is used and the name is
         // left unchanged.
-        Sprite tSprite = mn.baz(icon);
+        Sprite tSprite = PageManager.baz(icon);
 
         if (tSprite != null && mHeadImage != null)
         {
@@ -83,7 +83,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 // Integer division drops the remainder, for example 12345 becomes 123.
                 coins = coins / 100;
             }
-            mChipsText.text = mp.bds((long)coins);
+            mChipsText.text = CoinFormat.Grouped((long)coins);
             int icon = 0;
             string t = info.icon;
             if (t == null || (t != null && t.Length == 0) )
@@ -94,7 +94,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 icon = int.Parse(t);
             }
-            Sprite tSprite = mn.baz(icon);
+            Sprite tSprite = PageManager.baz(icon);
 
             if (tSprite != null)
             {
@@ -108,7 +108,7 @@ public class UIPlayerInfo : MonoBehaviour {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         // The profile page prefab is loaded on each tap; nothing is shown if loading fails or the
         // component is missing.
-        GameObject tMyInfo = mn.bax(mn.zw(), false);
+        GameObject tMyInfo = PageManager.bax(PageManager.zw(), false);
         if (tMyInfo != null)
         {
             var tPlayerCom = tMyInfo.GetComponent<UIProfilePage>();
@@ -136,7 +136,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 // Integer division drops the remainder, for example 12345 becomes 123.
                 coins = coins / 100;
             }
-            mChipsText.text = mp.bds((long)coins);
+            mChipsText.text = CoinFormat.Grouped((long)coins);
         }
     }
 
@@ -175,7 +175,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 coins = coins / 100;
             }
-            mChipsText.text = mp.bds((long)coins);
+            mChipsText.text = CoinFormat.Grouped((long)coins);
             int icon = 0;
             string t = info.icon;
             if (t == null || (t != null && t.Length == 0))
@@ -186,7 +186,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 icon = int.Parse(t);
             }
-            Sprite tSprite = mn.baz(icon);
+            Sprite tSprite = PageManager.baz(icon);
 
             if (tSprite != null)
             {
@@ -214,7 +214,7 @@ public class UIPlayerInfo : MonoBehaviour {
     {
         Debug.Log("弹出用户详情");
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject tMyInfo = mn.bax(mn.zw(), false);
+        GameObject tMyInfo = PageManager.bax(PageManager.zw(), false);
         if (tMyInfo != null)
         {
             var tPlayerCom = tMyInfo.GetComponent<UIProfilePage>();
@@ -239,7 +239,7 @@ public class UIPlayerInfo : MonoBehaviour {
             {
                 coins = coins / 100;
             }
-            mChipsText.text = mp.bds((long)coins);
+            mChipsText.text = CoinFormat.Grouped((long)coins);
         }
     }
 
@@ -262,7 +262,7 @@ public class UIPlayerInfo : MonoBehaviour {
                 icon = int.Parse(t);
             }
         }
-        Sprite tSprite = mn.baz(icon);
+        Sprite tSprite = PageManager.baz(icon);
 
         if (tSprite != null && mHeadImage != null)
         {

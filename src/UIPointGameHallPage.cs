@@ -153,7 +153,7 @@ public class UIPointGameHallPage : MonoBehaviour
 
 			if( showStr != null && showStr != string.Empty )
 			{
-				GameObject uimsgbox = mn.bax(mn.zt(), false);
+				GameObject uimsgbox = PageManager.bax(PageManager.zt(), false);
 				if( uimsgbox != null )
 				{
 					UIMessageBoxPage uiPageScrip = uimsgbox.GetComponent<UIMessageBoxPage>();
@@ -161,7 +161,7 @@ public class UIPointGameHallPage : MonoBehaviour
 					{
                         uiPageScrip.ShowMessage(MessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), showStr, (ok) =>
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                         });
 					}
 				}
@@ -184,7 +184,7 @@ public class UIPointGameHallPage : MonoBehaviour
             if( bHaveJackpot == true )
             {
                 mJackpotNameText.text = jackpotName;
-                mJackpotVlaueText.text = mp.bds(jackpotValue);
+                mJackpotVlaueText.text = CoinFormat.Grouped(jackpotValue);
             }else
             {
                 mJackpotNameText.text = "Jack Captain";
@@ -215,7 +215,7 @@ public class UIPointGameHallPage : MonoBehaviour
         {
             jackpotValue = 999999999;
         }
-        string jtbstr = mp.bds(jackpotValue);
+        string jtbstr = CoinFormat.Grouped(jackpotValue);
         string jackpotName = refreshCmd.body.jackpotName;
         mJackpotNameText.text = jackpotName;
         mJackpotVlaueText.text = jtbstr;
@@ -365,7 +365,7 @@ public class UIPointGameHallPage : MonoBehaviour
     {
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log( "快速开始" );
-        GameObject quickPageObj = mn.bax(mn.sx, false);
+        GameObject quickPageObj = PageManager.bax(PageManager.sx, false);
         if( quickPageObj != null )
         {
             UIQuickSeatPage quickSeatPage = quickPageObj.GetComponent<UIQuickSeatPage>();
@@ -385,7 +385,7 @@ public class UIPointGameHallPage : MonoBehaviour
         // Windows player.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-			GameObject bankpage = mn.bax(mn.uyb(), false);
+			GameObject bankpage = PageManager.bax(PageManager.uyb(), false);
             if (bankpage != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -409,7 +409,7 @@ public class UIPointGameHallPage : MonoBehaviour
         }
         else
         {
-            GameObject bankpage = mn.bax(mn.bae(), false);
+            GameObject bankpage = PageManager.bax(PageManager.bae(), false);
             if (bankpage != null)
             {
                 var bankPageScrip = bankpage.GetComponent<UIBankGartaroPage>();

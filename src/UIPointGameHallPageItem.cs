@@ -74,12 +74,12 @@ public class UIPointGameHallPageItem : MonoBehaviour
 
         mIndexText.text = indexStr;
         mTableMemberCountText.text = room.playerCount + "/" + room.maxMemberRoomInt;
-        mBlindText.text = mp.bds(room.blindSmall);
+        mBlindText.text = CoinFormat.Grouped(room.blindSmall);
 
         long minCoin = room.minCoin;
         long maxCoin = room.maxCoin;
 
-        mMinMaxText.text = mp.bds(minCoin) + "/" + mp.bds(maxCoin);
+        mMinMaxText.text = CoinFormat.Grouped(minCoin) + "/" + CoinFormat.Grouped(maxCoin);
 
         // Both branches are set, so a repeated SetRoomInfo clears a tag left over from an earlier
         // room.

@@ -91,7 +91,7 @@ public class UIProfilePage : MonoBehaviour
         // just to unsubscribe; the listener added in Init is removed only here.
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)//移除全局事件通知
             GlobalEventNotify.GetInstanceWithoutCreate().Unsubscribe(3, OnUpdateBaseInfoChange);
-        mn.bas(mn.zw());
+        PageManager.bas(PageManager.zw());
     }
 
     /// <summary>
@@ -171,7 +171,7 @@ public class UIProfilePage : MonoBehaviour
         {
             errorTips = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_PROFILE_CHECK_OLDPASS); 
         }
-        GameObject uiPage = mn.bax(mn.zx(), false);
+        GameObject uiPage = PageManager.bax(PageManager.zx(), false);
         if (uiPage != null)
         {
             UITipsPage tipsPage = uiPage.GetComponent<UITipsPage>();
@@ -223,7 +223,7 @@ public class UIProfilePage : MonoBehaviour
             mNameInputField.text = user.name;
         }
 
-        Sprite sprite = mn.baz(headID);
+        Sprite sprite = PageManager.baz(headID);
         if (sprite != null && mHeadImage != null)
         {
             mHeadImage.sprite = sprite;
@@ -249,7 +249,7 @@ public class UIProfilePage : MonoBehaviour
             }
         }
 
-        Sprite sprite = mn.baz(headID);
+        Sprite sprite = PageManager.baz(headID);
         if (sprite != null)
         {
             mHeadImage.sprite = sprite;
@@ -261,7 +261,7 @@ public class UIProfilePage : MonoBehaviour
         UnityEngine.Debug.Log("MyheadTexure:"+ mHeadImage.sprite.texture);
         UnityEngine.Debug.Log("MyheadTexure2:" + mHeadImage.sprite.texture.name);
 
-        Sprite[] allHeadSprites = mn.bba();
+        Sprite[] allHeadSprites = PageManager.bba();
         // Item index i is the icon id, so the order of GetAllHeadIcon must match the ids stored on
         // the server. Example: the third sprite gets id 2 and is sent as "2".
         for (int i = 0;i < allHeadSprites.Length;i ++) {

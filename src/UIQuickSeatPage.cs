@@ -311,7 +311,7 @@ public class UIQuickSeatPage : MonoBehaviour
 	private void closeBtn()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-		mn.bas(mn.sx);
+		PageManager.bas(PageManager.sx);
 	}
 
 	private void onSelfHpEndEvent(int evtID, object param)

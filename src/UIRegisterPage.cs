@@ -54,7 +54,7 @@ public class UIRegisterPage : MonoBehaviour
         this.mConfirmPasswordInputField.text = string.Empty;
         this.mEnterTheCodeShowInputField.text = string.Empty;
         this.gameObject.SetActive(false);
-        mn.bas(mn.si);
+        PageManager.bas(PageManager.si);
     }
 
     private void Start()
@@ -157,12 +157,12 @@ public class UIRegisterPage : MonoBehaviour
         this.mConfirmPasswordInputField.text = string.Empty;
         this.mEnterTheCodeShowInputField.text = string.Empty;
         this.gameObject.SetActive(false);
-        mn.bas(mn.si);
+        PageManager.bas(PageManager.si);
     }
 
     private void MessageBoxOkBtn(MessageBoxResult result)
     {
-        mn.bas(mn.bau());
+        PageManager.bas(PageManager.bau());
     }
 
     private void Input_OnEndEdit()
@@ -197,7 +197,7 @@ public class UIRegisterPage : MonoBehaviour
     {
         // The message box page is opened over the form; without a UIMessageBoxPage on it nothing is
         // shown.
-        GameObject uIObject = mn.bax(mn.zt(), false);
+        GameObject uIObject = PageManager.bax(PageManager.zt(), false);
         if (uIObject != null)
         {
             UIMessageBoxPage component = uIObject.GetComponent<UIMessageBoxPage>();

@@ -266,7 +266,7 @@ public class UIRoom25Page : MonoBehaviour
         // through to the generic bank page below.
         if (Application.identifier == LoginManager.NORMAL_APP_LIVE_ID && Application.platform != RuntimePlatform.WindowsPlayer)
         {
-            var gartaRoBankCanvas = mn.bax(mn.bae(), false);
+            var gartaRoBankCanvas = PageManager.bax(PageManager.bae(), false);
             if (gartaRoBankCanvas != null)
             {
                 var gartaRoBankPage = gartaRoBankCanvas.GetComponent<UIBankGartaroPage>();
@@ -278,7 +278,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        var bankFiled = mn.bax(mn.baf(), false);
+        var bankFiled = PageManager.bax(PageManager.baf(), false);
         if (bankFiled != null)
         {
             // IsBankRequireRule chooses the vertical bank page over the standard one. Only one of
@@ -308,7 +308,7 @@ public class UIRoom25Page : MonoBehaviour
     void OpenHistoryPage()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject recordObj = mn.bax(mn.bag(), false);
+        GameObject recordObj = PageManager.bax(PageManager.bag(), false);
         if (recordObj != null)
         {
             UIBankRecordPage recordPage = recordObj.GetComponent<UIBankRecordPage>();
@@ -602,7 +602,7 @@ public class UIRoom25Page : MonoBehaviour
             AskRoomList(_mGameId, -10);
         }
 
-        GameObject _messageBoxCanvas = mn.bax(mn.zx(), false);
+        GameObject _messageBoxCanvas = PageManager.bax(PageManager.zx(), false);
         if (_messageBoxCanvas != null)
         {
             var tips = _messageBoxCanvas.GetComponent<UITipsPage>();
@@ -636,7 +636,7 @@ public class UIRoom25Page : MonoBehaviour
     void OnReceiveRoomList(int _eventId, object _data)
     {
         LormelixProto.SC_SUBS_QUERY_ROOMLIST roomListData = ((LormelixRoomListEventArgs)_data).roomlist;
-        mn.bas(mn.sn);
+        PageManager.bas(PageManager.sn);
 
         if (roomListData.willShowMessage != null && roomListData.willShowMessage.Length > 0)
         {
@@ -654,7 +654,7 @@ public class UIRoom25Page : MonoBehaviour
 
             if (showMessage != null && showMessage != string.Empty)
             {
-                GameObject messageBoxObj = mn.bax(mn.zt(), false);
+                GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
                 if (messageBoxObj != null)
                 {
                     UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -679,7 +679,7 @@ public class UIRoom25Page : MonoBehaviour
 
     void OnNoticeClose(MessageBoxResult _result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     /// <summary>
@@ -700,7 +700,7 @@ public class UIRoom25Page : MonoBehaviour
             return;
         }
 
-        GameObject messageBoxObj = mn.bax(mn.zt(), false);
+        GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
         if (messageBoxObj)
         {
             UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -711,7 +711,7 @@ public class UIRoom25Page : MonoBehaviour
                     // Only OK hides the box; Cancel leaves hiding to the message box page.
                     if (result == MessageBoxResult.OK)
                     {
-                        mn.bas(mn.zt());
+                        PageManager.bas(PageManager.zt());
                     }
                 });
             }

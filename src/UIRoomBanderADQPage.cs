@@ -127,7 +127,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
             
             if (willshow != null && willshow != string.Empty)
             {
-                GameObject gobj = mn.bax(mn.zt(), false);
+                GameObject gobj = PageManager.bax(PageManager.zt(), false);
                 if (gobj != null)
                 {
                     UIMessageBoxPage page = gobj.GetComponent<UIMessageBoxPage>();
@@ -185,7 +185,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         {
 			nJack = 99999999;
         }
-		string strJackPot = mp.bds(nJack);
+		string strJackPot = CoinFormat.Grouped(nJack);
         string strJackPotName = lresp.body.jackpotName;
 
         // 设置房间人数
@@ -596,7 +596,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         // 播放按键音效
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
-        GameObject gobj = mn.baw(mn.ud, mr.xg);
+        GameObject gobj = PageManager.baw(PageManager.ud, mr.xg);
         if (gobj != null)
         {
             UIBdADQSeatPage page = gobj.GetComponent<UIBdADQSeatPage>();
@@ -621,7 +621,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         // IsBankRequireRule.
         if(Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject inst = mn.bax(mn.baf(), false);
+            GameObject inst = PageManager.bax(PageManager.baf(), false);
             if (inst != null)
             {
 				if(LoginManager.IsBankRequireRule)
@@ -644,7 +644,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
         }
         else
         {
-            GameObject inst = mn.bax(mn.bae(), false);
+            GameObject inst = PageManager.bax(PageManager.bae(), false);
             if (inst != null)
             {
                 UIBankGartaroPage page = inst.GetComponent<UIBankGartaroPage>();
@@ -1136,7 +1136,7 @@ public class UIRoomBanderADQPage : MonoBehaviour
     /// </summary>
     private void HandleMessageBoxClickEvent(MessageBoxResult vResult)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     /// <summary>
     /// 判断当前砝码类型过来，将状态图片设置正确

@@ -66,9 +66,9 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         }
         
 
-            mBounderText.text = mp.Kmb2(fixInfo.maxMoney);
-            mMinText.text = mp.Kmb2(fixInfo.maxMoney);
-            mMaxText.text = mp.Kmb2(fixInfo.maxMoney);
+            mBounderText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
+            mMinText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
+            mMaxText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
         //设置金额字体大小
         if (fixInfo.maxMoney > 10000000)
         {

@@ -362,7 +362,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
         // The first bank page opens for builds other than the live app id and for Windows players.
         // Which component is looked for inside it depends on IsBankRequireRule.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer) {
-            GameObject bankObj = mn.bax(mn.baf(), false);
+            GameObject bankObj = PageManager.bax(PageManager.baf(), false);
             if (bankObj != null) {
                 if (LoginManager.IsBankRequireRule) {
                     UIBankPageForVertical verticalPage = bankObj.GetComponent<UIBankPageForVertical>();
@@ -377,7 +377,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 }
             }
         } else {
-            GameObject otherBankObj = mn.bax(mn.bae(), false);
+            GameObject otherBankObj = PageManager.bax(PageManager.bae(), false);
             if (otherBankObj != null) {
                 UIBankGartaroPage otherBankPage = otherBankObj.GetComponent<UIBankGartaroPage>();
                 if (otherBankPage != null) {
@@ -390,7 +390,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
     private void HandleQuickStartEvent()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        GameObject seatObj = mn.baw(mn.to, mr.xg);
+        GameObject seatObj = PageManager.baw(PageManager.to, mr.xg);
         if (seatObj != null) {
             UIBdDaDuSeatPage seatPage = seatObj.GetComponent<UIBdDaDuSeatPage>();
             if (seatPage != null) {
@@ -741,7 +741,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
 
     private void OnMessageBoxClosed(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void ParseRoomList(ClientProto.SC_CMD_QUERY_ROOMLIST response)
@@ -883,7 +883,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour
                 messageText = response.body.willShowMessage;
             }
             if (messageText != null && messageText != string.Empty) {
-                GameObject boxObj = mn.bax(mn.zt(), false);
+                GameObject boxObj = PageManager.bax(PageManager.zt(), false);
                 if (boxObj != null) {
                     UIMessageBoxPage messageBox = boxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBox != null) {

@@ -127,9 +127,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
         mTableText.text = table;
         mTableMemberCountText.text = _fixRoomInfo.playerCount + "/" + _fixRoomInfo.maxMemberLevel;
-        mBounderText.text = mp.Kmb2(_fixRoomInfo.maxStake);
-        mMinText.text = mp.Kmb2(_fixRoomInfo.smallBlind);
-        mMaxText.text = mp.Kmb2(_fixRoomInfo.bigBlind);
+        mBounderText.text = CoinFormat.Kmb2(_fixRoomInfo.maxStake);
+        mMinText.text = CoinFormat.Kmb2(_fixRoomInfo.smallBlind);
+        mMaxText.text = CoinFormat.Kmb2(_fixRoomInfo.bigBlind);
 
         // Any of the three values above 1000000 shrinks all three labels together to 18 so the row
         // stays aligned; otherwise they reset to 20, which matters because pooled items are
@@ -182,9 +182,9 @@ public class UIRoomBanderDaDuPageItem : MonoBehaviour
 
         mTableText.text = table;
         mTableMemberCountText.text = _fixRoomInfo.playerCount + "/" + _fixRoomInfo.maxMemberLevel;
-        mBounderText.text = mp.Kmb2(_fixRoomInfo.maxStake);
-        mMinText.text = mp.Kmb2(_fixRoomInfo.smallBlind);
-        mMaxText.text = mp.Kmb2(_fixRoomInfo.bigBlind);
+        mBounderText.text = CoinFormat.Kmb2(_fixRoomInfo.maxStake);
+        mMinText.text = CoinFormat.Kmb2(_fixRoomInfo.smallBlind);
+        mMaxText.text = CoinFormat.Kmb2(_fixRoomInfo.bigBlind);
 
         if (_fixRoomInfo.smallBlind > 1000000 || _fixRoomInfo.bigBlind > 1000000 || _fixRoomInfo.maxStake > 1000000)
         {

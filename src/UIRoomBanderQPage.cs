@@ -373,7 +373,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 			if(strMsg != null && strMsg != string.Empty)
 			{
-				GameObject obj = mn.bax(mn.zt(), false);
+				GameObject obj = PageManager.bax(PageManager.zt(), false);
 				if(obj != null)
 				{
 					UIMessageBoxPage messagebox = obj.GetComponent<UIMessageBoxPage>();
@@ -412,7 +412,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void OnMessageBoxCallback(MessageBoxResult btnStatus)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	//快速区
@@ -429,7 +429,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			jackpotCoin = 99999999;
 		}
 
-		string jackpotCoinStr = mp.bds(jackpotCoin);
+		string jackpotCoinStr = CoinFormat.Grouped(jackpotCoin);
 		string jackpotPlayerName = RoomPlayerInfo.body.jackpotName;
 
 		HandleGetRoomPlayerCount(RoomPlayerInfo.body.roomList);
@@ -1290,7 +1290,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// uses the live cashier page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer) 
 		{
-			GameObject dlg = mn.bax(mn.baf(), false);
+			GameObject dlg = PageManager.bax(PageManager.baf(), false);
 			if (dlg != null) 
 			{
 				if(LoginManager.IsBankRequireRule)
@@ -1308,7 +1308,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 		}else
 		{
-			GameObject dlg = mn.bax(mn.bae(), false);
+			GameObject dlg = PageManager.bax(PageManager.bae(), false);
 			if (dlg != null) 
 			{
 				
@@ -1327,7 +1327,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
 		
 		// Opened as a sibling dialog, so this page stays in place underneath.
-		GameObject obj = mn.baw(mn.tw, mr.xg);
+		GameObject obj = PageManager.baw(PageManager.tw, mr.xg);
 		if(obj != null)
 		{
 			UIBdQSeatPage seatpage = obj.GetComponent<UIBdQSeatPage>();

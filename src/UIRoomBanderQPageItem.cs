@@ -105,9 +105,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = mp.Kmb2(RoomInfo.memberCount);
-		this.mMinText.text = mp.Kmb2(RoomInfo.minChips);
-		this.mMaxText.text = mp.Kmb2(RoomInfo.maxChips);
+		this.mBounderText.text = CoinFormat.Kmb2(RoomInfo.memberCount);
+		this.mMinText.text = CoinFormat.Kmb2(RoomInfo.minChips);
+		this.mMaxText.text = CoinFormat.Kmb2(RoomInfo.maxChips);
 		// The font shrinks as amounts grow: an entry minimum above 10,000,000 gives 14; any amount
 		// above 1,000,000 gives 16; otherwise 20. For example, lowermoney 5,000,000 gives 16.
 		if (RoomInfo.memberCount > 10000000)
@@ -153,9 +153,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
 		{
 			base.transform.GetComponent<Image>().sprite = this.btnList[1];
 		}
-		this.mBounderText.text = mp.Kmb2(RoomInfo.memberCount);
-		this.mMinText.text = mp.Kmb2(RoomInfo.minChips);
-		this.mMaxText.text = mp.Kmb2(RoomInfo.maxChips);
+		this.mBounderText.text = CoinFormat.Kmb2(RoomInfo.memberCount);
+		this.mMinText.text = CoinFormat.Kmb2(RoomInfo.minChips);
+		this.mMaxText.text = CoinFormat.Kmb2(RoomInfo.maxChips);
 		if (RoomInfo.memberCount > 10000000)
 		{
 			this.mMinText.fontSize = 14;

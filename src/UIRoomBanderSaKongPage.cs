@@ -335,7 +335,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
             if (tShowText != null && tShowText != string.Empty)
             {
-                GameObject tMessageObj = mn.bax(mn.zt(), false);
+                GameObject tMessageObj = PageManager.bax(PageManager.zt(), false);
                 if (tMessageObj != null)
                 {
                     UIMessageBoxPage tPage = tMessageObj.GetComponent<UIMessageBoxPage>();
@@ -610,7 +610,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             tTotalMoney = 99999999;
         }
 
-        string tJackpotStr = mp.bds(tTotalMoney);
+        string tJackpotStr = CoinFormat.Grouped(tTotalMoney);
         string tJackpotName = tData.body.jackpotName;
         HandleSetPeopleNumber(tData.body.roomList);
 
@@ -651,7 +651,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
     /// </summary>
     private void OnDialogFunc(MessageBoxResult aMessageType)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     /// <summary>
@@ -699,7 +699,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         // IsBankRequireRule further picks the vertical component.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject tPageObj = mn.bax(mn.baf(), false);
+            GameObject tPageObj = PageManager.bax(PageManager.baf(), false);
             if (tPageObj != null)
             {
                 if (LoginManager.IsBankRequireRule == true)
@@ -724,7 +724,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         }
         else
         {
-            GameObject tPageObj = mn.bax(mn.bae(), false);
+            GameObject tPageObj = PageManager.bax(PageManager.bae(), false);
             if (tPageObj != null)
             {
                 UIBankGartaroPage tPage = tPageObj.GetComponent<UIBankGartaroPage>();
@@ -743,7 +743,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
 
         // Quick start opens the seat page for the current game and does not depend on the tab that
         // is selected.
-        GameObject tPageObj = mn.baw(mn.uk, mr.xg);
+        GameObject tPageObj = PageManager.baw(PageManager.uk, mr.xg);
         if (tPageObj != null)
         {
             UIBdSKSeatPage tPage = tPageObj.GetComponent<UIBdSKSeatPage>();

@@ -90,9 +90,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = mp.Kmb2(bInfo.maxBackCoin);
-		mMinText.text = mp.Kmb2(bInfo.blindBetChip);
-		mMaxText.text = mp.Kmb2(bInfo.chaseBetChip);
+		mBounderText.text = CoinFormat.Kmb2(bInfo.maxBackCoin);
+		mMinText.text = CoinFormat.Kmb2(bInfo.blindBetChip);
+		mMaxText.text = CoinFormat.Kmb2(bInfo.chaseBetChip);
 		// Large numbers get smaller type: a limit above 10,000,000 gives 14, any value above
 		// 1,000,000 gives 16, otherwise 20. All three texts share one size.
 		if (bInfo.maxBackCoin > 10000000) {
@@ -129,9 +129,9 @@ public class UIRoomBanderSaKongPageItem : MonoBehaviour {
 		} else {
 			transform.GetComponent<Image>().sprite = btnList[1];
 		}
-		mBounderText.text = mp.Kmb2(bInfo.maxBackCoin);
-		mMinText.text = mp.Kmb2(bInfo.blindBetChip);
-		mMaxText.text = mp.Kmb2(bInfo.chaseBetChip);
+		mBounderText.text = CoinFormat.Kmb2(bInfo.maxBackCoin);
+		mMinText.text = CoinFormat.Kmb2(bInfo.blindBetChip);
+		mMaxText.text = CoinFormat.Kmb2(bInfo.chaseBetChip);
 		if (bInfo.maxBackCoin > 10000000) {
 			mMinText.fontSize = 14;
 			mMaxText.fontSize = 14;

@@ -238,7 +238,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         SoundManager.GetInstance().playSoundBasedOnVolume(mt.xs);
         //银行存取记录
         Debug.Log("银行存取记录");
-        GameObject ui = mn.bax(mn.bag(), false);
+        GameObject ui = PageManager.bax(PageManager.bag(), false);
         if (ui != null )
         {
             UIBankRecordPage uiBankRecordPage = ui.GetComponent<UIBankRecordPage>() ?? null ;
@@ -315,7 +315,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         if (dataInfo.isOk)
         {
             // The lobbies' BackToLobbyPage closes the card games' room pages only.
-            mn.bas(mn.tl);
+            PageManager.bas(PageManager.tl);
             //主界面也要做处理
             UILobby lobby = UILobby.GetInstance() ?? null ;
             if (lobby)
@@ -335,7 +335,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         {
             // On failure, a tip shows where the player still is. The localized template is filled
             // with the room id and the stake range.
-            GameObject uiTmp = mn.bax(mn.zx(), false);
+            GameObject uiTmp = PageManager.bax(PageManager.zx(), false);
             if (uiTmp)
             {
                 //阻塞报错
@@ -401,7 +401,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         //上方弹框
         if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetBackReason() ) )
         {
-            GameObject uiTmp = mn.bax(mn.zx(), false);
+            GameObject uiTmp = PageManager.bax(PageManager.zx(), false);
             if (uiTmp != null)
             {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();
@@ -491,7 +491,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
     private void OnBtnClick_Close( MessageBoxResult result )
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     /// <summary>
@@ -548,7 +548,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
             if (msg != null && msg != String.Empty)
             {
-                GameObject messageBoxObject = mn.bax(mn.zt(), false);
+                GameObject messageBoxObject = PageManager.bax(PageManager.zt(), false);
                 if (messageBoxObject != null)
                 {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
@@ -564,7 +564,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
 
         // Any open tip, such as the one opened from the lobby error message, is closed once data
         // arrives.
-        mn.bas(mn.zx());
+        PageManager.bas(PageManager.zx());
 
         mTable24Item.gameObject.SetActive(false);
         mTable24ItemV.gameObject.SetActive(false);
@@ -583,7 +583,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
             if(string.IsNullOrEmpty( sc.willShowMessage ) )
             {
                 //服务器返回空
-                GameObject messageBoxObject = mn.bax(mn.zt(), false);
+                GameObject messageBoxObject = PageManager.bax(PageManager.zt(), false);
                 if (messageBoxObject != null)
                 {
                     UIMessageBoxPage messageBoxPage = messageBoxObject.GetComponent<UIMessageBoxPage>();
@@ -863,7 +863,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         // page.
         if(Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject ui = mn.bax(mn.uyb(), false);
+            GameObject ui = PageManager.bax(PageManager.uyb(), false);
             if (ui != null )
             {
                 // The same page may carry either the horizontal or the vertical bank component, so
@@ -885,7 +885,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         }
         else
         {
-            GameObject ui = mn.bax(mn.bae(), false);
+            GameObject ui = PageManager.bax(PageManager.bae(), false);
             if (ui != null )
             {
                 UIBankGartaroPage uiGartaro = ui.GetComponent<UIBankGartaroPage>() ?? null ;
@@ -916,7 +916,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour {
         //上方弹框
         if( !string.IsNullOrEmpty( LobbyManager.GetInstance().GetBackReason() ) )
         {
-            GameObject uiTmp = mn.bax(mn.zx(), false);
+            GameObject uiTmp = PageManager.bax(PageManager.zx(), false);
             if (uiTmp != null)
             {
                 UITipsPage m_Notice = uiTmp.GetComponent<UITipsPage>();

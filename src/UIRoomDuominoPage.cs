@@ -145,7 +145,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         {
             jackpot = 999999999;
         }
-        string message = mp.bds(jackpot);
+        string message = CoinFormat.Grouped(jackpot);
         string name = response.body.jackpotName;
         mJackpotNameText.text = name;
         mJackpotVlaueText.text = message;
@@ -359,7 +359,7 @@ public class UIRoomDuominoPage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
         Debug.Log("快速开始");
-        GameObject quickSeatPage = mn.bax(mn.sx, false);
+        GameObject quickSeatPage = PageManager.bax(PageManager.sx, false);
         if (quickSeatPage != null)
         {
             UIQuickSeatPage script = quickSeatPage.GetComponent<UIQuickSeatPage>();
@@ -378,7 +378,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         // on a non-Windows player.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankPage = mn.bax(mn.uyb(), false);
+            GameObject bankPage = PageManager.bax(PageManager.uyb(), false);
             if (bankPage != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -401,7 +401,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         }
         else
         {
-            GameObject bankwLunixPage = mn.bax(mn.bae(), false);
+            GameObject bankwLunixPage = PageManager.bax(PageManager.bae(), false);
             if (bankwLunixPage != null)
             {
                 UIBankGartaroPage script = bankwLunixPage.GetComponent<UIBankGartaroPage>();
@@ -593,7 +593,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
             if (test != null && test != String.Empty)
             {
-                GameObject setNickName = mn.bax(mn.zt(), false);
+                GameObject setNickName = PageManager.bax(PageManager.zt(), false);
                 if (setNickName != null)
                 {
                     UIMessageBoxPage script = setNickName.GetComponent<UIMessageBoxPage>();
@@ -624,7 +624,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             if (haveJackpot)
             {
                 mJackpotNameText.text = jackpotName;
-                mJackpotVlaueText.text = mp.bds(jackpotCoin);
+                mJackpotVlaueText.text = CoinFormat.Grouped(jackpotCoin);
             }
             else
             {
@@ -648,7 +648,7 @@ public class UIRoomDuominoPage : MonoBehaviour
 
     private void CloseMsgBox(MessageBoxResult result)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void onInputFieldChanged(string content)

@@ -64,11 +64,11 @@ public class UIRoomDuominoPageItem : MonoBehaviour
         mTableMemberCountText.text = fixRoomInfo.memberCount + "/" + fixRoomInfo.maxMemberCount;
         // The Blind label is built from minBuyIn, while the Min/Max label below uses minCoin and
         // maxBuyin.
-        mBlindText.text = "Blind:" + mp.Kmb2(fixRoomInfo.minChip);
+        mBlindText.text = "Blind:" + CoinFormat.Kmb2(fixRoomInfo.minChip);
         long minbuyin = fixRoomInfo.minCoin;
         long maxBuyin = fixRoomInfo.maxCoin;
-        mMinMaxText.text = "Min/Max:" + mp.Kmb2(minbuyin) + "/" +
-                           mp.Kmb2(maxBuyin);
+        mMinMaxText.text = "Min/Max:" + CoinFormat.Kmb2(minbuyin) + "/" +
+                           CoinFormat.Kmb2(maxBuyin);
 
         if (fixRoomInfo.isLuckyRoom)
         {
@@ -113,11 +113,11 @@ public class UIRoomDuominoPageItem : MonoBehaviour
 
         mIndexText.text = roomidstr;
         mTableMemberCountText.text = fixRoomInfo.memberCount + "/" + fixRoomInfo.maxMemberCount;
-        mBlindText.text = "Blind:" + mp.Kmb2(fixRoomInfo.minChip);
+        mBlindText.text = "Blind:" + CoinFormat.Kmb2(fixRoomInfo.minChip);
         long minbuyin = fixRoomInfo.minCoin;
         long maxBuyin = fixRoomInfo.maxCoin;
-        mMinMaxText.text = "Min/Max:" + mp.Kmb2(minbuyin) + "/" +
-                           mp.Kmb2(maxBuyin);
+        mMinMaxText.text = "Min/Max:" + CoinFormat.Kmb2(minbuyin) + "/" +
+                           CoinFormat.Kmb2(maxBuyin);
 
         if (fixRoomInfo.isLuckyRoom)
         {

@@ -283,7 +283,7 @@ public class UIRoomFivePage : MonoBehaviour
 		Debug.Log("向服务器发送进入房间消息：" + UnityEngine.Time.realtimeSinceStartup.ToString());
 		// 1001 asks for group 1, room 1 under the group * 1000 + room packing.
 		SendCreateRoomMsg(type, 1001);
-		GameObject tipsObj = mn.bax(mn.zx(), false);
+		GameObject tipsObj = PageManager.bax(PageManager.zx(), false);
 		if (tipsObj != null)
 		{
 			UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
@@ -301,7 +301,7 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		Debug.Log("发送查询jokerpot的消息");
 		string str = JsonUtility.ToJson(new JokerPokerProto.CS_SUBS_GAME_START { iBet = 0 });
-		mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, str);
+		PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, "30", 19, str);
 	}
 
 	private void RefreshGameBox()
@@ -357,7 +357,7 @@ public class UIRoomFivePage : MonoBehaviour
 			}
 			if (message != null && message != string.Empty)
 			{
-				GameObject messageBoxObj = mn.bax(mn.zt(), false);
+				GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
 				if (messageBoxObj != null)
 				{
 					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -419,7 +419,7 @@ public class UIRoomFivePage : MonoBehaviour
 		{
 			return;
 		}
-		GameObject messageBoxObj = mn.bax(mn.zt(), false);
+		GameObject messageBoxObj = PageManager.bax(PageManager.zt(), false);
 		if (messageBoxObj)
 		{
 			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
@@ -432,7 +432,7 @@ public class UIRoomFivePage : MonoBehaviour
 
 	private void CloseMessageBox(MessageBoxResult result)
 	{
-		mn.bas(mn.zt());
+		PageManager.bas(PageManager.zt());
 	}
 
 	/// <summary>
@@ -442,7 +442,7 @@ public class UIRoomFivePage : MonoBehaviour
 	{
 		if (result == MessageBoxResult.OK)
 		{
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 		}
 	}
 
@@ -1365,7 +1365,7 @@ public class UIRoomFivePage : MonoBehaviour
 		// variant depends on IsBankRequireRule.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject theUIPage = mn.bax(mn.baf(), false);
+			GameObject theUIPage = PageManager.bax(PageManager.baf(), false);
 			if (theUIPage != null)
 			{
 				if (LoginManager.IsBankRequireRule)
@@ -1388,7 +1388,7 @@ public class UIRoomFivePage : MonoBehaviour
 		}
 		else
 		{
-			GameObject theUIPage2 = mn.bax(mn.bae(), false);
+			GameObject theUIPage2 = PageManager.bax(PageManager.bae(), false);
 			if (theUIPage2 != null)
 			{
 				UIBankGartaroPage bankPage = theUIPage2.GetComponent<UIBankGartaroPage>();

@@ -146,7 +146,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
             // A key that resolves to null or empty text opens no message box.
             if (messageText != null && messageText != string.Empty)
             {
-                GameObject tGameObject = mn.bax(mn.zt(), false);
+                GameObject tGameObject = PageManager.bax(PageManager.zt(), false);
                 if (tGameObject != null)
                 {
                     UIMessageBoxPage tUIMessageBoxPage = tGameObject.GetComponent<UIMessageBoxPage>();
@@ -154,7 +154,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
                     {
                         tUIMessageBoxPage.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), messageText, delegate (MessageBoxResult invoke_index)
                         {
-                            mn.bas(mn.zt());
+                            PageManager.bas(PageManager.zt());
                         });
                     }
                 }

@@ -194,7 +194,7 @@ public class UIRoomPage : MonoBehaviour
 
             if (message != null && message != string.Empty)
             {
-                GameObject obj = mn.bax(mn.zt(), false);
+                GameObject obj = PageManager.bax(PageManager.zt(), false);
                 if (obj != null)
                 {
                     UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
@@ -231,7 +231,7 @@ public class UIRoomPage : MonoBehaviour
             if (haveJeck)
             {
                 mJackpotNameText.text = jackName;
-                mJackpotVlaueText.text = mp.bds(jackValue);
+                mJackpotVlaueText.text = CoinFormat.Grouped(jackValue);
             }
             else
             {
@@ -454,7 +454,7 @@ public class UIRoomPage : MonoBehaviour
     /// </summary>
     private void msgBoxResponse(MessageBoxResult buttonType)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     //返回大厅按钮事件
     void HandleClickHomeButton()
@@ -489,7 +489,7 @@ public class UIRoomPage : MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
         Debug.Log("快速开始");
-        GameObject obj = mn.bax(mn.sx, false);
+        GameObject obj = PageManager.bax(PageManager.sx, false);
         if (obj != null)
         {
             UIQuickSeatPage page = obj.GetComponent<UIQuickSeatPage>();
@@ -510,7 +510,7 @@ public class UIRoomPage : MonoBehaviour
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID ||
             Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj = mn.bax(mn.uyb(), false);
+            GameObject obj = PageManager.bax(PageManager.uyb(), false);
             if (obj != null)
             {
                 // With IsBankRequireRule set, the bank window carries the vertical component,
@@ -536,7 +536,7 @@ public class UIRoomPage : MonoBehaviour
         }
         else
         {
-            GameObject obj = mn.bax(mn.bae(), false);
+            GameObject obj = PageManager.bax(PageManager.bae(), false);
             if (obj != null)
             {
                 UIBankGartaroPage page = obj.GetComponent<UIBankGartaroPage>();
@@ -1070,7 +1070,7 @@ public class UIRoomPage : MonoBehaviour
         {
             number = 999999999L;
         }
-        string strNumber = mp.bds(number);
+        string strNumber = CoinFormat.Grouped(number);
         string name = body.body.jackpotName;
         mJackpotNameText.text = name;
         mJackpotVlaueText.text = strNumber;

@@ -69,10 +69,10 @@ public class UIRoomPageItem : MonoBehaviour
         // Shows current over capacity, e.g. 3 of 9 seats as "3/9".
         mTableMemberCountText.text = _fixRoomInfo.roomHumanCount + "/" + _fixRoomInfo.roomFullLevel;
 
-        mBlindText.text = "Blind:" + mp.Kmb2(_fixRoomInfo.small) + "/" + mp.Kmb2(_fixRoomInfo.big);
+        mBlindText.text = "Blind:" + CoinFormat.Kmb2(_fixRoomInfo.small) + "/" + CoinFormat.Kmb2(_fixRoomInfo.big);
         long _maxcoin = _fixRoomInfo.minCoin;
         long _mincoin = _fixRoomInfo.maxCoin;
-        mMinMaxText.text = "Min/Max:" + mp.Kmb2(_maxcoin) + "/" + mp.Kmb2(_mincoin);
+        mMinMaxText.text = "Min/Max:" + CoinFormat.Kmb2(_maxcoin) + "/" + CoinFormat.Kmb2(_mincoin);
         // The quick-enter marker is set both ways because pooled or reused items may still show it
         // from an earlier table.
         if (_fixRoomInfo.isFast == true)

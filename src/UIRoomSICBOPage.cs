@@ -276,7 +276,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             // If the lookup returns null or empty, no box is opened.
             if (errorStr != null && errorStr != string.Empty)
             {
-                GameObject ui_messagebox_page_obj = mn.bax(mn.zt(), false);
+                GameObject ui_messagebox_page_obj = PageManager.bax(PageManager.zt(), false);
                 if (ui_messagebox_page_obj != null)
                 {
                     UIMessageBoxPage page = ui_messagebox_page_obj.GetComponent<UIMessageBoxPage>();
@@ -284,7 +284,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
                     {
                         page.ShowMessage(MessageBoxType.enMessageBoxType_OK, Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE), errorStr, delegate (MessageBoxResult result)
                         {
-                            mn.bas(mn.bau());
+                            PageManager.bas(PageManager.bau());
                         });
                     }
                 }

@@ -242,7 +242,7 @@ public class UIRoomSevenPage : MonoBehaviour
         //进入游戏界面方式进入
         if (!Singleton<LoginManager>.GetInstance().IsGuest() || !LoginManager.IsSkin6 && !LoginManager.IsSkin22())
         {
-            GameObject ui = mn.bax(mn.zx(), false);
+            GameObject ui = PageManager.bax(PageManager.zx(), false);
             if (ui != null)
             {
                 UITipsPage uitips = ui.GetComponent<UITipsPage>();
@@ -313,7 +313,7 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject boxObj = mn.bax(mn.zt(), false);
+        GameObject boxObj = PageManager.bax(PageManager.zt(), false);
         if (boxObj)
         {
             UIMessageBoxPage component = boxObj.GetComponent<UIMessageBoxPage>();
@@ -451,13 +451,13 @@ public class UIRoomSevenPage : MonoBehaviour
     {
         if (enResult == MessageBoxResult.OK)
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         }
     }
 
     private void OnNoticeBoxClose(MessageBoxResult enResult)
     {
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
 
     private void AddListeners()
@@ -746,7 +746,7 @@ public class UIRoomSevenPage : MonoBehaviour
         // The bank page type depends on the app identifier and the platform.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            var uiBank = mn.bax(mn.baf(), false);
+            var uiBank = PageManager.bax(PageManager.baf(), false);
             if (uiBank != null)
             {
                 if (LoginManager.IsBankRequireRule)
@@ -769,7 +769,7 @@ public class UIRoomSevenPage : MonoBehaviour
         }
         else
         {
-            var uiBank = mn.bax(mn.bae(), false);
+            var uiBank = PageManager.bax(PageManager.bae(), false);
             if (uiBank != null)
             {
                 UIBankGartaroPage comp = uiBank.GetComponent<UIBankGartaroPage>();
@@ -800,7 +800,7 @@ public class UIRoomSevenPage : MonoBehaviour
             }
             if (hoomcontent != null && hoomcontent != string.Empty)
             {
-                GameObject ui = mn.bax(mn.zt(), false);
+                GameObject ui = PageManager.bax(PageManager.zt(), false);
                 if (ui != null)
                 {
                     UIMessageBoxPage boxpagecmp = ui.GetComponent<UIMessageBoxPage>();

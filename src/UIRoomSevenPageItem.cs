@@ -56,10 +56,10 @@ public class UIRoomSevenPageItem : MonoBehaviour
 			this.mJoinButton.GetComponent<Image>().sprite = this.mBtnGraySprite;
 			this.mNameText.text = room.roomName;
 		}
-		this.mRoyalText.text = mp.bds(room.royal);
-		this.mFiveKText.text = mp.bds(room.k5);
-		this.mSTRText.text = mp.bds(room.str);
-		this.mFourKText.text = mp.bds(room.k4);
+		this.mRoyalText.text = CoinFormat.Grouped(room.royal);
+		this.mFiveKText.text = CoinFormat.Grouped(room.k5);
+		this.mSTRText.text = CoinFormat.Grouped(room.str);
+		this.mFourKText.text = CoinFormat.Grouped(room.k4);
 		string text = string.Empty;
 		if (room.hisToday.Length > 0)
 		{
@@ -270,8 +270,8 @@ public class UIRoomSevenPageItem : MonoBehaviour
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 		MonoBehaviour.print("send room id : " + base.name);
-		GameObject gameObject = mn.bax(UIGame6Config.S_GAME6_HISTORYPAGE, false);
-		mn.bax(mn.bal(), false);
+		GameObject gameObject = PageManager.bax(UIGame6Config.S_GAME6_HISTORYPAGE, false);
+		PageManager.bax(PageManager.bal(), false);
 		// The history page may not be loaded. In that case the click only plays the sound.
 		if (gameObject != null)
 		{

@@ -157,7 +157,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
 
     private void OnEnable()
     {
-        mn.bas(mn.LeaderboardPage);
+        PageManager.bas(PageManager.LeaderboardPage);
         // Drops stale status so items show free counts until fresh data comes in.
         _slotGameList.Clear();
         RefreshGameView();
@@ -276,38 +276,38 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     {
         if (_dragonPageGo != null)
         {
-            mn.bas(mn.va);
+            PageManager.bas(PageManager.va);
             _dragonPageGo = null;
         }
         if (_cashcovePageGo != null)
         {
-            mn.bas(mn.vf);
+            PageManager.bas(PageManager.vf);
             _cashcovePageGo = null;
         }
         if (_sdDeluxePageGo != null)
         {
-            mn.bas(mn.vl);
+            PageManager.bas(PageManager.vl);
             _sdDeluxePageGo = null;
         }
         if (_superDragonPageGo != null)
         {
-            mn.bas(mn.vi);
+            PageManager.bas(PageManager.vi);
             _superDragonPageGo = null;
         }
         if (_birdpartyPageGo != null)
         {
-            mn.bas(mn.vo);
+            PageManager.bas(PageManager.vo);
             _birdpartyPageGo = null;
         }
         if (_LormelixGemsPageGo != null)
         {
-            mn.bas(mn.vr);
+            PageManager.bas(PageManager.vr);
             _LormelixGemsPageGo = null;
         }
 
         if (this._pageOpenByGameIDStr != null)
         {
-            mn.bas(_pageOpenByGameIDStr);
+            PageManager.bas(_pageOpenByGameIDStr);
             _pageOpenByGameIDStr = null;
         }
     }
@@ -406,7 +406,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            GameObject tipsPageObj = mn.bax(mn.zx(), false);
+            GameObject tipsPageObj = PageManager.bax(PageManager.zx(), false);
             if (tipsPageObj != null)
             {
                 UITipsPage tipsPage = tipsPageObj.GetComponent<UITipsPage>();
@@ -666,7 +666,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _dragonPageGo = mn.baw(mn.va, GameDefine.FiveDragonName);
+            _dragonPageGo = PageManager.baw(PageManager.va, GameDefine.FiveDragonName);
         }
         return _dragonPageGo != null && _dragonPageGo.activeSelf == boolMust;
     }
@@ -680,7 +680,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         int i = 0;
         if (int.TryParse(_id, out i))
         {
-            string pageType = mn.bao(i, mn.UIPageID.RoomPage, 0);
+            string pageType = PageManager.bao(i, PageManager.UIPageID.RoomPage, 0);
             if (_pageOpenByGameIDStr == pageType)
             {
                 return true;
@@ -689,14 +689,14 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             // game page open.
             if (!string.IsNullOrEmpty(_pageOpenByGameIDStr))
             {
-                mn.bas(_pageOpenByGameIDStr);
+                PageManager.bas(_pageOpenByGameIDStr);
             }
 
             if (CheckToDownload(((GameDefine.GameId)i).ToString(), Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_DOWNLOAD_PROMPT_CONTENT), GetAllSlotMachineItem(_id)))
             {
                 return false;
             }
-            GameObject go = mn.baw(pageType, ((GameDefine.GameId)i).ToString());
+            GameObject go = PageManager.baw(pageType, ((GameDefine.GameId)i).ToString());
             if (go != null && go.activeSelf)
             {
                 // Recorded only when the page is active, so a failed open is not tracked.
@@ -720,7 +720,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _cashcovePageGo = mn.baw(mn.vf, GameDefine.GameId.CashCove.ToString());
+            _cashcovePageGo = PageManager.baw(PageManager.vf, GameDefine.GameId.CashCove.ToString());
         }
         return _cashcovePageGo != null && _cashcovePageGo.activeSelf == boolMust;
     }
@@ -731,7 +731,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     internal void OpenCashPage()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetFiveDragonSFX(SFXFiveDragon.FIVEDRAGON_CLICK));
-        GameObject resultPageObj = mn.bax(mn.bag(), false);
+        GameObject resultPageObj = PageManager.bax(PageManager.bag(), false);
         if (resultPageObj != null)
         {
             UIBankRecordPage resultBankRecordpage = resultPageObj.GetComponent<UIBankRecordPage>();
@@ -755,7 +755,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _superDragonPageGo = mn.baw(mn.vi, GameDefine.GameId.SuperDragon.ToString());
+            _superDragonPageGo = PageManager.baw(PageManager.vi, GameDefine.GameId.SuperDragon.ToString());
         }
         return _superDragonPageGo != null && _superDragonPageGo.activeSelf == boolMust;
     }
@@ -773,7 +773,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _sdDeluxePageGo = mn.baw(mn.vl, GameDefine.GameId.SuperDragonDeluxe.ToString());
+            _sdDeluxePageGo = PageManager.baw(PageManager.vl, GameDefine.GameId.SuperDragonDeluxe.ToString());
         }
         return _sdDeluxePageGo != null && _sdDeluxePageGo.activeSelf == boolMust;
     }
@@ -791,7 +791,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _birdpartyPageGo = mn.baw(mn.vo
+            _birdpartyPageGo = PageManager.baw(PageManager.vo
                 , GameDefine.GameId.BirdsParty.ToString());
         }
         return _birdpartyPageGo != null && _birdpartyPageGo.activeSelf == boolMust;
@@ -810,7 +810,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
         else
         {
-            _LormelixGemsPageGo = mn.baw(mn.vr, GameDefine.GameId.LormelixGems.ToString());
+            _LormelixGemsPageGo = PageManager.baw(PageManager.vr, GameDefine.GameId.LormelixGems.ToString());
         }
         return _LormelixGemsPageGo != null && _LormelixGemsPageGo.activeSelf == boolMust;
     }

@@ -93,7 +93,7 @@ public class UISendMailPage : MonoBehaviour
         {
             // The tip opens over whatever page is current. If the tips page or its component can't
             // be found, the message is silently dropped.
-            GameObject obj = mn.bax(mn.zx(), false);
+            GameObject obj = PageManager.bax(PageManager.zx(), false);
             if (obj != null)
             {
                 UITipsPage _page = obj.GetComponent<UITipsPage>();
@@ -113,7 +113,7 @@ public class UISendMailPage : MonoBehaviour
 
         Debug.Log("关闭发送邮件");
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-        mn.bas(mn.baa());
+        PageManager.bas(PageManager.baa());
     }
 
 }

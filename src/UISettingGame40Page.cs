@@ -229,7 +229,7 @@ public class UISettingGame40Page : MonoBehaviour
             Singleton<LobbyManager>.GetInstance().RequestLogout();
             StateMachine.ChangeState("CStateLogin", false);
         }
-        mn.bas(mn.wh);
+        PageManager.bas(PageManager.wh);
     }
     private void OnLanguageLocalization(int eventType, object combatEntity)
     {
@@ -302,7 +302,7 @@ public class UISettingGame40Page : MonoBehaviour
         {
             Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, OnLanguageLocalization);
         }
-        mn.bas(mn.wh);
+        PageManager.bas(PageManager.wh);
     }
 
     private void OnClickLogOut()
@@ -311,7 +311,7 @@ public class UISettingGame40Page : MonoBehaviour
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetLotterySFX(SFXLottery.Lottery_CLICK));
         // If the message box page fails to open, or has no UIMessageBoxPage component, nothing is
         // shown and no logout happens.
-        GameObject pObj = mn.bax(mn.zt(), false);
+        GameObject pObj = PageManager.bax(PageManager.zt(), false);
         if (pObj != null)
         {
             UIMessageBoxPage pPage = pObj.GetComponent<UIMessageBoxPage>();

@@ -69,7 +69,7 @@ public class UISettingPage : MonoBehaviour
             StateMachine.ChangeState("CStateLogin", false);
         }
 
-        mn.bas(mn.zt());
+        PageManager.bas(PageManager.zt());
     }
     void OnLogoutButtonClick()
     {
@@ -78,7 +78,7 @@ public class UISettingPage : MonoBehaviour
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
 
         // Logout goes through an OK/Cancel confirmation rather than acting at once.
-        GameObject obj = mn.bax(mn.zt(), false);
+        GameObject obj = PageManager.bax(PageManager.zt(), false);
         if (obj != null)
         {
             UIMessageBoxPage _page = obj.GetComponent<UIMessageBoxPage>();
@@ -200,7 +200,7 @@ public class UISettingPage : MonoBehaviour
         {
             Singleton<GlobalEventNotify>.GetInstanceWithoutCreate().Unsubscribe(GlobalEventNotify.LanguageChanged, RefreshAllPageText);
         }
-        mn.bas(mn.zy());
+        PageManager.bas(PageManager.zy());
     }
     /// <summary>
     /// Same flag scheme as music: values above 0 mean off. Only the preference and icon change

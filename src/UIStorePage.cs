@@ -333,11 +333,11 @@ public class UIStorePage : MonoBehaviour, IStoreListener
             }
         }
 
-        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", mp.bds(_response.addMoney)), (result) =>
+        ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.", CoinFormat.Grouped(_response.addMoney)), (result) =>
         {
             // Refreshes the hall gold only after the player closes the success dialog.
             GlobalEventNotify.GetInstance().Fire(18, null);
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         });
         m_Controller.ConfirmPendingPurchase(m_ProductWaitServer);
         m_ProductWaitServer = null;
@@ -366,7 +366,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         }
         ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchase Failed", string.Format("Purchase failed"), (result) =>
         {
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
         });
         m_PurchaseInProgress = false;
         m_ProductWaitServer = null;
@@ -425,7 +425,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     private void ShowMessageBox(MessageBoxType messBoxType,
     string caption, string msg, OnSelected callback)
     {
-        GameObject mb = mn.bax(mn.zt(), false);
+        GameObject mb = PageManager.bax(PageManager.zt(), false);
         if (mb)
         {
             UIMessageBoxPage uiMessagePage = mb.GetComponent<UIMessageBoxPage>();
@@ -448,7 +448,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         {
             ShowMessageBox(MessageBoxType.enMessageBoxType_OK, "Purchasing", string.Format("Please wait. Purchasing is in progress."), (result) =>
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
             });
             return;
         }
@@ -481,7 +481,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         ShowMessageBox(MessageBoxType.enMessageBoxType_OK_CACNEL, "BUY"
          , string.Format("Do you want to buy {0} chips ?", productNameToshow), (result) =>
          {
-             mn.bas(mn.zt());
+             PageManager.bas(PageManager.zt());
              switch (result)
              {
                  case MessageBoxResult.OK:
@@ -500,7 +500,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
     void ShowTipsPage(string content)
     {
-        GameObject gam = mn.bax(mn.zx(), false);
+        GameObject gam = PageManager.bax(PageManager.zx(), false);
         if (gam)
         {
             UITipsPage page = gam.GetComponent<UITipsPage>();

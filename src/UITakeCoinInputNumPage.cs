@@ -85,7 +85,7 @@ public class UITakeCoinInputNumPage : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.mNumText.text = mp.bds(this.mNowNum);
+			this.mNumText.text = CoinFormat.Grouped(this.mNowNum);
 		}
 	}
 

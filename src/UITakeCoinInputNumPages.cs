@@ -69,7 +69,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
     {
         Singleton<SoundManager>.GetInstance()
             .playSoundBasedOnVolume(mt.xs);
-        // The cap checks the formatted text, not mNowNum, so any characters bds adds count toward
+        // The cap checks the formatted text, not mNowNum, so any characters Grouped adds count toward
         // the 18.
         if (mNumText.text.Length < 18)
         {
@@ -98,7 +98,7 @@ public class UITakeCoinInputNumPages : UnityEngine.MonoBehaviour
             return;
         }
 
-        mNumText.text = mp.bds(mNowNum);
+        mNumText.text = CoinFormat.Grouped(mNowNum);
     }
 
     public void SetupButtons()

@@ -189,7 +189,7 @@ public class UITakeCoinPage : MonoBehaviour
 			{
 				if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 				{
-					GameObject gameObject = mn.bax(mn.baf(), false);
+					GameObject gameObject = PageManager.bax(PageManager.baf(), false);
 					if (gameObject != null)
 					{
 						if (LoginManager.IsBankRequireRule)
@@ -219,13 +219,13 @@ public class UITakeCoinPage : MonoBehaviour
 			if (UIGame4Root.GetInstance() != null && UIGame4Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
 				UIGame4Root.GetInstance().ShowTipsText(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				mn.bas(mn.bac());
+				PageManager.bas(PageManager.bac());
 				return;
 			}
 			if (UIGame5Root.GetInstance() != null && UIGame5Root.GetInstance().CheckIsHavePlayerInSeat(this.mChairId))
 			{
 				UIGame5Root.GetInstance().ShowToastTips(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_SEAT_HAVE_PLAYER));
-				mn.bas(mn.bac());
+				PageManager.bas(PageManager.bac());
 				return;
 			}
 			if (this.mOpenType == 1)
@@ -260,14 +260,14 @@ public class UITakeCoinPage : MonoBehaviour
 			}
 			// For openType 0, 1 and 2 the page closes right after the request is sent, without
 			// waiting for a reply.
-			mn.bas(mn.bac());
+			PageManager.bas(PageManager.bac());
 		}
 	}
 
 	private void HandleCloseEvent()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-		mn.bas(mn.bac());
+		PageManager.bas(PageManager.bac());
 	}
 
 	public void OpenTakeCoinPage(long money, long minMoney, long maxMoney, string gameId, string roomId, int openType, int chairid = -1, bool isSendInputTakeMoney = true, long onglineCoin = 0L)
@@ -302,7 +302,7 @@ public class UITakeCoinPage : MonoBehaviour
 		// The step is taken from the table maximum, not the effective one. For example, max 10000
 		// gives a step of 50. A max under 200 gives the smallest step of 1.
 		this.mStepMinMoney = Math.Max(1L, maxMoney / 200L);
-		this.mMinMaxText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + mp.bds(minMoney) + "/" + mp.bds(maxMoney);
+		this.mMinMaxText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + CoinFormat.Grouped(minMoney) + "/" + CoinFormat.Grouped(maxMoney);
 		// The start value is the balance capped at the table max and raised to the table min. It
 		// is not clamped to mMaxMoney or mMinMoney.
 		this.mTakeMoney = ((money <= maxMoney) ? money : maxMoney);
@@ -311,13 +311,13 @@ public class UITakeCoinPage : MonoBehaviour
 			this.mTakeMoney = minMoney;
 		}
 		// Shows the balance minus the coins already at the table.
-		this.mAllMoneyText.text = mp.bds(money - onglineCoin);
+		this.mAllMoneyText.text = CoinFormat.Grouped(money - onglineCoin);
 		this.mAddSubFrameCount = Time.frameCount;
 		// The close happens here, before RefreshProgress, because a range of zero or less would
 		// divide by zero or give a negative ratio there.
 		if (this.mMaxMoney <= this.mMinMoney)
 		{
-			mn.bas(mn.bac());
+			PageManager.bas(PageManager.bac());
 			return;
 		}
 		this.RefreshProgress();
@@ -380,7 +380,7 @@ public class UITakeCoinPage : MonoBehaviour
 
 	private void RefreshTakemoney()
 	{
-		this.mTakeMoneyText.text = mp.bds(this.mTakeMoney);
+		this.mTakeMoneyText.text = CoinFormat.Grouped(this.mTakeMoney);
 	}
 
 	public void SetMarkOffset(float barOffset)

@@ -36,7 +36,7 @@ public class UITipsPage : MonoBehaviour
 		// Push is called every frame after the delay until the page is closed.
 		if (Time.time - this.mStartPlayTime > this.mCloseCD)
 		{
-			mn.bas(mn.zx());
+			PageManager.bas(PageManager.zx());
 		}
 	}
 

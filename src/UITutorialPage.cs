@@ -63,6 +63,6 @@ public class UITutorialPage : MonoBehaviour
 
         // Navigation back is requested through a notice rather than by disabling this page
         // directly.
-        mn.bas(mn.so);
+        PageManager.bas(PageManager.so);
     }
 }

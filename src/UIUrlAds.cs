@@ -36,7 +36,7 @@ public class UIUrlAds : MonoBehaviour
 
     private void CloseAds()
     {
-        mn.bas(mn.sy);
+        PageManager.bas(PageManager.sy);
     }
 
     private void Update()

@@ -26,7 +26,7 @@ public class UIWaitTipsPage : MonoBehaviour
 	{
 		if (Time.time - this.needCloseTime > 8f)
 		{
-			mn.bas(mn.sn);
+			PageManager.bas(PageManager.sn);
 		}
 	}
 

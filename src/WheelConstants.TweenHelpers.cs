@@ -11,7 +11,7 @@ internal static partial class WheelConstants
         var tweener = DG.Tweening.DOTween.To(v=> {
             long num = start + (long)System.Math.Floor((end - start) * (double)v);
 
-            obj.text = mp.bds(num);
+            obj.text = CoinFormat.Grouped(num);
 
 
             try
@@ -40,7 +40,7 @@ internal static partial class WheelConstants
         // always on the Windows player. Every other case opens the standard page.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject bankBtn = mn.bax(mn.baf(), false);
+            GameObject bankBtn = PageManager.bax(PageManager.baf(), false);
             if (bankBtn != null)
             {
                 UIBankPageForVertical bankclass = bankBtn.GetComponent<UIBankPageForVertical>();
@@ -52,7 +52,7 @@ internal static partial class WheelConstants
         }
         else
         {
-            GameObject bankBtn = mn.bax(mn.bae(), false);
+            GameObject bankBtn = PageManager.bax(PageManager.bae(), false);
             if (bankBtn != null)
             {
                 UIBankGartaroPage bankclass = bankBtn.GetComponent<UIBankGartaroPage>();
@@ -85,7 +85,7 @@ internal static partial class WheelConstants
         var tweener = DG.Tweening.DOTween.To(v => {
             long num = start + (long)System.Math.Floor((end - start) * (double)v);
             
-            obj.text = mp.bds(num);
+            obj.text = CoinFormat.Grouped(num);
 
         }, 0f, 1f, isSkip ? USE_CHIP_TO_BUY_DURATION : USER_TOUCH_RESET_TIMESCALE_INTERVAL);
         return tweener;

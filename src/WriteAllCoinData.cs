@@ -16,9 +16,9 @@ public class WriteAllCoinData : UnityEngine.MonoBehaviour {
     public void WriteObj(Text oneTen, Text tenTen, Text hundTen, long oneData, long tenData, long hundData)
     {
         // All three amounts use the same money formatting.
-        oneTen.text = mp.bds(oneData);
-        tenTen.text = mp.bds(tenData);
-        hundTen.text = mp.bds(hundData);
+        oneTen.text = CoinFormat.Grouped(oneData);
+        tenTen.text = CoinFormat.Grouped(tenData);
+        hundTen.text = CoinFormat.Grouped(hundData);
     }
 
     /// <summary>
@@ -75,13 +75,13 @@ public class WriteAllCoinData : UnityEngine.MonoBehaviour {
     //保存输赢动画使用
     public static void WriteResultNum(Text oneTen, long oneData)
     {
-        oneTen.text = mp.bds(oneData);
+        oneTen.text = CoinFormat.Grouped(oneData);
     }
 
     //账户总金额9个0没有小数点
     public static void WriteAccountCoin(Text oneTen, long oneData)
     {
-        oneTen.text = mp.bds(oneData);
+        oneTen.text = CoinFormat.Grouped(oneData);
     }
 
     //底注下方的文字框赔率，

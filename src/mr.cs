@@ -1,12 +1,12 @@
 /// <summary>
 /// Game names: the room ids of the new clients (their enum names are the games' resource folders, see
-/// mn.baq), the resource folders mn.baw loads a game's pages from, the sound and music preference keys,
+/// PageManager.baq), the resource folders PageManager.baw loads a game's pages from, the sound and music preference keys,
 /// and the name shown for a game id.
 /// </summary>
 internal static class mr
 {
     /// <summary>
-    /// Values equal GameDefine.GameId and the room ids of mn's page table. End (one past the highest
+    /// Values equal GameDefine.GameId and the room ids of PageManager's page table. End (one past the highest
     /// game id) marks no game, e.g. a download item whose object name is no game id.
     /// </summary>
     internal enum a

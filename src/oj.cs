@@ -158,7 +158,7 @@ internal static class oj
 		{
 			// If either the object or the component is missing, nothing opens and no error is
 			// raised.
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = PageManager.bax(PageManager.baf(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -170,7 +170,7 @@ internal static class oj
 		}
 		else
 		{
-			GameObject bankObject = mn.bax(mn.bae(), false);
+			GameObject bankObject = PageManager.bax(PageManager.bae(), false);
 			if (bankObject != null)
 			{
 				UIBankGartaroPage bankPage = bankObject.GetComponent<UIBankGartaroPage>();
@@ -230,7 +230,7 @@ internal static class oj
 			// The tween runs on a float, so large long amounts lose precision on the way. Flooring
 			// keeps the shown value from rounding past the real amount before the end is reached.
 			long amount = (long)Mathf.Floor(val);
-			target.text = mp.bds(amount);
+			target.text = CoinFormat.Grouped(amount);
 		};
 		// force selects the longer duration bwq (3s) instead of bwp (0.25s).
 		float duration = ((!force) ? bwp : bwq);
@@ -279,7 +279,7 @@ internal static class oj
 		// Same routing rule as OpenBankPage: non-live ids or Windows use the vertical page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = mn.bax(mn.baf(), false);
+			GameObject gameObject = PageManager.bax(PageManager.baf(), false);
 			if (gameObject != null)
 			{
 				UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
@@ -291,7 +291,7 @@ internal static class oj
 		}
 		else
 		{
-			GameObject bankObject = mn.bax(mn.bae(), false);
+			GameObject bankObject = PageManager.bax(PageManager.bae(), false);
 			if (bankObject != null)
 			{
 				UIBankGartaroPage bankPage = bankObject.GetComponent<UIBankGartaroPage>();
@@ -318,7 +318,7 @@ internal static class oj
 		DOSetter<float> setter = delegate(float val)
 		{
 			long amount = (long)Mathf.Floor(val);
-			target.text = mp.bds(amount);
+			target.text = CoinFormat.Grouped(amount);
 			try
 			{
 				((Component)((Component)target).transform.parent.Find("image_text_bkg")).GetComponent<RectTransform>().sizeDelta = new Vector2(target.preferredWidth + 100f, target.preferredHeight);
@@ -354,7 +354,7 @@ internal static class oj
 	{
 		DOSetter<float> setter = delegate(float val)
 		{
-			target.text = mp.bds((long)Mathf.Floor(val));
+			target.text = CoinFormat.Grouped((long)Mathf.Floor(val));
 		};
 		return DOTween.To(setter, s, e, du);
 	}
@@ -364,7 +364,7 @@ internal static class oj
 		DOSetter<float> setter = delegate(float val)
 		{
 			long amount = (long)Mathf.Floor(val);
-			target.text = mp.bds(amount);
+			target.text = CoinFormat.Grouped(amount);
 			try
 			{
 				((Component)((Component)target).transform.parent.Find("image_text_bkg")).GetComponent<RectTransform>().sizeDelta = new Vector2(target.preferredWidth + 100f, target.preferredHeight);
@@ -382,7 +382,7 @@ internal static class oj
 		DOSetter<float> setter = delegate(float val)
 		{
 			long amount = (long)Mathf.Floor(val);
-			target.text = mp.bds(amount);
+			target.text = CoinFormat.Grouped(amount);
 		};
 		float duration = ((!force) ? bwp : bwq);
 		return DOTween.To(setter, s, e, duration);

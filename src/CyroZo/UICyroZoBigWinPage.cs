@@ -105,7 +105,7 @@ namespace CyroZo
 		{
 			if (_pagePtr == null)
 			{
-				GameObject pageObject = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 2);
+				GameObject pageObject = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 2);
 				if (pageObject != null)
 				{
 					_pagePtr = pageObject.GetComponent<UICyroZoBigWinPage>();
@@ -148,7 +148,7 @@ namespace CyroZo
 		private void ClosePage()
 		{
 			_pagePtr = null;
-			mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 2);
+			PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 2);
 		}
 
 		/// <summary>

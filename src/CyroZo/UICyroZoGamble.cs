@@ -454,7 +454,7 @@ namespace CyroZo
                         tweener = null;
                         // The final text is set explicitly on completion, so the label ends on the
                         // exact formatted amount whatever the tween's last frame showed.
-                        m_GambleAmountText.text = mp.bds(amount);
+                        m_GambleAmountText.text = CoinFormat.Grouped(amount);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 // Tweens are tracked so that ClearAni can kill them if the panel resets
@@ -472,7 +472,7 @@ namespace CyroZo
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleAmountTextV.text = mp.bds(amount);
+                        m_GambleAmountTextV.text = CoinFormat.Grouped(amount);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -484,11 +484,11 @@ namespace CyroZo
         {
             if (m_GambleAmountText != null)
             {
-                m_GambleAmountText.text = mp.bds(amount);
+                m_GambleAmountText.text = CoinFormat.Grouped(amount);
             }
             if (m_GambleAmountTextV != null)
             {
-                m_GambleAmountTextV.text = mp.bds(amount);
+                m_GambleAmountTextV.text = CoinFormat.Grouped(amount);
             }
         }
 
@@ -506,7 +506,7 @@ namespace CyroZo
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleSuitToWinText.text = mp.bds(num);
+                        m_GambleSuitToWinText.text = CoinFormat.Grouped(num);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -522,7 +522,7 @@ namespace CyroZo
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleSuitToWinTextV.text = mp.bds(num);
+                        m_GambleSuitToWinTextV.text = CoinFormat.Grouped(num);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -534,11 +534,11 @@ namespace CyroZo
         {
             if (m_GambleSuitToWinText != null)
             {
-                m_GambleSuitToWinText.text = mp.bds(winCoin);
+                m_GambleSuitToWinText.text = CoinFormat.Grouped(winCoin);
             }
             if (m_GambleSuitToWinTextV != null)
             {
-                m_GambleSuitToWinTextV.text = mp.bds(winCoin);
+                m_GambleSuitToWinTextV.text = CoinFormat.Grouped(winCoin);
             }
         }
 
@@ -556,7 +556,7 @@ namespace CyroZo
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleColorToWinText.text = mp.bds(num);
+                        m_GambleColorToWinText.text = CoinFormat.Grouped(num);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -572,7 +572,7 @@ namespace CyroZo
                         if (_tweenerLst.Contains(tweener))
                             _tweenerLst.Remove(tweener);
                         tweener = null;
-                        m_GambleColorToWinTextV.text = mp.bds(num);
+                        m_GambleColorToWinTextV.text = CoinFormat.Grouped(num);
                     })
                     .SetDelay(CyroZoConst.NumberTweenDelay);
                 _tweenerLst.Add(tweener);
@@ -584,11 +584,11 @@ namespace CyroZo
         {
             if (m_GambleColorToWinText != null)
             {
-                m_GambleColorToWinText.text = mp.bds(num);
+                m_GambleColorToWinText.text = CoinFormat.Grouped(num);
             }
             if (m_GambleColorToWinTextV != null)
             {
-                m_GambleColorToWinTextV.text = mp.bds(num);
+                m_GambleColorToWinTextV.text = CoinFormat.Grouped(num);
             }
         }
 
@@ -606,7 +606,7 @@ namespace CyroZo
                 numTweener = oj.bhst(m_GambleLeaveWinText, 0L, winVal)
                     .OnComplete(() =>
                     {
-                        m_GambleLeaveWinText.text = mp.bds(winVal);
+                        m_GambleLeaveWinText.text = CoinFormat.Grouped(winVal);
                         // The scale pulse is created only after the number roll finishes. At the
                         // point where both are added to the list, scaleTweener is still null.
                         scaleTweener = oj.bhsu(m_GambleLeaveWinText, 1.5f)
@@ -634,7 +634,7 @@ namespace CyroZo
                 numTweener = oj.bhst(m_GambleLeaveWinTextV, 0L, winVal)
                     .OnComplete(() =>
                     {
-                        m_GambleLeaveWinTextV.text = mp.bds(winVal);
+                        m_GambleLeaveWinTextV.text = CoinFormat.Grouped(winVal);
                         scaleTweener = oj.bhsu(m_GambleLeaveWinTextV, 1.5f)
                             .OnComplete(() =>
                             {
@@ -659,11 +659,11 @@ namespace CyroZo
             _curWinVal = amount;
             if (m_GambleLeaveWinText != null)
             {
-                m_GambleLeaveWinText.text = mp.bds(amount);
+                m_GambleLeaveWinText.text = CoinFormat.Grouped(amount);
             }
             if (m_GambleLeaveWinTextV != null)
             {
-                m_GambleLeaveWinTextV.text = mp.bds(amount);
+                m_GambleLeaveWinTextV.text = CoinFormat.Grouped(amount);
             }
         }
 

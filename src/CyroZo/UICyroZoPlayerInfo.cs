@@ -140,11 +140,11 @@ namespace CyroZo
       }
       if(m_PlayerChipsText != null)
       {
-        m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+        m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
       }
       if(m_PlayerChipsTextV != null)
       {
-        m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+        m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
       }
       ResizeTextBackground();
     }
@@ -251,7 +251,7 @@ namespace CyroZo
         // int.Parse throws on any non-numeric icon string; only null or empty is mapped to 0.
         headIconIndex = int.Parse(value);
       }
-      var iconIndex = mn.baz(headIconIndex);
+      var iconIndex = PageManager.baz(headIconIndex);
       // If no sprite is found, both images keep their old sprite. The vertical image is only
       // updated when the horizontal one exists.
       if(iconIndex!=null && m_PlayerHeadImg!= null)
@@ -312,13 +312,13 @@ namespace CyroZo
       // Clearing the tween stops the periodic resize in Update. The final text is written again so
       // the label ends exactly on the formatted target.
       _textJumpTweener = null;
-      m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+      m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
     }
 
     private void OnChipsJumpCompleteV()
     {
       _textJumpTweenerV = null;
-      m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+      m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
     }
 
     /// <summary>
@@ -465,7 +465,7 @@ namespace CyroZo
       {
         headIconIndex = int.Parse(value);
       }
-      var iconIndex = mn.baz(headIconIndex);
+      var iconIndex = PageManager.baz(headIconIndex);
       if(iconIndex!=null && m_PlayerHeadImg!= null)
       {
         m_PlayerHeadImg.sprite = iconIndex;

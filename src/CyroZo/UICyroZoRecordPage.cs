@@ -257,7 +257,7 @@ namespace CyroZo
         }
         private void WhenCloseButtonClick()
         {
-            mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RecordPage, 0);
+            PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.RecordPage, 0);
         }
 
         private void OnDestroy()
@@ -548,7 +548,7 @@ namespace CyroZo
                 m_EndBalanceTextV.text = pRoomId.ToString();
             }
 
-            text = mp.bds(pRecord.WinJetton) + " coin";
+            text = CoinFormat.Grouped(pRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = text;

@@ -38,11 +38,11 @@ namespace CyroZo
         private float _betCnt;
         internal void ShowJackpotWin(long amount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), CoinFormat.Grouped(amount)));
         }
         internal void ShowGambleWin(long amount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), CoinFormat.Grouped(amount)));
         }
         internal long ShowFreeGameRecord(float betCount, FreeGameRecord record, Dictionary<string, Sprite> symbolSprites)
         {
@@ -163,8 +163,8 @@ namespace CyroZo
         }
         internal void ShowFreeSpinBonus(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), CoinFormat.Grouped(bonus)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), CoinFormat.Grouped(freeGameCount)));
         }
         internal void ShowGambleRecord(GambolRecord record, Sprite icon)
         {
@@ -179,7 +179,7 @@ namespace CyroZo
                 var _icon = icon;
                 // A gamble page uses only the first icon image, so at least one must be assigned.
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), CoinFormat.Grouped(record.Win)));
             }
             else
             {
@@ -282,8 +282,8 @@ namespace CyroZo
         }
         internal void ShowFreeSpinResult(long bonus, long freeGameCount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), mp.bds(bonus)));
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), mp.bds(freeGameCount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS)), CoinFormat.Grouped(bonus)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT)), CoinFormat.Grouped(freeGameCount)));
         }
         
         internal void HidePanel()
@@ -292,7 +292,7 @@ namespace CyroZo
         }
         internal void ShowGambleWinAmount(long amount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), CoinFormat.Grouped(amount)));
         }
         private void HighlightPayLine(PayLineData payline, Color color, SymbolList[] rows)
         {
@@ -409,7 +409,7 @@ namespace CyroZo
                 ShowRecordPanel();
                 var _icon = icon;
                 m_ScrollIconImgs[0].sprite = _icon;
-                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), mp.bds(record.Win)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN)), CoinFormat.Grouped(record.Win)));
             }
             else
             {
@@ -449,7 +449,7 @@ namespace CyroZo
                 }
                 // DragonIndex is 1-based: 1 picks key value 34, 2 picks 35, and so on.
                 AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), Singleton<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), CoinFormat.Grouped(record.WinScore)));
             }
             else
             {
@@ -459,7 +459,7 @@ namespace CyroZo
         
         internal void ShowJackpotAmount(long amount)
         {
-            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), mp.bds(amount)));
+            AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN)), CoinFormat.Grouped(amount)));
         }
         internal void ShowJackpotPage(JackPotWinRecord record, Sprite[] icons, Color[] boxColors, bool[] selected)
         {
@@ -478,7 +478,7 @@ namespace CyroZo
                     m_SpecialSelectGoAry[i].SetActive(selected[i]);
                 }
                 AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE)), Singleton<LocManager>.GetInstance().GetText((LocKey)(34 + record.DragonIndex - 1))));
-                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), mp.bds(record.WinScore)));
+                AddWinInfoText(string.Format(Singleton<LocManager>.GetInstance().GetText((LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT)), CoinFormat.Grouped(record.WinScore)));
             }
             else
             {

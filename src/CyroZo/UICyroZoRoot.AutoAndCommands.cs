@@ -37,7 +37,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 2;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             // Controls are disabled right after sending, so the same request cannot be sent twice
             // while the reply is pending.
@@ -149,7 +149,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 14;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
 
@@ -266,7 +266,7 @@ namespace CyroZo
             ReverceLastCommand(respv.lastSubMessage);
 
             //打开房间提示 
-            GameObject objTips = mn.bax(mn.zx(), false);
+            GameObject objTips = PageManager.bax(PageManager.zx(), false);
             if (objTips != null)
             {
                 UITipsPage mUITipsPage = objTips.GetComponent<UITipsPage>();
@@ -289,7 +289,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             IncreaseLogicSeq();
         }
@@ -366,7 +366,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
 
             IncreaseLogicSeq();
         }
@@ -605,7 +605,7 @@ namespace CyroZo
             {
                 // The rule page is closed and the reference is cleared, so a second call does
                 // nothing.
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.RulePage, 0);
                 m_RuleRoot = null;
             }
         }
@@ -1041,7 +1041,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 18;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
         }
 
 
@@ -1070,7 +1070,7 @@ namespace CyroZo
                 return;
             }
 
-            m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
+            m_GambleRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 1);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
@@ -1184,7 +1184,7 @@ namespace CyroZo
             string szMsg = JsonUtility.ToJson(cs);
 
             int ncmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, ncmd, szMsg);
             // Controls stay disabled until the server answers the dragon pick.
             IncreaseLogicSeq();
         }
@@ -1234,11 +1234,11 @@ namespace CyroZo
                 return;
             }
             //直接隐藏
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             // The cached quit box is cleared together with its page.
             _gTuichuBox = null;
             //关闭规则界面
-            mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
+            PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.RulePage, 0);
 
             if (a.result)
             {

@@ -179,7 +179,7 @@ namespace CyroZo
             }
             else
             {
-                m_GambleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
+                m_GambleRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 1);
                 if (m_GambleRoot != null)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UICyroZoGamble>();
@@ -197,7 +197,7 @@ namespace CyroZo
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
         }
@@ -638,7 +638,7 @@ namespace CyroZo
 
 
             //检测是否有游戏内弹框
-            var go = mn.bax(mn.zx(), false);
+            var go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage t_Tips = go.GetComponent<UITipsPage>();
@@ -764,7 +764,7 @@ namespace CyroZo
             // 10 is the sub-command value sent with the change-bet message; the jackpot pick below
             // uses 4.
             Int32 vt = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
             IncreaseLogicSeq();
         }
         private int GetCurrentSequence() { return GetSequence(); }
@@ -894,7 +894,7 @@ namespace CyroZo
 
         internal void ShowTips(string message)
         {
-            var gm = mn.bax(mn.zx(), false);
+            var gm = PageManager.bax(PageManager.zx(), false);
             if (gm != null)
             {
                 UITipsPage t = gm.GetComponent<UITipsPage>();
@@ -925,7 +925,7 @@ namespace CyroZo
           
             string text = JsonUtility.ToJson(a);
             Int32 vt = 4;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GetRoomKey(), vt, text);
             IncreaseLogicSeq();
         }
 
@@ -1002,9 +1002,9 @@ namespace CyroZo
             {
               // When this player is the one leaving, open popups are closed first, so a stale exit
               // box cannot act after removal.
-              mn.bas(mn.zt());
+              PageManager.bas(PageManager.zt());
               _gTuichuBox = null;
-              mn.bas(mn.sm);
+              PageManager.bas(PageManager.sm);
            
               if (a.result)
               {

@@ -116,7 +116,7 @@ namespace CyroZo
         {
             if (m_GambleRoot != null)
             {
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -146,7 +146,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 13;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             // Every request in this file is followed by AdvanceCommandIndex; keep the two
             // together.
             AdvanceCommandIndex();
@@ -156,7 +156,7 @@ namespace CyroZo
         {
             if (m_RuleRoot != null)
             {
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.RulePage, 0);
                 m_RuleRoot = null;
             }
         }
@@ -199,7 +199,7 @@ namespace CyroZo
         {
             if (m_GambleRoot != null)
             {
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 1);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 1);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -229,7 +229,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 5;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
             return true;
         }
@@ -249,7 +249,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
         }
         /// <summary>
@@ -321,7 +321,7 @@ namespace CyroZo
             };
             var msg = JsonUtility.ToJson(req);
             var cmd = 1;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
             // Deadline on the unscaled clock for the server's answer. OnSmallGameStart sets it
             // back to -1 when its response arrives.
@@ -836,12 +836,12 @@ namespace CyroZo
             }
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
                 var comp = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (comp != null)
                 {
@@ -1013,7 +1013,7 @@ namespace CyroZo
             var req = new Dragons5Proto.CS_SUBS_GAME_START();
             var msg = JsonUtility.ToJson(req);
             var cmd = 2;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, cmd, msg);
             AdvanceCommandIndex();
 
             m_GameButtonScp.SetSpin(false, true, _bIsTurbo, _bIsAuto, _iAutoTimes);

@@ -135,7 +135,7 @@ namespace CyroZo
             // Sub-command 19 selects the set-auto-times message; the request body is an empty
             // CS_SUBS_SET_AUTO_TIMES object.
             ushort subCmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
         }
 
         private void OnGambleSelect(SC_SUBS_GAMBLE_SELECT result)
@@ -166,7 +166,7 @@ namespace CyroZo
         {
             // The waiting page is shown before the leave request is sent, so it stays up while the
             // lobby answer is pending.
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             string str = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
                 cmd = 0x20
@@ -261,12 +261,12 @@ namespace CyroZo
             // box.
             if (_gTuichuBox != null) //防止连续弹出多个提示框
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
                 UIMessageBoxPage component = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (component != null)
                 {
@@ -321,7 +321,7 @@ namespace CyroZo
             // Sub-command 10 is the broadcast change-bet request. The displayed bet is not changed
             // here; it follows the server reply.
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             // izs() runs after every request sent in this class.
             IncreaseLogicSeq();
         }
@@ -401,7 +401,7 @@ namespace CyroZo
 
         internal void BackToLobby()
         {
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             string str = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
                 cmd = 0x20
@@ -588,7 +588,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             IncreaseLogicSeq();
         }
         private int GetLogicSeq()
@@ -612,7 +612,7 @@ namespace CyroZo
             // Sub-command 12 stops auto-play with an empty body, unlike sub-command 19, which
             // sends the same empty type.
             ushort subCmd = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             IncreaseLogicSeq();
         }
 
@@ -704,7 +704,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_SET_AUTO_TIMES);
             ushort subCmd = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             IncreaseLogicSeq();
         }
 
@@ -724,7 +724,7 @@ namespace CyroZo
             // Sub-command 5 is the jackpot dragon pick. The return value is true only when the
             // request was actually sent.
             ushort subCmd = 5;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             IncreaseLogicSeq();
             return true;
         }
@@ -791,7 +791,7 @@ namespace CyroZo
             };
             string str = JsonUtility.ToJson(cs_SUBS_BROAD_CHANGE_BET);
             ushort subCmd = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, str);
             IncreaseLogicSeq();
         }
         internal void ShowRulePage()
@@ -801,7 +801,7 @@ namespace CyroZo
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
+            m_RuleRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.RulePage, 0);
         }
         internal void BackToCommonGame()
         {
@@ -819,7 +819,7 @@ namespace CyroZo
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.RulePage, 0);
+            m_RuleRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.RulePage, 0);
         }
         #endregion
 

@@ -21,7 +21,7 @@ namespace CyroZo
                 string jsonString = JsonUtility.ToJson(cSubsGambleSelect);
                 int iProtocalNumber;
                 iProtocalNumber = 14;
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
             }
         }
         #endregion
@@ -105,7 +105,7 @@ namespace CyroZo
             string jsonString = JsonUtility.ToJson(gsGambleStart);
             int iProtocalNumber;
             iProtocalNumber = 4;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
             IncreaseLogicSeq();
         }
@@ -188,7 +188,7 @@ namespace CyroZo
             int iProtocalNumber;
             iProtocalNumber = 1;
 
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, iProtocalNumber, jsonString);
 
             IncreaseLogicSeq();
 
@@ -259,7 +259,7 @@ namespace CyroZo
             {
                 // On cancel, the wait overlay is hidden and the stored box is cleared so the
                 // dialog can be opened again.
-                mn.bas(mn.sn);
+                PageManager.bas(PageManager.sn);
                 _gTuichuBox = null;
             }
         }

@@ -140,7 +140,7 @@ namespace CyroZo
             }
             // If the page loads without its component, the root stays assigned. The next call then
             // just reactivates it and returns true.
-            m_SelectDragonRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
+            m_SelectDragonRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 0);
             if (null != m_SelectDragonRoot)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UICyroZoChoiceDragonPage>();
@@ -285,7 +285,7 @@ namespace CyroZo
         {
             if (null != m_SelectDragonRoot)
             {
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -539,7 +539,7 @@ namespace CyroZo
 
         internal void ShowTip(string content)
         {
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (null != go)
             {
                 UITipsPage script = go.GetComponent<UITipsPage>();
@@ -566,7 +566,7 @@ namespace CyroZo
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = mn.baq(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
+            m_SelectDragonRoot = PageManager.baq(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 0);
             if (null == m_SelectDragonRoot)
             {
                 return false;
@@ -589,7 +589,7 @@ namespace CyroZo
             Dragons5Proto.SC_SUBS_REFRESH_BALANCE request = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
             string body = JsonUtility.ToJson(request);
             int subCmd = 18;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, body);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subCmd, body);
         }
 
         /// <summary>
@@ -863,7 +863,7 @@ namespace CyroZo
         {
             if (null != m_SelectDragonRoot)
             {
-                mn.bar(mr.a.FiveDragonNew, mn.UIPageID.ExtraPage, 0);
+                PageManager.bar(mr.a.FiveDragonNew, PageManager.UIPageID.ExtraPage, 0);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

@@ -376,7 +376,7 @@ namespace CyroZo {
                 {
                     if (oPayLineInfo != null && m_WinValueText != null && 0 <= index && index < m_WinValueText.Length)
                     {
-                        m_WinValueText[index].text = mp.bds(oPayLineInfo.winScore);
+                        m_WinValueText[index].text = CoinFormat.Grouped(oPayLineInfo.winScore);
                         MyShowWinLine(oPayLineInfo, color);
                     }
                     Debug.Log(target.name + " Start now " + Time.time);
@@ -426,7 +426,7 @@ namespace CyroZo {
                 {
                     Text mWinText = m_WinValueText[iWinOneSet[iNowIndex, 0]];
                     mWinText.gameObject.SetActive(true);
-                    mWinText.text = mp.bds(MyCalCurAllWinScore(_curWinPayLineInfo[iNowIndex]));
+                    mWinText.text = CoinFormat.Grouped(MyCalCurAllWinScore(_curWinPayLineInfo[iNowIndex]));
 
                     Color mColor = oj.bwx[iNowIndex % oj.bwx.Length];
                     for (int i = 0; i < mScrolls.Length; i++)
@@ -1419,7 +1419,7 @@ namespace CyroZo {
                         // The score text slot is picked by the line's row on the first reel, and
                         // the guard above checks that row against the text count.
                         m_WinValueText[lineInfo[0]].gameObject.SetActive(true);
-                        m_WinValueText[lineInfo[0]].text = mp.bds(_curWinPayLineInfo[iLinIndex].winScore);
+                        m_WinValueText[lineInfo[0]].text = CoinFormat.Grouped(_curWinPayLineInfo[iLinIndex].winScore);
                         MyShowWinLine(_curWinPayLineInfo[iLinIndex], mResColor);
 
                         if (_curWinPayLineInfo[iLinIndex].WildCnt > 0 && _curWinPayLineInfo[iLinIndex].SelectMultiplier > 1)

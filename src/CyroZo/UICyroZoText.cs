@@ -171,35 +171,35 @@ namespace CyroZo
             {
                 if (m_GameGrandImageText)
                 {
-                    m_GameGrandImageText.text = mp.bds(grand);
+                    m_GameGrandImageText.text = CoinFormat.Grouped(grand);
                 }
                 if (m_GameMajorImageText)
                 {
-                    m_GameMajorImageText.text = mp.bds(major);
+                    m_GameMajorImageText.text = CoinFormat.Grouped(major);
                 }
                 if (m_GameMinorImageText)
                 {
-                    m_GameMinorImageText.text = mp.bds(minor);
+                    m_GameMinorImageText.text = CoinFormat.Grouped(minor);
                 }
                 if (m_GameMiniImageText)
                 {
-                    m_GameMiniImageText.text = mp.bds(mini);
+                    m_GameMiniImageText.text = CoinFormat.Grouped(mini);
                 }
                 if (m_GameGrandImageTextV)
                 {
-                    m_GameGrandImageTextV.text = mp.bds(grand);
+                    m_GameGrandImageTextV.text = CoinFormat.Grouped(grand);
                 }
                 if (m_GameMajorImageTextV)
                 {
-                    m_GameMajorImageTextV.text = mp.bds(major);
+                    m_GameMajorImageTextV.text = CoinFormat.Grouped(major);
                 }
                 if (m_GameMinorImageTextV)
                 {
-                    m_GameMinorImageTextV.text = mp.bds(minor);
+                    m_GameMinorImageTextV.text = CoinFormat.Grouped(minor);
                 }
                 if (m_GameMiniImageTextV)
                 {
-                    m_GameMiniImageTextV.text = mp.bds(mini);
+                    m_GameMiniImageTextV.text = CoinFormat.Grouped(mini);
                 }
                 return;
             }
@@ -335,7 +335,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = mp.bds(jackpotBet);
+                m_JackpotTotalBetText.text = CoinFormat.Grouped(jackpotBet);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -430,7 +430,7 @@ namespace CyroZo
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(totalBetCent);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBetCent);
             }
             if (m_GameTotalBetTextV)
             {
@@ -464,35 +464,35 @@ namespace CyroZo
             {
                 if (m_JackpotGrandImageText)
                 {
-                    m_JackpotGrandImageText.text = mp.bds(jackpotGrand);
+                    m_JackpotGrandImageText.text = CoinFormat.Grouped(jackpotGrand);
                 }
                 if (m_JackpotMajorImageText)
                 {
-                    m_JackpotMajorImageText.text = mp.bds(jackpotMajor);
+                    m_JackpotMajorImageText.text = CoinFormat.Grouped(jackpotMajor);
                 }
                 if (m_JackpotMinorImageText)
                 {
-                    m_JackpotMinorImageText.text = mp.bds(jackpotMinor);
+                    m_JackpotMinorImageText.text = CoinFormat.Grouped(jackpotMinor);
                 }
                 if (m_JackpotMiniImageText)
                 {
-                    m_JackpotMiniImageText.text = mp.bds(jackpotMini);
+                    m_JackpotMiniImageText.text = CoinFormat.Grouped(jackpotMini);
                 }
                 if (m_JackpotGrandImageTextV)
                 {
-                    m_JackpotGrandImageTextV.text = mp.bds(jackpotGrand);
+                    m_JackpotGrandImageTextV.text = CoinFormat.Grouped(jackpotGrand);
                 }
                 if (m_JackpotMajorImageTextV)
                 {
-                    m_JackpotMajorImageTextV.text = mp.bds(jackpotMajor);
+                    m_JackpotMajorImageTextV.text = CoinFormat.Grouped(jackpotMajor);
                 }
                 if (m_JackpotMinorImageTextV)
                 {
-                    m_JackpotMinorImageTextV.text = mp.bds(jackpotMinor);
+                    m_JackpotMinorImageTextV.text = CoinFormat.Grouped(jackpotMinor);
                 }
                 if (m_JackpotMiniImageTextV)
                 {
-                    m_JackpotMiniImageTextV.text = mp.bds(jackpotMini);
+                    m_JackpotMiniImageTextV.text = CoinFormat.Grouped(jackpotMini);
                 }
             }
         }
@@ -517,35 +517,35 @@ namespace CyroZo
             {
                 if (m_JackpotGrandImageText)
                 {
-                    m_JackpotGrandImageText.text = mp.bds(jackpotGrand);
+                    m_JackpotGrandImageText.text = CoinFormat.Grouped(jackpotGrand);
                 }
                 if (m_JackpotMajorImageText)
                 {
-                    m_JackpotMajorImageText.text = mp.bds(jackpotMajor);
+                    m_JackpotMajorImageText.text = CoinFormat.Grouped(jackpotMajor);
                 }
                 if (m_JackpotMinorImageText)
                 {
-                    m_JackpotMinorImageText.text = mp.bds(jackpotMinor);
+                    m_JackpotMinorImageText.text = CoinFormat.Grouped(jackpotMinor);
                 }
                 if (m_JackpotMiniImageText)
                 {
-                    m_JackpotMiniImageText.text = mp.bds(jackpotMini);
+                    m_JackpotMiniImageText.text = CoinFormat.Grouped(jackpotMini);
                 }
                 if (m_JackpotGrandImageTextV)
                 {
-                    m_JackpotGrandImageTextV.text = mp.bds(jackpotGrand);
+                    m_JackpotGrandImageTextV.text = CoinFormat.Grouped(jackpotGrand);
                 }
                 if (m_JackpotMajorImageTextV)
                 {
-                    m_JackpotMajorImageTextV.text = mp.bds(jackpotMajor);
+                    m_JackpotMajorImageTextV.text = CoinFormat.Grouped(jackpotMajor);
                 }
                 if (m_JackpotMinorImageTextV)
                 {
-                    m_JackpotMinorImageTextV.text = mp.bds(jackpotMinor);
+                    m_JackpotMinorImageTextV.text = CoinFormat.Grouped(jackpotMinor);
                 }
                 if (m_JackpotMiniImageTextV)
                 {
-                    m_JackpotMiniImageTextV.text = mp.bds(jackpotMini);
+                    m_JackpotMiniImageTextV.text = CoinFormat.Grouped(jackpotMini);
                 }
             }
         }
@@ -568,7 +568,7 @@ namespace CyroZo
                 // because it has already finished.
                 jackpotTotalWinTweener = oj.bhsr(m_JackpotTotalWinText, oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinText.text = mp.bds(allValue);
+                    m_JackpotTotalWinText.text = CoinFormat.Grouped(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
                         _tweenerLst.Remove(jackpotTotalWinTweener);
                 });
@@ -585,7 +585,7 @@ namespace CyroZo
                 Tweener jackpotTotalWinTweenerV = null;
                 jackpotTotalWinTweenerV = oj.bhsr(m_JackpotTotalWinTextV, oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinTextV.text = mp.bds(allValue);
+                    m_JackpotTotalWinTextV.text = CoinFormat.Grouped(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
                         _tweenerLst.Remove(jackpotTotalWinTweenerV);
                 });
@@ -615,7 +615,7 @@ namespace CyroZo
                 Tweener totalWinTweener = null;
                 totalWinTweener = oj.bhsr(m_GameTotalWinText, oldValue, allValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(allValue);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(allValue);
                     _tweenerLst.Remove(totalWinTweener);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(totalWinTweener);
@@ -625,7 +625,7 @@ namespace CyroZo
                 // layouts animate the same range.
                 totalWinTweenerV = oj.bhsr(m_GameTotalWinTextV, oldValue, allValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = mp.bds(allValue);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(allValue);
                     _tweenerLst.Remove(totalWinTweenerV);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(totalWinTweenerV);
@@ -652,7 +652,7 @@ namespace CyroZo
                 Tweener winTweener = null;
                 winTweener = oj.bhsr(m_GameTotalWinText, startValue, finalValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(finalValue);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(finalValue);
                     _tweenerLst.Remove(winTweener);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(winTweener);
@@ -660,7 +660,7 @@ namespace CyroZo
                 Tweener winTweenerV = null;
                 winTweenerV = oj.bhsr(m_GameTotalWinTextV, startValue, finalValue, false).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = mp.bds(finalValue);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(finalValue);
                     _tweenerLst.Remove(winTweenerV);
                 }).SetDelay(delaySec);
                 _tweenerLst.Add(winTweenerV);
@@ -675,7 +675,7 @@ namespace CyroZo
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = mp.bds(totalWinCent);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWinCent);
             }
             if (m_GameTotalWinTextV)
             {
@@ -714,41 +714,41 @@ namespace CyroZo
             {
                 if (m_GameGrandImageText)
                 {
-                    m_GameGrandImageText.text = mp.bds(jackpotGrand);
+                    m_GameGrandImageText.text = CoinFormat.Grouped(jackpotGrand);
                 }
 
                 if (m_GameMajorImageText)
                 {
-                    m_GameMajorImageText.text = mp.bds(jackpotMajor);
+                    m_GameMajorImageText.text = CoinFormat.Grouped(jackpotMajor);
                 }
 
                 if (m_GameMinorImageText)
                 {
-                    m_GameMinorImageText.text = mp.bds(jackpotMinor);
+                    m_GameMinorImageText.text = CoinFormat.Grouped(jackpotMinor);
                 }
 
                 if (m_GameMiniImageText)
                 {
-                    m_GameMiniImageText.text = mp.bds(jackpotMini);
+                    m_GameMiniImageText.text = CoinFormat.Grouped(jackpotMini);
                 }
                 if (m_GameGrandImageTextV)
                 {
-                    m_GameGrandImageTextV.text = mp.bds(jackpotGrand);
+                    m_GameGrandImageTextV.text = CoinFormat.Grouped(jackpotGrand);
                 }
 
                 if (m_GameMajorImageTextV)
                 {
-                    m_GameMajorImageTextV.text = mp.bds(jackpotMajor);
+                    m_GameMajorImageTextV.text = CoinFormat.Grouped(jackpotMajor);
                 }
 
                 if (m_GameMinorImageTextV)
                 {
-                    m_GameMinorImageTextV.text = mp.bds(jackpotMinor);
+                    m_GameMinorImageTextV.text = CoinFormat.Grouped(jackpotMinor);
                 }
 
                 if (m_GameMiniImageTextV)
                 {
-                    m_GameMiniImageTextV.text = mp.bds(jackpotMini);
+                    m_GameMiniImageTextV.text = CoinFormat.Grouped(jackpotMini);
                 }
             }
             else
@@ -787,7 +787,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = mp.bds(freeWinCent);
+                m_JackpotTotalWinText.text = CoinFormat.Grouped(freeWinCent);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -865,7 +865,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = mp.bds(totalBetCent);
+                m_JackpotTotalBetText.text = CoinFormat.Grouped(totalBetCent);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -880,7 +880,7 @@ namespace CyroZo
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = mp.bds(totalWinCent);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWinCent);
             }
             if (m_GameTotalWinTextV)
             {
@@ -895,7 +895,7 @@ namespace CyroZo
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(totalBetCent);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBetCent);
             }
             if (m_GameTotalBetTextV)
             {
@@ -916,7 +916,7 @@ namespace CyroZo
                 Tweener jackpotTotalWinTweener = null;
                 jackpotTotalWinTweener = oj.bhsr(m_JackpotTotalWinText, oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinText.text = mp.bds(allValue);
+                    m_JackpotTotalWinText.text = CoinFormat.Grouped(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweener))
                         _tweenerLst.Remove(jackpotTotalWinTweener);
                 });
@@ -931,7 +931,7 @@ namespace CyroZo
                 Tweener jackpotTotalWinTweenerV = null;
                 jackpotTotalWinTweenerV = oj.bhsr(m_JackpotTotalWinTextV, oldValue, allValue, true).OnComplete(() =>
                 {
-                    m_JackpotTotalWinTextV.text = mp.bds(allValue);
+                    m_JackpotTotalWinTextV.text = CoinFormat.Grouped(allValue);
                     if (_tweenerLst.Contains(jackpotTotalWinTweenerV))
                         _tweenerLst.Remove(jackpotTotalWinTweenerV);
                 });
@@ -984,7 +984,7 @@ namespace CyroZo
                 // The start value is always 0 here, whatever the widget currently shows.
                 totalWinTweener = oj.bhsr(m_FreeGameTotalWinText, 0, allValue).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(allValue);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(allValue);
                     // The punch is created only after the count finishes, so it always plays on
                     // the final value.
                     totalWinPunchTweener = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
@@ -1010,7 +1010,7 @@ namespace CyroZo
                 Tweener totalWinPunchTweenerV = null;
                 totalWinTweenerV = oj.bhsr(m_FreeGameTotalWinTextV, 0, allValue).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(allValue);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(allValue);
                     totalWinPunchTweenerV = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
@@ -1041,7 +1041,7 @@ namespace CyroZo
                 long allValue = oj.bhsx(bonusValue);
                 bonusWinTweener = oj.bhsr(m_JackpotWinValueText, 0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = mp.bds(allValue);
+                    m_JackpotWinValueText.text = CoinFormat.Grouped(allValue);
                     bonusPunchTweener = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
@@ -1064,7 +1064,7 @@ namespace CyroZo
                 long allValue = oj.bhsx(bonusValue);
                 bonusWinTweenerV = oj.bhsr(m_JackpotWinValueTextV, 0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = mp.bds(allValue);
+                    m_JackpotWinValueTextV.text = CoinFormat.Grouped(allValue);
                     bonusPunchTweenerV = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
@@ -1088,7 +1088,7 @@ namespace CyroZo
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = mp.bds(totalWinCent);
+                m_JackpotWinValueText.text = CoinFormat.Grouped(totalWinCent);
                 try
                 {
                     // The sibling "image_text_bkg" is resized to the text's preferred size plus
@@ -1104,7 +1104,7 @@ namespace CyroZo
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = mp.bds(totalWinCent);
+                m_JackpotWinValueTextV.text = CoinFormat.Grouped(totalWinCent);
                 try
                 {
                     // Same background sizing for the portrait widget. A missing background is
@@ -1122,7 +1122,7 @@ namespace CyroZo
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = mp.bds(freeWinCent);
+                m_JackpotWinValueText.text = CoinFormat.Grouped(freeWinCent);
                 try
                 {
                     // Background width follows the new text width plus 100. A missing
@@ -1137,7 +1137,7 @@ namespace CyroZo
 
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = mp.bds(freeWinCent);
+                m_JackpotWinValueTextV.text = CoinFormat.Grouped(freeWinCent);
                 try
                 {
                     m_JackpotWinValueTextV.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta = new UnityEngine.Vector2(m_JackpotWinValueTextV.preferredWidth + 100.0f, m_JackpotWinValueTextV.preferredHeight);
@@ -1174,7 +1174,7 @@ namespace CyroZo
                 // double-based overloads.
                 totalWinTweener = oj.bhsr(m_FreeGameTotalWinText, 0, totalFreeWinCent).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(totalFreeWinCent);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(totalFreeWinCent);
                     totalWinPunchTweener = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweener))
@@ -1196,7 +1196,7 @@ namespace CyroZo
                 Tweener totalWinPunchTweenerV = null;
                 totalWinTweenerV = oj.bhsr(m_FreeGameTotalWinTextV, 0, totalFreeWinCent).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(totalFreeWinCent);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(totalFreeWinCent);
                     totalWinPunchTweenerV = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(totalWinTweenerV))
@@ -1228,7 +1228,7 @@ namespace CyroZo
                 long allValue = oj.bhsx(newValue);
                 bonusWinTweener = oj.bhsr(m_JackpotWinValueText, 0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueText.text = mp.bds(allValue);
+                    m_JackpotWinValueText.text = CoinFormat.Grouped(allValue);
                     bonusPunchTweener = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweener))
@@ -1251,7 +1251,7 @@ namespace CyroZo
                 long allValue = oj.bhsx(newValue);
                 bonusWinTweenerV = oj.bhsr(m_JackpotWinValueTextV, 0, allValue).OnComplete(() =>
                 {
-                    m_JackpotWinValueTextV.text = mp.bds(allValue);
+                    m_JackpotWinValueTextV.text = CoinFormat.Grouped(allValue);
                     bonusPunchTweenerV = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(bonusWinTweenerV))
@@ -1276,7 +1276,7 @@ namespace CyroZo
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = mp.bds(jackpotBet);
+                m_JackpotTotalWinText.text = CoinFormat.Grouped(jackpotBet);
 
             }
             if (m_JackpotTotalWinTextV)

@@ -178,9 +178,9 @@ namespace CyroZo
             // 顯示房間列表
             Action_UpdateRoomList(_cmd.roomList);
 
-            m_PlayerChipsText.text = mp.bds(_param.roomList.showJetton);
+            m_PlayerChipsText.text = CoinFormat.Grouped(_param.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = mp.bds(_param.roomList.showJetton);
+                m_PlayerChipsTextV.text = CoinFormat.Grouped(_param.roomList.showJetton);
 
             // Send the completed-update notification only after the list and balance have been
             // written.
@@ -189,7 +189,7 @@ namespace CyroZo
             // 最後在顯示提示訊息
             if (!string.IsNullOrEmpty(_cmd.willShowMessage))
             {
-                GameObject _tipsGo = mn.bax(mn.zx(), false);
+                GameObject _tipsGo = PageManager.bax(PageManager.zx(), false);
                 if (_tipsGo != null)
                 {
                     UITipsPage _tipsPage = _tipsGo.GetComponent<UITipsPage>();
@@ -555,9 +555,9 @@ namespace CyroZo
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The login coin value is divided by 100 for display until the server reply supplies
             // showJetton.
-            m_PlayerChipsText.text = mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
+            m_PlayerChipsText.text = CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             if (m_PlayerChipsTextV != null)
-                m_PlayerChipsTextV.text = mp.bds(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
+                m_PlayerChipsTextV.text = CoinFormat.Grouped(LoginManager.GetInstance().GetAccountBaseInfo().coin / 100L);
             Action_QuerySC();
         }
 

@@ -71,8 +71,8 @@ namespace CyroZo
             this.m_BkgImage.enabled = ((index % 2 == 0) ? true : false);
             this.m_NumText.text = data.roomId.ToString();
             this.m_NickNameText.text = data.playerName;
-            this.m_MinorText.text = mp.bds(data.minorScore);
-            this.m_MiniText.text = mp.bds(data.miniScore);
+            this.m_MinorText.text = CoinFormat.Grouped(data.minorScore);
+            this.m_MiniText.text = CoinFormat.Grouped(data.miniScore);
             // A room whose nickname is null or empty counts as free to play; any nickname turns
             // the button into VIEW.
             this.SetPlayState(string.IsNullOrEmpty(data.playerName));

@@ -134,11 +134,11 @@ namespace Evrolia
         {
             if (m_GambleColorToWinText != null)
             {
-                m_GambleColorToWinText.text = mp.bds(id);
+                m_GambleColorToWinText.text = CoinFormat.Grouped(id);
             }
             if (m_GambleColorToWinTextV != null)
             {
-                m_GambleColorToWinTextV.text = mp.bds(id);
+                m_GambleColorToWinTextV.text = CoinFormat.Grouped(id);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleColorToWinText.text = mp.bds(id);
+                    m_GambleColorToWinText.text = CoinFormat.Grouped(id);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 // The tween is tracked so clearEffect can kill it if the screen resets before the
                 // delayed roll has finished.
@@ -183,7 +183,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleColorToWinTextV.text = mp.bds(id);
+                    m_GambleColorToWinTextV.text = CoinFormat.Grouped(id);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
@@ -224,11 +224,11 @@ namespace Evrolia
         {
             if (m_GambleAmountText != null)
             {
-                m_GambleAmountText.text = mp.bds(id);
+                m_GambleAmountText.text = CoinFormat.Grouped(id);
             }
             if (m_GambleAmountTextV != null)
             {
-                m_GambleAmountTextV.text = mp.bds(id);
+                m_GambleAmountTextV.text = CoinFormat.Grouped(id);
             }
         }
         /// <summary>
@@ -249,7 +249,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleAmountText.text = mp.bds(amount);
+                    m_GambleAmountText.text = CoinFormat.Grouped(amount);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
@@ -265,7 +265,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleAmountTextV.text = mp.bds(amount);
+                    m_GambleAmountTextV.text = CoinFormat.Grouped(amount);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
@@ -392,11 +392,11 @@ namespace Evrolia
         {
             if (m_GambleSuitToWinText != null)
             {
-                m_GambleSuitToWinText.text = mp.bds(id);
+                m_GambleSuitToWinText.text = CoinFormat.Grouped(id);
             }
             if (m_GambleSuitToWinTextV != null)
             {
-                m_GambleSuitToWinTextV.text = mp.bds(id);
+                m_GambleSuitToWinTextV.text = CoinFormat.Grouped(id);
             }
         }
         /// <summary>
@@ -417,7 +417,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleSuitToWinText.text = mp.bds(id);
+                    m_GambleSuitToWinText.text = CoinFormat.Grouped(id);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
@@ -433,7 +433,7 @@ namespace Evrolia
                         _tweenerLst.Remove(t);
                     }
                     t = null;
-                    m_GambleSuitToWinTextV.text = mp.bds(id);
+                    m_GambleSuitToWinTextV.text = CoinFormat.Grouped(id);
                 }).SetDelay(GameDelays.GambleNumberDelay);
                 _tweenerLst.Add(t);
             }
@@ -457,7 +457,7 @@ namespace Evrolia
                 // punch-scale only starts once the roll has finished.
                 t = oj.bhst(m_GambleLeaveWinText, 0, nTo).OnComplete(() =>
                 {
-                    m_GambleLeaveWinText.text = mp.bds(nTo);
+                    m_GambleLeaveWinText.text = CoinFormat.Grouped(nTo);
                     t2 = oj.bhsu(m_GambleLeaveWinText, delaytime).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(t))
@@ -482,7 +482,7 @@ namespace Evrolia
                 Tweener t2 = null;
                 t = oj.bhst(m_GambleLeaveWinTextV, 0, nTo).OnComplete(() =>
                 {
-                    m_GambleLeaveWinTextV.text = mp.bds(nTo);
+                    m_GambleLeaveWinTextV.text = CoinFormat.Grouped(nTo);
                     t2 = oj.bhsu(m_GambleLeaveWinTextV, delaytime).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(t))
@@ -508,11 +508,11 @@ namespace Evrolia
         {
             if (m_GambleLeaveWinText != null)
             {
-                m_GambleLeaveWinText.text = mp.bds(id);
+                m_GambleLeaveWinText.text = CoinFormat.Grouped(id);
             }
             if (m_GambleLeaveWinTextV != null)
             {
-                m_GambleLeaveWinTextV.text = mp.bds(id);
+                m_GambleLeaveWinTextV.text = CoinFormat.Grouped(id);
             }
         }
         /// <summary>

@@ -93,7 +93,7 @@ namespace Evrolia
             {
                 salerId = int.Parse(str);
             }
-            Sprite spriteBySalerID = mn.baz(salerId);
+            Sprite spriteBySalerID = PageManager.baz(salerId);
             // The vertical head image is only updated when the horizontal one exists and a sprite
             // was found.
             if ((spriteBySalerID != null) && (this.m_PlayerHeadImg != null))
@@ -309,7 +309,7 @@ namespace Evrolia
             {
                 salerId = int.Parse(str);
             }
-            Sprite spriteBySalerID = mn.baz(salerId);
+            Sprite spriteBySalerID = PageManager.baz(salerId);
             if ((spriteBySalerID != null) && (this.m_PlayerHeadImg != null))
             {
                 this.m_PlayerHeadImg.sprite = spriteBySalerID;
@@ -436,22 +436,22 @@ namespace Evrolia
             this._textJumpTweener = null;
             // On completion the text is set to the formatted final value, so it ends on the exact
             // figure whatever the tween showed last.
-            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = CoinFormat.Grouped(this._chipsCountForShow);
         }
         private void onTextJumpFinished()
         {
             this._textJumpTweener = null;
-            this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsText.text = CoinFormat.Grouped(this._chipsCountForShow);
         }
         private void onTextJumpCompleteV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = CoinFormat.Grouped(this._chipsCountForShow);
         }
         private void onTextJumpFinishedV()
         {
             this._textJumpTweenerV = null;
-            this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+            this.m_PlayerChipsTextV.text = CoinFormat.Grouped(this._chipsCountForShow);
         }
         private void renewChipsUIImmediately()
         {
@@ -468,11 +468,11 @@ namespace Evrolia
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = CoinFormat.Grouped(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = CoinFormat.Grouped(this._chipsCountForShow);
             }
         }
         private void refreshChipsText()
@@ -488,11 +488,11 @@ namespace Evrolia
             }
             if (this.m_PlayerChipsText != null)
             {
-                this.m_PlayerChipsText.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsText.text = CoinFormat.Grouped(this._chipsCountForShow);
             }
             if (this.m_PlayerChipsTextV != null)
             {
-                this.m_PlayerChipsTextV.text = mp.bds(this._chipsCountForShow);
+                this.m_PlayerChipsTextV.text = CoinFormat.Grouped(this._chipsCountForShow);
             }
         }
         /// <summary>

@@ -59,7 +59,7 @@ namespace Evrolia
         private void onCloseClicked()
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume<SFXFiveDragon>(SFXFiveDragon.FIVEDRAGON_CLICK);
-            mn.bas(mn.ve);
+            PageManager.bas(PageManager.ve);
         }
 
         private void onGame17RecordResp(int cmd, object args)
@@ -441,7 +441,7 @@ namespace Evrolia
                 m_EndBalanceTextV.text = roomId.ToString();
             }
 
-            gameName = mp.bds(baseGameRecord.WinJetton) + " coin";
+            gameName = CoinFormat.Grouped(baseGameRecord.WinJetton) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gameName;

@@ -54,8 +54,8 @@ namespace Evrolia
         /// <param name="totalFreeGameTimes"></param>
         internal void ShowFreeSpinBonusAndCountValues(long baseGameFreeSpinBonusTimes, long totalFreeGameTimes)
         {
-            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds(baseGameFreeSpinBonusTimes)));
-            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds(totalFreeGameTimes)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormat.Grouped(baseGameFreeSpinBonusTimes)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormat.Grouped(totalFreeGameTimes)));
         }
 
         internal void ShowGambleRecord(GambolRecord gambleRecord, Sprite iconSprite)
@@ -71,7 +71,7 @@ namespace Evrolia
                 ShowPage();
                 // A gamble record uses only the first icon slot.
                 m_ScrollIconImgs[0].sprite = iconSprite;
-                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(gambleRecord.Win)));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormat.Grouped(gambleRecord.Win)));
             }
             else
             {
@@ -100,7 +100,7 @@ namespace Evrolia
 
         internal void ShowJackpotWin(long jackPotWin)
         {
-            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), mp.bds(jackPotWin)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN), CoinFormat.Grouped(jackPotWin)));
         }
 
         internal void ClearWinInfoTexts()
@@ -400,7 +400,7 @@ namespace Evrolia
                 // DragonIndex is 1-based and counts forward from KEY_EVROLIA_DRAGONHARDGAME: 1
                 // gives that key and 2 gives the key after it.
                 ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WINTYPE), Singleton<LocManager>.GetInstance().GetText((LocKey)((int)LocKey.KEY_EVROLIA_DRAGONHARDGAME + jackPot.DragonIndex - 1))));
-                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), mp.bds(jackPot.WinScore)));
+                ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_JACKPOT_WIN_AMOUNT), CoinFormat.Grouped(jackPot.WinScore)));
 
             }
             else
@@ -413,7 +413,7 @@ namespace Evrolia
 
         internal void ShowGambleWin(long winScore)
         {
-            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), mp.bds(winScore)));
+            ShowSingleText(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_GAMBLE_WIN), CoinFormat.Grouped(winScore)));
         }
 
         internal long ShowFreeGameRecord(float betCnt, FreeGameRecord freeGameRecord, Dictionary<string, Sprite> iconSpriteDict)

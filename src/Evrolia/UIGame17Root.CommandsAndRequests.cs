@@ -202,7 +202,7 @@ namespace Evrolia
             }
             // The rule page is created once and reused afterwards; the 3D coin roots are hidden
             // only when it is first created.
-            m_RuleRoot = mn.baw(mn.vb, mr.xi);
+            m_RuleRoot = PageManager.baw(PageManager.vb, mr.xi);
             if (m_RuleRoot != null)
             {
                 if (m_CoinAndIngost3DRoot)
@@ -438,7 +438,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             // Only manual spins lock the spin button; auto spins leave it as it is.
             if (!_bIsAuto)
@@ -582,7 +582,7 @@ namespace Evrolia
             // Replaying the last server message after the scene restore brings reels, wins and
             // counters back to what the server last sent.
             ReplayLastCommand(tableInfo.lastSubMessage);
-            GameObject current = mn.bax(mn.zx(), false);
+            GameObject current = PageManager.bax(PageManager.zx(), false);
             if (current != null)
             {
                 var tipsPage = current.GetComponent<UITipsPage>();
@@ -602,7 +602,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         private void ParseGambleScene(string sceneInfo)
@@ -632,7 +632,7 @@ namespace Evrolia
                 m_SelectDragonRoot.SetActive(true);
                 return true;
             }
-            m_SelectDragonRoot = mn.baw(mn.vc, mr.xi);
+            m_SelectDragonRoot = PageManager.baw(PageManager.vc, mr.xi);
             if (m_SelectDragonRoot != null)
             {
                 m_SelectDragonPage = m_SelectDragonRoot.GetComponent<UIGame17ChoiceDragonPage>();
@@ -752,7 +752,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
@@ -761,7 +761,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_UPDATE_JACKPOT_POOL;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
 
@@ -824,7 +824,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_START request = new Dragons5Proto.CS_SUBS_GAME_START();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_SMALLGAME_START;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = UnityEngine.Time.realtimeSinceStartup + oj.bvc;
         }
@@ -837,7 +837,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAME_START_JACKPOT;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
 
@@ -945,7 +945,7 @@ namespace Evrolia
             };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_BROAD_CHANGE_BET;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         internal bool IsGambleOpen
@@ -1012,7 +1012,7 @@ namespace Evrolia
 
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq();
         }
         //走得下分
@@ -1023,7 +1023,7 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT request = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string json = UnityEngine.JsonUtility.ToJson(request);
                 int subCmd = (int)Dragons5Proto.SubCmd.SUBS_GAMBLE_SELECT_START_OVER;
-                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+                PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             }
         }
 
@@ -1036,7 +1036,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES { autoTimes = autoTimes };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int subCmd = (int)Dragons5Proto.SubCmd.SUBS_SET_AUTO_TIMES;
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, json);
             IncreaseLogicSeq(); 
         }
 

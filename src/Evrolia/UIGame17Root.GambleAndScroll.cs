@@ -87,7 +87,7 @@ namespace Evrolia
 
         internal void ShowTip(string text)
         {
-            GameObject tipsRoot = mn.bax(mn.zx(), false);
+            GameObject tipsRoot = PageManager.bax(PageManager.zx(), false);
             if (null != tipsRoot)
             {
                 UITipsPage tipsPage = tipsRoot.GetComponent<UITipsPage>();
@@ -108,12 +108,12 @@ namespace Evrolia
             // so it must be cleared whenever page zt is closed, as OnPlayerLeave also does.
             if (null != _gTuichuBox)
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
                 UIMessageBoxPage messageBox = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (null != messageBox)
                 {
@@ -192,7 +192,7 @@ namespace Evrolia
             // Message type 12 carries an empty CS_SUBS_SET_AUTO_TIMES. SendSetAutoTimesDefault
             // sends the same empty payload as type 3, without the _bIsMyPlayNow check.
             int messageType = 12;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             IncreaseLogicSeq();
         }
 
@@ -263,7 +263,7 @@ namespace Evrolia
         internal void ReturnToLobby()
         {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
 
             // The room command id travels inside the JSON body as cmd 32.
             ClientProto.CS_CMD_ROOM_BACKLOBBY pb = new ClientProto.CS_CMD_ROOM_BACKLOBBY
@@ -483,7 +483,7 @@ namespace Evrolia
         {
             if (null != m_RuleRoot)
             {
-                mn.bas(mn.vb);
+                PageManager.bas(PageManager.vb);
                 m_RuleRoot = null;
             }
         }
@@ -724,10 +724,10 @@ namespace Evrolia
                 return;
             }
             //自己请求离开游戏 被拒绝了 或者服务器主动踢人
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             _gTuichuBox = null;
 
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
 
             if (leave.result)
             {
@@ -783,7 +783,7 @@ namespace Evrolia
         {
             if (null != m_GambleRoot)
             {
-                mn.bas(mn.vd);
+                PageManager.bas(PageManager.vd);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -801,7 +801,7 @@ namespace Evrolia
             }
             else
             {
-                m_GambleRoot = mn.baw(mn.vd, mr.xi);
+                m_GambleRoot = PageManager.baw(PageManager.vd, mr.xi);
                 if (null != m_GambleRoot)
                 {
                     m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -838,7 +838,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES request = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 3;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             IncreaseLogicSeq();
         }
 
@@ -852,7 +852,7 @@ namespace Evrolia
             {
                 // Opening the rules hides the coin and ingot roots. ClearRuleBox nulls m_RuleRoot,
                 // and that lets SwitchGameState show them again.
-                m_RuleRoot = mn.baw(mn.vb, mr.xi);//规则界面target用
+                m_RuleRoot = PageManager.baw(PageManager.vb, mr.xi);//规则界面target用
                 if (null != m_RuleRoot)
                 {
                     if (m_CoinAndIngost3DRoot) m_CoinAndIngost3DRoot.SetActive(false);
@@ -875,7 +875,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON request = new Dragons5Proto.CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { };
             string json = UnityEngine.JsonUtility.ToJson(request);
             int messageType = 4;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, messageType, json);
             IncreaseLogicSeq();
         }
 

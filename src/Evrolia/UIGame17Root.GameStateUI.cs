@@ -204,7 +204,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(gameStartRequest);
 
             int iCardType = 1;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             // Proto_func_resend is called right after each send, and the success handlers call
             // Proto_func_remove, so they are meant to be paired.
@@ -602,7 +602,7 @@ namespace Evrolia
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
         }
@@ -660,7 +660,7 @@ namespace Evrolia
             // The game is exited locally first, then the back-to-lobby command 32 is sent to the
             // server.
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_FiveDragon);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             ////First Exit request!
             String sendString = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
             {
@@ -714,7 +714,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(reqestChangeBat);
 
             int iCardType = 10;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             IncreaseLogicSeq();
         }
@@ -761,7 +761,7 @@ namespace Evrolia
             String ReqParseString = JsonUtility.ToJson(gambleRequest);
 
             int iCardType = 13;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, iCardType, ReqParseString);
 
             IncreaseLogicSeq();
         }

@@ -119,7 +119,7 @@ namespace Evrolia
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES req = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string exchange = JsonUtility.ToJson(req);
             int subCmd = 19;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
         }
 
         /// <summary>
@@ -241,9 +241,9 @@ namespace Evrolia
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
-                mn.bas(mn.sm);
+                PageManager.bas(PageManager.sm);
 
                 if (psm.result)
                 {
@@ -291,7 +291,7 @@ namespace Evrolia
             string exchange = JsonUtility.ToJson(dragon);
 
             int subCmd = 6;
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, exchange);
             IncreaseLogicSeq();
         }
 
@@ -571,7 +571,7 @@ namespace Evrolia
                 Dragons5Proto.CS_SUBS_GAMBLE_SELECT GambleMsgNow = new Dragons5Proto.CS_SUBS_GAMBLE_SELECT();
                 string Exchange = JsonUtility.ToJson(GambleMsgNow);
                 int subCmd = 14;
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, Exchange);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, subCmd, Exchange);
             }
         }
 
@@ -771,7 +771,7 @@ namespace Evrolia
 
             this.RemoveLastEventCmd(tabInfo.lastSubMessage);
 
-            GameObject exchange = mn.bax(mn.zx(), false);
+            GameObject exchange = PageManager.bax(PageManager.zx(), false);
             if (exchange != null)
             {
                 UITipsPage tipsPager = exchange.GetComponent<UITipsPage>();
@@ -908,7 +908,7 @@ namespace Evrolia
             // builds a new one.
             if (m_SelectDragonRoot)
             {
-                mn.bas(mn.vc);
+                PageManager.bas(PageManager.vc);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }
@@ -934,7 +934,7 @@ namespace Evrolia
         {
             if (m_SelectDragonRoot)
             {
-                mn.bas(mn.vc);
+                PageManager.bas(PageManager.vc);
                 m_SelectDragonRoot = null;
                 m_SelectDragonPage = null;
             }

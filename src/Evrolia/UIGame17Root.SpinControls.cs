@@ -21,7 +21,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 		}
 
 		internal void igj()
@@ -177,11 +177,11 @@ namespace Evrolia
 			}
 			if (this._gTuichuBox != null)
 			{
-				mn.bas(mn.zt());
+				PageManager.bas(PageManager.zt());
 				this._gTuichuBox = null;
 				return;
 			}
-			this._gTuichuBox = mn.bax(mn.zt(), false);
+			this._gTuichuBox = PageManager.bax(PageManager.zt(), false);
 			UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
@@ -548,7 +548,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(turnoverRequest);
 			int subCommand = 5;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.IncreaseLogicSeq();
 			return true;
 		}
@@ -564,7 +564,7 @@ namespace Evrolia
 				this.m_SelectDragonRoot.SetActive(true);
 				return true;
 			}
-			this.m_SelectDragonRoot = mn.baw(mn.vc, mr.xi);
+			this.m_SelectDragonRoot = PageManager.baw(PageManager.vc, mr.xi);
 			if (!(this.m_SelectDragonRoot != null))
 			{
 				return false;
@@ -612,7 +612,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.IncreaseLogicSeq();
 		}
 
@@ -688,7 +688,7 @@ namespace Evrolia
 			};
 			string json = JsonUtility.ToJson(changeBetRequest);
 			int subCommand = 10;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 			this.IncreaseLogicSeq();
 		}
 
@@ -836,7 +836,7 @@ namespace Evrolia
 			Dragons5Proto.SC_SUBS_REFRESH_BALANCE balanceRequest = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
 			string json = JsonUtility.ToJson(balanceRequest);
 			int subCommand = 18;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, this.CurGameStrId, subCommand, json);
 		}
 
 		/// <summary>

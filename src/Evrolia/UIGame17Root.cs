@@ -211,7 +211,7 @@ namespace Evrolia
             // Sub-command values must match the server's numbering. The same number is used for
             // the matching response in DispatchGameMessage.
             int sub = 6;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             IncreaseLogicSeq();
 
         }
@@ -276,7 +276,7 @@ namespace Evrolia
             string jsonStr = JsonUtility.ToJson(req);
             // Auto-times requests go out as 12, but the server answers them as sub-command 15.
             int sub = 12;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             IncreaseLogicSeq();
 
             return;
@@ -291,7 +291,7 @@ namespace Evrolia
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 19;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Evrolia
         {
             if (m_GambleRoot != null)
             {
-                mn.bas(mn.vd);
+                PageManager.bas(PageManager.vd);
                 m_GambleRoot = null;
                 m_GambleScp = null;
             }
@@ -339,7 +339,7 @@ namespace Evrolia
                 return;
             }
 
-            m_GambleRoot = mn.baw(mn.vd, mr.xi);
+            m_GambleRoot = PageManager.baw(PageManager.vd, mr.xi);
             if (m_GambleRoot != null)
             {
                 m_GambleScp = m_GambleRoot.GetComponent<UIGame17Gamble>();
@@ -589,7 +589,7 @@ namespace Evrolia
             req.posY = 0;
             string jsonStr = JsonUtility.ToJson(req);
             int sub = 5;//CMD_GAME_MESSAGE subcmd
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameStrId, sub, jsonStr);
             IncreaseLogicSeq();
 
             return true;
@@ -632,7 +632,7 @@ namespace Evrolia
 
         internal void ShowTips(string tips)
         {
-            GameObject tipsGo = mn.bax(mn.zx(), false);
+            GameObject tipsGo = PageManager.bax(PageManager.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -935,7 +935,7 @@ namespace Evrolia
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(mn.vb);
+                PageManager.bas(PageManager.vb);
                 m_RuleRoot = null;
             }
         }
@@ -956,7 +956,7 @@ namespace Evrolia
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
         }

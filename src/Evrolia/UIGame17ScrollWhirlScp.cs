@@ -1074,7 +1074,7 @@ namespace Evrolia
                     {
                         // The amount text is placed at the row where the line enters column 0.
                         m_WinValueText[lineIndexArray[0]].gameObject.SetActive(true);
-                        m_WinValueText[lineIndexArray[0]].text = mp.bds(_curWinPayLineInfo[i].winScore);
+                        m_WinValueText[lineIndexArray[0]].text = CoinFormat.Grouped(_curWinPayLineInfo[i].winScore);
                         ijg(_curWinPayLineInfo[i], lineColor);
                         if (_curWinPayLineInfo[i].WildCnt > 0 && _curWinPayLineInfo[i].SelectMultiplier > 1)
                         {

@@ -119,7 +119,7 @@ namespace Evrolia
                 // counter always restarts at 0, whatever was shown before.
                 tweener = oj.bhst(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
                 {
-                    this.m_FreeGameTotalWinText.text = mp.bds(totalWin);
+                    this.m_FreeGameTotalWinText.text = CoinFormat.Grouped(totalWin);
                     tweener2 = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
@@ -140,7 +140,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
                 {
-                    this.m_FreeGameTotalWinTextV.text = mp.bds(totalWin);
+                    this.m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(totalWin);
                     tweener2 = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
@@ -237,7 +237,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(totalBet);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBet);
             }
             if (m_GameTotalBetTextV)
             {
@@ -268,7 +268,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = mp.bds(totalWin);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWin);
             }
             if (m_GameTotalWinTextV)
             {
@@ -285,7 +285,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = mp.bds(winValue);
+                m_JackpotWinValueText.text = CoinFormat.Grouped(winValue);
                 try
                 {
                     // The background is looked up by name under the text's parent on every call.
@@ -302,7 +302,7 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = mp.bds(winValue);
+                m_JackpotWinValueTextV.text = CoinFormat.Grouped(winValue);
                 try
                 {
                     m_JackpotWinValueTextV.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta
@@ -389,14 +389,14 @@ namespace Evrolia
                 {
                     // The exact formatted target is written on completion, so the final text does
                     // not depend on the last animated frame.
-                    m_GameTotalWinText.text = mp.bds(num2);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(num2);
                     _tweenerLst.Remove(tweener);
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener);
                 Tweener tweener2 = null;
                 tweener2 = oj.bhsr(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
                 {
-                    m_GameTotalWinTextV.text = mp.bds(num2);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(num2);
                     _tweenerLst.Remove(tweener2);
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener2);
@@ -417,7 +417,7 @@ namespace Evrolia
                 Tweener tweener = null;
                 tweener = oj.bhsr(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
                 {
-                    this.m_JackpotTotalWinText.text = mp.bds(num2);
+                    this.m_JackpotTotalWinText.text = CoinFormat.Grouped(num2);
                     // The Contains check leaves the list unchanged when KillAllTweens has already
                     // cleared it.
                     if (this._tweenerLst.Contains(tweener))
@@ -435,7 +435,7 @@ namespace Evrolia
                 Tweener tweener = null;
                 tweener = oj.bhsr(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
                 {
-                    this.m_JackpotTotalWinTextV.text = mp.bds(num2);
+                    this.m_JackpotTotalWinTextV.text = CoinFormat.Grouped(num2);
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
@@ -525,7 +525,7 @@ namespace Evrolia
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = mp.bds(totalWin);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWin);
             }
             if (m_GameTotalWinTextV)
             {
@@ -601,7 +601,7 @@ namespace Evrolia
                 Tweener tweener = null;
                 tweener = oj.bhsr(m_JackpotTotalWinText, num, num2, true).OnComplete(delegate
                 {
-                    this.m_JackpotTotalWinText.text = mp.bds(num2);
+                    this.m_JackpotTotalWinText.text = CoinFormat.Grouped(num2);
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
@@ -617,7 +617,7 @@ namespace Evrolia
                 Tweener tweener = null;
                 tweener = oj.bhsr(m_JackpotTotalWinTextV, num, num2, true).OnComplete(delegate
                 {
-                    this.m_JackpotTotalWinTextV.text = mp.bds(num2);
+                    this.m_JackpotTotalWinTextV.text = CoinFormat.Grouped(num2);
                     if (this._tweenerLst.Contains(tweener))
                     {
                         this._tweenerLst.Remove(tweener);
@@ -667,7 +667,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = mp.bds(totalWin);
+                m_JackpotTotalWinText.text = CoinFormat.Grouped(totalWin);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -703,7 +703,7 @@ namespace Evrolia
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(totalBet);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBet);
             }
             if (m_GameTotalBetTextV)
             {
@@ -729,14 +729,14 @@ namespace Evrolia
                 Tweener tweener = null;
                 tweener = oj.bhsr(m_GameTotalWinText, num, num2, false).OnComplete(delegate
                 {
-                    m_GameTotalWinText.text = mp.bds(num2);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(num2);
                     _tweenerLst.Remove(tweener);
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener);
                 Tweener tweener2 = null;
                 tweener2 = oj.bhsr(m_GameTotalWinTextV, num, num2, false).OnComplete(delegate
                 {
-                    m_GameTotalWinTextV.text = mp.bds(num2);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(num2);
                     _tweenerLst.Remove(tweener2);
                 }).SetDelay(delay);
                 this._tweenerLst.Add(tweener2);
@@ -757,7 +757,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_JackpotWinValueText, 0L, value).OnComplete(delegate
                 {
-                    m_JackpotWinValueText.text = mp.bds(value);
+                    m_JackpotWinValueText.text = CoinFormat.Grouped(value);
                     // Created inside the first completion callback, so this tween is only tracked
                     // once counting has finished.
                     tweener2 = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(delegate
@@ -783,7 +783,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
                 {
-                    m_JackpotWinValueTextV.text = mp.bds(value);
+                    m_JackpotWinValueTextV.text = CoinFormat.Grouped(value);
                     tweener2 = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
@@ -809,7 +809,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalWinText)
             {
-                m_JackpotTotalWinText.text = mp.bds(totalWin);
+                m_JackpotTotalWinText.text = CoinFormat.Grouped(totalWin);
             }
             if (m_JackpotTotalWinTextV)
             {
@@ -922,7 +922,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_FreeGameTotalWinText, 0L, totalWin).OnComplete(delegate
                 {
-                    this.m_FreeGameTotalWinText.text = mp.bds(totalWin);
+                    this.m_FreeGameTotalWinText.text = CoinFormat.Grouped(totalWin);
                     tweener2 = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
@@ -939,7 +939,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_FreeGameTotalWinTextV, 0L, totalWin).OnComplete(delegate
                 {
-                    this.m_FreeGameTotalWinTextV.text = mp.bds(totalWin);
+                    this.m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(totalWin);
                     tweener2 = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(delegate
                     {
                         this._tweenerLst.Remove(tweener);
@@ -974,7 +974,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = mp.bds(totalBet);
+                m_JackpotTotalBetText.text = CoinFormat.Grouped(totalBet);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -1009,7 +1009,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_JackpotWinValueText, 0L, value).OnComplete(delegate
                 {
-                    m_JackpotWinValueText.text = mp.bds(value);
+                    m_JackpotWinValueText.text = CoinFormat.Grouped(value);
                     tweener2 = oj.bhsu(m_JackpotWinValueText, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
@@ -1033,7 +1033,7 @@ namespace Evrolia
                 Tweener tweener2 = null;
                 tweener = oj.bhst(m_JackpotWinValueTextV, 0L, value).OnComplete(delegate
                 {
-                    m_JackpotWinValueTextV.text = mp.bds(value);
+                    m_JackpotWinValueTextV.text = CoinFormat.Grouped(value);
                     tweener2 = oj.bhsu(m_JackpotWinValueTextV, 1.5f).OnComplete(delegate
                     {
                         if (this._tweenerLst.Contains(tweener))
@@ -1129,7 +1129,7 @@ namespace Evrolia
         {
             if (m_JackpotTotalBetText)
             {
-                m_JackpotTotalBetText.text = mp.bds(totalBet);
+                m_JackpotTotalBetText.text = CoinFormat.Grouped(totalBet);
             }
             if (m_JackpotTotalBetTextV)
             {
@@ -1145,7 +1145,7 @@ namespace Evrolia
         {
             if (m_JackpotWinValueText)
             {
-                m_JackpotWinValueText.text = mp.bds(winValue);
+                m_JackpotWinValueText.text = CoinFormat.Grouped(winValue);
                 try
                 {
                     m_JackpotWinValueText.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta
@@ -1158,7 +1158,7 @@ namespace Evrolia
             }
             if (m_JackpotWinValueTextV)
             {
-                m_JackpotWinValueTextV.text = mp.bds(winValue);
+                m_JackpotWinValueTextV.text = CoinFormat.Grouped(winValue);
                 try
                 {
                     m_JackpotWinValueTextV.transform.parent.Find("image_text_bkg").GetComponent<RectTransform>().sizeDelta

@@ -5,8 +5,8 @@ using System;
 using System.Collections.Generic;
 using ClientProto;
 using Dragons5Proto;
-using static mn;
-using static mp;
+using static PageManager;
+using static CoinFormat;
 using static DragonNewUtility;
 namespace Evrolia
 {
@@ -538,7 +538,7 @@ namespace Evrolia
             {
                 return null;
             }
-            string strNumber = bds(_number);
+            string strNumber = Grouped(_number);
             if (!string.IsNullOrEmpty(strNumber))
             {
                 Sprite[] Sprts = new Sprite[strNumber.Length];
@@ -851,10 +851,10 @@ namespace Evrolia
             }
 
             _RefreshPageData(jsonWelfareData.roomList);
-            m_PlayerChipsText.text = bds(msg.roomList.showJetton);
+            m_PlayerChipsText.text = Grouped(msg.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = bds(msg.roomList.showJetton);
+                m_PlayerChipsTextV.text = Grouped(msg.roomList.showJetton);
             }
             // Lets other screens pick up the chip total shown here.
             Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
@@ -1244,10 +1244,10 @@ namespace Evrolia
             _nextQueryRoomList = Time.time + RoomListQueryInterval;
             // Login coins are divided by 100 before display, so 12345 shows as 123. Integer
             // division drops the remainder.
-            m_PlayerChipsText.text = bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = Grouped(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = Grouped(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             _QueryRoomListLobbyManager();
         }

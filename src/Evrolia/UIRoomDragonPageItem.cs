@@ -112,8 +112,8 @@ namespace Evrolia
 			m_BkgImage.enabled = ((index % 2 == 0) ? true : false);
 			m_NumText.text = roomInfo.roomId.ToString();
 			m_NickNameText.text = roomInfo.playerName;
-			m_MinorText.text = global::mp.bds(roomInfo.MinorScore);
-			m_MiniText.text = global::mp.bds(roomInfo.MiniScore);
+			m_MinorText.text = global::CoinFormat.Grouped(roomInfo.MinorScore);
+			m_MiniText.text = global::CoinFormat.Grouped(roomInfo.MiniScore);
 			// An empty nickname means the room can be played; a room with a nickname is offered as
 			// VIEW only.
 			SetPlayState(string.IsNullOrEmpty(roomInfo.playerName));

@@ -126,8 +126,8 @@ namespace Game12
                     // name, so those must keep matching indices 0 and 1.
                     clone.GetComponentsInChildren<Text>()[0].text = item[i].periode.ToString();
                     clone.GetComponentsInChildren<Text>()[1].text = item[i].type;
-                    clone.GetComponentsInChildren<Text>()[2].text = mp.bds(item[i].amount);
-                    clone.GetComponentsInChildren<Text>()[3].text = mp.bds(item[i].finalJetton);
+                    clone.GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(item[i].amount);
+                    clone.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(item[i].finalJetton);
 
                     // gameId values other than "7", "12" and "13" leave the prefab's own title
                     // text in place.

@@ -104,13 +104,13 @@ namespace Game12
                 // The {WIN} placeholder takes the formatted amount. The coloured ({NUM}) fragment
                 // is removed only when it matches this literal text exactly.
                 win_lose_obj = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE)
-                    .Replace("{WIN}", mp.bds(num))
+                    .Replace("{WIN}", CoinFormat.Grouped(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {
                 win_lose_obj = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN)
-                    .Replace("{WIN}", mp.bds(num))
+                    .Replace("{WIN}", CoinFormat.Grouped(num))
                     .Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             return win_lose_obj;
@@ -147,7 +147,7 @@ namespace Game12
                 SetText(obj.transform.Find("text_time").GetComponent<Text>(), new DateTime(1970, 1, 1).AddSeconds(resultTime / 1000).AddHours(7.0).ToString("dd/MM/yyyy  HH:mm:ss"));
                 SetText(obj.transform.Find("text_periode").GetComponent<Text>(), CurProide + string.Empty);
                 SetText(obj.transform.Find("text_odds").GetComponent<Text>(), data.odds + string.Empty);
-                SetText(obj.transform.Find("text_amount").GetComponent<Text>(), mp.bds(data.bet.betCount));
+                SetText(obj.transform.Find("text_amount").GetComponent<Text>(), CoinFormat.Grouped(data.bet.betCount));
                 // The name picks the bet renderer: "12" cards, "7" roulette, "13" dice. Any other
                 // name leaves text_bet as the prefab has it.
                 if (ContienrName.Equals("12"))

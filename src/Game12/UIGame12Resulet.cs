@@ -95,11 +95,11 @@ public class UIGame12Resulet : MonoBehaviour
             // example, -1500 shows as "-" followed by the formatted 1500.
             if (WinValue < 0)
             {
-                m_MidWinValueText.text = ("-" + mp.bds(-WinValue));
+                m_MidWinValueText.text = ("-" + CoinFormat.Grouped(-WinValue));
             }
             else
             {
-                m_MidWinValueText.text = (mp.bds(WinValue));
+                m_MidWinValueText.text = (CoinFormat.Grouped(WinValue));
             }
             // Refit the width to the new text after assigning it, keeping the height.
             m_MidWinValueText.rectTransform.sizeDelta = new Vector2(m_MidWinValueText.preferredWidth,

@@ -565,14 +565,14 @@ namespace Game12
                 {
                     case NnWindowType.History:
                         mDataHistoryScp.ShowHistory(isVertical);
-                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, "{}");
+                        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, "{}");
                         break;
                     case NnWindowType.Rule:
                         mDataRuleScp.ToggleRulePanel(isVertical);
                         break;
                     case NnWindowType.Payment:
                         mDataPaymentScp.SetData(isVertical);
-                        mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, "{}");
+                        PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, "{}");
                         break;
                 }
             }
@@ -591,7 +591,7 @@ namespace Game12
             {
                 historyUniqueId = id
             };
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, JsonUtility.ToJson(msg));
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, JsonUtility.ToJson(msg));
         }
 
         public void ShowPromptDialog(string content, float time = 2f)
@@ -619,32 +619,32 @@ namespace Game12
                 betStart = index,
                 betCount = CurTableBetDiamond,
             };
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET, JsonUtility.ToJson(bet));
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET, JsonUtility.ToJson(bet));
         }
 
         public void ConfirmAction()
         {
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_CONFIRM, "{}");
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_CONFIRM, "{}");
         }
 
         public void UndoAction()
         {
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_UNDO, "{}");
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_UNDO, "{}");
         }
 
         public void ClearAction()
         {
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_CLEAR, "{}");
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_CLEAR, "{}");
         }
 
         public void BetAgain()
         {
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_SAME, "{}");
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_SAME, "{}");
         }
 
         public void Double()
         {
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_2X, "{}");
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, (int)RouletteProto.MsgCode.CODE_BET_2X, "{}");
         }
 
         /// <summary>

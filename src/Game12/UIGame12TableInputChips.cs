@@ -146,7 +146,7 @@ namespace Game12
             }
             else
             {                
-                mNumText.text = mp.bds(mNowNum);
+                mNumText.text = CoinFormat.Grouped(mNowNum);
             }
         }
     }

@@ -117,7 +117,7 @@ namespace Game12
                     }
 
                 }
-                Sprite spr = mn.baz(resid);
+                Sprite spr = PageManager.baz(resid);
                 mPlayerHeadImage.sprite = spr;
             }
             mDaojishiInfoTextH.color = Color.black;
@@ -126,11 +126,11 @@ namespace Game12
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = mp.bds(a) + "-" + mp.bds(b);
+                mLimitInfoTextH.text = CoinFormat.Grouped(a) + "-" + CoinFormat.Grouped(b);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = mp.bds(a) + "-" + mp.bds(b);
+                mLimitInfoTextV.text = CoinFormat.Grouped(a) + "-" + CoinFormat.Grouped(b);
 
             }
 
@@ -265,11 +265,11 @@ namespace Game12
                 {
                     long val = (long)x;
                     long showValue = val;
-                    target.text = mp.bds(showValue);
+                    target.text = CoinFormat.Grouped(showValue);
 
                 }, currentValue, destPrice, d).SetDelay(c).OnComplete(delegate ()
                 {
-                    target.text = mp.bds(destPrice);
+                    target.text = CoinFormat.Grouped(destPrice);
                 });
 
                 // Tweens stay in this list until StopTween clears it, even after they finish.
@@ -391,7 +391,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = mp.bds(value);
+                        mPlayerNumbTextH.text = CoinFormat.Grouped(value);
                     }
                 }
             }
@@ -406,7 +406,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = mp.bds(value);
+                        mPlayerNumbTextV.text = CoinFormat.Grouped(value);
                     }
                 }
             }
@@ -440,7 +440,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = mp.bds(value);
+                        mPlayerNumbTextH.text = CoinFormat.Grouped(value);
                     }
                 }
             }
@@ -455,7 +455,7 @@ namespace Game12
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = mp.bds(value);
+                        mPlayerNumbTextV.text = CoinFormat.Grouped(value);
                     }
                 }
             }
@@ -472,8 +472,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = mp.bds(value);
-                    mConfirmBetTextV.text = mp.bds(value);
+                    mConfirmBetTextH.text = CoinFormat.Grouped(value);
+                    mConfirmBetTextV.text = CoinFormat.Grouped(value);
                 }
             }
         }
@@ -481,11 +481,11 @@ namespace Game12
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = mp.bds(a) + "-" + mp.bds(b);
+                mLimitInfoTextH.text = CoinFormat.Grouped(a) + "-" + CoinFormat.Grouped(b);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = mp.bds(a) + "-" + mp.bds(b);
+                mLimitInfoTextV.text = CoinFormat.Grouped(a) + "-" + CoinFormat.Grouped(b);
 
             }
 
@@ -522,8 +522,8 @@ namespace Game12
                 }
                 else
                 {
-                    mConfirmBetTextH.text = mp.bds(value);
-                    mConfirmBetTextV.text = mp.bds(value);
+                    mConfirmBetTextH.text = CoinFormat.Grouped(value);
+                    mConfirmBetTextV.text = CoinFormat.Grouped(value);
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace Game12
         /// </summary>
         public void SetPlayerWinLose(Int64 winlose = 0)
         {
-            mWinLoseText.text = mp.bds(winlose);
+            mWinLoseText.text = CoinFormat.Grouped(winlose);
             if (winlose >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -636,7 +636,7 @@ namespace Game12
 
         public void SetPlayerWinLoseX(Int64 winlose = 0)
         {
-            mWinLoseText.text = mp.bds(winlose);
+            mWinLoseText.text = CoinFormat.Grouped(winlose);
             if (winlose >= 0)
             {
                 mWinLoseText.color = Color.green;

@@ -99,8 +99,8 @@ namespace Game13
         /// </summary>
         internal void UpdataDataLimit(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
         {
-            m_MinLimitH.text = mp.bds(minBankerAmount);
-            m_MaxLimitH.text = mp.bds(maxBankerAmount);
+            m_MinLimitH.text = CoinFormat.Grouped(minBankerAmount);
+            m_MaxLimitH.text = CoinFormat.Grouped(maxBankerAmount);
         }
 
         /// <summary>
@@ -161,8 +161,8 @@ namespace Game13
 
         internal void Init(long minBankerAmount, long maxBankerAmount, long minPlayerAmount, long maxPlayerAmount)
         {
-            m_MinLimitH.text = mp.bds(minBankerAmount);
-            m_MaxLimitH.text = mp.bds(maxBankerAmount);
+            m_MinLimitH.text = CoinFormat.Grouped(minBankerAmount);
+            m_MaxLimitH.text = CoinFormat.Grouped(maxBankerAmount);
         }
 
         internal void ScenarioCloseHorizontal()
@@ -337,8 +337,8 @@ namespace Game13
                     // final payout, 4 game title.
                     item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                     item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                    item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
-                    item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
+                    item.GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(nkResults[i].amount);
+                    item.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(nkResults[i].finalJetton);
                     item.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         // The row's name carries historyUniqueId, and the click handler parses it
                         // back as an int index. An id outside the int range makes the click do
@@ -452,8 +452,8 @@ namespace Game13
                         item.SetActive(true);
                         item.GetComponentsInChildren<Text>()[0].text = nkResults[i].periode.ToString();
                         item.GetComponentsInChildren<Text>()[1].text = "6ball";
-                        item.GetComponentsInChildren<Text>()[2].text = mp.bds(nkResults[i].amount);
-                        item.GetComponentsInChildren<Text>()[3].text = mp.bds(nkResults[i].finalJetton);
+                        item.GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(nkResults[i].amount);
+                        item.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(nkResults[i].finalJetton);
                         item.GetComponentsInChildren<Text>()[4].text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_TITLE);
                         item.name = nkResults[i].historyUniqueId.ToString();
 

@@ -159,7 +159,7 @@ namespace Game13
 				SetText(go.transform.Find("text_time").GetComponent<Text>(), (new System.DateTime(1970, 1, 1)).AddSeconds(time / 1000).AddHours(7).ToString("dd/MM/yyyy  HH:mm:ss"));
 				SetText(go.transform.Find("text_periode").GetComponent<Text>(), this.CurProide + "");
 				SetText(go.transform.Find("text_odds").GetComponent<Text>(),point.odds + "");
-				SetText(go.transform.Find("text_amount").GetComponent<Text>(), mp.bds(point.bet.betCount));
+				SetText(go.transform.Find("text_amount").GetComponent<Text>(), CoinFormat.Grouped(point.bet.betCount));
 				
 				if (game.Equals("12"))
 				{
@@ -452,11 +452,11 @@ namespace Game13
 			{
 				// Only the {WIN} placeholder is filled; the coloured ({NUM}) segment is removed
 				// from the localized string.
-				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormat.Grouped(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			else
 			{
-				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+				str = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", CoinFormat.Grouped(v)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
 			}
 			return str;
 		}

@@ -131,8 +131,8 @@ namespace Game13
                 // these fields also carry the data for the detail request.
                 item.GetComponentsInChildren<Text>()[0].text = one.periode.ToString();
                 item.GetComponentsInChildren<Text>()[1].text = one.type;
-                item.GetComponentsInChildren<Text>()[2].text = mp.bds(one.amount);
-                item.GetComponentsInChildren<Text>()[3].text = mp.bds(one.finalJetton);
+                item.GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(one.amount);
+                item.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(one.finalJetton);
 
                 // The fifth text is set only for the game ids below; rows of any other game keep
                 // whatever the prefab text holds. A null gameId throws here.
@@ -320,8 +320,8 @@ namespace Game13
 
                 item.GetComponentsInChildren<Text>()[0].text = one.periode.ToString();
                 item.GetComponentsInChildren<Text>()[1].text = one.type;
-                item.GetComponentsInChildren<Text>()[2].text = mp.bds(one.amount);
-                item.GetComponentsInChildren<Text>()[3].text = mp.bds(one.finalJetton);
+                item.GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(one.amount);
+                item.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(one.finalJetton);
 
                 if (one.gameId.Equals("7"))
                 {

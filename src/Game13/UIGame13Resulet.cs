@@ -145,12 +145,12 @@ public class UIGame13Resulet: MonoBehaviour
             // "-" plus the text for 1500.
             if (winValue < 0)
             {
-                m_MidWinValueText.text = "-" + mp.bds(-winValue);
+                m_MidWinValueText.text = "-" + CoinFormat.Grouped(-winValue);
 
             }
             else
             {
-                m_MidWinValueText.text = mp.bds(winValue);
+                m_MidWinValueText.text = CoinFormat.Grouped(winValue);
             }
 
             // The width follows the text's preferred width so the banner fits the amount. The

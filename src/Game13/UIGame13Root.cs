@@ -193,7 +193,7 @@ namespace Game13
 
             SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             Singleton<LobbyManager>.GetInstance().GetPendingMessages().Clear();
             m_DataRecordScp.Init();
         }
@@ -768,7 +768,7 @@ namespace Game13
                 historyUniqueId = napl
             };
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 15, cmd);
         }
 
         /// <summary>
@@ -813,7 +813,7 @@ namespace Game13
             }
             SICBOProto.CS_SUBS_SEND_BET tempMsg = new SICBOProto.CS_SUBS_SEND_BET() { betType = betType, betStart = betStart, betCount = CurChipValue };
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 1, cmd);
         }
 
         /// <summary>
@@ -858,12 +858,12 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_SEND_BET_CONFIRM tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CONFIRM();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, cmd);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 2, cmd);
             }
             else
             {
                 var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
+                _content = string.Format(_content, CoinFormat.Grouped(MinBetLimits[InvalidBetType]), CoinFormat.Grouped(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
         }
@@ -872,21 +872,21 @@ namespace Game13
         {
             SICBOProto.SC_SUBS_SEND_BET_CLEAR tempMsg = new SICBOProto.SC_SUBS_SEND_BET_CLEAR();
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 4, cmd);
         }
 
         internal void MySendUndo()
         {
             SICBOProto.SC_SUBS_SEND_BET_UNDO tempMsg = new SICBOProto.SC_SUBS_SEND_BET_UNDO();
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 3, cmd);
         }
 
         internal void MySendSameGame()
         {
             SICBOProto.SC_SUBS_SEND_SAME_GAME tempMsg = new SICBOProto.SC_SUBS_SEND_SAME_GAME();
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 5, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 5, cmd);
         }
 
         /// <summary>
@@ -908,7 +908,7 @@ namespace Game13
             }
             SICBOProto.SC_SUBS_SEND_BET_2X tempMsg = new SICBOProto.SC_SUBS_SEND_BET_2X();
             string cmd = JsonUtility.ToJson(tempMsg);
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 6, cmd);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 6, cmd);
         }
 
         /// <summary>
@@ -971,19 +971,19 @@ namespace Game13
             {
                 SICBOProto.SC_SUBS_QUERY_BALL_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_BALL_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 16, cmd);
             }
             else if (type == PanelType.Record)
             {
                 SICBOProto.SC_SUBS_QUERY_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, cmd);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 13, cmd);
             }
             if (type == PanelType.Payment)
             {
                 SICBOProto.SC_SUBS_QUERY_ROW_HISTORY tempMsg = new SICBOProto.SC_SUBS_QUERY_ROW_HISTORY();
                 string cmd = JsonUtility.ToJson(tempMsg);
-                mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, cmd);
+                PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, 14, cmd);
             }
         }
 
@@ -1019,7 +1019,7 @@ namespace Game13
             OddsType type;
             GetTypeAndStartByIndex(out type, index);
             var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-            _content = string.Format(_content, mp.bds(MinBetLimits[(int)type]), mp.bds(MaxBetLimits[(int)type]));
+            _content = string.Format(_content, CoinFormat.Grouped(MinBetLimits[(int)type]), CoinFormat.Grouped(MaxBetLimits[(int)type]));
             PromptMgr(_content, 2f);
         }
 
@@ -1115,7 +1115,7 @@ namespace Game13
             if (InvalidBetType != -1)
             {
                 var _content = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME13_PROMPT_CONFIRM_ERROR);
-                _content = string.Format(_content, mp.bds(MinBetLimits[InvalidBetType]), mp.bds(MaxBetLimits[InvalidBetType]));
+                _content = string.Format(_content, CoinFormat.Grouped(MinBetLimits[InvalidBetType]), CoinFormat.Grouped(MaxBetLimits[InvalidBetType]));
                 PromptMgr(_content, 2.0f);
             }
             

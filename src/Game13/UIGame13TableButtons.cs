@@ -468,7 +468,7 @@ namespace Game13
             // the chip. Smaller amounts are shown in full.
             if (ncurBaseBet >= 0x3e8L)
             {
-                this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = mp.Kmb2(ncurBaseBet);
+                this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1].text = CoinFormat.Kmb2(ncurBaseBet);
                 Obsato.UIGame7Config.AutoFixTextSize(this.mBetChipsButtonsTextK[this.mBetChipsButtonsK.Length - 1], 0x12);
             }
             else

@@ -316,13 +316,13 @@ namespace Game13
 
                 // The texts under each root are taken in hierarchy order: [0] shows curbet, [1]
                 // curAddbet and [2] AddType.
-                if (curbet > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[0].text = mp.bds(curbet); m_TableTextRootV[number].GetComponentsInChildren<Text>()[0].text = mp.bds(curbet); }
+                if (curbet > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[0].text = CoinFormat.Grouped(curbet); m_TableTextRootV[number].GetComponentsInChildren<Text>()[0].text = CoinFormat.Grouped(curbet); }
                 else if (curbet == 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[0].text = string.Empty; m_TableTextRootV[number].GetComponentsInChildren<Text>()[0].text = string.Empty; }
 
-                if (curAddbet > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[1].text = mp.bds(curAddbet); m_TableTextRootV[number].GetComponentsInChildren<Text>()[1].text = mp.bds(curAddbet); }
+                if (curAddbet > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[1].text = CoinFormat.Grouped(curAddbet); m_TableTextRootV[number].GetComponentsInChildren<Text>()[1].text = CoinFormat.Grouped(curAddbet); }
                 else if (curAddbet == 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[1].text = string.Empty; m_TableTextRootV[number].GetComponentsInChildren<Text>()[1].text = string.Empty; }
 
-                if (AddType > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[2].text = mp.bds(AddType); m_TableTextRootV[number].GetComponentsInChildren<Text>()[2].text = mp.bds(AddType); }
+                if (AddType > 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(AddType); m_TableTextRootV[number].GetComponentsInChildren<Text>()[2].text = CoinFormat.Grouped(AddType); }
                 else if (AddType == 0) { m_TableTextRootH[number].GetComponentsInChildren<Text>()[2].text = string.Empty; m_TableTextRootV[number].GetComponentsInChildren<Text>()[2].text = string.Empty; }
 
             }

@@ -51,7 +51,7 @@ public class UIGame13TableInputChips : MonoBehaviour
         if (0 == mNowNum)
             mNumText.text = string.Empty;
         else
-            mNumText.text = mp.bds(mNowNum);
+            mNumText.text = CoinFormat.Grouped(mNowNum);
     }
 
     //### 輸入數字按鈕點下時運行 ###

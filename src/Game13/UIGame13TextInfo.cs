@@ -159,7 +159,7 @@ namespace Game13
         /// </summary>
         public void SetWinLoseTextInfo(long inMoney = 0)
         {
-            mWinLoseText.text = mp.bds(inMoney);
+            mWinLoseText.text = CoinFormat.Grouped(inMoney);
             // Zero counts as a win, so it shows in green.
             if (inMoney >= 0)
             {
@@ -362,8 +362,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = mp.bds(finalNumb);
-                    mConfirmBetTextV.text = mp.bds(finalNumb);
+                    mConfirmBetTextH.text = CoinFormat.Grouped(finalNumb);
+                    mConfirmBetTextV.text = CoinFormat.Grouped(finalNumb);
                 }
             }
         }
@@ -558,7 +558,7 @@ namespace Game13
                     else
                         iconIndex = int.Parse(strIcon);
                 }
-                Sprite userIcon = mn.baz(iconIndex);
+                Sprite userIcon = PageManager.baz(iconIndex);
                 mPlayerHeadImage.sprite = userIcon;
             }
             // This colour is set even when no head image is assigned.
@@ -585,7 +585,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = mp.bds(inNumbInfo);
+                        mPlayerNumbTextH.text = CoinFormat.Grouped(inNumbInfo);
                     }
 
                 }
@@ -601,7 +601,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = mp.bds(inNumbInfo);
+                        mPlayerNumbTextV.text = CoinFormat.Grouped(inNumbInfo);
                     }
                 }
             }
@@ -642,11 +642,11 @@ namespace Game13
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
+                mLimitInfoTextH.text = CoinFormat.Grouped(inMinNumb) + "-" + CoinFormat.Grouped(inMaxNumb);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
+                mLimitInfoTextV.text = CoinFormat.Grouped(inMinNumb) + "-" + CoinFormat.Grouped(inMaxNumb);
             }
         }
         #endregion
@@ -753,7 +753,7 @@ namespace Game13
         /// </summary>
         public void SetWinLoseTextInfoVo(long inMoney = 0)
         {
-            mWinLoseText.text = mp.bds(inMoney);
+            mWinLoseText.text = CoinFormat.Grouped(inMoney);
             if (inMoney >= 0)
             {
                 mWinLoseText.color = Color.green;
@@ -891,7 +891,7 @@ namespace Game13
                     else
                         iconIndex = int.Parse(strIcon);
                 }
-                Sprite userIcon = mn.baz(iconIndex);
+                Sprite userIcon = PageManager.baz(iconIndex);
                 mPlayerHeadImage.sprite = userIcon;
             }
             mDaojishiInfoTextH.color = Color.black;
@@ -925,12 +925,12 @@ namespace Game13
                 {
                     long v1 = (long)v;
                     long val = v1;
-                    target.text = mp.bds(val);
+                    target.text = CoinFormat.Grouped(val);
                 }, cof, bol, totalTime)
                     .SetDelay(delay)
                     .OnComplete(() =>
                     {
-                        target.text = mp.bds(bol);
+                        target.text = CoinFormat.Grouped(bol);
                     });
                 TweenerLst.Add(tweener);
                 return tweener;
@@ -957,7 +957,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextH.text = mp.bds(inNumbInfo);
+                        mPlayerNumbTextH.text = CoinFormat.Grouped(inNumbInfo);
                     }
                 }
             }
@@ -972,7 +972,7 @@ namespace Game13
                     }
                     else
                     {
-                        mPlayerNumbTextV.text = mp.bds(inNumbInfo);
+                        mPlayerNumbTextV.text = CoinFormat.Grouped(inNumbInfo);
                     }
                 }
             }
@@ -997,8 +997,8 @@ namespace Game13
                 }
                 else
                 {
-                    mConfirmBetTextH.text = mp.bds(finalNumb);
-                    mConfirmBetTextV.text = mp.bds(finalNumb);
+                    mConfirmBetTextH.text = CoinFormat.Grouped(finalNumb);
+                    mConfirmBetTextV.text = CoinFormat.Grouped(finalNumb);
                 }
             }
         }
@@ -1029,12 +1029,12 @@ namespace Game13
                 {
                     long v1 = (long)v;
                     long val = v1;
-                    target.text = mp.bds(val);
+                    target.text = CoinFormat.Grouped(val);
                 }, cof, bol, totalTime)
                     .SetDelay(delay)
                     .OnComplete(() =>
                     {
-                        target.text = mp.bds(bol);
+                        target.text = CoinFormat.Grouped(bol);
                     });
                 TweenerLst.Add(tweener);
                 return tweener;
@@ -1046,11 +1046,11 @@ namespace Game13
         {
             if (mLimitInfoTextH)
             {
-                mLimitInfoTextH.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
+                mLimitInfoTextH.text = CoinFormat.Grouped(inMinNumb) + "-" + CoinFormat.Grouped(inMaxNumb);
             }
             if (mLimitInfoTextV)
             {
-                mLimitInfoTextV.text = mp.bds(inMinNumb) + "-" + mp.bds(inMaxNumb);
+                mLimitInfoTextV.text = CoinFormat.Grouped(inMinNumb) + "-" + CoinFormat.Grouped(inMaxNumb);
             }
         }
 

@@ -132,7 +132,7 @@ public class UIGame14Player : MonoBehaviour {
 	}
 	void ProfilePageCallback() {
 		Singleton<SoundManager>.GetInstance ().playSoundBasedOnVolume (mt.xs);
-		GameObject go = mn.baw(mn.ut, mr.xh);
+		GameObject go = PageManager.baw(PageManager.ut, mr.xh);
 		if (go != null) {
 			Game14ProfilePage p = go.GetComponent<Game14ProfilePage> ();
 			if (p != null) {
@@ -243,7 +243,7 @@ public class UIGame14Player : MonoBehaviour {
 
 		mCurMoney = Singleton<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
-		GameObject go = mn.baw(mn.ux, mr.xh);
+		GameObject go = PageManager.baw(PageManager.ux, mr.xh);
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
@@ -279,7 +279,7 @@ public class UIGame14Player : MonoBehaviour {
 		mHead = roomMember.icon;
 		// The icon string must parse as an int, otherwise int.Parse throws and the rest of the
 		// sit-down setup is skipped.
-		head.sprite = mn.baz(int.Parse(roomMember.icon));
+		head.sprite = PageManager.baz(int.Parse(roomMember.icon));
 		sit.gameObject.SetActive (false);
 		seatParent.SetActive (true);
 		isHavePop = true;
@@ -291,7 +291,7 @@ public class UIGame14Player : MonoBehaviour {
 		// from this copy, not from the caller's object.
 		mRoomMember.jetton = roomMember.jetton;
 		mCurMoney = roomMember.jetton;
-		coin.text = mp.bds(roomMember.jetton);
+		coin.text = CoinFormat.Grouped(roomMember.jetton);
 		HideMyData (true);
 		sitTableNum.transform.parent.gameObject.SetActive (false);
 		// isGrabFriend true means the player waits for the next hand: the wait mask shows and
@@ -476,11 +476,11 @@ public class UIGame14Player : MonoBehaviour {
 	//游戏中的显示
 	public void UpdatePlayerInfoMyselfGame(long _myGame2Bet,long _amount,string _name,int icon = 0){
 		playerName.text = _name;
-		head.sprite = mn.baz(icon);
-		myBet.text = mp.bds(_myGame2Bet);
+		head.sprite = PageManager.baz(icon);
+		myBet.text = CoinFormat.Grouped(_myGame2Bet);
 		ImgCoin.transform.localPosition = new Vector3 (0, 35, 0);
 		ImgCoin.SetActive (true);
-		coin.text = mp.bds(_amount);
+		coin.text = CoinFormat.Grouped(_amount);
 		if (_myGame2Bet >= 0) {
 			Arrow.sprite = UIGame14Root.GetInstance ().Arrows [0];
 		} else {
@@ -906,7 +906,7 @@ public class UIGame14Player : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 		ImgCoin.SetActive (showGold);
 		myBet.transform.localPosition = new Vector3 (0, 0, 0);
-		myBet.text = mp.bds(coinNum);
+		myBet.text = CoinFormat.Grouped(coinNum);
 		float temp = myBet.preferredWidth;
 		myBet.transform.localPosition = new Vector3 (myBet.transform.localPosition.x + 20, myBet.transform.localPosition.y, 0);
 		ImgCoin.GetComponent <RectTransform> ().sizeDelta = new Vector2 (temp + 60, 25);
@@ -942,7 +942,7 @@ public class UIGame14Player : MonoBehaviour {
 
 		mCurMoney = Singleton<LoginManager>.GetInstance ().mAccountBaseInfo.coin;
 		Debug.Log("当前我的钱为++++++++++++++"+mCurMoney);
-		GameObject go = mn.baw(mn.ux, mr.xh);
+		GameObject go = PageManager.baw(PageManager.ux, mr.xh);
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {

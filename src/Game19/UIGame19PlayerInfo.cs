@@ -59,7 +59,7 @@ namespace Game19
             }
             // An empty or null icon name maps to id 0. A non-numeric name makes int.Parse throw
             // before any sprite is looked up.
-            Sprite t = mn.baz(iconId);
+            Sprite t = PageManager.baz(iconId);
             // If no sprite is found, or the horizontal image is unassigned, both images keep their
             // old sprite. The vertical image is only ever updated together with the horizontal
             // one.
@@ -89,11 +89,11 @@ namespace Game19
             }
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
             }
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
             }
         }
         internal void HidePlayer()
@@ -238,7 +238,7 @@ namespace Game19
         private void OnNumberTextAnimatinEnd()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
         }
         internal bool HasEnoughChips(long count)
         {
@@ -315,7 +315,7 @@ namespace Game19
             {
                 iconId = int.Parse(tempStr);
             }
-            Sprite t = mn.baz(iconId);
+            Sprite t = PageManager.baz(iconId);
             if (t != null && m_PlayerHeadImg != null)
             {
                 m_PlayerHeadImg.sprite = t;
@@ -383,11 +383,11 @@ namespace Game19
             }
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
             }
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
             }
         }
         internal void RefreshChips(bool playAnimation = false)
@@ -482,17 +482,17 @@ namespace Game19
         private void OnNumberTextVAnimatinEnd()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
         }
         private void OnChipsTextCounterEnd()
         {
             _textJumpTweener = null;
-            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
         }
         private void OnChipsTextVCounterEnd()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
         }
         #endregion
     }

@@ -317,7 +317,7 @@ namespace Game19
                 m_EndBalanceTextV.text = row.ToString();
             }
 
-            gametype = mp.bds(record.we) + " coin";
+            gametype = CoinFormat.Grouped(record.we) + " coin";
             if (m_WinScoreText != null)
             {
                 m_WinScoreText.text = gametype;
@@ -450,7 +450,7 @@ namespace Game19
         /// </summary>
         private void CloseOnClicked()
         {
-            mn.bas(mn.vk);
+            PageManager.bas(PageManager.vk);
         }
                 
         /// <summary>

@@ -573,7 +573,7 @@ namespace Game19
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(mn.vj);
+                PageManager.bas(PageManager.vj);
                 m_RuleRoot = null;
             }
         }
@@ -589,7 +589,7 @@ namespace Game19
                 return;
             }
 
-            m_RuleRoot = mn.baw(mn.vj, GameDefine.GameId.SuperDragon.ToString());
+            m_RuleRoot = PageManager.baw(PageManager.vj, GameDefine.GameId.SuperDragon.ToString());
             if (m_RuleRoot != null)
             {
                 var t = m_RuleRoot.GetComponent<UIGame19RulePage>();
@@ -640,7 +640,7 @@ namespace Game19
 
             int subcmd = SubcmdGameStart;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, json);
             FreshLogicSeq();
             if (!_bIsAuto)
             {
@@ -901,7 +901,7 @@ namespace Game19
             // The last server message is replayed only after bet, odds and seat state are set,
             // because replay uses _iBetCount, OddsMul and _oddsCache.
             LoadGameMessage(bl.lastSubMessage);
-            GameObject tiaipage = mn.bax(mn.zx(), false);
+            GameObject tiaipage = PageManager.bax(PageManager.zx(), false);
             if (tiaipage != null)
             {
                 UITipsPage tisp = tiaipage.GetComponent<UITipsPage>();
@@ -1086,7 +1086,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
             r = true;
             return r;
@@ -1099,7 +1099,7 @@ namespace Game19
         internal void BackToMainLobby()
         {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SuperDragon);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY
             {
                 cmd = 32
@@ -1403,7 +1403,7 @@ namespace Game19
 
             int subcmd = SubcmdHoldReel;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
 
             r = true;
 
@@ -1626,7 +1626,7 @@ namespace Game19
 
             int subcmd = SubcmdSetAutoTimes;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1715,7 +1715,7 @@ namespace Game19
 
         internal void ShowErrorMsg(string content)
         {
-            GameObject tb = mn.bax(mn.zx(), false);
+            GameObject tb = PageManager.bax(PageManager.zx(), false);
             if (tb != null)
             {
                 UITipsPage tib = tb.GetComponent<UITipsPage>();
@@ -1751,9 +1751,9 @@ namespace Game19
                 return;
             }
 
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             _gTuichuBox = null;
-            mn.bas(mn.sm);
+            PageManager.bas(PageManager.sm);
             // For a leave that is not this player's, the seat is reset and this client takes the
             // seat view. For this player's own leave, a spectator exits at once. A seated player
             // in the middle of a spin defers the exit until settlement. When the reels are idle,
@@ -1879,7 +1879,7 @@ namespace Game19
 
             int subcmd = SubcmdChangeBet;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
             FreshLogicSeq();
         }
 
@@ -1900,7 +1900,7 @@ namespace Game19
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
         }
@@ -1972,7 +1972,7 @@ namespace Game19
 
             int subcmd = SubcmdRefreshBalance;
 
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, GameId, subcmd, content);
         }
 
         internal void ShowTuichuMg()
@@ -1980,12 +1980,12 @@ namespace Game19
             // The same call toggles the exit confirmation, so pressing Escape twice closes it.
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
                 UIMessageBoxPage count = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (count != null)
                 {

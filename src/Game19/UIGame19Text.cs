@@ -193,7 +193,7 @@ namespace Game19
             // The Unity object truth test also skips labels whose objects have been destroyed, not
             // just null references.
             if (m_GameTotalBetText)
-                m_GameTotalBetText.text = mp.bds(totalBetScore);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBetScore);
             if (m_GameTotalBetTextV)
                 m_GameTotalBetTextV.text = m_GameTotalBetText.text;
         }
@@ -201,7 +201,7 @@ namespace Game19
         internal void ShowTotalBet(long totalBetScore)
         {
             if (m_GameTotalBetText)
-                m_GameTotalBetText.text = mp.bds(totalBetScore);
+                m_GameTotalBetText.text = CoinFormat.Grouped(totalBetScore);
             if (m_GameTotalBetTextV)
                 m_GameTotalBetTextV.text = m_GameTotalBetText.text;
         }
@@ -210,7 +210,7 @@ namespace Game19
         internal void SetTotalWin(long totalWinScore)
         {
             if (m_GameTotalWinText)
-                m_GameTotalWinText.text = mp.bds(totalWinScore);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWinScore);
 
             if (m_GameTotalWinTextV)
                 m_GameTotalWinTextV.text = m_GameTotalWinText.text;
@@ -219,7 +219,7 @@ namespace Game19
         internal void ShowTotalWin(long totalWinScore)
         {
             if (m_GameTotalWinText)
-                m_GameTotalWinText.text = mp.bds(totalWinScore);
+                m_GameTotalWinText.text = CoinFormat.Grouped(totalWinScore);
 
             if (m_GameTotalWinTextV)
                 m_GameTotalWinTextV.text = m_GameTotalWinText.text;
@@ -245,7 +245,7 @@ namespace Game19
                 // KillTweens does not touch a finished tween.
                 tweener_ = oj.bhsr(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(winValue_);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(winValue_);
                     _tweenerLst.Remove(tweener_);
                 });
                 _tweenerLst.Add(tweener_);
@@ -255,7 +255,7 @@ namespace Game19
                 Tweener sTweener_ = null;
                 sTweener_ = oj.bhsr(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = mp.bds(winValue_);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(winValue_);
                     _tweenerLst.Remove(sTweener_);
                 });
                 _tweenerLst.Add(sTweener_);
@@ -345,7 +345,7 @@ namespace Game19
                 // completion restores the scale to one.
                 tweener_ = oj.bhst(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(FreeGameTime);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(FreeGameTime);
                     // The second tweener exists only once the first one completes, so the handle
                     // kept outside the callback is null until then.
                     sTweener_ = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
@@ -372,7 +372,7 @@ namespace Game19
                 Tweener sTweener_ = null;
                 tweener_ = oj.bhst(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(FreeGameTime);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(FreeGameTime);
                     sTweener_ = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
@@ -395,7 +395,7 @@ namespace Game19
                 Tweener sTweener_ = null;
                 tweener_ = oj.bhst(m_FreeGameTotalWinText, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(FreeGameTime);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(FreeGameTime);
                     sTweener_ = oj.bhsu(m_FreeGameTotalWinText, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
@@ -415,7 +415,7 @@ namespace Game19
                 Tweener sTweener_ = null;
                 tweener_ = oj.bhst(m_FreeGameTotalWinTextV, 0L, FreeGameTime).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(FreeGameTime);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(FreeGameTime);
                     sTweener_ = oj.bhsu(m_FreeGameTotalWinTextV, 1.5f).OnComplete(() =>
                     {
                         if (_tweenerLst.Contains(tweener_))
@@ -458,7 +458,7 @@ namespace Game19
                 Tweener tweener_ = null;
                 tweener_ = oj.bhsr(m_GameTotalWinText, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(winValue_);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(winValue_);
                     _tweenerLst.Remove(tweener_);
                 });
                 _tweenerLst.Add(tweener_);
@@ -466,7 +466,7 @@ namespace Game19
                 Tweener sTweener_ = null;
                 sTweener_ = oj.bhsr(m_GameTotalWinTextV, currTotalWin_, winValue_, false).SetDelay(dotDelay_).OnComplete(() =>
                 {
-                    m_GameTotalWinTextV.text = mp.bds(winValue_);
+                    m_GameTotalWinTextV.text = CoinFormat.Grouped(winValue_);
                     _tweenerLst.Remove(sTweener_);
                 });
                 _tweenerLst.Add(sTweener_);

@@ -111,7 +111,7 @@ namespace Game19
             // A server notice is shown as a tip for 2 seconds when the message is not empty.
             if (!string.IsNullOrEmpty(roomData.willShowMessage))
             {
-                var NoticeTips = mn.bax(mn.zx(), false);
+                var NoticeTips = PageManager.bax(PageManager.zx(), false);
                 if (NoticeTips != null)
                 {
                     UITipsPage TipUI = NoticeTips.GetComponent<UITipsPage>();

@@ -121,7 +121,7 @@ namespace Game20
             _textJumpTweener = null;
             // The final text is set with FormatNumber after the tween, so the label ends in the
             // same formatted form the next refresh parses back.
-            m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
         }
 
         internal void AddChips(long count)
@@ -218,7 +218,7 @@ namespace Game20
         private void OnChipsTextVJumpComplete()
         {
             _textJumpTweenerV = null;
-            m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+            m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
         }
 
         internal bool HasEnoughChips(long count)
@@ -385,12 +385,12 @@ namespace Game20
 
             if (m_PlayerChipsText != null)
             {
-                m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
             }
 
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+                m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
             }
         }
 
@@ -448,7 +448,7 @@ namespace Game20
 
             }
 
-            var sprite = mn.baz(id);
+            var sprite = PageManager.baz(id);
             // When no sprite is found for the id, the previous avatar is kept. The portrait image
             // is only updated when the landscape image is assigned.
             if (sprite != null)
@@ -522,7 +522,7 @@ namespace Game20
 
             }
 
-            var sprite = mn.baz(id);
+            var sprite = PageManager.baz(id);
             if (sprite != null)
             {
                 if (m_PlayerHeadImg != null)

@@ -264,7 +264,7 @@ namespace Game20
             }
 
 
-            string _valueStr = mp.bds(argRecord.we) + " coin";
+            string _valueStr = CoinFormat.Grouped(argRecord.we) + " coin";
             if (null != m_WinScoreText)
             {
                 m_WinScoreText.text = _valueStr;
@@ -351,7 +351,7 @@ namespace Game20
         /// </summary>
         private void CloseButton_OnClick()
         {
-            mn.bas(mn.vn);
+            PageManager.bas(PageManager.vn);
         }
         #endregion
         //------------------------------------------------------------------------------

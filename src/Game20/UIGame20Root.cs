@@ -283,7 +283,7 @@ namespace Game20
 			tempPlay.bet = _iBetAray [tempIdx];
 			string s = JsonUtility.ToJson (tempPlay);
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET;
-			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			// Every request that the server answers with a sequenced reply raises LogicSeq, so the
 			// reply can be matched in CheckLogicSeq.
 			IncreaseLogicSeq ();
@@ -307,7 +307,7 @@ namespace Game20
 			tempPlay.bet = _iBetAray[index];
 			string s = JsonUtility.ToJson(tempPlay);
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_BROAD_CHANGE_BET;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 		}
 
@@ -326,7 +326,7 @@ namespace Game20
 			string s = JsonUtility.ToJson (tempPlay);
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_SET_AUTO_TIMES;
 
-			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 		}
 			
@@ -367,7 +367,7 @@ namespace Game20
 			string s = JsonUtility.ToJson(tempPlay);
 			
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_GAME_START;
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			IncreaseLogicSeq ();
 
 			// Buttons are locked only for manual spins. During auto-spin they stay usable so auto
@@ -396,7 +396,7 @@ namespace Game20
 			string s = JsonUtility.ToJson(tempPlay);
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_REFRESH_BALANCE;
 
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 		}
 
 		internal void DisableButtons(){
@@ -636,7 +636,7 @@ namespace Game20
 
 			ReplayLastMessage(tempTable.lastSubMessage);
 
-			GameObject tipsPage = mn.bax(mn.zx(), false);
+			GameObject tipsPage = PageManager.bax(PageManager.zx(), false);
 			if (tipsPage != null)
 			{
 				UITipsPage script = tipsPage.GetComponent<UITipsPage>();
@@ -811,9 +811,9 @@ namespace Game20
 				return;
 			}
 
-			mn.bas (mn.zt());
+			PageManager.bas (PageManager.zt());
 			_gTuichuBox = null;
-			mn.bas (mn.sm);
+			PageManager.bas (PageManager.sm);
 
 			if (msg.result) {
 
@@ -1144,7 +1144,7 @@ namespace Game20
 			temP.reel = reel;
 			string s = JsonUtility.ToJson (temP);
 			int subcmd = (int)SuperDragonDeluxeProto.SuperDragonDeluxeSubCmd.SUBS_HOLD_REEL;
-			mn.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
+			PageManager.bbb (CommandId.CMD_GAME_MESSAGE, GameId, subcmd, s);
 			to = true;
 			return to;
 		}
@@ -1432,7 +1432,7 @@ namespace Game20
 				
 				// The rule page is created only once and filled with the cached odds. HideRule
 				// destroys it, so the next call creates it again.
-				m_RuleRoot = mn.baw (mn.vm, mr.a.SuperDragonDeluxe.ToString ());
+				m_RuleRoot = PageManager.baw (PageManager.vm, mr.a.SuperDragonDeluxe.ToString ());
 
 				if (m_RuleRoot != null) {
 
@@ -1448,7 +1448,7 @@ namespace Game20
 
 		internal void HideRule(){
 			if (m_RuleRoot != null) {
-				mn.bas (mn.vm);
+				PageManager.bas (PageManager.vm);
 				m_RuleRoot = null;
 			}
 		}
@@ -1713,7 +1713,7 @@ namespace Game20
 		internal void BackToLobby()
 		{
 			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_SDDeluxe);
-			mn.bax(mn.sm, false);
+			PageManager.bax(PageManager.sm, false);
 
 			ClientProto.CS_CMD_ROOM_BACKLOBBY req = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
 			req.cmd = 32;
@@ -1726,12 +1726,12 @@ namespace Game20
 		/// </summary>
 		internal void ShowQuitBox(){
 			if (_gTuichuBox != null) {
-				mn.bas (mn.zt());
+				PageManager.bas (PageManager.zt());
 				_gTuichuBox = null;
 				return;
 			} else {
 				
-				_gTuichuBox = mn.bax (mn.zt(), false);
+				_gTuichuBox = PageManager.bax (PageManager.zt(), false);
 
 				UIMessageBoxPage script = _gTuichuBox.GetComponent<UIMessageBoxPage> ();
 				if (script != null) {
@@ -1746,14 +1746,14 @@ namespace Game20
 			if (result == MessageBoxResult.OK)
 				BackToLobby ();
 			else {
-				mn.bas (mn.zt());
+				PageManager.bas (PageManager.zt());
 				_gTuichuBox = null;
 			}
 		}
 
 		internal void ShowTips(string message) {
 
-			GameObject tip = mn.bax(mn.zx(), false);
+			GameObject tip = PageManager.bax(PageManager.zx(), false);
 			if (tip != null) {
 
 				UITipsPage script = tip.GetComponent<UITipsPage>();

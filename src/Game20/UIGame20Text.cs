@@ -69,7 +69,7 @@ namespace Game20{
         { if (m_FreeGameTotalWinText) { Tweener countTween = null; Tweener scaleTween = null;
                 // Counts from 0 up to win. When the count completes, the exact formatted amount is
                 // written, so the label never keeps a partly counted value.
-                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
+                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = CoinFormat.Grouped(win);
                     // The scale tween is created only after the count finishes, so it is added to
                     // the list inside the callback. When it completes, it removes both tweens and
                     // resets the scale to one.
@@ -77,7 +77,7 @@ namespace Game20{
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); }
             if (m_FreeGameTotalWinTextV) { Tweener countTween = null; Tweener scaleTween = null;
-                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
+                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(win);
                     scaleTween = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); } }
@@ -97,12 +97,12 @@ namespace Game20{
             // example, "1,250" gives 1250. If the text does not parse, TryParse leaves current at
             // 0 and the count starts from zero.
             if (m_GameTotalWinText) { long current = 0; long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out current);
-                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
+                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = CoinFormat.Grouped(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
                 // The portrait tween reuses the landscape start value and the same delay, so both
                 // labels count the same range at the same time.
-                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
+                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = CoinFormat.Grouped(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
         internal void SetTotalWin(long win)
-        { if (m_GameTotalWinText) { m_GameTotalWinText.text = mp.bds(win); }
+        { if (m_GameTotalWinText) { m_GameTotalWinText.text = CoinFormat.Grouped(win); }
             // The portrait label copies the already formatted landscape text, so the amount is
             // formatted only once.
             if (m_GameTotalWinTextV) { m_GameTotalWinTextV.text = m_GameTotalWinText.text; } }
@@ -111,8 +111,8 @@ namespace Game20{
             // Same steps as PlayTotalWin: parse the shown value, then count to the new win after
             // the delay.
             if (m_GameTotalWinText) { long current = 0; long.TryParse(m_GameTotalWinText.text.Replace(",", string.Empty), out current);
-                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = mp.bds(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
-                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = mp.bds(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
+                Tweener winTween = null; winTween = oj.bhsr(m_GameTotalWinText, current, win, false).OnComplete(() => { m_GameTotalWinText.text = CoinFormat.Grouped(win); _tweenerLst.Remove(winTween); }).SetDelay(delay); _tweenerLst.Add(winTween);
+                Tweener winTweenV = null; winTweenV = oj.bhsr(m_GameTotalWinTextV, current, win, false).OnComplete(() => { m_GameTotalWinTextV.text = CoinFormat.Grouped(win); _tweenerLst.Remove(winTweenV); }).SetDelay(delay); _tweenerLst.Add(winTweenV); } }
         internal void SetOdds(SuperDragonDeluxeProto.GameOddsUnit[] odds)
         { try { for (var i = 0; i < odds.Length; i++) { if (m_GameOddsTexts[odds[i].type] != null) { m_GameOddsTexts[odds[i].type].text = odds[i].odds.ToString(); }
                     // The portrait label copies the landscape text, so both labels show the same
@@ -131,12 +131,12 @@ namespace Game20{
         { if (m_FreeGameTotalWinText) { Tweener countTween = null; Tweener scaleTween = null;
                 // Always counts from 0, not from the shown value, then pulses the label to 1.5 and
                 // back to normal scale.
-                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = mp.bds(win);
+                countTween = oj.bhst(m_FreeGameTotalWinText, 0, win).OnComplete(() => { this.m_FreeGameTotalWinText.text = CoinFormat.Grouped(win);
                     scaleTween = oj.bhsu(this.m_FreeGameTotalWinText, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinText.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); }
             if (m_FreeGameTotalWinTextV) { Tweener countTween = null; Tweener scaleTween = null;
-                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = mp.bds(win);
+                countTween = oj.bhst(m_FreeGameTotalWinTextV, 0, win).OnComplete(() => { this.m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(win);
                     scaleTween = oj.bhsu(this.m_FreeGameTotalWinTextV, 1.5f).OnComplete(() => { if (this._tweenerLst.Contains(countTween)) { this._tweenerLst.Remove(countTween); } if (this._tweenerLst.Contains(scaleTween)) { this._tweenerLst.Remove(scaleTween); } this.m_FreeGameTotalWinTextV.transform.localScale = Vector3.one; });
                     _tweenerLst.Add(scaleTween); });
                 _tweenerLst.Add(countTween); } }
@@ -144,7 +144,7 @@ namespace Game20{
         { if (m_GameOneBetText) { m_GameOneBetText.text = oneBet.ToString(); }
             if (m_GameOneBetTextV) { m_GameOneBetTextV.text = oneBet.ToString(); } }
         internal void ShowTotalBet(long totalBet)
-        { if (m_GameTotalBetText) { m_GameTotalBetText.text = mp.bds(totalBet); }
+        { if (m_GameTotalBetText) { m_GameTotalBetText.text = CoinFormat.Grouped(totalBet); }
             // The portrait total bet copies the formatted landscape text.
             if (m_GameTotalBetTextV) { m_GameTotalBetTextV.text = m_GameTotalBetText.text; } }
         internal void SetSpecialWinText(string text)
@@ -166,7 +166,7 @@ namespace Game20{
             catch { if (m_GameOddsTexts != null) { for (var i = 0; i < m_GameOddsTexts.Length; i++) { if (m_GameOddsTexts[i] != null) { m_GameOddsTexts[i].text = "-1"; } } }
                 if (m_GameOddsTextsV != null) { for (var i = 0; i < m_GameOddsTextsV.Length; i++) { if (m_GameOddsTextsV[i] != null) { m_GameOddsTextsV[i].text = "-1"; } } } } }
         internal void SetTotalBet(long totalBet)
-        { if (m_GameTotalBetText) { m_GameTotalBetText.text = mp.bds(totalBet); }
+        { if (m_GameTotalBetText) { m_GameTotalBetText.text = CoinFormat.Grouped(totalBet); }
             if (m_GameTotalBetTextV) { m_GameTotalBetTextV.text = m_GameTotalBetText.text; } }
         internal void SetFreeGameRemain(int count)
         { }
@@ -179,7 +179,7 @@ namespace Game20{
         { if (m_GameUniqueIdText) { m_GameUniqueIdText.text = uniqueId; }
             if (m_GameUniqueIdTextV) { m_GameUniqueIdTextV.text = uniqueId; } }
         internal void ShowTotalWin(long win)
-        { if (m_GameTotalWinText) { m_GameTotalWinText.text = mp.bds(win); }
+        { if (m_GameTotalWinText) { m_GameTotalWinText.text = CoinFormat.Grouped(win); }
             if (m_GameTotalWinTextV) { m_GameTotalWinTextV.text = m_GameTotalWinText.text; } }
         internal void ShowSpecialWinText(string text)
         { if (m_SpecialTextForShowWin != null) { m_SpecialTextForShowWin.text = text; if (m_SpecialTextMask != null) { m_SpecialTextMask.sizeDelta = new Vector2(10 + m_SpecialTextForShowWin.preferredWidth, 0); } }

@@ -169,12 +169,12 @@ namespace Game20
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
 
             // show player's chips
-            m_PlayerChipsText.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = CoinFormat.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             // Login coin is divided by 100 with integer division before display. For example,
             // 12345 shows as the short form of 123.
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = CoinFormat.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             QueryGlobalJackpot();
             ChangeMuteButtonImage(!GameUIHelper.IsMusicEnabled());
@@ -880,10 +880,10 @@ namespace Game20
 
         protected void UpdateUserMoney(long ugot)
         {
-            m_PlayerChipsText.text = mp.Kmb2(ugot);
+            m_PlayerChipsText.text = CoinFormat.Kmb2(ugot);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(ugot);
+                m_PlayerChipsTextV.text = CoinFormat.Kmb2(ugot);
             }
         }
         /// <summary>
@@ -1199,17 +1199,17 @@ namespace Game20
             UpdateRoomList(serverInfo.roomList);
 
             //updata user coin
-            m_PlayerChipsText.text = mp.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
+            m_PlayerChipsText.text = CoinFormat.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
+                m_PlayerChipsTextV.text = CoinFormat.Kmb2(((RoomListEventArgs)param).roomList.showJetton);
             }
 
             Singleton<GlobalEventNotify>.GetInstance().Fire(18, null);
 
             if (!string.IsNullOrEmpty(serverInfo.willShowMessage))
             {
-                var showCheckMessageBox = mn.bax(mn.zx(), false);
+                var showCheckMessageBox = PageManager.bax(PageManager.zx(), false);
                 if (showCheckMessageBox != null)
                 {
                     var str = showCheckMessageBox.GetComponent<UITipsPage>();  //show message tips

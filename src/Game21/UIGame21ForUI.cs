@@ -208,7 +208,7 @@ namespace Game21
         void RuleBtn()
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
-            mn.baw(mn.vp, GameDefine.GameId.BirdsParty.ToString());
+            PageManager.baw(PageManager.vp, GameDefine.GameId.BirdsParty.ToString());
         }
         void BetMenuBtnAction()
         {
@@ -329,7 +329,7 @@ namespace Game21
         }
         internal void SetTotalBet(long bet)
         {
-            m_WinText.text = "WIN " + mp.bds(bet);
+            m_WinText.text = "WIN " + CoinFormat.Grouped(bet);
             m_WinTextV.text = m_WinText.text;
         }
         internal void SetTotalBetWithTween(long bet)

@@ -332,7 +332,7 @@ namespace Game21
             m_RightWinSpriteImgV.sprite = m_RightWinSpriteImg.sprite;
             m_RightWinCountText.text = "x" + _elcount.ToString();
             m_RightWinCountTextV.text = m_RightWinCountText.text;
-            m_RightWinScoreText.text = mp.bds(_elwin);
+            m_RightWinScoreText.text = CoinFormat.Grouped(_elwin);
             m_RightWinScoreTextV.text = m_RightWinScoreText.text;
 
             m_RightWinRoot.SetActive(true);

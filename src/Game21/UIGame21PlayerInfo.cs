@@ -159,9 +159,9 @@ namespace Game21
 				_textJumpTweenerV.Kill(false);
 			}
 			if (m_PlayerChipsText != null)
-				m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 			if(m_PlayerChipsTextV!=null)
-				m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		/// <summary>
@@ -194,7 +194,7 @@ namespace Game21
                 // both map to head image 0.
                 num = int.Parse(str3);
             }
-			var sprite = mn.baz(num);
+			var sprite = PageManager.baz(num);
 			// If there is no horizontal image, the vertical one is left unchanged as well.
 			if (sprite != null && m_PlayerHeadImg != null)
 			{
@@ -317,13 +317,13 @@ namespace Game21
 		private void OnTextVJumpEnd()
 		{
 			_textJumpTweenerV = null;
-			m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		private void OnTextJumpEnd()
 		{
 			_textJumpTweener = null;
-			m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 		
 

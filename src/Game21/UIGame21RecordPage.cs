@@ -308,7 +308,7 @@ namespace Game21
 
 		private void OnCloseButtonClicked()
 		{
-			mn.bas(mn.vq);
+			PageManager.bas(PageManager.vq);
 		}
 
 		private void ShowRecord(long uniqueId, BirdsPartyProto.GameRecord record, int endBalance)
@@ -350,7 +350,7 @@ namespace Game21
 				}
 				// Amounts arrive in hundredths; integer division drops the remainder, e.g. 12345
 				// shows as 123 coin.
-				text = mp.bds(record.we / 100) + " coin";
+				text = CoinFormat.Grouped(record.we / 100) + " coin";
 				if (m_WinScoreText != null)
 				{
 					m_WinScoreText.text = text;

@@ -219,7 +219,7 @@ namespace Game21
 			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_BirdParty);
 
 			//显示房间页面
-			mn.bax(mn.vo, false);
+			PageManager.bax(PageManager.vo, false);
 
 			ClientProto.CS_CMD_ROOM_BACKLOBBY cmd = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
 			cmd.cmd = kCmdRoomBackLobby;
@@ -442,12 +442,12 @@ namespace Game21
 
 			if (this._gTuichuBox != null)
 			{
-				mn.bas(mn.zt());
+				PageManager.bas(PageManager.zt());
 				this._gTuichuBox = null;
 			}
 			else
 			{
-				this._gTuichuBox = mn.bax(mn.zt(), false);
+				this._gTuichuBox = PageManager.bax(PageManager.zt(), false);
 				UIMessageBoxPage sc = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
 				if (sc != null)
 				{
@@ -465,14 +465,14 @@ namespace Game21
 			}
 			else
 			{
-				mn.bas(mn.zt());
+				PageManager.bas(PageManager.zt());
 				this._gTuichuBox = null;
 			}
 		}
 
 		internal void ShowTips(string sMsg)
 		{
-			var rfADiyong = mn.bax(mn.zx(), false);
+			var rfADiyong = PageManager.bax(PageManager.zx(), false);
 			if (rfADiyong != null)
 			{
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
@@ -514,7 +514,7 @@ namespace Game21
 			string bodyInfo = JsonUtility.ToJson(req);
 			var subCmd = kSubCmdChangeBet;
 
-			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 
@@ -801,7 +801,7 @@ namespace Game21
 			//display symbol
 			this.RefreshScatterAminEffect(this._curGameLevel, this._curGameSymbolCount, this._curGameSymbolTotal);
 
-			var rfADiyong = mn.bax(mn.zx(), false);
+			var rfADiyong = PageManager.bax(PageManager.zx(), false);
 			if (rfADiyong != null)
 			{
 				UITipsPage rfTipsScp = rfADiyong.GetComponent<UITipsPage>();
@@ -902,9 +902,9 @@ namespace Game21
 				return;
 			}
 
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 			this._gTuichuBox = null;
-			mn.bas(mn.vo);
+			PageManager.bas(PageManager.vo);
 			if (a.result)
 			{
 				// The jetton value is applied only when it is above -999999999.
@@ -1497,7 +1497,7 @@ namespace Game21
 			var subCmd = kSubCmdGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 			this._fAutoNextTime = -1;
 			return true;
@@ -1518,7 +1518,7 @@ namespace Game21
 			var subCmd = kSubCmdSmallGameStart;
 			string bodyInfo = JsonUtility.ToJson(req);
 
-			mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
+			PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, this.GetGameId(), subCmd, bodyInfo);
 			RecordNextLogicSequce(); //增加一个
 		}
 		

@@ -55,7 +55,7 @@ namespace Game21
             // Both close buttons use this handler, so the click sound and close request are the
             // same in either orientation.
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetBirdsPartySound(SFXBirdsparty.BIRDSPARTY_BUTTON_CLICL));
-            mn.bas(mn.vp);
+            PageManager.bas(PageManager.vp);
         }
 
         private void OnEnable()

@@ -113,7 +113,7 @@ namespace Game21
 			// seconds; no tips page means no notice.
 			if (!string.IsNullOrEmpty(pq.willShowMessage))
 			{
-				GameObject preTipsPage = mn.bax(mn.zx(), false);
+				GameObject preTipsPage = PageManager.bax(PageManager.zx(), false);
 				if (preTipsPage != null)
 				{
 					UITipsPage component = preTipsPage.GetComponent<UITipsPage>();

@@ -246,12 +246,12 @@ namespace Game5
 					cmd = 30
 				};
 				callSrv = JsonUtility.ToJson(param);
-				mn.bax(mn.sn, false);
+				PageManager.bax(PageManager.sn, false);
 				NetWorkManager.Send(callSrv, false);
 			}
 			else if (isFull)
 			{
-				GameObject topChild = mn.bax(mn.zx(), false);
+				GameObject topChild = PageManager.bax(PageManager.zx(), false);
 				if (topChild != null)
 				{
 					UITipsPage page = topChild.GetComponent<UITipsPage>();
@@ -281,7 +281,7 @@ namespace Game5
 					// The menu starts sliding out before the take-coin page opens, so the two
 					// animate together.
 					PlayCloseAnim();
-					GameObject obj = mn.bax(mn.bac(), false);
+					GameObject obj = PageManager.bax(PageManager.bac(), false);
 					if (obj != null)
 					{
 						UITakeCoinPage component = obj.GetComponent<UITakeCoinPage>();
@@ -297,17 +297,17 @@ namespace Game5
 		private void UIGame5BackPageRulesEvent()
 		{
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			mn.bax(mn.baj(), false);
+			PageManager.bax(PageManager.baj(), false);
 		}
 
 		private void BackAnimFinishedHandle(MessageBoxResult selection)
 		{
 			// The message box is closed whatever the answer; only OK shows the waiting UI and
 			// sends the back-to-lobby command 32.
-			mn.bas(mn.zt());
+			PageManager.bas(PageManager.zt());
 			if (selection == MessageBoxResult.OK)
 			{
-				mn.bax(mn.sn, false);
+				PageManager.bax(PageManager.sn, false);
 				string data = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
 				{
 					cmd = 32
@@ -318,7 +318,7 @@ namespace Game5
 
 		private void ShowPopUp()
 		{
-			GameObject obj = mn.bax(mn.zt(), false);
+			GameObject obj = PageManager.bax(PageManager.zt(), false);
 			UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
 			if (component != null)
 			{
@@ -351,7 +351,7 @@ namespace Game5
 
 		private static void DefaultOnComplete()
 		{
-			mn.bas(mn.uyd());
+			PageManager.bas(PageManager.uyd());
 		}
 
 		private void PlayCloseAnim()
@@ -376,7 +376,7 @@ namespace Game5
 			// to local X -777 in 0.3s before the rules page closes.
 			TweenSettingsExtensions.SetEase<Tweener>(ShortcutExtensions.DOLocalMoveX(mRulesColseButton2.transform.parent.Find("Root").GetComponent<Image>().rectTransform, -777f, 0.3f, false), Ease.OutQuad).OnComplete(delegate
 			{
-				mn.bas(mn.baj());
+				PageManager.bas(PageManager.baj());
 			});
 			// Both close buttons are cleared and released right after the first close, so this
 			// handler runs once per binding.

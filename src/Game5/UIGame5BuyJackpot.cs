@@ -194,9 +194,9 @@ namespace Game5
             mBuyJackpotMoney3 = money3;
 
             //设置文本
-            m500Text.text = mp.bds(money1);
-            m1000Text.text = mp.bds(money2);
-            m2000Text.text = mp.bds(money3);
+            m500Text.text = CoinFormat.Grouped(money1);
+            m1000Text.text = CoinFormat.Grouped(money2);
+            m2000Text.text = CoinFormat.Grouped(money3);
 
             //jackpot比例不满足时，按钮隐藏(0表示策划设置的比例是0）
             if (money1 <= 0)
@@ -223,7 +223,7 @@ namespace Game5
             packet.jackpotVal = jackpot;
 
             string packetStr = JsonUtility.ToJson(packet);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 6, packetStr);
         }
 
         void OnDestroy()
@@ -340,7 +340,7 @@ namespace Game5
         private void UITipsManager(string mText)
         {
             // If the tips panel or its component is missing, the message is silently dropped.
-            GameObject go = mn.bax(mn.zx(), false);
+            GameObject go = PageManager.bax(PageManager.zx(), false);
             if (go != null)
             {
                 UITipsPage cs = go.GetComponent<UITipsPage>();

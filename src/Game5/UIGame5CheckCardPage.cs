@@ -31,7 +31,7 @@ namespace Game5 {
         {
             if (Time.realtimeSinceStartup > mCloseTime)
             {
-                mn.bas(mn.bad());
+                PageManager.bas(PageManager.bad());
                 return;
             }
 
@@ -48,7 +48,7 @@ namespace Game5 {
                     // and only then does the page close.
                     if (showNormalizedTime > (1 + CLOSE_PAGE_SHOW_NORMALIZEDTIME))
                     {
-                        mn.bas(mn.bad());
+                        PageManager.bas(PageManager.bad());
                         return;
                     }
                     else if (showNormalizedTime > 1)
@@ -135,7 +135,7 @@ namespace Game5 {
             // this reuses CLOSE_PAGE_SHOW_NORMALIZEDTIME as a time in seconds.
             if (mTouchTime + CLOSE_PAGE_SHOW_NORMALIZEDTIME > Time.realtimeSinceStartup)
             {
-                mn.bas(mn.bad());
+                PageManager.bas(PageManager.bad());
                 return;
             }
             mStopSeeTime = Time.realtimeSinceStartup;

@@ -246,7 +246,7 @@ namespace Game5
             OnSliderNumFall(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(value);
+                mTotalText.text = CoinFormat.Grouped(value);
             }
             UpdateSliderText();
             mConfirmValue = value;
@@ -297,7 +297,7 @@ namespace Game5
                 {
                     mRootImage.rectTransform.DOAnchorPosX(num, 0.2f).SetEase(Ease.OutQuad).OnComplete(delegate ()
                     {
-                        mn.bas(mn.te);
+                        PageManager.bas(PageManager.te);
                     });
                 });
             }
@@ -356,7 +356,7 @@ namespace Game5
                 mIsBet = false;
                 mCheckButton.gameObject.SetActive(false);
                 mCallButton.gameObject.SetActive(true);
-                mCallText.text = mp.bds(notice_data.callValue);
+                mCallText.text = CoinFormat.Grouped(notice_data.callValue);
                 mCallValue = notice_data.callValue;
                 // The raise floor is the highest bet this turn plus the minimum raise increment; a
                 // bet's floor is the increment alone. The slider starts at the floor.
@@ -374,9 +374,9 @@ namespace Game5
 
             // Labels for the 90%, 70% and 40% marks on the bar. The amount is cast to int, so a
             // maximum beyond int range does not display correctly.
-            mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.4f));
 
             SetButtonsEnabled(notice_data.bCanPot5, mFivePotButton);
             SetButtonsEnabled(notice_data.bCanPot3, mThreePotButton);
@@ -465,7 +465,7 @@ namespace Game5
             }
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(thisValue);
+                mTotalText.text = CoinFormat.Grouped(thisValue);
             }
             UpdateSliderText();
             // The chip sound plays only when the amount actually changes, so dragging within one

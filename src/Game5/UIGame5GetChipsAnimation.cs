@@ -65,7 +65,7 @@ namespace Game5
             }
 
             this.mRootImage.transform.position = this.mTargetTrans.position;
-            this.mChipsText.text = mp.bds(chips);
+            this.mChipsText.text = CoinFormat.Grouped(chips);
 
             RefreshWidth();
 

@@ -108,7 +108,7 @@ namespace Game5
                 (Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_HISTORY_ROOMID_PRE)) +
                 gameHistory.uniqueId;
             mTableType.text = GetRoomTypeText((RoomType) gameHistory.roomType) + " " + gameHistory.roomId;
-            mTableChips.text = mp.bds(gameHistory.smallBlindCount);
+            mTableChips.text = CoinFormat.Grouped(gameHistory.smallBlindCount);
             // Only a positive JackPot shows the label; zero or less hides it.
             if (gameHistory.JackPot > 0)
             {
@@ -161,7 +161,7 @@ namespace Game5
             // Removed before being added so repeated requests leave a single registration.
             Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
             Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
             NetWorkManager.Send(info, false);
@@ -173,7 +173,7 @@ namespace Game5
         {
             Debug.Log("关闭历史");
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            mn.bas(mn.tj);
+            PageManager.bas(PageManager.tj);
         }
 
         public void SendHistoryQuery()
@@ -182,7 +182,7 @@ namespace Game5
             mRightRoot.SetActive(false);
             Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(11, RecieveServerMessage);
             Singleton<GlobalEventNotify>.GetInstance().Subscribe(11, RecieveServerMessage);
-            mn.bax(mn.sm, false);
+            PageManager.bax(PageManager.sm, false);
             string info =
                 JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY() {cmd = 49, gameid = "5"});
             NetWorkManager.Send(info, false);
@@ -224,7 +224,7 @@ namespace Game5
         /// </summary>
         private void RecieveServerMessage(int id, object data)
         {
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             print("history page get from server time : " + Time.realtimeSinceStartup);
 
             GameHistoryEvent ev = (GameHistoryEvent) data;

@@ -57,7 +57,7 @@ namespace Game5
         private void OnCloseClick()
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
-            mn.bas(mn.tf);
+            PageManager.bas(PageManager.tf);
         }
 
         /// <summary>

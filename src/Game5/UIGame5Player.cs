@@ -345,7 +345,7 @@ namespace Game5
             Debug.Log("坐下:" + mChairID);
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             long holdValue = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-            GameObject buyPanel = mn.bax(mn.bac(), false);
+            GameObject buyPanel = PageManager.bax(PageManager.bac(), false);
             if (buyPanel != null)
             {
                 UITakeCoinPage uiTexasBuyCoin = buyPanel.GetComponent<UITakeCoinPage>();

@@ -333,7 +333,7 @@ namespace Game5
             transform.localScale = new Vector3(1, 1, 1);
             if (fast)
             {
-                mValueText.text = mp.Kmb2(chips);
+                mValueText.text = CoinFormat.Kmb2(chips);
                 UpChipsPanelSize();
                 UpdateModeImg(type, chips, true);
             }
@@ -345,14 +345,14 @@ namespace Game5
                 {//添加筹码移动动画
                     fly(transform.position, false, chips, () =>
                    {
-                       mValueText.text = mp.Kmb2(chips);
+                       mValueText.text = CoinFormat.Kmb2(chips);
                        UpChipsPanelSize();
                        UpdateModeImg(type, chips, false);
                    }, true);
                 }
                 else
                 {
-                    mValueText.text = mp.Kmb2(chips);
+                    mValueText.text = CoinFormat.Kmb2(chips);
                     UpChipsPanelSize();
                     UpdateModeImg(type, chips, false);
                 }

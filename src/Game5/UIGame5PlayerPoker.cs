@@ -270,7 +270,7 @@ namespace Game5
 		{
 			if (!isResult)
 			{
-				string temp = mp.bds(chip);
+				string temp = CoinFormat.Grouped(chip);
 				mChipsText.text = temp;
 				CreateChipsEffect();
 			}
@@ -634,7 +634,7 @@ namespace Game5
 					UnityEngine.Debug.Log("send message :" + a);
 					// Sub-command 16 carries the request to reveal the last card, serialized as
 					// JSON.
-					mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
+					PageManager.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 				}
 			}
 			else if (enCurHandleType == CuoPaiType.paizhuozi)
@@ -645,7 +645,7 @@ namespace Game5
 				CS_SUBS_SHOW_LAST_CARD info = new CS_SUBS_SHOW_LAST_CARD();
 				string a = JsonUtility.ToJson(info);
 				UnityEngine.Debug.Log("send message :" + a);
-				mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
+				PageManager.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, a);
 			}
 
 			// The timestamp is updated after every click, so a double click is always measured
@@ -1008,7 +1008,7 @@ namespace Game5
 				icon = int.Parse(member.icon);
 			}
 
-			mHeadImage.sprite = mn.baz(icon);
+			mHeadImage.sprite = PageManager.baz(icon);
 			if (mZhangJiaImage != null)
 			{
 				UIGame5Root.GetInstance().IsBanker(mRoomMember.chair);
@@ -1114,7 +1114,7 @@ namespace Game5
 					iconId = int.Parse(icon);
 				}
 
-				mHeadImage.sprite = mn.baz(iconId);
+				mHeadImage.sprite = PageManager.baz(iconId);
 				if (mZhangJiaImage != null)
 				{
 					mZhangJiaImage.gameObject.SetActive(isZhuangJia);
@@ -1609,7 +1609,7 @@ namespace Game5
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
 			if(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id.Equals(mRoomMember.id))
 			{
-				GameObject btn = mn.bax(mn.uxx(), false);
+				GameObject btn = PageManager.bax(PageManager.uxx(), false);
 				if (btn != null)
 				{
 					UIGame4ProfilePage ui = btn.GetComponent<UIGame4ProfilePage>();
@@ -1621,7 +1621,7 @@ namespace Game5
 			}
 			else
 			{
-				GameObject rotationPageObj = mn.bax(mn.uxx(), false);
+				GameObject rotationPageObj = PageManager.bax(PageManager.uxx(), false);
 				if (rotationPageObj != null)
 				{
 

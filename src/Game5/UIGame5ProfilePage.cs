@@ -62,20 +62,20 @@ namespace Game5
 			{
 				iconIndex = int.Parse(member.icon);
 			}
-			mHeadIconImage.sprite = mn.baz(iconIndex);
+			mHeadIconImage.sprite = PageManager.baz(iconIndex);
 			// Only the local player sees the second row, which holds their coin minus the chips at
 			// the table, e.g. 5000 coin with 1200 chips shows 3800.
 			if (member.id == Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(true);
-				mChipsAll.text = mp.bds(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+				mChipsAll.text = CoinFormat.Grouped(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - member.jetton);
 				ResizeChipsText(mChipsAll);
 			}
 			else
 			{
 				mChipsAll.transform.parent.gameObject.SetActive(false);
 			}
-			mChips.text = mp.bds(member.jetton);
+			mChips.text = CoinFormat.Grouped(member.jetton);
 			ResizeChipsText(mChips);
 			mNameText.text = member.name;
 			mRootImage.rectTransform.DOLocalMoveX(418f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(OnShowComplete);
@@ -94,7 +94,7 @@ namespace Game5
 		}
 		private static void OnHideComplete()
 		{
-			mn.bas(mn.tg);
+			PageManager.bas(PageManager.tg);
 		}
 		private void ResizeChipsText(Text text)
 		{

@@ -151,7 +151,7 @@ namespace Game5
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             // Closes whatever window is current, not a fixed window name.
-            mn.bas(mn.baj());
+            PageManager.bas(PageManager.baj());
         }
 
         private void OnDestroy()

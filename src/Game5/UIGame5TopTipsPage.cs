@@ -56,7 +56,7 @@ namespace Game5
             // the current room's type, and the page is closed last.
             Singleton<LobbyManager>.GetInstance().SetState(-1);
             Singleton<LobbyManager>.GetInstance().RequestAutoSitDown("5", Singleton<LobbyManager>.GetInstance().RoomEnterBody().roomInfo.roomtype, -1, -1);
-            mn.bas(mn.th);
+            PageManager.bas(PageManager.th);
         }
 
         private void OnCloseButtonClick()
@@ -72,7 +72,7 @@ namespace Game5
 
         private static void Hide()
         {
-            mn.bas(mn.th);
+            PageManager.bas(PageManager.th);
         }
 
         /// <summary>

@@ -271,7 +271,7 @@ namespace Game5
 
             // Opens the confirm page, then asks the server to open a raise, whether or not the
             // page component was found.
-            GameObject uiGameGameObject = mn.bax(mn.te, false);
+            GameObject uiGameGameObject = PageManager.bax(PageManager.te, false);
             if (uiGameGameObject != null)
             {
                 Debug.LogError("send CS_SUBS_OPEN_RAISE");
@@ -284,7 +284,7 @@ namespace Game5
                     Debug.LogError("send CS_SUBS_OPEN_RAISE");
                     CS_SUBS_OPEN_RAISE request = new CS_SUBS_OPEN_RAISE();
                     string json = JsonUtility.ToJson(request);
-                    mn.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 11, json);
+                    PageManager.bbb(CommandId.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 11, json);
                 }
             }
         }

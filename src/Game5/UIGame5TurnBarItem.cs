@@ -22,7 +22,7 @@ namespace Game5
         {
             if ( mValueText != null )
             {
-                mValueText.text = mp.bds(value);
+                mValueText.text = CoinFormat.Grouped(value);
             }
         }
 

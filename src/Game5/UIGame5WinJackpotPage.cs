@@ -86,7 +86,7 @@ namespace Game5
         IEnumerator IE3SCloseTouchTime(float tm)
         {
             yield return new WaitForSeconds(tm);
-            mn.bas(mn.tk);
+            PageManager.bas(PageManager.tk);
         }
 
         private void OnDisable()
@@ -113,7 +113,7 @@ namespace Game5
             }
             else
             {
-                mn.bas(mn.tk);
+                PageManager.bas(PageManager.tk);
             }
         }
         int mClosetTouchTime;

@@ -102,7 +102,7 @@ namespace Game6
 
         private void HandleCloseEvent()
         {
-            mn.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
+            PageManager.bas(UIGame6Config.S_GAME6_CHIPSPAGE);
             SoundManager instance2 = Singleton<SoundManager>.GetInstance();
             instance2.playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
         }
@@ -214,7 +214,7 @@ namespace Game6
 
         private void SetCashText(long cash)
         {
-            mCashText.text = countText + mp.bds(cash);
+            mCashText.text = countText + CoinFormat.Grouped(cash);
         }
 
         #region 外部调用 买阿拉米特币

@@ -223,7 +223,7 @@ namespace Game6
             }
             else if (isAddComma)
             {
-                tempStr = mp.bds(num);
+                tempStr = CoinFormat.Grouped(num);
             }
             else
             {
@@ -692,16 +692,16 @@ namespace Game6
         {
             // Index 0 of the source array is not used. Values 10 down to 1 fill display rows 0 to
             // 9.
-            mJappyValueTexts[0].text = mp.bds(jappyValue[10]);
-            mJappyValueTexts[1].text = mp.bds(jappyValue[9]);
-            mJappyValueTexts[2].text = mp.bds(jappyValue[8]);
-            mJappyValueTexts[3].text = mp.bds(jappyValue[7]);
-            mJappyValueTexts[4].text = mp.bds(jappyValue[6]);
-            mJappyValueTexts[5].text = mp.bds(jappyValue[5]);
-            mJappyValueTexts[6].text = mp.bds(jappyValue[4]);
-            mJappyValueTexts[7].text = mp.bds(jappyValue[3]);
-            mJappyValueTexts[8].text = mp.bds(jappyValue[2]);
-            mJappyValueTexts[9].text = mp.bds(jappyValue[1]);
+            mJappyValueTexts[0].text = CoinFormat.Grouped(jappyValue[10]);
+            mJappyValueTexts[1].text = CoinFormat.Grouped(jappyValue[9]);
+            mJappyValueTexts[2].text = CoinFormat.Grouped(jappyValue[8]);
+            mJappyValueTexts[3].text = CoinFormat.Grouped(jappyValue[7]);
+            mJappyValueTexts[4].text = CoinFormat.Grouped(jappyValue[6]);
+            mJappyValueTexts[5].text = CoinFormat.Grouped(jappyValue[5]);
+            mJappyValueTexts[6].text = CoinFormat.Grouped(jappyValue[4]);
+            mJappyValueTexts[7].text = CoinFormat.Grouped(jappyValue[3]);
+            mJappyValueTexts[8].text = CoinFormat.Grouped(jappyValue[2]);
+            mJappyValueTexts[9].text = CoinFormat.Grouped(jappyValue[1]);
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {
                 // Rows alternate yellow on even indexes and white on odd ones, for both the label
@@ -1010,7 +1010,7 @@ namespace Game6
             }
             else
             {
-                mCashText.text = "CASH: " + mp.bds(value);
+                mCashText.text = "CASH: " + CoinFormat.Grouped(value);
             }
         }
 

@@ -98,7 +98,7 @@ namespace Game6
 		{
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLOSE));
 
-            mn.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
+            PageManager.bas(UIGame6Config.S_GAME6_EDITFULPAGE);
 		}
 
 		private void HandleSelectEvent(Button a)

@@ -130,8 +130,8 @@ namespace Game6
 				mPeriodeText.text = UIGame6Config.GetPeriodeStr(a.Periode);
 			}
 			mPlayerText.text = a.PlayerName;
-			mBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + mp.bds(a.Bet);
-			mScoreText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + mp.bds(a.Score);
+			mBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) + CoinFormat.Grouped(a.Bet);
+			mScoreText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) + CoinFormat.Grouped(a.Score);
 			mDateText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + a.Date;
 			mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
 			// Any type outside this list is drawn in red; the listed types use the default color.
@@ -182,7 +182,7 @@ namespace Game6
 		{
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(SFX7poker.SevenPoker_CLOSE);
 
-            mn.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
+            PageManager.bas(UIGame6Config.S_GAME6_HISTORYPAGE);
 		}
 
 		// Start is called before the first frame update
@@ -230,7 +230,7 @@ namespace Game6
 		/// </summary>
 		private void HandleQueryHistoryEvent(int a, object b)
 		{
-			mn.bas(mn.sn);
+			PageManager.bas(PageManager.sn);
 			ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 c = new ClientProto.SC_CMD_QUERY_GAMEHISTORY_POKER7 { history = ((GameHistoryEvent)b).gameHistory };
 			// The list is reset before the null check, so an empty reply leaves no old records
 			// behind.

@@ -74,9 +74,9 @@ namespace Game6
             mTypeText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_TIPE) +
                              Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORY_4Kf);
             mBetText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_BET) +
-                            mp.bds(20181123);
+                            CoinFormat.Grouped(20181123);
             mScoreText.text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_SCORE) +
-                              mp.bds(2200);
+                              CoinFormat.Grouped(2200);
             mDateText.text =
                 Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // Sizes the player label to the width its text needs while keeping the height, so this

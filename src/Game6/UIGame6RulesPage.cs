@@ -76,7 +76,7 @@ namespace Game6
         private void Close()
         {
         	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSevenPokerSFX(SFX7poker.SevenPoker_CLICK));
-        	mn.bas(UIGame6Config.S_GAME6_RULERPAGE);
+        	PageManager.bas(UIGame6Config.S_GAME6_RULERPAGE);
         }
         private void P1ToP2()
         {

@@ -31,7 +31,7 @@ namespace Game6
         	// seconds have passed.
         	if (Time.time - mStartPlayTime > mCloseCD)
         	{
-        		mn.bas(UIGame6Config.S_GAME6_TIPSPAGE);
+        		PageManager.bas(UIGame6Config.S_GAME6_TIPSPAGE);
         	}
         }
         private void OnDestroy()

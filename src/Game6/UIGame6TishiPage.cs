@@ -112,7 +112,7 @@ namespace Game6
         private void HandleCloseEvent()
         {
         	Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xu);
-        	mn.bas(UIGame6Config.S_GAME6_TISHIPAGE);
+        	PageManager.bas(UIGame6Config.S_GAME6_TISHIPAGE);
         }
         /// <summary>
         /// Does the same as ShowMessageBox. The callback is replaced on each call, so only the

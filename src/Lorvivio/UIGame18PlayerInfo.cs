@@ -47,7 +47,7 @@ namespace Lorvivio
 		private void OnChipsTextJumpFinishedV()
 		{
 			_textJumpTweenerV = null;
-			m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		/// <summary>
@@ -143,11 +143,11 @@ namespace Lorvivio
 			}
 			if (m_PlayerChipsText != null)
 			{
-				m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 			}
 			if (m_PlayerChipsTextV != null)
 			{
-				m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace Lorvivio
 		private void OnChipsTextJumpFinished()
 		{
 			_textJumpTweener = null;
-			m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		/// <summary>
@@ -200,7 +200,7 @@ namespace Lorvivio
 			{
 				num = int.Parse(text);
 			}
-			Sprite sprite = mn.baz(num);
+			Sprite sprite = PageManager.baz(num);
 			if (sprite != null && m_PlayerHeadImg != null)
 			{
 				m_PlayerHeadImg.sprite = sprite;
@@ -243,7 +243,7 @@ namespace Lorvivio
 			{
 				num = int.Parse(text);
 			}
-			Sprite sprite = mn.baz(num);
+			Sprite sprite = PageManager.baz(num);
 			if (sprite != null && m_PlayerHeadImg != null)
 			{
 				m_PlayerHeadImg.sprite = sprite;
@@ -267,7 +267,7 @@ namespace Lorvivio
 		private void OnChipsJumpCompleteV()
 		{
 			_textJumpTweenerV = null;
-			m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		/// <summary>
@@ -385,7 +385,7 @@ namespace Lorvivio
 		private void OnChipsJumpComplete()
 		{
 			_textJumpTweener = null;
-			m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+			m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 		}
 
 		internal void UpdateChips(bool animate = false)
@@ -457,11 +457,11 @@ namespace Lorvivio
 			}
 			if (m_PlayerChipsText != null)
 			{
-				m_PlayerChipsText.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsText.text = CoinFormat.Grouped(_chipsCountForShow);
 			}
 			if (m_PlayerChipsTextV != null)
 			{
-				m_PlayerChipsTextV.text = mp.bds(_chipsCountForShow);
+				m_PlayerChipsTextV.text = CoinFormat.Grouped(_chipsCountForShow);
 			}
 		}
 

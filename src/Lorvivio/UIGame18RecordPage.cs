@@ -138,7 +138,7 @@ namespace Lorvivio
             SetBothText(m_PlayerNameText, m_PlayerNameTextV, record.pe);
             SetBothText(m_EndBalanceText, m_EndBalanceTextV, roomId.ToString());
             // Amounts arrive in hundredths of a coin.
-            SetBothText(m_WinScoreText, m_WinScoreTextV, mp.bds(record.we / 100) + " coin");
+            SetBothText(m_WinScoreText, m_WinScoreTextV, CoinFormat.Grouped(record.we / 100) + " coin");
             SetBothText(m_TotalBetText, m_TotalBetTextV, (record.bet / 100) + " coin");
             SetBothText(m_TimeText, m_TimeTextV, new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(record.tp).ToLocalTime().ToString("yyyy/MM/dd HH:mm:ss"));
 
@@ -248,7 +248,7 @@ namespace Lorvivio
         private void OnCloseClicked()
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetCashcoveSFX(SFXClipType.CASHCOVE_CLICK));
-            mn.bas(mn.vh);
+            PageManager.bas(PageManager.vh);
         }
 
         private void OnDestroy()

@@ -178,8 +178,8 @@ namespace Lorvivio {
         /// Adds two lines after the round's texts, so call it after ShowSingleRound.
         /// </summary>
         internal void ShowBonusFreegame (long freespinBonus, long totalFreegames) {
-            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), mp.bds (freespinBonus)));
-            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), mp.bds (totalFreegames)));
+            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREESPIN_BONUS), CoinFormat.Grouped (freespinBonus)));
+            _ShowWinInfoText (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_EVROLIA_RECORDS_BASEGAME_FREEGAMECOUNT), CoinFormat.Grouped (totalFreegames)));
         }
 
         internal long ShowFeeGameSingleRound (float betCnt, CashCoveProto.FreeGameRecord oneRecord, System.Collections.Generic.Dictionary<string, Sprite> iconSprites) {

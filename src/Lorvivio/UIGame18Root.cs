@@ -300,7 +300,7 @@ namespace Lorvivio
             }
             else
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
         }
@@ -783,14 +783,14 @@ namespace Lorvivio
                 m_RuleRoot.SetActive(true);
                 return;
             }
-            m_RuleRoot = mn.baw(mn.vg, GameDefine.GameId.CashCove.ToString());
+            m_RuleRoot = PageManager.baw(PageManager.vg, GameDefine.GameId.CashCove.ToString());
         }
 
         internal void CloseRulePanel()
         {
             if (m_RuleRoot != null)
             {
-                mn.bas(mn.vg);
+                PageManager.bas(PageManager.vg);
                 m_RuleRoot = null;
             }
         }
@@ -1060,7 +1060,7 @@ namespace Lorvivio
             tempInfo.iBet = System.Convert.ToInt32(_iBetCount * 10f);
             tempInfo.bIsAuto = _bIsAuto;
             var tempJson = JsonUtility.ToJson(tempInfo);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_START, tempJson);
 
             // Every request that changes server state moves the local sequence forward by one, so
             // the reply is expected one ahead of it.
@@ -1098,7 +1098,7 @@ namespace Lorvivio
 
             CS_SUBS_GAME_START tempInfo = new CS_SUBS_GAME_START();
             var tempJson = JsonUtility.ToJson(tempInfo);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_GAME_SMALLGAME_START, tempJson);
             IncreaseLogicSeq();
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + ConstDefine.LORVIVIO_RESENTGOWENET_TIME;
         }
@@ -1682,7 +1682,7 @@ namespace Lorvivio
             CS_SUBS_BROAD_CHANGE_BET info = new CS_SUBS_BROAD_CHANGE_BET();
             info.bet = _iBetAray[tempIndex];
             string tempJson = JsonUtility.ToJson(info);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1711,7 +1711,7 @@ namespace Lorvivio
             // The index is not range checked. Callers must pass a valid index into the bet list.
             info.bet = _iBetAray[index];
             string tempJson = JsonUtility.ToJson(info);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_BROAD_CHANGE_BET, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1736,7 +1736,7 @@ namespace Lorvivio
             SC_SUBS_REFRESH_BALANCE info = new SC_SUBS_REFRESH_BALANCE();
 
             string tempJson = JsonUtility.ToJson(info);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_REFRESH_BALANCE, tempJson);
 
         }
 
@@ -1745,7 +1745,7 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
 
             string tempJson = JsonUtility.ToJson(info);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_STOP_SCROLL, tempJson);
         }
 
 
@@ -1774,7 +1774,7 @@ namespace Lorvivio
             CS_SUBS_SET_AUTO_TIMES info = new CS_SUBS_SET_AUTO_TIMES();
             info.autoTimes = times;
             string tempJson = JsonUtility.ToJson(info);
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, gameId, (int)CashCoveSubCmd.SUBS_SET_AUTO_TIMES, tempJson);
             IncreaseLogicSeq();
         }
 
@@ -1786,7 +1786,7 @@ namespace Lorvivio
 
         internal void ShowTips(string tips)
         {
-            GameObject tipsGo = mn.bax(mn.zx(), false);
+            GameObject tipsGo = PageManager.bax(PageManager.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -1910,7 +1910,7 @@ namespace Lorvivio
             // top of it.
             ProcessLastSubMessage(tableInfo.lastSubMessage);
 
-            GameObject tipsGo = mn.bax(mn.zx(), false);
+            GameObject tipsGo = PageManager.bax(PageManager.zx(), false);
             if (tipsGo != null)
             {
                 UITipsPage tipsPage = tipsGo.GetComponent<UITipsPage>();
@@ -2201,9 +2201,9 @@ namespace Lorvivio
                 SetShowSlotGameForMe(true);
                 return;
             }
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             _gTuichuBox = null;
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
             if (info.result == true)
             {
                 // Jetton is only written when it is above the sentinel lower bound.
@@ -2317,7 +2317,7 @@ namespace Lorvivio
         {
             Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_CashCove);
 
-            mn.bax(mn.sn, false);
+            PageManager.bax(PageManager.sn, false);
 
             CS_CMD_ROOM_BACKLOBBY info = new CS_CMD_ROOM_BACKLOBBY();
             // The lobby command id is set by hand on this message.
@@ -2338,12 +2338,12 @@ namespace Lorvivio
             // Pressing back a second time closes the confirmation box.
             if (_gTuichuBox != null)
             {
-                mn.bas(mn.zt());
+                PageManager.bas(PageManager.zt());
                 _gTuichuBox = null;
             }
             else
             {
-                _gTuichuBox = mn.bax(mn.zt(), false);
+                _gTuichuBox = PageManager.bax(PageManager.zt(), false);
                 UIMessageBoxPage quitPageScript = _gTuichuBox.GetComponent<UIMessageBoxPage>();
                 if (quitPageScript != null)
                 {

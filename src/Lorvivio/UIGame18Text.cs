@@ -190,7 +190,7 @@ namespace Lorvivio
                 // is still null when this method returns.
                 _tweener1 = m_FreeGameTotalWinText.jta(0, freeWinCoins).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(freeWinCoins);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(freeWinCoins);
 
                     // The second stage is created inside the first tween's completion callback. It
                     // runs for 1.5 seconds and then resets the scale, so the text is left at its
@@ -223,7 +223,7 @@ namespace Lorvivio
                 Tweener _tweener1 = null, _tweener2 = null;
                 _tweener1 = m_FreeGameTotalWinTextV.jta(0, freeWinCoins).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(freeWinCoins);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(freeWinCoins);
 
                     _tweener2 = m_FreeGameTotalWinTextV.jtb(1.5f).OnComplete(() =>
                     {
@@ -250,7 +250,7 @@ namespace Lorvivio
             {
                 // Both orientations get the same formatted coin value. The portrait text copies
                 // the landscape one, so the landscape label must be assigned.
-                m_GameTotalWinText.text = mp.bds(coins);
+                m_GameTotalWinText.text = CoinFormat.Grouped(coins);
             }
             if (m_GameTotalWinTextV)
             {
@@ -278,7 +278,7 @@ namespace Lorvivio
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(allBetCoins);
+                m_GameTotalBetText.text = CoinFormat.Grouped(allBetCoins);
             }
             if (m_GameTotalBetTextV)
             {
@@ -322,7 +322,7 @@ namespace Lorvivio
         {
             if (m_GameTotalWinText)
             {
-                m_GameTotalWinText.text = mp.bds(coins);
+                m_GameTotalWinText.text = CoinFormat.Grouped(coins);
             }
             if (m_GameTotalWinTextV)
             {
@@ -359,7 +359,7 @@ namespace Lorvivio
                 // text does not depend on where the tween stopped.
                 _tweener1 = m_GameTotalWinText.jsy(num2, num).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(num);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(num);
                     // A finished tween removes itself from the list, so a later KillAllTweens or
                     // ClearTweens only touches tweens that are still running.
                     _tweenerLst.Remove(_tweener1);
@@ -370,7 +370,7 @@ namespace Lorvivio
                     Tweener _tweener2 = null;
                     _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
                     {
-                        m_GameTotalWinTextV.text = mp.bds(num);
+                        m_GameTotalWinTextV.text = CoinFormat.Grouped(num);
                         _tweenerLst.Remove(_tweener2);
                     }).SetDelay(delay);
                     _tweenerLst.Add(_tweener2);
@@ -382,7 +382,7 @@ namespace Lorvivio
         {
             if (m_GameTotalBetText)
             {
-                m_GameTotalBetText.text = mp.bds(allBetCoins);
+                m_GameTotalBetText.text = CoinFormat.Grouped(allBetCoins);
             }
             if (m_GameTotalBetTextV)
             {
@@ -408,7 +408,7 @@ namespace Lorvivio
                 Tweener _tweener1 = null;
                 _tweener1 = m_GameTotalWinText.jsy(num2, num).OnComplete(() =>
                 {
-                    m_GameTotalWinText.text = mp.bds(num);
+                    m_GameTotalWinText.text = CoinFormat.Grouped(num);
                     _tweenerLst.Remove(_tweener1);
                 }).SetDelay(delay);
                 _tweenerLst.Add(_tweener1);
@@ -417,7 +417,7 @@ namespace Lorvivio
                     Tweener _tweener2 = null;
                     _tweener2 = m_GameTotalWinTextV.jsy(num2, num).OnComplete(() =>
                     {
-                        m_GameTotalWinTextV.text = mp.bds(num);
+                        m_GameTotalWinTextV.text = CoinFormat.Grouped(num);
                         _tweenerLst.Remove(_tweener2);
                     }).SetDelay(delay);
                     _tweenerLst.Add(_tweener2);
@@ -459,7 +459,7 @@ namespace Lorvivio
                 Tweener _tweener1 = null, _tweener2 = null;
                 _tweener1 = m_FreeGameTotalWinText.jta(0, freeWinCoins).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinText.text = mp.bds(freeWinCoins);
+                    m_FreeGameTotalWinText.text = CoinFormat.Grouped(freeWinCoins);
 
                     _tweener2 = m_FreeGameTotalWinText.jtb(1.5f).OnComplete(() =>
                     {
@@ -485,7 +485,7 @@ namespace Lorvivio
                 Tweener _tweener1 = null, _tweener2 = null;
                 _tweener1 = m_FreeGameTotalWinTextV.jta(0, freeWinCoins).OnComplete(() =>
                 {
-                    m_FreeGameTotalWinTextV.text = mp.bds(freeWinCoins);
+                    m_FreeGameTotalWinTextV.text = CoinFormat.Grouped(freeWinCoins);
 
                     _tweener2 = m_FreeGameTotalWinTextV.jtb(1.5f).OnComplete(() =>
                     {

@@ -190,10 +190,10 @@ namespace Lorvivio
             _nextQueryRoomList = Time.time + DragonNewUtility.RoomListQueryInterval;
             // The local coin is divided by 100 using integer division, so fractions are dropped.
             // Example: 12345 shows as 123.
-            m_PlayerChipsText.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+            m_PlayerChipsText.text = CoinFormat.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
+                m_PlayerChipsTextV.text = CoinFormat.Kmb2(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin / 100);
             }
             
             RequestWord();
@@ -571,10 +571,10 @@ namespace Lorvivio
             RefreshRooms(roomList.roomList);
 
             //金币数量变化
-            m_PlayerChipsText.text = mp.Kmb2(ackBody.roomList.showJetton);
+            m_PlayerChipsText.text = CoinFormat.Kmb2(ackBody.roomList.showJetton);
             if (m_PlayerChipsTextV != null)
             {
-                m_PlayerChipsTextV.text = mp.Kmb2(ackBody.roomList.showJetton);
+                m_PlayerChipsTextV.text = CoinFormat.Kmb2(ackBody.roomList.showJetton);
             }
 
             //通知金币变化
@@ -583,7 +583,7 @@ namespace Lorvivio
             //显示服务器返回的提示
             if (!string.IsNullOrEmpty(roomList.willShowMessage))
             {
-                GameObject go = mn.bax(mn.zx(), false);
+                GameObject go = PageManager.bax(PageManager.zx(), false);
                 if (go != null)
                 {
                     UITipsPage pg = go.GetComponent<UITipsPage>();

@@ -83,7 +83,7 @@ namespace Obsato
             {
                 // Integer division truncates, so 1999 becomes "1k" and 25500 becomes "25k".
                 number = number / 1000;
-                backStr = mp.bds(number) + "k";
+                backStr = CoinFormat.Grouped(number) + "k";
             }
             return backStr;
         }
@@ -440,7 +440,7 @@ namespace Obsato
             if (number < 1000)
                 return number.ToString();
             // Integer division, for example 1500 shows as "1k".
-            return mp.bds(number / 1000) + "k";
+            return CoinFormat.Grouped(number / 1000) + "k";
         }
     }
 }

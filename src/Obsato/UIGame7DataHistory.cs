@@ -73,8 +73,8 @@ namespace Obsato {
                     item.GetComponentsInChildren<Text>()[0].text = c.game;
                     item.GetComponentsInChildren<Text>()[1].text = c.periode;
                     item.GetComponentsInChildren<Text>()[2].text = c.type;
-                    item.GetComponentsInChildren<Text>()[3].text = mp.bds(c.amount);
-                    item.GetComponentsInChildren<Text>()[4].text = mp.bds(c.balance);
+                    item.GetComponentsInChildren<Text>()[3].text = CoinFormat.Grouped(c.amount);
+                    item.GetComponentsInChildren<Text>()[4].text = CoinFormat.Grouped(c.balance);
                     UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[3], 0x12);
                     UIGame7Config.AutoFixTextSize(item.GetComponentsInChildren<Text>()[4], 0x12);
                     // The room id is stored as the object name, which HandleWinLoseClick reads

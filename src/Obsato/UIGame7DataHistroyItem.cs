@@ -283,7 +283,7 @@ namespace Obsato
             // selects the win template. In both, {WIN} is replaced with the formatted amount, and
             // the highlighted ({NUM}) fragment is removed only when the template contains exactly
             // that colour-tagged text.
-            var winLoseStr = count < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+            var winLoseStr = count < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormat.Grouped(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", CoinFormat.Grouped(count)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             return winLoseStr;
         }
 
@@ -365,7 +365,7 @@ namespace Obsato
                 WriteTextValue(historyForm.transform.Find("text_odds").GetComponent<Text>(), $"{betDataStr.odds}");
                 // This dereferences bet without a null check, although the bet-name lookup
                 // tolerates a null bet. A null bet throws here and is rethrown by the catch below.
-                WriteTextValue(historyForm.transform.Find("text_amount").GetComponent<Text>(), mp.bds(betDataStr.bet.betCount));
+                WriteTextValue(historyForm.transform.Find("text_amount").GetComponent<Text>(), CoinFormat.Grouped(betDataStr.bet.betCount));
                 WriteTextValue(historyForm.transform.Find("text_winlose").GetComponent<Text>(), GetWinLoseStr(betDataStr.win));
                 // The win/lose text is always written, but it is shown only in the win view.
                 historyForm.transform.Find("text_winlose").GetComponent<Text>().gameObject.SetActive(IsShowWinValue);
@@ -403,7 +403,7 @@ namespace Obsato
         /// <returns></returns>
         string GetWinStr(long data)
         {
-            var winStr = data < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", mp.bds(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+            var winStr = data < 0 ? Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_LOSE).Replace("{WIN}", CoinFormat.Grouped(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty) : Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_STR_WIN).Replace("{WIN}", CoinFormat.Grouped(data)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             return winStr;
         }
 
@@ -471,7 +471,7 @@ namespace Obsato
                 WriteTextValue(historyForm.transform.Find("text_periode").GetComponent<Text>(), $"{CurProide}");
                 WriteTextValue(historyForm.transform.Find("text_bet").GetComponent<Text>(), GetBetTypeNameByOneBet(betData.bet));
                 WriteTextValue(historyForm.transform.Find("text_odds").GetComponent<Text>(), $"{betData.odds}");
-                WriteTextValue(historyForm.transform.Find("text_amount").GetComponent<Text>(), mp.bds(betData.bet.betCount));
+                WriteTextValue(historyForm.transform.Find("text_amount").GetComponent<Text>(), CoinFormat.Grouped(betData.bet.betCount));
                 WriteTextValue(historyForm.transform.Find("text_winlose").GetComponent<Text>(), GetWinLoseStr(betData.win));
                 historyForm.transform.Find("text_winlose").GetComponent<Text>().gameObject.SetActive(IsShowWinValue);
                 historyForm.SetActive(true);

@@ -48,9 +48,9 @@ namespace Obsato
             _rectTF.localRotation = Quaternion.Euler(0, 0, isHoild ? 90 : 0);
 
             if (m_MinbetValue)
-                m_MinbetValue.text = mp.bds(minbet);
+                m_MinbetValue.text = CoinFormat.Grouped(minbet);
             if (m_MaxbetValue)
-                m_MaxbetValue.text =mp.bds(maxbet);
+                m_MaxbetValue.text =CoinFormat.Grouped(maxbet);
             if (m_ODDSValue)
                 m_ODDSValue.text = "x " + odds.ToString();
 
@@ -115,9 +115,9 @@ namespace Obsato
             _rectTF.localRotation = Quaternion.Euler(0, 0, rotated ? 90 : 0);
 
             if (m_MinbetValue)
-                m_MinbetValue.text = mp.bds(minbet);
+                m_MinbetValue.text = CoinFormat.Grouped(minbet);
             if (m_MaxbetValue)
-                m_MaxbetValue.text = mp.bds(maxbet);
+                m_MaxbetValue.text = CoinFormat.Grouped(maxbet);
             if (m_ODDSValue)
                 m_ODDSValue.text = "x " + odds.ToString();
 

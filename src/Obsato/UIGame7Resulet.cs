@@ -476,11 +476,11 @@ namespace Obsato
                 // -1500 becomes "-" followed by the formatted 1500.
                 if (winValue < 0)
                 {
-                    mMidWinValueText.text = "-" + mp.bds(-winValue);
+                    mMidWinValueText.text = "-" + CoinFormat.Grouped(-winValue);
                 }
                 else
                 {
-                    mMidWinValueText.text = mp.bds(winValue);
+                    mMidWinValueText.text = CoinFormat.Grouped(winValue);
                 }
                 // The text rect is resized to the width of the new string so the surrounding
                 // layout fits amounts of any length; this has to come after the text is set.
@@ -624,11 +624,11 @@ namespace Obsato
                 mMidWinValueText.gameObject.SetActive(true);
                 if (winValue < 0)
                 {
-                    mMidWinValueText.text = "-" + mp.bds(-winValue);
+                    mMidWinValueText.text = "-" + CoinFormat.Grouped(-winValue);
                 }
                 else
                 {
-                    mMidWinValueText.text = mp.bds(winValue);
+                    mMidWinValueText.text = CoinFormat.Grouped(winValue);
                 }
                 mMidWinValueText.rectTransform.sizeDelta = new Vector2(mMidWinValueText.preferredWidth, mMidWinValueText.rectTransform.sizeDelta.y);
                 mMidInfoImg.sprite = isWin ? mWinInfoSpt : mLoseInfoSpt;

@@ -349,7 +349,7 @@ namespace Obsato
 				historyUniqueId = c
 			};
 			var str = JsonUtility.ToJson(history);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_QUERY_HISTORY_Detail, str);
 		}
 
@@ -472,7 +472,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -528,7 +528,7 @@ namespace Obsato
 				betCount = CurOneChips
 			};
 			var dataS = JsonUtility.ToJson(data);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET, dataS);
 		}
 
@@ -555,7 +555,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_UNDO();
 			var dataS = JsonUtility.ToJson(data);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_UNDO, dataS);
 		}
 
@@ -563,7 +563,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_BET_CLEAR();
 			var dataS = JsonUtility.ToJson(data);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_CLEAR, dataS);
 		}
 
@@ -571,7 +571,7 @@ namespace Obsato
 		{
 			var data = new RouletteProto.SC_SUBS_SEND_SAME_GAME();
 			var dataS = JsonUtility.ToJson(data);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_SAME, dataS);
 		}
 
@@ -593,7 +593,7 @@ namespace Obsato
 
 			var info = new RouletteProto.SC_SUBS_SEND_BET_2X();
 			var infoS = JsonUtility.ToJson(info);
-			mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+			PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 				(int) RouletteProto.MsgCode.CODE_BET_2X, infoS);
 		}
 
@@ -603,7 +603,7 @@ namespace Obsato
 			{
 				var data = new RouletteProto.SC_SUBS_SEND_BET_CONFIRM();
 				var dataS = JsonUtility.ToJson(data);
-				mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+				PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 					(int) RouletteProto.MsgCode.CODE_BET_CONFIRM, dataS);
 			}
 			else
@@ -631,7 +631,7 @@ namespace Obsato
 				case "历史":
 					var his = new RouletteProto.SC_SUBS_QUERY_ROW_HISTORY();
 					var strr = JsonUtility.ToJson(his); //历史记录
-					mn.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
+					PageManager.bbb(CommandId.CMD_GAME_MESSAGE, CurGameId,
 						(int) RouletteProto.MsgCode.CODE_QUERY_ROW_HISTORY, strr);
 					break;
 			}
@@ -1774,7 +1774,7 @@ namespace Obsato
 		{
 			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_NumbergamePage);
 			Singleton<GameManager>.GetInstance().bfm(CurGameId);
-			mn.bax(mn.sn, false);
+			PageManager.bax(PageManager.sn, false);
 			var data = JsonUtility.ToJson(
 				new ClientProto.CS_CMD_ROOM_BACKLOBBY
 				{

@@ -128,7 +128,7 @@ namespace Obsato
 						this.mNumText.text = string.Empty;
 						return;
 					}
-					this.mNumText.text = mp.bds(this.mNowNum);
+					this.mNumText.text = CoinFormat.Grouped(this.mNowNum);
 				}
 
 			

@@ -104,9 +104,9 @@ namespace Obsato
                 return null;
             }
             Tweener t = null;
-            t = DOTween.To(value => { long i = (long)value; tx.text = mp.bds(i); }, current, end, time)
+            t = DOTween.To(value => { long i = (long)value; tx.text = CoinFormat.Grouped(i); }, current, end, time)
                 .SetDelay(delay)
-                .OnComplete(() => { tx.text = mp.bds(end); });
+                .OnComplete(() => { tx.text = CoinFormat.Grouped(end); });
             TweenerLst.Add(t);
             return t;
         }
@@ -249,7 +249,7 @@ namespace Obsato
                     }
                     else
                     {
-                        this.mPlayerNumbTextH.text = mp.bds(numb);
+                        this.mPlayerNumbTextH.text = CoinFormat.Grouped(numb);
                     }
                 }
             }
@@ -265,7 +265,7 @@ namespace Obsato
                     }
                     else
                     {
-                        this.mPlayerNumbTextV.text = mp.bds(numb);
+                        this.mPlayerNumbTextV.text = CoinFormat.Grouped(numb);
                     }
                 }
             }
@@ -351,8 +351,8 @@ namespace Obsato
                 }
                 else
                 {
-                    this.mConfirmBetTextH.text = mp.bds(numb);
-                    this.mConfirmBetTextV.text = mp.bds(numb);
+                    this.mConfirmBetTextH.text = CoinFormat.Grouped(numb);
+                    this.mConfirmBetTextV.text = CoinFormat.Grouped(numb);
                 }
             }
         }
@@ -449,8 +449,8 @@ namespace Obsato
                 }
                 else
                 {
-                    this.mTotalChipsTextH.text = mp.bds(numb);
-                    this.mTotalChipsTextV.text = mp.bds(numb);
+                    this.mTotalChipsTextH.text = CoinFormat.Grouped(numb);
+                    this.mTotalChipsTextV.text = CoinFormat.Grouped(numb);
                 }
             }
         }
@@ -510,7 +510,7 @@ namespace Obsato
                         icon = int.Parse(iconStr);
                     }
                 }
-                Sprite head = mn.baz(icon);
+                Sprite head = PageManager.baz(icon);
                 this.mPlayerHeadImage.sprite = head;
             }
             // From here on the left and right bar images are null, so the guarded lines in Update
@@ -570,7 +570,7 @@ namespace Obsato
         /// </summary>
         public void SetWinLose(long total = 0)
         {
-            this.mWinLoseText.text = mp.bds(total);
+            this.mWinLoseText.text = CoinFormat.Grouped(total);
             if (total >= 0)
             {
                 this.mWinLoseText.color = Color.green;

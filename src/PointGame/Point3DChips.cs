@@ -78,7 +78,7 @@ namespace PointGame
 				else
 				{
 					m_UIChipsRootGo.SetActive(true);
-					m_UIChipsText.text = mp.bds(count);
+					m_UIChipsText.text = CoinFormat.Grouped(count);
 				}
 			}
 			Mesh[][] chipsMeshes;
@@ -400,7 +400,7 @@ namespace PointGame
 				else
 				{
 					m_UIChipsRootGo.SetActive(true);
-					m_UIChipsText.text = mp.bds(count);
+					m_UIChipsText.text = CoinFormat.Grouped(count);
 				}
 			}
 			Mesh[][] chipsMeshes;

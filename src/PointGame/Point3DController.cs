@@ -1365,7 +1365,7 @@ namespace PointGame
         {
             string json = JsonUtility.ToJson(new DominoProto.CS_SUBS_SHOW_LAST_CARD());
             // Sent as game sub-command 16 with an empty request serialized to JSON.
-            mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, json);
+            PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, json);
         }
 
         internal void SendShowLastCard()

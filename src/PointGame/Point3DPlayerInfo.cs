@@ -184,7 +184,7 @@ namespace PointGame
       if (m_ChipText != null)
       {
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(mp.bds(info.winJetton));
+        stringBuilder.Append(CoinFormat.Grouped(info.winJetton));
         // The fee line is added only for a positive fee. The fee here is the raw number, not
         // passed through MoneyFormatter.
         if (info.feeJetton > 0L)
@@ -233,7 +233,7 @@ namespace PointGame
       }
       if (m_ChipText != null)
       {
-        m_ChipText.text = _info.bIsSet ? mp.bds(_info.totalJetton) : "-";
+        m_ChipText.text = _info.bIsSet ? CoinFormat.Grouped(_info.totalJetton) : "-";
       }
       if (_info.bIsSet)
       {
@@ -253,7 +253,7 @@ namespace PointGame
     {
       if (m_ChipText != null)
       {
-        m_ChipText.text = mp.bds(chip);
+        m_ChipText.text = CoinFormat.Grouped(chip);
       }
     }
 
@@ -265,12 +265,12 @@ namespace PointGame
       if (m_ChipText != null)
       {
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(mp.bds(chip));
+        stringBuilder.Append(CoinFormat.Grouped(chip));
         stringBuilder.Append("\n");
         stringBuilder.Append("+");
-        stringBuilder.Append(mp.bds(win));
+        stringBuilder.Append(CoinFormat.Grouped(win));
         stringBuilder.Append("\n");
-        string feeText = mp.bds(fee);
+        string feeText = CoinFormat.Grouped(fee);
         stringBuilder.Append(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_GAME5_FEE).Replace("{MONEY}", feeText));
         m_ChipText.text = stringBuilder.ToString();
       }
@@ -357,7 +357,7 @@ namespace PointGame
     private void ShowPlayerDetail()
     {
       Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-      if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
+      if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(PageManager.bau()))
       {
         GameObject pageGo = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
         if (pageGo != null)
@@ -371,7 +371,7 @@ namespace PointGame
       }
       else
       {
-        GameObject rootGo = mn.bav();
+        GameObject rootGo = PageManager.bav();
         if (rootGo != null)
         {
           InfoDetailForPointGame[] details = rootGo.GetComponentsInChildren<InfoDetailForPointGame>();
@@ -411,7 +411,7 @@ namespace PointGame
       Debug.Log("坐下:" + _chairId);
       Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
       long coin = Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
-      GameObject pageGo = mn.bax(mn.bac(), false);
+      GameObject pageGo = PageManager.bax(PageManager.bac(), false);
       if (pageGo != null)
       {
         UITakeCoinPage takeCoinPage = pageGo.GetComponent<UITakeCoinPage>();

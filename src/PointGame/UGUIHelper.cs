@@ -42,7 +42,7 @@ namespace PointGame
         /// </summary>
         public static void ReturnToPool(GameObject go)
         {
-            mn.bas(go.name);
+            PageManager.bas(go.name);
         }
 
 
@@ -68,7 +68,7 @@ namespace PointGame
         /// </summary>
         public static GameObject SpawnObject(GameObject go)
         {
-            return mn.uyu(go);
+            return PageManager.uyu(go);
         }
 
         public GameObject PointGameTopTipPagePrefab

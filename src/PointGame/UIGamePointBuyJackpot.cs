@@ -235,7 +235,7 @@ namespace PointGame
             string testStr = JsonUtility.ToJson(test);
             // The 6 here pairs with listener id 6 in OnEnable; the request and its reply share
             // that code.
-            mn.bbb(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
+            PageManager.bbb(CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 6, testStr);
         }
 
         private void ShowBuyJackpotInfo(string aString)
@@ -263,9 +263,9 @@ namespace PointGame
             mBuyJackpotMoney2 = money2;
             mBuyJackpotMoney3 = money3;
 
-            m500Text.text = mp.bds(money1);
-            m1000Text.text = mp.bds(money2);
-            m2000Text.text = mp.bds(money3);
+            m500Text.text = CoinFormat.Grouped(money1);
+            m1000Text.text = CoinFormat.Grouped(money2);
+            m2000Text.text = CoinFormat.Grouped(money3);
 
             // A tier with an amount of zero or less is hidden but never shown again here, so a
             // later call with a positive amount does not bring its button back.

@@ -57,7 +57,7 @@ namespace PointGame
         #region private function
         private void ShowConfirmBack()
         {
-            GameObject obj = mn.bax(mn.zt(), false);
+            GameObject obj = PageManager.bax(PageManager.zt(), false);
             UIMessageBoxPage page = obj.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
@@ -75,10 +75,10 @@ namespace PointGame
         {
             // The message box is closed for every answer. Only OK opens the main page and sends
             // the back-lobby command.
-            mn.bas(mn.zt());
+            PageManager.bas(PageManager.zt());
             if (_enType == MessageBoxResult.OK)
             {
-                mn.bax(mn.sn, false);
+                PageManager.bax(PageManager.sn, false);
                 CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
                 // The command field is set explicitly because the server reads it from the
                 // serialized JSON.
@@ -189,14 +189,14 @@ namespace PointGame
             if (_hasSelfInRoom) //站起
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
-                mn.bax(mn.sn, false);
+                PageManager.bax(PageManager.sn, false);
                 NetWorkManager.Send(json);
             }
             else//坐下
             {
                 if (_isRoomFull)//房间满
                 {
-                    GameObject _object = mn.bax(mn.zx(), false);
+                    GameObject _object = PageManager.bax(PageManager.zx(), false);
                     if (_object != null)
                     {
                         UITipsPage page = _object.GetComponent<UITipsPage>();
@@ -227,7 +227,7 @@ namespace PointGame
                     var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
-                    GameObject _obj = mn.bax(mn.bac(), false);
+                    GameObject _obj = PageManager.bax(PageManager.bac(), false);
                     if (_obj != null)
                     {
                         UITakeCoinPage _uiTakeCoinPage = _obj.GetComponent<UITakeCoinPage>();
@@ -445,14 +445,14 @@ namespace PointGame
             if (_hasSelfInRoom) //站起
             {
                 json = JsonUtility.ToJson(new CS_CMD_ROOM_STANDUP { cmd = 30 });
-                mn.bax(mn.sn, false);
+                PageManager.bax(PageManager.sn, false);
                 NetWorkManager.Send(json);
             }
             else//坐下
             {
                 if (_isRoomFull)//房间满
                 {
-                    GameObject _object = mn.bax(mn.zx(), false);
+                    GameObject _object = PageManager.bax(PageManager.zx(), false);
                     if (_object != null)
                     {
                         UITipsPage page = _object.GetComponent<UITipsPage>();
@@ -475,7 +475,7 @@ namespace PointGame
                     var localCoinCnt = LoginManager.GetInstance().GetAccountBaseInfo().coin;
                     ShowStandUpPage();
 
-                    GameObject obj = mn.bax(mn.bac(), false);
+                    GameObject obj = PageManager.bax(PageManager.bac(), false);
                     if (obj != null)
                     {
                         UITakeCoinPage _uiTakeCoinPage = obj.GetComponent<UITakeCoinPage>();

@@ -222,7 +222,7 @@ namespace PointGame
                 mIsBet = false;
                 this.mCheckButton.gameObject.SetActive(false);
                 this.mCallButton.gameObject.SetActive(true);
-                this.mCallText.text = mp.bds(data.callValue);
+                this.mCallText.text = CoinFormat.Grouped(data.callValue);
                 mCallValue = (long)data.callValue;
                 // In raise mode the minimum is the current turn's highest bet plus the least
                 // allowed raise, so the slider works in turn totals.
@@ -240,9 +240,9 @@ namespace PointGame
             }
 
             //设置加注按钮的百分比显示
-            mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue * 0.9f));
-            mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));
-            mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));
+            mNumPercent9.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.9f));
+            mNumPercent7.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.7f));
+            mNumPercent4.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.4f));
 
             //设置【1/2 POT  2POT  Min】按钮是否可用
             SetPotButtonState(data.bCanPot5, this.mFivePotButton);
@@ -297,7 +297,7 @@ namespace PointGame
                 mIsBet = false;
                 this.mCheckButton.gameObject.SetActive(false);
                 this.mCallButton.gameObject.SetActive(true);
-                this.mCallText.text = mp.bds(data.callValue);
+                this.mCallText.text = CoinFormat.Grouped(data.callValue);
                 mCallValue = (long)data.callValue;
                 mLessRaiseValue = (long)data.iCurTurnMaxJetton + (long)data.iRaiseLeast;
                 mConfirmValue = (long)data.iCurTurnMaxJetton + (long)data.iRaiseLeast;
@@ -311,9 +311,9 @@ namespace PointGame
             }
 
             //设置加注按钮的百分比显示
-            mNumPercent9.text = mp.Kmb2((int)(mMaxRaiseValue * 0.9f));  
-            mNumPercent7.text = mp.Kmb2((int)(mMaxRaiseValue * 0.7f));   
-            mNumPercent4.text = mp.Kmb2((int)(mMaxRaiseValue * 0.4f));  
+            mNumPercent9.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.9f));  
+            mNumPercent7.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.7f));   
+            mNumPercent4.text = CoinFormat.Kmb2((int)(mMaxRaiseValue * 0.4f));  
 
             //设置【1/2 POT  2POT  Min】按钮是否可用
             SetPotButtonState(data.bCanPot5, this.mFivePotButton);
@@ -445,7 +445,7 @@ namespace PointGame
             SetSliderImageShowPercent(percent);
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(value);
+                mTotalText.text = CoinFormat.Grouped(value);
             }
             FitTotalTextWidth();
             mConfirmValue = value;
@@ -561,7 +561,7 @@ namespace PointGame
             //show the text above slider
             if (mTotalText != null)
             {
-                mTotalText.text = mp.bds(betValue);
+                mTotalText.text = CoinFormat.Grouped(betValue);
             }
 
             mTotalText.GetComponent<RectTransform>().sizeDelta

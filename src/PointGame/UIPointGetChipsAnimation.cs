@@ -68,7 +68,7 @@ namespace PointGame
             // Snaps to the start point before showing the image, so it never flashes at the
             // resting spot.
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = mp.bds(val);
+            mChipsText.text = CoinFormat.Grouped(val);
             // Widens the label to its preferred width plus 1 so the new amount is not clipped or
             // wrapped.
             UpdateChipsPosX();
@@ -114,7 +114,7 @@ namespace PointGame
             }
 
             mRootImage.transform.position = mTargetTrans.position;
-            mChipsText.text = mp.bds(val);
+            mChipsText.text = CoinFormat.Grouped(val);
             UpdateChipsPosX();
 
             mRootImage.gameObject.SetActive(true);

@@ -114,7 +114,7 @@ namespace PointGame
             GlobalEventNotify.GetInstance().Unsubscribe(11, OnDefaultHistory);
             GlobalEventNotify.GetInstance().Subscribe(11, OnDefaultHistory);
 
-            mn.bas(mn.sn);
+            PageManager.bas(PageManager.sn);
 
             CS_CMD_QUERY_GAMEHISTORY cs = new CS_CMD_QUERY_GAMEHISTORY();
             cs.cmd = 49;
@@ -183,7 +183,7 @@ namespace PointGame
             mTableType.text = GetRoomTypeKey((RoomType)gameHistory.roomType)+" "+ gameHistory.roomId;
 
             //盲注信息
-            mTableChips.text = mp.bds(gameHistory.smallBlindCount);
+            mTableChips.text = CoinFormat.Grouped(gameHistory.smallBlindCount);
 
             //Jackpot。。。
             if (gameHistory.JackPot > 0)

@@ -474,7 +474,7 @@ namespace PointGame
             UnityEngine.Debug.Log("坐下:" + mChairID);
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
             long LocalPlayerCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-            GameObject pPageObj = mn.bax(mn.bac(), false);
+            GameObject pPageObj = PageManager.bax(PageManager.bac(), false);
             if (pPageObj != null)
             {
                 UITakeCoinPage takeCoin = pPageObj.GetComponent<UITakeCoinPage>();

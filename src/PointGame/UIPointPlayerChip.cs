@@ -325,7 +325,7 @@ namespace PointGame
             CancelTween();
             if (isFrontAll)
             {
-                mValueText.text = mp.bds(chipCount);
+                mValueText.text = CoinFormat.Grouped(chipCount);
                 SetChipsValue();
                 DoChipsImage(type, chipCount, true);
 
@@ -347,7 +347,7 @@ namespace PointGame
                 }
                 else
                 {
-                    mValueText.text = mp.bds(chipCount);
+                    mValueText.text = CoinFormat.Grouped(chipCount);
                     SetChipsValue();
                     DoChipsImage(type, chipCount, false);
                 }

@@ -870,7 +870,7 @@ namespace PointGame
                     headIndex = int.Parse(iIcon);
                 }
 
-                mHeadImage.sprite = mn.baz(headIndex);
+                mHeadImage.sprite = PageManager.baz(headIndex);
                 if (mZhangJiaImage != null)
                 {
                     if (iszhuang)
@@ -943,7 +943,7 @@ namespace PointGame
                     CS_SUBS_SHOW_LAST_CARD msg = new CS_SUBS_SHOW_LAST_CARD();
                     string josnMsg = JsonUtility.ToJson(msg);
                     print("send message :" + josnMsg);
-                    mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
+                    PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
                 }
             }
             else if (enCurHandleType == EN_HANDLE_TYPE.paizhuozi)
@@ -951,7 +951,7 @@ namespace PointGame
                 CS_SUBS_SHOW_LAST_CARD msg = new CS_SUBS_SHOW_LAST_CARD();
                 string josnMsg = JsonUtility.ToJson(msg);
                 print("send message :" + josnMsg);
-                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
+                PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 16, josnMsg);
             }
             mOnclickTimeFirst = mOnclickTimeSecond;
         }
@@ -1121,7 +1121,7 @@ namespace PointGame
             {
                 headIndex = int.Parse(data.icon);
             }
-            mHeadImage.sprite = mn.baz(headIndex);
+            mHeadImage.sprite = PageManager.baz(headIndex);
 
             if (mZhangJiaImage != null)
             {
@@ -1302,7 +1302,7 @@ namespace PointGame
         {
             if (!roll)
             {
-                string text = mp.bds(gold);
+                string text = CoinFormat.Grouped(gold);
                 mChipsText.text = text;
                 SetRMBImg();
             }
@@ -1375,7 +1375,7 @@ namespace PointGame
         void OnClickHead()
         {
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(mn.bau()))
+            if (Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab.name.Equals(PageManager.bau()))
             {
                 GameObject tables = UGUIHelper.SpawnObject(Singleton<UGUIHelper>.GetInstance().PointGameProfilePagePrefab);
                 if (tables != null)
@@ -1389,7 +1389,7 @@ namespace PointGame
             }
             else
             {
-                GameObject mRootCanvas = mn.bav();
+                GameObject mRootCanvas = PageManager.bav();
                 if (mRootCanvas != null)
                 {
                     InfoDetailForPointGame[] info = mRootCanvas.GetComponentsInChildren<InfoDetailForPointGame>();

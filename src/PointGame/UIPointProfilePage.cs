@@ -44,7 +44,7 @@ namespace PointGame
                 {
                     iconIndex = int.Parse(member.icon);
                 }
-                mHeadIconImage.sprite = mn.baz(iconIndex);
+                mHeadIconImage.sprite = PageManager.baz(iconIndex);
             }
             // The total-chips row appears only for the logged-in player, because only that
             // player's coin balance is known here.
@@ -53,7 +53,7 @@ namespace PointGame
                 mChipsAll.transform.parent.gameObject.SetActive(true);
                 // The shown total is the coin balance minus the chips already in the room, e.g.
                 // coin 5000 and jetton 1200 show 3800.
-                mChipsAll.text = mp.Kmb2(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
+                mChipsAll.text = CoinFormat.Kmb2(LoginManager.GetInstance().GetAccountBaseInfo().coin - member.jetton);
                 OnReSizeTransform(mChipsAll);
             }
             else
@@ -61,7 +61,7 @@ namespace PointGame
                 mChipsAll.transform.parent.gameObject.SetActive(false);
             }
 
-            mChips.text = mp.Kmb2(member.jetton);
+            mChips.text = CoinFormat.Kmb2(member.jetton);
             OnReSizeTransform(mChips);
             mNameText.text = member.name;
 

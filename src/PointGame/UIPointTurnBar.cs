@@ -275,7 +275,7 @@ namespace PointGame
                 Debug.LogError("send CS_SUBS_OPEN_RAISE");
                 CS_SUBS_OPEN_RAISE request = new CS_SUBS_OPEN_RAISE();
                 string json = JsonUtility.ToJson(request);
-                mn.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 11, json);
+                PageManager.bbb(ClientProto.CommandId.CMD_GAME_MESSAGE, RootForPointGame.GetInstance().mGameID, 11, json);
             }
         }
     }

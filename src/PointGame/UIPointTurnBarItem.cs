@@ -28,7 +28,7 @@ namespace PointGame
             {
                 // A missing text reference is skipped. The amount is shown through
                 // NumberText.FormatJettonType.
-                mValueText.text = mp.bds(itemvalue);
+                mValueText.text = CoinFormat.Grouped(itemvalue);
             }
         }
 

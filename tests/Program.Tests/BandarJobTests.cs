@@ -27,25 +27,25 @@ namespace Program.Tests
         [Fact]
         public void BandarDaDuRoundSettlesTheStake()
         {
-            PlayRound("8", "BandarDaDuRoomPage/AD0201", "UIGame8Root/tab8", "BandarBuy", "BandarStakes", mp.bds, "UIGame8Root/renRoom");
+            PlayRound("8", "BandarDaDuRoomPage/AD0201", "UIGame8Root/tab8", "BandarBuy", "BandarStakes", CoinFormat.Grouped, "UIGame8Root/renRoom");
         }
 
         [Fact]
         public void BandarQRoundSettlesTheStake()
         {
-            PlayRound("9", "BandarQRoomPage/AQ0201", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes", mp.Kmb2, "UIGame9Root/renRoom", "UIGame9Root/HandCard/BigCardBkg");
+            PlayRound("9", "BandarQRoomPage/AQ0201", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes", CoinFormat.Kmb2, "UIGame9Root/renRoom", "UIGame9Root/HandCard/BigCardBkg");
         }
 
         [Fact]
         public void AduQRoundSettlesTheStake()
         {
-            PlayRound("10", "BandarADuQRoomPage/AA0201", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes", mp.bds, "UIGame10Root/renRoom", "UIGame10Root/HandCard/BigCardBkg");
+            PlayRound("10", "BandarADuQRoomPage/AA0201", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes", CoinFormat.Grouped, "UIGame10Root/renRoom", "UIGame10Root/HandCard/BigCardBkg");
         }
 
         [Fact]
         public void SakongRoundSettlesTheStake()
         {
-            PlayRound("11", "BandarSaKongRoomPage/AS0201", "UIGame11Root/tab9", "SaKongBuy", "SaKongStakes", mp.bds, "UIGame11Root/renRoom");
+            PlayRound("11", "BandarSaKongRoomPage/AS0201", "UIGame11Root/tab9", "SaKongBuy", "SaKongStakes", CoinFormat.Grouped, "UIGame11Root/renRoom");
         }
 
         /// <summary>
@@ -168,10 +168,10 @@ namespace Program.Tests
             ClientRun.Click(root + "/history");
             string row = root + "/mHistoryObj/mHistoryPageItemArray[0]/Img66" + (seat + 1);
             Assert.True(ClientRun.WaitFor(row + "/TextName  Text \"" + login + "\"", 10), ClientRun.Screen());
-            Assert.Contains(row + "/TextMoney  Text \"" + (win > 0 ? "+" : string.Empty) + mp.bds(win) + "\"", ClientRun.Screen());
+            Assert.Contains(row + "/TextMoney  Text \"" + (win > 0 ? "+" : string.Empty) + CoinFormat.Grouped(win) + "\"", ClientRun.Screen());
 
             ClientRun.Click(lobbyButton);
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(server::GameServer.Accounts.StartingCoin + win) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(server::GameServer.Accounts.StartingCoin + win) + "\"", 15), ClientRun.Screen());
         }
     }
 }

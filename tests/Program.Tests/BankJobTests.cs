@@ -15,7 +15,7 @@ namespace Program.Tests
         public void DepositGrowsTheBalanceTheLobbyShows()
         {
             ClientRun.Login("bank1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // The first opening asks for the bank account. The success notice takes its text from
             // the localization tables, which the repository lacks, so the player closes the page and
@@ -42,7 +42,7 @@ namespace Program.Tests
             PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
             ClientRun.Click("m_DepositSubmitV");
 
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100500) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100500) + "\"", 15), ClientRun.Screen());
         }
 
         /// <summary>

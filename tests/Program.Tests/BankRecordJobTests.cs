@@ -28,7 +28,7 @@ namespace Program.Tests
             ClientRun.Click("mTransactionButtonV");
             Assert.True(ClientRun.WaitFor("mTransItemTemplate(Clone)/withdraw  Text \"300\"", 10), ClientRun.Screen());
             Assert.Contains("mTransItemTemplate(Clone)/winlose  Text \"" + change + "\"", ClientRun.Screen());
-            Assert.Contains("mBottleTotal/winlose  Text \"" + mp.Kmb2(change) + "\"", ClientRun.Screen());
+            Assert.Contains("mBottleTotal/winlose  Text \"" + CoinFormat.Kmb2(change) + "\"", ClientRun.Screen());
 
             ClientRun.Click("mTransItemTemplate(Clone)/winlose");
             Assert.True(ClientRun.WaitFor("mWlItemTemplate(Clone)/change  Text \"" + change + "\"", 10), ClientRun.Screen());

@@ -24,7 +24,7 @@ namespace Program.Tests
             Withdraw("300");
             Assert.True(ClientRun.WaitFor("m_HistoryItemTemplateV(Clone)/amount  Text \"300\"", 10), ClientRun.Screen());
             ClientRun.Click("m_BackButtonV");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(99700) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(99700) + "\"", 10), ClientRun.Screen());
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("UIGame14Root/cardManager/stakes  Text \"3,700\"", 5), ClientRun.Screen());
             // The player's own head opens the profile page with the balance left beside the stake.
             ClientRun.Click("UIGame14Root/cardManager/mHeadButton");
-            Assert.True(ClientRun.WaitFor("Game14ProfilePage/verticalRoot/mChipsAllLineS/mChipsAllS  Text \"" + mp.bds(100000 - 3700) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("Game14ProfilePage/verticalRoot/mChipsAllLineS/mChipsAllS  Text \"" + CoinFormat.Grouped(100000 - 3700) + "\"", 5), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/Game14ProfilePage/mCloseButtonS");
 
             // On his turn the buttons open: the hint picks cards that beat the last play (or the
@@ -98,8 +98,8 @@ namespace Program.Tests
 
             server::GameServer.RoundRecord round = server::GameServer.Accounts.Find("big2round").Rounds[0];
             long won = round.Win - round.Bet;
-            Assert.True(PlayerLoop.RunUntil(() => RowShows("big2round", mp.bds(won)), 5), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor("UIGame14Root/cardManager/stakes  Text \"" + mp.bds(3700 + won) + "\"", 5), ClientRun.Screen());
+            Assert.True(PlayerLoop.RunUntil(() => RowShows("big2round", CoinFormat.Grouped(won)), 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIGame14Root/cardManager/stakes  Text \"" + CoinFormat.Grouped(3700 + won) + "\"", 5), ClientRun.Screen());
             Assert.Equal(100000 + won, round.CoinAfter);
 
             ClientRun.Click("UIGame14Root/mMenuButton");
@@ -108,7 +108,7 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 5), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/MessageBoxPageVertical/mOkButton");
             Assert.True(ClientRun.WaitFor("Big2RoomPage/201[0]/mBlindText  Text \"200\"", 10), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 + won) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000 + won) + "\"", 5), ClientRun.Screen());
         }
 
         /// <summary>

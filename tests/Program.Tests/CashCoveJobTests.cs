@@ -20,7 +20,7 @@ namespace Program.Tests
         public void ASpinLandsTheReelsAndPaysTheWin()
         {
             ClientRun.Login("cove1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/18  Clickable", 2); tap++)
             {
                 ClientRun.Click("GameList/17");
@@ -32,7 +32,7 @@ namespace Program.Tests
             }
             PlayerLoop.RunFor(1);
             ClientRun.Click(RowOf("101") + "/m_PlayButton");
-            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
 
             // Spins until one wins, at most eight.
             server::GameServer.Account account = server::GameServer.Accounts.Find("cove1");
@@ -44,7 +44,7 @@ namespace Program.Tests
                 Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5), ClientRun.Screen());
                 Assert.Equal(25, account.Rounds[rounds].Bet);
                 long win = account.Rounds[rounds].Win;
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - 25) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance - 25) + "\"", 5), ClientRun.Screen());
                 balance += win - 25;
                 ClientRun.Click(Root + "m_SpinButtonV");
                 if (win == 0)
@@ -54,8 +54,8 @@ namespace Program.Tests
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_ScrollWhirlScp/m_GameStatusTextV  Text \"EN KEY_LORVIVIO_TEXT_WHIRL_OVER\"", 10), ClientRun.Screen());
                 ClientRun.Click(Root + "m_SpinButtonV");
-                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 5), ClientRun.Screen());
                 return;
             }
             Assert.Fail("no winning spin in eight");

@@ -78,9 +78,9 @@ namespace Program.Tests
                     balance += win - 30;
                     if (win > 0)
                     {
-                        Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());
+                        Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 30), ClientRun.Screen());
                     }
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 15), ClientRun.Screen());
                     // The spin button takes taps again once the reels have landed; the auto count
                     // list shows only on the auto button.
                     Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScp/m_SpinButtonV  Button\n", 15), ClientRun.Screen());
@@ -142,8 +142,8 @@ namespace Program.Tests
                 }
                 Assert.Equal(2, account.Rounds.Count);
                 long win = account.Rounds[1].Win;
-                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance + win) + "\"", 10), ClientRun.Screen());
             });
         }
 
@@ -176,8 +176,8 @@ namespace Program.Tests
                         free += account.Rounds[spin].Win;
                     }
                     Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_FreeGameTimesTextV  Text \"5/5\"", 10), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_FreeGameTotalWinTextV  Text \"" + mp.bds(free) + "\"", 30), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000 - 30 + account.Rounds[0].Win + free) + "\"", 15), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_FreeGameTotalWinTextV  Text \"" + CoinFormat.Grouped(free) + "\"", 30), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(100000 - 30 + account.Rounds[0].Win + free) + "\"", 15), ClientRun.Screen());
                 });
             }
             finally

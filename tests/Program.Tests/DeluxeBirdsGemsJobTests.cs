@@ -26,7 +26,7 @@ namespace Program.Tests
         private static server::GameServer.Account Enter(string login, string game, string enter, string balance, long coin = 100000)
         {
             ClientRun.Login(login);
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
             server::GameServer.Account account = server::GameServer.Accounts.Find(login);
             account.Coin = coin;
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/" + game + "  Clickable", 2); tap++)
@@ -38,7 +38,7 @@ namespace Program.Tests
                 ClientRun.Click("m_DragonScroll/Viewport/Content/" + game);
             }
             ClientRun.Click(enter);
-            Assert.True(ClientRun.WaitFor(balance + "  Text \"" + mp.bds(coin) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(balance + "  Text \"" + CoinFormat.Grouped(coin) + "\"", 10), ClientRun.Screen());
             return account;
         }
 
@@ -95,12 +95,12 @@ namespace Program.Tests
                 ClientRun.Click(Root + "m_SpinButton");
                 if (round.Win > 0)
                 {
-                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(round.Win) + "\"", 10), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(round.Win) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
                     return;
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 10), ClientRun.Screen());
-                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
+                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", ClientRun.Screen());
             }
             Assert.Fail("no winning spin in " + Spins);
         }
@@ -122,14 +122,14 @@ namespace Program.Tests
                     // Each clearing shows its count and pay beside the board; the round's total
                     // shows as its win.
                     Assert.True(ClientRun.WaitFor(Root + "m_MidSpriteScp/m_RightWinCountTextV  Text \"x", 10), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + CoinFormat.Grouped(round.Win) + "\"", 20), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
                     // Leaving, confirmed, goes back to the lobby with the room page open.
                     ClientRun.Click(Root + "m_UIScp/m_BackBtnV");
                     Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 5), ClientRun.Screen());
                     ClientRun.Click("MessageBoxPageVertical/mOkButton");
-                    Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor("UIRoomBirdsPartyForVertical/m_PlayerChipsTextV  Text \"" + mp.Kmb2(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor("UIRoomBirdsPartyForVertical/m_PlayerChipsTextV  Text \"" + CoinFormat.Kmb2(balance) + "\"", 10), ClientRun.Screen());
                     return;
                 }
                 int next = account.Rounds.Count;
@@ -140,10 +140,10 @@ namespace Program.Tests
                     // and the win counts their pays.
                     server::GameServer.RoundRecord free = account.Rounds[next];
                     Assert.Equal(0, free.Bet);
-                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + mp.bds(free.Win) + "\"", 15), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_UIScp/m_WinTextV  Text \"WIN " + CoinFormat.Grouped(free.Win) + "\"", 15), ClientRun.Screen());
                     return;
                 }
-                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
+                Assert.Contains(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", ClientRun.Screen());
             }
             Assert.Fail("no winning spin in " + Spins);
         }
@@ -160,14 +160,14 @@ namespace Program.Tests
                 // A tap on the board spins; a tap while the reels turn stops them.
                 server::GameServer.RoundRecord round = Spin(account, Root + "fullScrBtn");
                 Assert.Equal(1, round.Bet);
-                Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance - 1) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + CoinFormat.Grouped(balance - 1) + "\"", 5), ClientRun.Screen());
                 balance += round.Win - round.Bet;
                 if (round.Win > 0)
                 {
                     ClientRun.Click(Root + "fullScrBtn");
                     Assert.True(ClientRun.WaitFor(Root + "coinRewardS  Text \"LINE ", 10), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "totalWinS  Text \"" + mp.bds(round.Win) + "\"", 20), ClientRun.Screen());
-                    Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "totalWinS  Text \"" + CoinFormat.Grouped(round.Win) + "\"", 20), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "myMoneyS  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
                     // Held three seconds, the spin button spins round after round by itself, until
                     // the stop button shown meanwhile is held as long.
                     Assert.True(ClientRun.WaitFor(Root + "ButtonSpin[1]  Clickable", 10), ClientRun.Screen());

@@ -100,7 +100,7 @@ namespace Program.Tests
             ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000 - 200 - round.Bet + round.Win + jackpotWin) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000 - 200 - round.Bet + round.Win + jackpotWin) + "\"", 15), ClientRun.Screen());
         }
     }
 }

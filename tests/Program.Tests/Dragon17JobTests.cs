@@ -46,7 +46,7 @@ namespace Program.Tests
         internal static void OpenRoom(string user, string rowItem, string root)
         {
             ClientRun.Login(user);
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/17  Clickable", 2); tap++)
             {
                 ClientRun.Click("GameList/17");
@@ -58,7 +58,7 @@ namespace Program.Tests
             // A row's PLAY listens from its Start, the frame after the list shows it.
             PlayerLoop.RunFor(1);
             ClientRun.Click(rowItem + "m_PlayButton");
-            Assert.True(ClientRun.WaitFor(root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
         }
 
         [Fact]
@@ -80,13 +80,13 @@ namespace Program.Tests
                 balance += win - 30;
                 if (win == 0)
                 {
-                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
                     // The spin button takes taps again once the reels have landed.
                     Assert.True(ClientRun.WaitFor(Root + "m_GameButtonScpV/m_SpinButton  Button\n", 15), ClientRun.Screen());
                     continue;
                 }
-                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 30), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
 
                 // The gamble stakes the win: a guess of red doubles it or loses it, and leaving
                 // pays what it stands at.
@@ -100,7 +100,7 @@ namespace Program.Tests
                 Assert.True(gamble == 0 || gamble == 2 * win, "gamble " + gamble);
                 Assert.True(ClientRun.WaitFor("UIGame17GamblePage/m_GambleAmountTextV  Text \"" + gamble + "\"", 10), ClientRun.Screen());
                 ClientRun.Click("UIGame17GamblePage/m_GambleLeaveButtonV");
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - win + gamble) + "\"", 15), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance - win + gamble) + "\"", 15), ClientRun.Screen());
 
                 // Auto 50: the spins follow by themselves and the stop button shows; it stops them.
                 ClientRun.Click(Root + "m_GameButtonScpV/m_AutoButton");
@@ -173,8 +173,8 @@ namespace Program.Tests
             }
             Assert.Equal(2, account.Rounds.Count);
             long win = account.Rounds[1].Win;
-            Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + mp.bds(win) + "\"", 10), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance + win) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_JackpotWinValueTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance + win) + "\"", 10), ClientRun.Screen());
             // The game's marquee tells the win with the name of its level.
             string marquee = LocManager.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT).Replace("{NAME}", "dragon2").Replace("{ROOMID}", account.Rounds[1].RoomId).Replace("{MONEY}", win.ToString());
             Assert.True(PlayerLoop.RunUntil(() => Array.Exists(new[] { 34, 35, 36, 37 }, level => ClientRun.Screen().Contains("UIBroadcastForVertical/m_ValueTextV  Text \"" + marquee.Replace("{CARDTYPE}", LocManager.GetInstance().GetFiveDragonLanguage((EnumFiveDragon)level)) + "\"")), 10), ClientRun.Screen());

@@ -53,7 +53,7 @@ namespace Program.Tests
 
         private static void PlayHandsAndGamble()
         {
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // A tap on an item off the centre scrolls it there; a tap on the centred item opens it.
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("FiveJokerRoomPage/mItemCatch/100101/mJoinButton  Button", 2); tap++)
@@ -62,7 +62,7 @@ namespace Program.Tests
             }
             Assert.Contains("FiveJokerRoomPage/mItemCatch/100101/mJoinButton  Button", ClientRun.Screen());
             ClientRun.Click("FiveJokerRoomPage/mItemCatch/100101/mJoinButton");
-            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
             Assert.DoesNotContain("UIGame30Root/saveBtn", ClientRun.Screen());
             Assert.DoesNotContain("UIGame30Root/btnGmable", ClientRun.Screen());
 
@@ -70,7 +70,7 @@ namespace Program.Tests
             // The refresh button shows the balance the server holds (here one topped up elsewhere).
             account.Coin += 1000;
             ClientRun.Click("UIGame30Root/refreshCoin");
-            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(101000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(101000) + "\"", 10), ClientRun.Screen());
             long balance = 101000;
 
             // Hands until one wins: the deal takes the stake, a lost draw leaves the balance as it
@@ -84,11 +84,11 @@ namespace Program.Tests
             // The table counts the win in only once the cards have turned; a save before that
             // shows the balance without it, so the player saves again.
             balance += win;
-            for (int save = 0; save < 4 && !ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 4); save++)
+            for (int save = 0; save < 4 && !ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(balance) + "\"", 4); save++)
             {
                 ClientRun.Click("UIGame30Root/saveBtn");
             }
-            Assert.Contains("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", ClientRun.Screen());
+            Assert.Contains("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(balance) + "\"", ClientRun.Screen());
             PlayerLoop.RunFor(3);
 
             // The next wins are gambled on red: a wrong guess closes the gamble page and the
@@ -107,15 +107,15 @@ namespace Program.Tests
                 long gambled = account.Rounds[rounds].Win;
                 if (gambled == 0)
                 {
-                    Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+                    Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
                     PlayerLoop.RunFor(2);
                     continue;
                 }
                 Assert.Equal(2 * win, gambled);
-                Assert.True(ClientRun.WaitFor("m_WinText  Text \"" + mp.bds(gambled) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_WinText  Text \"" + CoinFormat.Grouped(gambled) + "\"", 10), ClientRun.Screen());
                 ClientRun.Click("m_CollectButton");
                 Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains("m_RedButton"), 10), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance + gambled) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(balance + gambled) + "\"", 10), ClientRun.Screen());
                 Assert.Equal(balance + gambled, account.Coin);
                 return;
             }
@@ -150,7 +150,7 @@ namespace Program.Tests
             int rounds = account.Rounds.Count;
             ClientRun.Click("UIGame30Root/dealOrDrw");
             balance -= 100;
-            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + mp.bds(balance) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIGame30Root/textMoney  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
             // The cards are held once they have turned.
             PlayerLoop.RunFor(4);
             if (saveMidHand)

@@ -27,7 +27,7 @@ namespace Program.Tests
                 Lobby.JackpotWon("4", 1, server::GameServer.Accounts.Find("jackpot1"), 7, 2000);
                 jackpot = Lobby.Jackpot;
             }
-            Assert.True(ClientRun.WaitFor("mJackpotVlaueTextV  Text \"" + mp.bds(jackpot) + "\"", 11), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("mJackpotVlaueTextV  Text \"" + CoinFormat.Grouped(jackpot) + "\"", 11), ClientRun.Screen());
             Assert.Contains("mJackpotNameTextV  Text \"jackpot1\"", ClientRun.Screen());
 
             ClientRun.Click("mJackpotButtonV");

@@ -21,7 +21,7 @@ namespace Program.Tests
             ClientRun.Click("UILoginPage/mLoginButton");
 
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mNameText  Text \"login1\"", 30), ClientRun.Screen());
-            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", ClientRun.Screen());
+            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", ClientRun.Screen());
         }
     }
 }

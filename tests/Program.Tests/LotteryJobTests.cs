@@ -30,7 +30,7 @@ namespace Program.Tests
             try
             {
                 ClientRun.Login("lottery1");
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
                 // A tap on an item off the centre scrolls it there; the next one opens it.
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("GameList/40");
@@ -58,7 +58,7 @@ namespace Program.Tests
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
 
                 // The stake typed in thousands, 1,000, less the 2D discount of 29%; the slip's total discount is the rows'.
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(99290) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(99290) + "\"", 10), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/1(Clone)/subText  Text \"710\"", 10), ClientRun.Screen());
                 Assert.Contains("LotterySendBet/setParentS/totalTextS(Clone)/TextDis  Text \"290\"", ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
@@ -87,7 +87,7 @@ namespace Program.Tests
                 // The 2D rear bet pays its stake times the odds (70x).
                 ClientRun.Click("LotteryNumbar/cloaseBtnS");
                 ClientRun.Click("UIGame40Root/refershCoinS");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(169290) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(169290) + "\"", 10), ClientRun.Screen());
 
                 // A small game, COLOK JITU (its button named after room type 3): the draw's EKOR digit, a stake of
                 // 1,000 less the room's 5% discount; the next period draws the same number, and the digit pays 8x.
@@ -99,10 +99,10 @@ namespace Program.Tests
                 ClientRun.Click("UIGame40Root/keysObjS/AddSlip");
                 LotteryHandlers.DrawRandom = new System.Random(seed);
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(168340) + "\"", 10), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(168340) + "\"", 10), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor("LotterySendBet/setParentS/2(Clone)/subText  Text \"950\"", 10), ClientRun.Screen());
                 ClientRun.Click("LotterySendBet/closeS");
-                string paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(168340 + 1000 * 8) + "\"";
+                string paid = "UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(168340 + 1000 * 8) + "\"";
                 for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)
                 {
                     ClientRun.Click("UIGame40Root/refershCoinS");
@@ -117,18 +117,18 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 ClientRun.Click("UIGame40Root/gameMiddleS/14(Clone)/objItem/0/toogleType[" + (next[0] > '4' ? 2 : 3) + "]");
                 ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
-                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + mp.bds(2920) + "\"", ClientRun.Screen());
+                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + CoinFormat.Grouped(2920) + "\"", ClientRun.Screen());
                 // A second tap on the picked type clears the pick: the stake typed again pays out only its cost.
                 string type = "UIGame40Root/gameMiddleS/14(Clone)/objItem/0/toogleType[" + (next[0] > '4' ? 2 : 3) + "]";
                 ClientRun.Click(type);
                 ClientRun.Click("UIGame40Root/keysObjS/delete");
                 ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
-                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + mp.bds(970) + "\"", ClientRun.Screen());
+                Assert.Contains("GameObjectPay/TextPayOut  Text \"" + CoinFormat.Grouped(970) + "\"", ClientRun.Screen());
                 ClientRun.Click(type);
                 LotteryHandlers.DrawRandom = new System.Random(seed);
                 ClientRun.Click("UIGame40Root/keysObjS/confirm");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + mp.bds(176340 - 970) + "\"", 10), ClientRun.Screen());
-                paid = "UIGame40Root/myCoinS  Text \"" + mp.bds(176340 - 970 + 1950) + "\"";
+                Assert.True(ClientRun.WaitFor("UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(176340 - 970) + "\"", 10), ClientRun.Screen());
+                paid = "UIGame40Root/myCoinS  Text \"" + CoinFormat.Grouped(176340 - 970 + 1950) + "\"";
                 for (int look = 0; look < 7 && !ClientRun.WaitFor(paid, 2); look++)
                 {
                     ClientRun.Click("UIGame40Root/refershCoinS");

@@ -25,7 +25,7 @@ namespace Program.Tests
         public void BetsOnTwoAreasArePaidByTheBallsDrawn()
         {
             ClientRun.Login("oglok2");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             PlayerLoop.RunFor(1);
             ClientRun.Click("GameList/7");
@@ -34,8 +34,8 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("OglokRoom/mTableIDRValueTextV  Text \"1k-50k\"", 10), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/OglokRoom/mTableBtnV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/OglokRoom/mTable1BtnV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
-            Assert.Contains(Table + "mTextInfoScp/mLimitInfoTextV  Text \"" + mp.bds(1000) + "-" + mp.bds(50000) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mLimitInfoTextV  Text \"" + CoinFormat.Grouped(1000) + "-" + CoinFormat.Grouped(50000) + "\"", ClientRun.Screen());
             Assert.Contains(Table + "mTextInfoScp/mPeriodeTextV  Text \"", ClientRun.Screen());
             // The leave box and the rule panel wait for their buttons.
             Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
@@ -53,8 +53,8 @@ namespace Program.Tests
             // The confirm button takes clicks once the server has taken the bets.
             Assert.True(ClientRun.WaitFor(Table + "mTableButtonsScp/mConfirmButtonV  Button", 5), ClientRun.Screen());
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(3000) + "\"", 5), ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + CoinFormat.Grouped(3000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(97000) + "\"", 5), ClientRun.Screen());
 
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/m_MidWinValueText  Text \"", 20), ClientRun.Screen());
             // The balls show as their pictures, Ball0 to Ball5, the symbols of the areas 0 to 5.
@@ -66,8 +66,8 @@ namespace Program.Tests
                 .Select(bet => (bet.stake, times: balls.Count(ball => ball == bet.area)))
                 .Sum(bet => bet.times > 0 ? bet.stake + bet.stake * bet.times : 0L);
             long win = paid - 3000;
-            Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97000 + paid) + "\"", 10), ClientRun.Screen());
+            Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + CoinFormat.Grouped(System.Math.Abs(win)) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(97000 + paid) + "\"", 10), ClientRun.Screen());
 
             // The history's top row is the round just drawn, and its balls' symbols count as shown.
             ClientRun.Click(Table + "mTableButtonsScp/m_HistoryButton");
@@ -83,26 +83,26 @@ namespace Program.Tests
             // stakes (BET), each with the balance after it; the BET row's detail lists both bets.
             ClientRun.Click(Table + "mTableButtonsScp/m_PaymentButton");
             string rows = Table + "mDataPaymentScp/ScrollV/Viewport/mContentV/1";
-            Assert.True(ClientRun.WaitFor(rows + "[0]/text_balance  Text \"" + mp.bds(97000 + paid) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(rows + "[0]/text_balance  Text \"" + CoinFormat.Grouped(97000 + paid) + "\"", 5), ClientRun.Screen());
             Assert.Contains(rows + "[0]/text_type  Text \"WIN\"", ClientRun.Screen());
             Assert.Contains(rows + "[1]/text_type  Text \"BET\"", ClientRun.Screen());
-            Assert.Contains(rows + "[1]/text_amount  Text \"" + mp.bds(-3000L) + "\"", ClientRun.Screen());
-            Assert.Contains(rows + "[1]/text_balance  Text \"" + mp.bds(97000) + "\"", ClientRun.Screen());
+            Assert.Contains(rows + "[1]/text_amount  Text \"" + CoinFormat.Grouped(-3000L) + "\"", ClientRun.Screen());
+            Assert.Contains(rows + "[1]/text_balance  Text \"" + CoinFormat.Grouped(97000) + "\"", ClientRun.Screen());
             ClientRun.Click(rows + "[1]/text_type/button_type");
             Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_OBSATO_HISTORY_DETAIL_BETTITLE\"", 5), ClientRun.Screen());
-            Assert.Contains(Table + "mHistoryDetail/mValueContent/mOneTiaoPrefab(Clone)[1]/text_amount  Text \"" + mp.bds(2000) + "\"", ClientRun.Screen());
+            Assert.Contains(Table + "mHistoryDetail/mValueContent/mOneTiaoPrefab(Clone)[1]/text_amount  Text \"" + CoinFormat.Grouped(2000) + "\"", ClientRun.Screen());
 
             // Leaving, the lobby shows the balance the server gives back, at once.
             ClientRun.Click(Table + "mTableButtonsScp/mLeaveButton");
             ClientRun.Click(Table + "mBoxInfoScp/mButtonOk");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(97000 + paid) + "\"", 3), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(97000 + paid) + "\"", 3), ClientRun.Screen());
         }
 
         [Fact]
         public void LeavingTheTableReopensTheNumberGameLobby()
         {
             ClientRun.Login("oglok1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // A tap on the carousel item centres it, the next one opens the number game's lobby.
             PlayerLoop.RunFor(1);

@@ -73,7 +73,7 @@ namespace Program.Tests
                 Func<int, int> pips = tile => tile / 10 + tile % 10;
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Left/m_CircleLeftText  TextMesh \"" + (pips(tiles[0]) + pips(tiles[1])) % 10 + "\"", 5), ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor("m_CardItems/0/m_CircleRootGo/Right/m_CircleRightText  TextMesh \"" + (pips(tiles[2]) + pips(tiles[3])) % 10 + "\"", 5), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(40000 - 200 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + CoinFormat.Grouped(40000 - 200 - round.Bet + round.Win) + "\"", 20), ClientRun.Screen());
 
                 // The history page lists the round: its id, the room's stake and the jackpot bought.
                 ClientRun.Click("RootForPointGame/mHistoryButton");
@@ -110,7 +110,7 @@ namespace Program.Tests
                     PlayerLoop.RunFor(1);
                     return room.Jettons[room.ChairOf(account)] < 40000 - 100;
                 }, 30), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(room.Jettons[room.ChairOf(account)]) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + CoinFormat.Grouped(room.Jettons[room.ChairOf(account)]) + "\"", 5), ClientRun.Screen());
                 // The pot takes the pile in, and the pile's label hides with it.
                 Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains("m_SendChipsItems/0/m_UIChipsText"), 30), ClientRun.Screen());
                 // Folded, the player tops the table chips up to the take-coin page's offer (the room's most).
@@ -141,7 +141,7 @@ namespace Program.Tests
                 Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
                 ClientRun.Click("MessageBoxPageVertical/mOkButton");
                 // Back in the lobby (on the hall) the balance is the account's after the stake taken.
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(account.Coin) + "\"", 15), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(account.Coin) + "\"", 15), ClientRun.Screen());
                 Assert.True(account.Coin < 100000);
             });
         }
@@ -192,7 +192,7 @@ namespace Program.Tests
             PlayerLoop.RunFor(1);
             ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             // Seated, the stand-in deals and takes the room's stake (100) from the chips taken in.
-            Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + mp.bds(40000 - 100) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("m_PlayerInfoItems/0/m_ChipText  TextMesh \"" + CoinFormat.Grouped(40000 - 100) + "\"", 15), ClientRun.Screen());
             return account;
         }
     }

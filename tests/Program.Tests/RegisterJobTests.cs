@@ -26,7 +26,7 @@ namespace Program.Tests
             ClientRun.Click("mRegisterPage/mCreateButton");
 
             Assert.True(ClientRun.WaitFor("InputNamePage/mNameInputField  InputField \"\"", 30), ClientRun.Screen());
-            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", ClientRun.Screen());
+            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", ClientRun.Screen());
             ClientRun.Type("InputNamePage/mNameInputField", "Reggie");
             ClientRun.Click("InputNamePage/mSubmitButton");
 

@@ -20,7 +20,7 @@ namespace Program.Tests
         public void ABetOnANumberIsPaidByTheNumberDrawn()
         {
             ClientRun.Login("roulette1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // A tap on the carousel item centres it, the next one opens the number game.
             PlayerLoop.RunFor(1);
@@ -30,7 +30,7 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("NumberGameRoomPage/mTable24ItemV/mIDRValueText  Text \"1k-50k\"", 10), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable24ItemV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/mTable1BtnV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
             Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
 
             // The "?" chip's keypad refuses OK with nothing typed; the digits typed make the chip.
@@ -42,25 +42,25 @@ namespace Program.Tests
 
             // The number cells count from 1: cell 6 is number 7.
             ClientRun.Click(Table + "mTableChipsScp/mTableChipsItem24/mTableNumberChipsBtnVertical/6");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mTotalChipsTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mTotalChipsTextV  Text \"" + CoinFormat.Grouped(1000) + "\"", 5), ClientRun.Screen());
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(1000) + "\"", 5), ClientRun.Screen());
-            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(99000) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + CoinFormat.Grouped(1000) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(99000) + "\"", ClientRun.Screen());
 
             Assert.True(ClientRun.WaitFor(Table + "mResultScp/mMidMidText  Text \"", 20), ClientRun.Screen());
             int ball = int.Parse(Regex.Match(ClientRun.Screen(), "mResultScp/mMidMidText  Text \"(\\d+)\"").Groups[1].Value);
             Assert.InRange(ball, 1, 24);
             long win = ball == 7 ? 23000 : -1000;
-            Assert.Contains(Table + "mResultScp/mMidWinValueText  Text \"" + mp.bds(win) + "\"", ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
+            Assert.Contains(Table + "mResultScp/mMidWinValueText  Text \"" + CoinFormat.Grouped(win) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(100000 + win) + "\"", 10), ClientRun.Screen());
 
             // The payout lists each bet type's odds; the history the round's pay over its stake, whose tap opens its detail.
             ClientRun.Click(Table + "mTableButtonsScp/mPayoutButton");
             Assert.Contains(Table + "mDataBaseScp/Payout/mContentV/mItemPrefabV(Clone)[0]/Value  Text \"EN KEY_OBSATO_PAYOUT_TYPE_VALUE 1 23\"", ClientRun.Screen());
             string row = Table + "mDataBaseScp/History/ScrollV/Viewport/mContentV/1[0]/";
             ClientRun.Click(Table + "mTableButtonsScp/mHistoryButton");
-            Assert.True(ClientRun.WaitFor(row + "text_amount  Text \"" + mp.bds(ball == 7 ? 24000 : 0) + "\"", 5), ClientRun.Screen());
-            Assert.Contains(row + "text_balance  Text \"" + mp.bds(100000 + win) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(row + "text_amount  Text \"" + CoinFormat.Grouped(ball == 7 ? 24000 : 0) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(row + "text_balance  Text \"" + CoinFormat.Grouped(100000 + win) + "\"", ClientRun.Screen());
             ClientRun.Click(row.TrimEnd('/'));
             Assert.True(ClientRun.WaitFor(Table + "mHistoryDetail/mTitleText  Text \"EN KEY_OBSATO_HISTORY_DETAIL_WINTITLE " + ball + "\"", 5), ClientRun.Screen());
         }

@@ -23,7 +23,7 @@ namespace Program.Tests
         public void ABetOnSmallIsPaidByTheDiceRolled()
         {
             ClientRun.Login("sicbo1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // The number game's lobby holds the SICBO card; a tap on the carousel item centres it,
             // the next one opens it.
@@ -34,7 +34,7 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("SicboRoom/mTableIDRValueTextV  Text \"1k-50k\"", 10), ClientRun.Screen());
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/SicboRoom/mTableBtnV");
             ClientRun.Click("DyUIRoot/NumberGameRoomPage/SicboRoom/mTable1BtnV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
             // The leave box and the rule and record panels wait for their buttons.
             Assert.DoesNotContain(Table + "mBoxInfoScp", ClientRun.Screen());
             Assert.DoesNotContain(Table + "m_DataRuleScp", ClientRun.Screen());
@@ -51,8 +51,8 @@ namespace Program.Tests
             // The confirm button takes clicks once the server has taken the bet.
             Assert.True(ClientRun.WaitFor(Table + "mTableButtonsScp/mConfirmButtonV  Button", 5), ClientRun.Screen());
             ClientRun.Click(Table + "mTableButtonsScp/mConfirmButtonV");
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + mp.bds(2500) + "\"", 5), ClientRun.Screen());
-            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(97500) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mConfirmBetTextV  Text \"" + CoinFormat.Grouped(2500) + "\"", 5), ClientRun.Screen());
+            Assert.Contains(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(97500) + "\"", ClientRun.Screen());
             int round = int.Parse(Regex.Match(ClientRun.Screen(), "mPeriodeTextV  Text \"401-(\\d+)\"").Groups[1].Value);
 
             // While the dice are dealt the countdown's background keeps the dealing colour, also past the countdown's end.
@@ -69,8 +69,8 @@ namespace Program.Tests
             int sum = dice.Sum();
             bool small = sum <= 10 && !(dice[0] == dice[1] && dice[1] == dice[2]);
             long win = small ? 2500 : -2500;
-            Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + mp.bds(System.Math.Abs(win)) + "\"", ClientRun.Screen());
-            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + mp.bds(100000 + win) + "\"", 10), ClientRun.Screen());
+            Assert.Contains(Table + "mResultScp/m_MidWinValueText  Text \"" + (win < 0 ? "-" : string.Empty) + CoinFormat.Grouped(System.Math.Abs(win)) + "\"", ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Table + "mTextInfoScp/mPlayerNumbTextV  Text \"" + CoinFormat.Grouped(100000 + win) + "\"", 10), ClientRun.Screen());
 
             // Once the next round is on, the record's roads show the round's total, and the history, opened again,
             // numbers its top row by the round drawn (its rows from the result give way to the server's answer).

@@ -14,7 +14,7 @@ namespace Program.Tests
         public void TheHubListsTheSlotGamesAndATapOpensOne()
         {
             ClientRun.Login("slots1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
 
             // A tap on an item off the centre scrolls it there; a tap on the centred item opens it.
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("UIRoomSlotMachineInLobby/m_CloseButtonV  Button", 2); tap++)

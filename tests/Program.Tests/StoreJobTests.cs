@@ -28,7 +28,7 @@ namespace Program.Tests
                 ClientRun.Click("UILoginPage/mLoginButton");
                 Assert.True(ClientRun.WaitFor("AnnouncementPage/mYesButton  Button", 30), ClientRun.Screen());
                 ClientRun.Click("AnnouncementPage/mYesButton");
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
                 Assert.DoesNotContain("mMailButtonV", ClientRun.Screen());
                 // The lobby's OGLOK and SICBO cards close the page on top when their tables arrive.
                 PlayerLoop.RunFor(1);
@@ -47,7 +47,7 @@ namespace Program.Tests
 
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mTitleText  Text \"Purchase Failed\"", 10), ClientRun.Screen());
             PlayerLoop.RunFor(12);
-            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", ClientRun.Screen());
+            Assert.Contains("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", ClientRun.Screen());
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Program.Tests
         public void ASpinLandsTheReelsAndPaysTheWin()
         {
             ClientRun.Login("superdragon1");
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(100000) + "\"", 30), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
             for (int tap = 0; tap < 3 && !ClientRun.WaitFor("m_DragonScroll/Viewport/Content/19  Clickable", 2); tap++)
             {
                 ClientRun.Click("GameList/17");
@@ -32,7 +32,7 @@ namespace Program.Tests
             }
             PlayerLoop.RunFor(1);
             ClientRun.Click(RowOf("101") + "/m_PlayButton");
-            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
 
             // Spins until one wins, at most eight.
             server::GameServer.Account account = server::GameServer.Accounts.Find("superdragon1");
@@ -44,7 +44,7 @@ namespace Program.Tests
                 Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count == rounds + 1, 5), ClientRun.Screen());
                 Assert.Equal(10, account.Rounds[rounds].Bet);
                 long win = account.Rounds[rounds].Win;
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance - 10) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance - 10) + "\"", 5), ClientRun.Screen());
                 balance += win - 10;
                 ClientRun.Click(Root + "m_SpinButtonV");
                 Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_TopDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN\"", 15), ClientRun.Screen());
@@ -52,8 +52,8 @@ namespace Program.Tests
                 {
                     continue;
                 }
-                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + mp.bds(win) + "\"", 5), ClientRun.Screen());
-                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + mp.bds(balance) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(win) + "\"", 5), ClientRun.Screen());
+                Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 5), ClientRun.Screen());
 
                 // Held past a second, the spin button spins round after round by itself, until it
                 // is held again.

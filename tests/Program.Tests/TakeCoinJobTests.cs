@@ -27,7 +27,7 @@ namespace Program.Tests
 
             string seat = Regex.Match(ClientRun.Screen(), "mGame4PlayerArray/(\\d+)/mUIGame4PlayerPokerGame/mNickName  Text \"\"").Groups[1].Value;
             ClientRun.Click("mGame4PlayerArray/" + seat + "/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mAllMoneyText  Text \"" + mp.bds(100000) + "\"", 10), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mAllMoneyText  Text \"" + CoinFormat.Grouped(100000) + "\"", 10), ClientRun.Screen());
             string minMax = LocManager.GetInstance().GetText(LocKey.KEY_TAKEMONEY_MIN_MAX_NOTICE) + "4,000/40,000";
             Assert.Contains("TakeCoinPageForVertical/mMinMaxText  Text \"" + minMax + "\"", ClientRun.Screen());
             // The page joins its keypad when it starts, a frame after it opens.

@@ -47,7 +47,7 @@ namespace Program.Tests
 
             BackToLobby();
             long balance = 100000 - round.Bet + round.Win;
-            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + mp.bds(balance) + "\"", 15), ClientRun.Screen());
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(balance) + "\"", 15), ClientRun.Screen());
             Assert.True(round.Bet > 0);
         }
 

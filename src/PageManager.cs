@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 
-public partial class mn{
+public partial class PageManager{
 	//*************************************** UI預置路徑 *****************************************//
 	//注册页面ui
 	public static string si = "Prefabs/UI/RegisterPage";
@@ -206,9 +206,9 @@ public partial class mn{
 	/// RoomPage, 2 RulePage, 3 RecordPage, and 4 onward are extra pages reached by offset from
 	/// ExtraPage. Adding or reordering names shifts every caller's slot.
 	/// </summary>
-	private static mn.RoomID[] roomPages = new mn.RoomID[]
+	private static PageManager.RoomID[] roomPages = new PageManager.RoomID[]
 	{
-		new mn.RoomID()
+		new PageManager.RoomID()
 		{
 			RoomRawID = 1017,
 			RoomPrefabName = new string[]
@@ -228,14 +228,14 @@ public partial class mn{
 	/// Resolves the room's page name and hands it to baw, together with the enum name of the room.
 	/// When no name exists it returns null without calling baw.
 	/// </summary>
-	internal static UnityEngine.GameObject baq(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static UnityEngine.GameObject baq(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		string pagePath = mn.bao((int)roomID, page, offset);
+		string pagePath = PageManager.bao((int)roomID, page, offset);
 		if (string.IsNullOrEmpty(pagePath))
 		{
 			return null;
 		}
-		return mn.baw(pagePath, roomID.ToString());
+		return PageManager.baw(pagePath, roomID.ToString());
 	}
 
 	/// <summary>
@@ -269,9 +269,9 @@ public partial class mn{
 					// been destroyed or has no canvas. Otherwise it starts from the absolute
 					// sorting order of the top page's first canvas.
 					int baseOrder = 100;
-					if (mn.openedPages.Count > 0 && mn.openedPages[mn.openedPages.Count - 1] != null)
+					if (PageManager.openedPages.Count > 0 && PageManager.openedPages[PageManager.openedPages.Count - 1] != null)
 					{
-						UnityEngine.Canvas topCanvas = mn.openedPages[mn.openedPages.Count - 1].GetComponentInChildren<UnityEngine.Canvas>();
+						UnityEngine.Canvas topCanvas = PageManager.openedPages[PageManager.openedPages.Count - 1].GetComponentInChildren<UnityEngine.Canvas>();
 						if (topCanvas != null)
 						{
 							// Mathf.Abs turns a negative top order into a positive base. For
@@ -305,7 +305,7 @@ public partial class mn{
 					}
 					// The page is added only after its orders are set, so the top-of-stack read
 					// above still sees the previous page.
-					mn.openedPages.Add(result);
+					PageManager.openedPages.Add(result);
 					result.SetActive(true);
 				}
 				else
@@ -330,15 +330,15 @@ public partial class mn{
 	{
 		if (!isForceCreate)
 		{
-			for (int i = 0; i < mn.openedPages.Count; i++)
+			for (int i = 0; i < PageManager.openedPages.Count; i++)
 			{
-				if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pagePath) || pagePath.EndsWith("/" + mn.openedPages[i].name)))
+				if (PageManager.openedPages[i] != null && (PageManager.openedPages[i].name.Equals(pagePath) || pagePath.EndsWith("/" + PageManager.openedPages[i].name)))
 				{
-					return mn.openedPages[i];
+					return PageManager.openedPages[i];
 				}
 			}
 		}
-		return mn.uyu(Resources.Load<GameObject>(pagePath));
+		return PageManager.uyu(Resources.Load<GameObject>(pagePath));
 	}
 
 	/// <summary>
@@ -346,7 +346,7 @@ public partial class mn{
 	/// </summary>
 	public static UnityEngine.GameObject baw(string pageName, string gameName)
 	{
-		return mn.uyu(Resources.Load<GameObject>(gameName + "/" + pageName));
+		return PageManager.uyu(Resources.Load<GameObject>(gameName + "/" + pageName));
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -393,21 +393,21 @@ public partial class mn{
 	/// </summary>
 	public static Sprite baz(int headID)
 	{
-		if (mn.tm == null)
+		if (PageManager.tm == null)
 		{
-			mn.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
+			PageManager.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
 		}
-		return mn.tm.GetSprite("actor_head_" + headID);
+		return PageManager.tm.GetSprite("actor_head_" + headID);
 	}
 
 	/// <summary>
 	/// Closes the room page that bao resolves. An empty name reaches bas, and bas would then close
 	/// a page whose name is also empty.
 	/// </summary>
-	internal static void bar(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static void bar(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		string text = mn.ban(roomID, page, offset);
-		mn.bas(text);
+		string text = PageManager.ban(roomID, page, offset);
+		PageManager.bas(text);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -427,9 +427,9 @@ public partial class mn{
 	public static UnityEngine.GameObject uyr()
 	{
 		UnityEngine.GameObject result = null;
-		if (mn.openedPages.Count > 0)
+		if (PageManager.openedPages.Count > 0)
 		{
-			result = mn.openedPages[mn.openedPages.Count - 1];
+			result = PageManager.openedPages[PageManager.openedPages.Count - 1];
 		}
 		return result;
 	}
@@ -444,10 +444,10 @@ public partial class mn{
 	{
 		UnityEngine.Debug.LogError("Pop:" + pageName);
 		int index = -1;
-		for (int i = 0; i < mn.openedPages.Count; i++)
+		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
 			// A page is closed by its name or by a path whose last part is its name.
-			if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pageName) || pageName.EndsWith("/" + mn.openedPages[i].name)))
+			if (PageManager.openedPages[i] != null && (PageManager.openedPages[i].name.Equals(pageName) || pageName.EndsWith("/" + PageManager.openedPages[i].name)))
 			{
 				index = i;
 				break;
@@ -457,8 +457,8 @@ public partial class mn{
 		{
 			// Destroy takes effect at the end of the frame, but the entry is removed at once, so
 			// the top-of-stack readers stop seeing it straight away.
-			UnityEngine.Object.Destroy(mn.openedPages[index]);
-			mn.openedPages.RemoveAt(index);
+			UnityEngine.Object.Destroy(PageManager.openedPages[index]);
+			PageManager.openedPages.RemoveAt(index);
 		}
 	}
 
@@ -487,21 +487,21 @@ public partial class mn{
 	/// </summary>
 	public static Sprite uyv(int headID)
 	{
-		if (mn.tm == null)
+		if (PageManager.tm == null)
 		{
-			mn.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
+			PageManager.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
 		}
-		return mn.tm.GetSprite("actor_head_" + headID);
+		return PageManager.tm.GetSprite("actor_head_" + headID);
 	}
 
-	internal static UnityEngine.GameObject uym(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static UnityEngine.GameObject uym(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		string text = mn.bao((int)roomID, page, offset);
+		string text = PageManager.bao((int)roomID, page, offset);
 		if (string.IsNullOrEmpty(text))
 		{
 			return null;
 		}
-		return mn.baw(text, roomID.ToString());
+		return PageManager.baw(text, roomID.ToString());
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -517,10 +517,10 @@ public partial class mn{
 	/// <summary>
 	/// Same as bar: closes the page resolved for this room and slot.
 	/// </summary>
-	internal static void uyn(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static void uyn(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		string text = mn.bao((int)roomID, page, offset);
-		mn.bas(text);
+		string text = PageManager.bao((int)roomID, page, offset);
+		PageManager.bas(text);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -540,15 +540,15 @@ public partial class mn{
 	/// </summary>
 	public static Sprite[] bba()
 	{
-		if (mn.tm == null)
+		if (PageManager.tm == null)
 		{
-			mn.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
+			PageManager.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
 		}
 		List<Sprite> list = new List<Sprite>();
 		Sprite sprite = null;
-		for (int i = 0; i < mn.tm.spriteCount; i++)
+		for (int i = 0; i < PageManager.tm.spriteCount; i++)
 		{
-			sprite = mn.tm.GetSprite("actor_head_" + i);
+			sprite = PageManager.tm.GetSprite("actor_head_" + i);
 			if (sprite != null)
 			{
 				list.Add(sprite);
@@ -562,9 +562,9 @@ public partial class mn{
 		return array;
 	}
 
-	internal static string ban(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static string ban(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		return mn.bao((int)roomID, page, offset);
+		return PageManager.bao((int)roomID, page, offset);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -577,9 +577,9 @@ public partial class mn{
 		return "Prefabs/UI/SendMailPage";
 	}
 
-	internal static UnityEngine.GameObject bap(int roomID, mn.UIPageID page, int offset = 0)
+	internal static UnityEngine.GameObject bap(int roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		return mn.baq((mr.a)roomID, page, offset);
+		return PageManager.baq((mr.a)roomID, page, offset);
 	}
 
 	/// <summary>
@@ -589,9 +589,9 @@ public partial class mn{
 	public static string uyq()
 	{
 		string result = string.Empty;
-		if (mn.openedPages.Count > 0 && mn.openedPages[mn.openedPages.Count - 1] != null)
+		if (PageManager.openedPages.Count > 0 && PageManager.openedPages[PageManager.openedPages.Count - 1] != null)
 		{
-			result = mn.openedPages[mn.openedPages.Count - 1].name;
+			result = PageManager.openedPages[PageManager.openedPages.Count - 1].name;
 		}
 		return result;
 	}
@@ -613,9 +613,9 @@ public partial class mn{
 	{
 		UnityEngine.Debug.LogError("Pop:" + pageName);
 		int index = -1;
-		for (int i = 0; i < mn.openedPages.Count; i++)
+		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (mn.openedPages[i] != null && (mn.openedPages[i].name.Equals(pageName) || pageName.EndsWith(mn.openedPages[i].name)))
+			if (PageManager.openedPages[i] != null && (PageManager.openedPages[i].name.Equals(pageName) || pageName.EndsWith(PageManager.openedPages[i].name)))
 			{
 				index = i;
 				break;
@@ -623,8 +623,8 @@ public partial class mn{
 		}
 		if (index >= 0)
 		{
-			UnityEngine.Object.Destroy(mn.openedPages[index]);
-			mn.openedPages.RemoveAt(index);
+			UnityEngine.Object.Destroy(PageManager.openedPages[index]);
+			PageManager.openedPages.RemoveAt(index);
 		}
 	}
 
@@ -654,16 +654,16 @@ public partial class mn{
 	public static UnityEngine.GameObject bav()
 	{
 		UnityEngine.GameObject result = null;
-		if (mn.openedPages.Count > 0)
+		if (PageManager.openedPages.Count > 0)
 		{
-			result = mn.openedPages[mn.openedPages.Count - 1];
+			result = PageManager.openedPages[PageManager.openedPages.Count - 1];
 		}
 		return result;
 	}
 
-	internal static string uyj(mr.a roomID, mn.UIPageID page, int offset = 0)
+	internal static string uyj(mr.a roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		return mn.bao((int)roomID, page, offset);
+		return PageManager.bao((int)roomID, page, offset);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -721,9 +721,9 @@ public partial class mn{
 	/// </summary>
 	public static bool bat(string pageName)
 	{
-		for (int i = 0; i < mn.openedPages.Count; i++)
+		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (mn.openedPages[i].name.Equals(pageName))
+			if (PageManager.openedPages[i].name.Equals(pageName))
 			{
 				return true;
 			}
@@ -757,15 +757,15 @@ public partial class mn{
 	/// </summary>
 	public static Sprite[] uyw()
 	{
-		if (mn.tm == null)
+		if (PageManager.tm == null)
 		{
-			mn.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
+			PageManager.tm = (Resources.Load("SpriteAtlas/headAtlas") as SpriteAtlas);
 		}
 		List<Sprite> list = new List<Sprite>();
 		Sprite sprite = null;
-		for (int i = 0; i < mn.tm.spriteCount; i++)
+		for (int i = 0; i < PageManager.tm.spriteCount; i++)
 		{
-			sprite = mn.tm.GetSprite("actor_head_" + i);
+			sprite = PageManager.tm.GetSprite("actor_head_" + i);
 			if (sprite != null)
 			{
 				list.Add(sprite);
@@ -812,9 +812,9 @@ public partial class mn{
 	public static string bau()
 	{
 		string result = string.Empty;
-		if (mn.openedPages.Count > 0 && mn.openedPages[mn.openedPages.Count - 1] != null)
+		if (PageManager.openedPages.Count > 0 && PageManager.openedPages[PageManager.openedPages.Count - 1] != null)
 		{
-			result = mn.openedPages[mn.openedPages.Count - 1].name;
+			result = PageManager.openedPages[PageManager.openedPages.Count - 1].name;
 		}
 		return result;
 	}
@@ -961,9 +961,9 @@ public partial class mn{
 	/// </summary>
 	public static bool uyp(string pageName)
 	{
-		for (int i = 0; i < mn.openedPages.Count; i++)
+		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (mn.openedPages[i].name.Equals(pageName))
+			if (PageManager.openedPages[i].name.Equals(pageName))
 			{
 				return true;
 			}
@@ -1019,9 +1019,9 @@ public partial class mn{
 		return "Prefabs/Game5/Game5BackPage";
 	}
 
-	internal static UnityEngine.GameObject uyl(int roomID, mn.UIPageID page, int offset = 0)
+	internal static UnityEngine.GameObject uyl(int roomID, PageManager.UIPageID page, int offset = 0)
 	{
-		return mn.baq((mr.a)roomID, page, offset);
+		return PageManager.baq((mr.a)roomID, page, offset);
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -1052,17 +1052,17 @@ public partial class mn{
 	/// range, so the result is empty. The loop does not stop at a match, so if an id repeats, the
 	/// last entry wins.
 	/// </summary>
-	internal static string bao(int roomID, mn.UIPageID page, int offset = 0)
+	internal static string bao(int roomID, PageManager.UIPageID page, int offset = 0)
 	{
 		string result = string.Empty;
-		for (int i = 0; i < mn.roomPages.Length; i++)
+		for (int i = 0; i < PageManager.roomPages.Length; i++)
 		{
-			if (mn.roomPages[i].RoomRawID == roomID)
+			if (PageManager.roomPages[i].RoomRawID == roomID)
 			{
 				int index = (int)page + offset;
-				if (0 <= index && index < mn.roomPages[i].RoomPrefabName.Length)
+				if (0 <= index && index < PageManager.roomPages[i].RoomPrefabName.Length)
 				{
-					result = mn.roomPages[i].RoomPrefabName[index];
+					result = PageManager.roomPages[i].RoomPrefabName[index];
 				}
 			}
 		}
@@ -1073,17 +1073,17 @@ public partial class mn{
 	/// Same lookup as bao: returns the prefab name for room id and slot page + offset, or an empty
 	/// string.
 	/// </summary>
-	internal static string uyk(int roomID, mn.UIPageID page, int offset = 0)
+	internal static string uyk(int roomID, PageManager.UIPageID page, int offset = 0)
 	{
 		string result = string.Empty;
-		for (int i = 0; i < mn.roomPages.Length; i++)
+		for (int i = 0; i < PageManager.roomPages.Length; i++)
 		{
-			if (mn.roomPages[i].RoomRawID == roomID)
+			if (PageManager.roomPages[i].RoomRawID == roomID)
 			{
 				int index = (int)page + offset;
-				if (0 <= index && index < mn.roomPages[i].RoomPrefabName.Length)
+				if (0 <= index && index < PageManager.roomPages[i].RoomPrefabName.Length)
 				{
-					result = mn.roomPages[i].RoomPrefabName[index];
+					result = PageManager.roomPages[i].RoomPrefabName[index];
 				}
 			}
 		}
@@ -1118,9 +1118,9 @@ public partial class mn{
 					// The base is 100 for an empty stack, otherwise the absolute order of the top
 					// page's first canvas.
 					int baseOrder = 100;
-					if (mn.openedPages.Count > 0 && mn.openedPages[mn.openedPages.Count - 1] != null)
+					if (PageManager.openedPages.Count > 0 && PageManager.openedPages[PageManager.openedPages.Count - 1] != null)
 					{
-						UnityEngine.Canvas topCanvas = mn.openedPages[mn.openedPages.Count - 1].GetComponentInChildren<UnityEngine.Canvas>();
+						UnityEngine.Canvas topCanvas = PageManager.openedPages[PageManager.openedPages.Count - 1].GetComponentInChildren<UnityEngine.Canvas>();
 						if (topCanvas != null)
 						{
 							baseOrder = UnityEngine.Mathf.Abs(topCanvas.sortingOrder);
@@ -1149,7 +1149,7 @@ public partial class mn{
 					}
 					// The page is pushed after sorting, so the base above came from the page that
 					// was on top before.
-					mn.openedPages.Add(result);
+					PageManager.openedPages.Add(result);
 					result.SetActive(true);
 				}
 				else

@@ -1,14 +1,14 @@
 /// <summary>
 /// Number formatting for coin amounts: grouped digits, or a short form with a K, M or B suffix.
 /// </summary>
-internal static class mp
+internal static class CoinFormat
 {
-    private static readonly string[] bdu = new string[] { "", "K", "M", "B" };
+    private static readonly string[] Suffixes = new string[] { "", "K", "M", "B" };
 
     /// <summary>
     /// Groups the digits in threes with the current culture's separator: 1234567 gives "1,234,567".
     /// </summary>
-    internal static string bds(long value)
+    internal static string Grouped(long value)
     {
         return value.ToString("N0");
     }
@@ -21,11 +21,11 @@ internal static class mp
     {
         double amount = value;
         int scale = 0;
-        while (System.Math.Abs(amount) >= 1000 && scale < bdu.Length - 1)
+        while (System.Math.Abs(amount) >= 1000 && scale < Suffixes.Length - 1)
         {
             amount /= 1000;
             scale++;
         }
-        return amount.ToString("0.##") + bdu[scale];
+        return amount.ToString("0.##") + Suffixes[scale];
     }
 }

@@ -31,10 +31,10 @@ public partial class LobbyManager : Singleton<LobbyManager>
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
 					}
-					else if (gameMessage.body.gameid == "30")
+					else if (gameMessage.body.gameid == "30" && gameMessage.body.szParamList.Length > 4)
 					{
 						// Games 30 and 6 use the extra string table instead of the main one. Game
-						// 30 takes the amount from parameter 4 rather than 2.
+						// 30 takes the amount from parameter 4 rather than 2 when it sends one.
 						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);

@@ -657,9 +657,9 @@ public class AddToSlip2D3D4DGame : GameIDManager
             if (!objSlip[i].gameObject.activeSelf)
             {
                 // The limits apply to the stake times the room multiple. Example: stake 20,
-                // multiple 10 gives 200 checked against minBet and maxBet. curBet must not be
-                // empty here or long.Parse throws.
-                if (long.Parse(curBet) * multiple < minCoin||long.Parse(curBet) * multiple> maxCoin)
+                // multiple 10 gives 200 checked against minBet and maxBet. An empty curBet is
+                // rejected the same way before long.Parse sees it.
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin||long.Parse(curBet) * multiple> maxCoin)
                 {                
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(tips);

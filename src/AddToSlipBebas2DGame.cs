@@ -820,9 +820,9 @@ public class AddToSlipBebas2DGame : GameIDManager
                 // Stake limits are checked on the total, curBet times the room multiple, against
                 // minBet and maxBet. Example: curBet "25" with multiple 10 gives 250, which must
                 // lie between minCoin and maxCoin. The long cast keeps the product from
-                // overflowing int. long.Parse throws if curBet is empty, so callers must reach
-                // this only with a stake entered.
-                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * (long)multiple > maxCoin)
+                // overflowing int. An empty curBet is rejected the same way before long.Parse
+                // sees it.
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * (long)multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
                     UIGame40Root.GetInstance().hko(msg);

@@ -187,9 +187,9 @@ public class AddToSlipJituGame : GameIDManager
             if (!objSlip[i].gameObject.activeSelf)
             {
                 // The limit applies to the stake times the room multiple, so with multiple 10 and
-                // minBet 100 a keypad entry of 9 (90) is rejected; curBet must hold digits here,
-                // as long.Parse fails on an empty string.
-                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
+                // minBet 100 a keypad entry of 9 (90) is rejected; an empty stake, as after the
+                // last-amount replay clears it, is rejected the same way before long.Parse sees it.
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(_str);

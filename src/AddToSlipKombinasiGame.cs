@@ -66,7 +66,7 @@ public class AddToSlipKombinasiGame : GameIDManager
             {
                 // The typed stake is scaled by the room multiple before the range check, so with
                 // multiple 10 and minCoin 100 the smallest accepted entry is 10.
-                if ((long.Parse(curBet) * multiple < minCoin) || (long.Parse(curBet) * multiple > maxCoin))
+                if (curBet == string.Empty || (long.Parse(curBet) * multiple < minCoin) || (long.Parse(curBet) * multiple > maxCoin))
                 {
                     string hintText = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(hintText);

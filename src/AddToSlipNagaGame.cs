@@ -504,7 +504,7 @@ public class AddToSlipNagaGame : GameIDManager
             {
                 // The limits apply to stake times multiple, e.g. stake 5 with x20 is checked as
                 // 100; the stake is parsed as Int64 so the product does not overflow int.
-                if (System.Int64.Parse(curBet) * multiple < minCoin || System.Int64.Parse(curBet) * multiple > maxCoin)
+                if (curBet == string.Empty || System.Int64.Parse(curBet) * multiple < minCoin || System.Int64.Parse(curBet) * multiple > maxCoin)
                 {
                     string str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(str);

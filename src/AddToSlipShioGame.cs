@@ -254,9 +254,9 @@ public class AddToSlipShioGame : GameIDManager
             if (!objSlip[i].gameObject.activeSelf)
             {
                 // Limits apply to the typed amount times the room multiple: with x5 and limits 100
-                // to 5000, typing 20 to 1000 passes and 1001 fails. curBet must hold digits here,
-                // since long.Parse throws on an empty string.
-                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
+                // to 5000, typing 20 to 1000 passes and 1001 fails. An empty curBet is rejected
+                // the same way before long.Parse sees it.
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string tips = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(tips);

@@ -212,5 +212,49 @@ namespace Program.Tests
             Assert.DoesNotContain("UIGame40Root/keysObjS/AddSlip  Button", ClientRun.Screen());
             Assert.DoesNotContain(page + "odds[0]", ClientRun.Screen());
         }
+
+        /// <summary>
+        /// A slip line with no stake is refused with the limit tip: on COLOK JITU the last-amount
+        /// replay clears the stake before the mask is tapped; on KOMBINASI the stake box is chosen and
+        /// the lucky pick's mask tapped before any stake is typed.
+        /// </summary>
+        [Fact]
+        public void AnEmptyStakeGetsTheLimitTip()
+        {
+            PlayerPrefs.SetInt("Screen", 1);
+            ClientRun.Login("lottery4");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
+            ClientRun.Click("LotteryPage/setting");
+            ClientRun.Click("LotteryPage/countryBtnS[1]");
+            Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
+            string tip = "TipsPageVertical/mContentText  Text \"The bet Number must be";
+
+            ClientRun.Click("UIGame40Root/smallGamePageS/3");
+            PlayerLoop.RunFor(1);
+            string page = "UIGame40Root/gameMiddleS/3(Clone)/";
+            ClientRun.Click(page + "numsBtn/3");
+            ClientRun.Click("UIGame40Root/keysObjS/numItems/5");
+            ClientRun.Click("UIGame40Root/keysObjS/numItems/1");
+            ClientRun.Click("UIGame40Root/keysObjS/AddSlip");
+            ClientRun.Click(page + "numsBtn/3");
+            ClientRun.Click("UIGame40Root/keysObjS/numItems/5");
+            ClientRun.Click("UIGame40Root/keysObjS/LastAmount");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("UIGame40Root/imageMaskS");
+            Assert.True(ClientRun.WaitFor(tip, 2), ClientRun.Screen());
+
+            ClientRun.Click("UIGame40Root/btnBackS");
+            Assert.True(PlayerLoop.RunUntil(() => !ClientRun.Screen().Contains(tip), 5), ClientRun.Screen());
+            ClientRun.Click("UIGame40Root/smallGamePageS/13");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("UIGame40Root/gameMiddleS/13(Clone)/ButtonBet");
+            ClientRun.Click("UIGame40Root/keysObjS/luckly");
+            ClientRun.Click("UIGame40Root/imageMaskS");
+            Assert.True(ClientRun.WaitFor(tip, 2), ClientRun.Screen());
+        }
     }
 }

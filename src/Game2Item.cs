@@ -98,6 +98,7 @@ public class Game2Item : MonoBehaviour {
     {
         // Any running reel animation is stopped before the highlight moves to another button.
         StopCoroutine("LoopFlash");
+        StopCoroutine("DownAni");
         UIGame40Root.GetInstance().hjo();
         UIGame40Root.GetInstance().hjx();
         UIGame40Root.GetInstance().hjr(curItemId);
@@ -270,6 +271,7 @@ public class Game2Item : MonoBehaviour {
         if (curBtn != null)
         {
             StopCoroutine("LoopFlash");
+            StopCoroutine("DownAni");
             // index must be a valid slot at this point. curBtn being non-null follows a ClickType
             // call, which sets index.
             numBet[index] = num;
@@ -318,6 +320,7 @@ public class Game2Item : MonoBehaviour {
         if(curBtn!=null)
         {
         StopCoroutine("LoopFlash");
+        StopCoroutine("DownAni");
             if (curBet != string.Empty)
             {
                 Debug.Log("当前的折扣为：" + curDisNum + " 钱数为：" + curBet);
@@ -461,6 +464,8 @@ public class Game2Item : MonoBehaviour {
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         TextHT();
+        StopCoroutine("LoopFlash");
+        StopCoroutine("DownAni");
         curBtn = null;
         index = -1;
         for (int i = 0; i < numBet.Length; i++)
@@ -580,7 +585,8 @@ public class Game2Item : MonoBehaviour {
     IEnumerator LoopFlash()
     {
         // DownAni starts LoopFlash again after 1.4 s, so each cycle launches another loop.
-        // StopCoroutine("LoopFlash") stops every instance started by name.
+        // StopCoroutine("LoopFlash") stops every instance started by name; a pending DownAni is
+        // stopped with it, or it would restart the flash on a slot that has lost focus.
         StartCoroutine("DownAni");
         while (true)
         {
@@ -640,6 +646,7 @@ public class Game2Item : MonoBehaviour {
         if (curBtn != null)
         {
             StopCoroutine("LoopFlash");
+            StopCoroutine("DownAni");
             curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
 
             // When the focused slot or stake is still empty, its placeholder is restored as focus

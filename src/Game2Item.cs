@@ -580,13 +580,13 @@ public class Game2Item : MonoBehaviour {
         yield return new WaitForSeconds(0.7f);
         curBtn.transform.Find("TextS").gameObject.SetActive(false);
         yield return new WaitForSeconds(0.7f);
-        StartCoroutine("LoopFlash");
+        StartCoroutine("DownAni");
     }
     IEnumerator LoopFlash()
     {
-        // DownAni starts LoopFlash again after 1.4 s, so each cycle launches another loop.
+        // DownAni blinks TextS beside this loop and restarts itself every 1.4 s.
         // StopCoroutine("LoopFlash") stops every instance started by name; a pending DownAni is
-        // stopped with it, or it would restart the flash on a slot that has lost focus.
+        // stopped with it, or it would restart the blink on a slot that has lost focus.
         StartCoroutine("DownAni");
         while (true)
         {

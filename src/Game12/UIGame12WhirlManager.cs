@@ -162,10 +162,11 @@ namespace Game12
 
         /// <summary>
         /// Applies the layout for the given state instantly, with no tweens and no change check.
-        /// Tweens already running are not stopped, so they can keep moving targets afterwards.
+        /// Tweens still running are completed and killed first, so they cannot move targets afterwards.
         /// </summary>
         public void SetSceneStatusOutSide(enPositionType mmi)
         {
+            SetStop();
             CurSceneStaus = mmi;
             var index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
@@ -218,6 +219,7 @@ namespace Game12
         /// </summary>
         public void SetCurSceneStaus(enPositionType a)
         {
+            SetStop();
             CurSceneStaus = a;
             var index = CurSceneStaus == enPositionType.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)

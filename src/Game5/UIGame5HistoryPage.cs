@@ -225,6 +225,7 @@ namespace Game5
         private void RecieveServerMessage(int id, object data)
         {
             PageManager.bas(PageManager.sn);
+            PageManager.bas(PageManager.sm);
             print("history page get from server time : " + Time.realtimeSinceStartup);
 
             GameHistoryEvent ev = (GameHistoryEvent) data;

@@ -89,6 +89,8 @@ namespace Program.Tests
             int uniqueId = JsonUtility.FromJson<DominoProto.GameHistory>(round.History).uniqueId;
             Assert.True(ClientRun.WaitFor("Game5HistoryPage/mUniqueIdText  Text \"EN KEY_GAME5_HISTORY_ROOMID_PRE" + uniqueId + "\"", 10), ClientRun.Screen());
             Assert.Contains("Game5HistoryPage/mJackpotValue  Text \"Bought Jackpot : 200\"", ClientRun.Screen());
+            // The reply closes the network tip the request opened.
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("NetTipsPage") == null, 2), ClientRun.Screen());
             // Its table seats the round's members by chair, turned to put the player's own first.
             Assert.Contains("Game5HistoryPage/mGame5PlayerArray/0/mUIGame4PlayerPokerGame/mNickName  Text \"domino1\"", ClientRun.Screen());
             ClientRun.Click("Game5HistoryPage/mCloseButton");

@@ -227,18 +227,18 @@ namespace Game5
         }
 
         /// <summary>
-        /// Every preset and button path ends here. The value is clamped to the max first, then
-        /// raised to the floor, so the floor wins if the floor exceeds the max.
+        /// Every preset and button path ends here. The value is raised to the floor first, then
+        /// clamped to the max, so the max wins if the floor exceeds the max.
         /// </summary>
         void SetValue(long value)
         {
-            if (value > mMaxRaiseValue)
-            {
-                value = mMaxRaiseValue;
-            }
             if (value < mLessRaiseValue)
             {
                 value = mLessRaiseValue;
+            }
+            if (value > mMaxRaiseValue)
+            {
+                value = mMaxRaiseValue;
             }
             // Bar fill is the linear fraction of the maximum, without the big-blind snapping that
             // drag input uses.

@@ -104,5 +104,55 @@ namespace Program.Tests
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000 - 200 - round.Bet + round.Win + jackpotWin) + "\"", 15), ClientRun.Screen());
         }
+
+        /// <summary>
+        /// A player left with less than the least bet after the ante: the bet page offers, and
+        /// sends, all the player's chips, not the least bet.
+        /// </summary>
+        [Fact]
+        public void ShortStackBetsAllItsChips()
+        {
+            ClientRun.Login("domino2");
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                ClientRun.Click("GameList/5");
+                PlayerLoop.RunFor(1);
+                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
+            }, 10), ClientRun.Screen());
+            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
+            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
+            ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
+            int seat = Array.LastIndexOf(room.Chairs, null);
+            ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            // Between hands the player's table chips are set to one short of the ante and the least
+            // bet (a big blind); a hand where a stand-in bets first is folded.
+            long chips = room.Big - 1;
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                if (!room.Playing && room.Jettons[seat] > 0)
+                {
+                    room.Jettons[seat] = chips + room.Small;
+                }
+                string screen = ClientRun.Screen();
+                if (screen.Contains("mTurnOperTapArray/BetButton  Clickable") && room.Jettons[seat] == chips)
+                {
+                    return true;
+                }
+                if (screen.Contains("mTurnOperTapArray/FoldButton  Clickable"))
+                {
+                    ClientRun.Click("mTurnOperTapArray/FoldButton");
+                    PlayerLoop.RunFor(1);
+                }
+                return false;
+            }, 120), ClientRun.Screen());
+            ClientRun.Click("mTurnOperTapArray/BetButton");
+            Assert.True(ClientRun.WaitFor("Game5ConfirmPage/mTotalText  Text \"" + CoinFormat.Grouped(chips) + "\"", 5), ClientRun.Screen());
+            ClientRun.Click("Game5ConfirmPage/mConfirmButton");
+            Assert.True(PlayerLoop.RunUntil(() => room.Jettons[seat] == 0, 5), ClientRun.Screen());
+        }
     }
 }

@@ -549,19 +549,19 @@ public class UIGame4ConfirmPage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The maximum is clamped first and the minimum second. If the minimum raise is above the
-	/// maximum, the minimum wins.
+	/// The minimum is raised first and the maximum clamped second. If the minimum raise is above the
+	/// maximum, the maximum wins.
 	/// </summary>
 	private void setRaiseValue(long value)
 	{
         long max = mMaxRaiseValue;
-        if (value > max)
-        {
-            value = max;
-        }
         if (value < mLessRaiseValue)
         {
             value = mLessRaiseValue;
+        }
+        if (value > max)
+        {
+            value = max;
         }
         // Bar fill is the share of the maximum. For example, 250 out of 1000 fills 0.25, which is
         // 9 segments after Ceil.

@@ -427,19 +427,19 @@ namespace PointGame
         }
 
         /// <summary>
-        /// The clamp order matters: the cap is applied first, then the minimum, so when the minimum
-        /// is above the cap the minimum wins. A zero mMaxRaiseValue gives a division by zero, which
+        /// The clamp order matters: the minimum is applied first, then the cap, so when the minimum
+        /// is above the cap the cap wins. A zero mMaxRaiseValue gives a division by zero, which
         /// yields Infinity or NaN in the fill percent.
         /// </summary>
         void ShowSlidbarValue(long value)
         {
-            if (value > mMaxRaiseValue)
-            {
-                value = mMaxRaiseValue;
-            }
             if (value < mLessRaiseValue)
             {
                 value = mLessRaiseValue;
+            }
+            if (value > mMaxRaiseValue)
+            {
+                value = mMaxRaiseValue;
             }
             float percent = (float)((double)value / (double)mMaxRaiseValue);
             SetSliderImageShowPercent(percent);

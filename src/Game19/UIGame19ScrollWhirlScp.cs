@@ -283,7 +283,7 @@ namespace Game19
 
         /// <summary>
         /// Every index must be between 0 and 2. A null array does nothing; an empty array still
-        /// resets the stop count and restarts the auto-stop timer.
+        /// recounts the stopped reels and restarts the auto-stop timer.
         /// </summary>
         internal void StopScrollManual(params int[] scrollIndex)
         {
@@ -296,8 +296,16 @@ namespace Game19
                 StopCoroutine(_autoStopCor);
             }
             // Recounted from scratch: reels that are no longer scrolling count as stopped at once,
+            // listed or not (a reel that ended on its own is not in a later, single-reel list),
             // and scrolling reels add themselves later on ScrollEnd.
             _curStopScrollCount = 0;
+            for (int i = 0; i < _enCurWhirlStatus.Length; i++)
+            {
+                if (_enCurWhirlStatus[i] != WhirlStatus.Scrolling && Array.IndexOf(scrollIndex, i) < 0)
+                {
+                    _curStopScrollCount++;
+                }
+            }
             int index = -1;
             for (int i = 0; i < scrollIndex.Length; i++)
             {

@@ -296,11 +296,12 @@ namespace Game19
 			}
 			set
 			{
-				if (_enClickStatus != value)
-				{
-					_enClickStatus = value;
-					SetButtonStatus(_enButtonStatus);
-				}
+				// Redrawn even when the mode is unchanged, since the held button has already flipped
+				// its own; going through None keeps SetButtonStatus from returning early.
+				_enClickStatus = value;
+				EnButtonStatus buttonStatus = _enButtonStatus;
+				_enButtonStatus = EnButtonStatus.None;
+				SetButtonStatus(buttonStatus);
 			}
 		}
 
@@ -316,8 +317,8 @@ namespace Game19
 
 		internal void SetButtonStatus(EnButtonStatus setStatus)
 		{
-			// Re-applying the current status is ignored, so ClickStatus's setter must be the path
-			// for refreshing captions; without the early exit nothing would be redrawn twice.
+			// Re-applying the current status is ignored; ClickStatus's setter passes through None
+			// to redraw the captions.
 			if (_enButtonStatus != setStatus)
 			{
 				_enButtonStatus = setStatus;

@@ -118,18 +118,16 @@ namespace Game20
         }
 
         /// <summary>
-        /// Re-applying the current button status would hit the same-status early return in
-        /// ChangeButtonStatus, so the visuals keep the old hint text until the status itself
-        /// changes.
+        /// Redraws the hint text even when the mode is unchanged, since the held button has
+        /// already flipped its own; the status goes through None so that ChangeButtonStatus does
+        /// not return early.
         /// </summary>
         internal void SetButtonAction(ClickStatus enClickStatus)
         {
-            if (_enClickStatus == enClickStatus)
-            {
-                return;
-            }
             _enClickStatus = enClickStatus;
-            ChangeButtonStatus(_enButtonStatus);
+            ButtonStatus buttonStatus = _enButtonStatus;
+            _enButtonStatus = ButtonStatus.None;
+            ChangeButtonStatus(buttonStatus);
         }
 
         /// <summary>
@@ -228,7 +226,7 @@ namespace Game20
 
         /// <summary>
         /// Flips the click mode locally first, then passes the new mode to the root, which can call
-        /// SetButtonAction back; that call returns early because the mode already matches.
+        /// SetButtonAction back; that call redraws the hint text.
         /// </summary>
         private void _SwitchClickStatus()
         {

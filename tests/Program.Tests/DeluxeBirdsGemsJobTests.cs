@@ -97,6 +97,12 @@ namespace Program.Tests
                 {
                     Assert.True(ClientRun.WaitFor(Root + "m_GameTextScp/m_GameTotalWinTextV  Text \"" + CoinFormat.Grouped(round.Win) + "\"", 10), ClientRun.Screen());
                     Assert.True(ClientRun.WaitFor(Root + "m_PlayerInfoScp/m_PlayerChipsTextV  Text \"" + CoinFormat.Grouped(balance) + "\"", 10), ClientRun.Screen());
+                    // Held past a second the spin button turns auto spins on, held again off; each
+                    // time the hint says so at once, on both buttons.
+                    ScreenText.Hold(Root + "m_SpinButton", () => PlayerLoop.RunFor(1.1f));
+                    Assert.Matches(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_(SPIN|STOP)_LONG\"", ClientRun.Screen());
+                    ScreenText.Hold(Root + "m_SpinButton", () => PlayerLoop.RunFor(1.1f));
+                    Assert.DoesNotMatch("m_SpinButtonV?/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_(SPIN|STOP)_LONG\"", ClientRun.Screen());
                     return;
                 }
                 Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 10), ClientRun.Screen());

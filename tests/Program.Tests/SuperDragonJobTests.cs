@@ -60,7 +60,9 @@ namespace Program.Tests
                 int played = account.Rounds.Count;
                 ScreenText.Hold(Root + "m_SpinButtonV", () => PlayerLoop.RunFor(1.5f));
                 Assert.True(PlayerLoop.RunUntil(() => account.Rounds.Count >= played + 3, 40), ClientRun.Screen());
-                ScreenText.Hold(Root + "m_SpinButtonV", () => PlayerLoop.RunFor(1.5f));
+                ScreenText.Hold(Root + "m_SpinButtonV", () => PlayerLoop.RunFor(1.1f));
+                // The hint offers to start auto spins again at once, not from the next round on.
+                Assert.DoesNotMatch("m_SpinButtonV?/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_(SPIN|STOP)_LONG\"", ClientRun.Screen());
                 Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 15), ClientRun.Screen());
                 played = account.Rounds.Count;
                 Assert.False(PlayerLoop.RunUntil(() => account.Rounds.Count > played, 3), ClientRun.Screen());

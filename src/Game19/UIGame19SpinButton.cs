@@ -22,8 +22,8 @@ namespace Game19
 
 		public void OnPointerUp(PointerEventData eventData)
 		{
-			// Stops Update from timing this press any further. Release also runs when a locked
-			// press never started timing.
+			// Stops Update from timing this press any further. A locked press never started
+			// timing, and ButtonPush swallows its release.
 			_clickStartTime = -1;
 			// A hold that reached the threshold was already handled in Update, which clamped
 			// _clickDuringTime to exactly BUTTON_LONG_CLICK_TIME, so this test fails and no short
@@ -109,9 +109,10 @@ namespace Game19
 
 		private void ButtonPush()
 		{
-			// While auto-spin is on and the button shows spin, a short press is swallowed, with no
-			// sound and no report. In every other status it goes through, even CanNotClick.
-			if((_enClickStatus != EnClickStatus.LongStatus )||(_enButtonStatus != EnButtonStatus.Defalut))
+			// While auto-spin is on and the button shows spin, or while the button is locked, a
+			// short press is swallowed, with no sound and no report. In every other status it goes
+			// through.
+			if (_enButtonStatus != EnButtonStatus.CanNotClick && ((_enClickStatus != EnClickStatus.LongStatus )||(_enButtonStatus != EnButtonStatus.Defalut)))
 			{
 				Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetSuperDragonSound(SFXSuperDragon.SUPERDRAGON_SPINCLICK));
 

@@ -147,8 +147,7 @@ namespace Game20
         /// </summary>
         public void OnPointerDown(PointerEventData eventData)
         {
-            // A press in CanNotClick starts no timer, yet OnPointerUp still runs _OnFinishClick
-            // for it, because _clickDuringTime is below HoldDuration.
+            // A press in CanNotClick starts no timer, and OnPointerUp sends no tap while locked.
             if (_enButtonStatus != ButtonStatus.CanNotClick)
             {
                 _clickStartTime = Time.time;
@@ -172,7 +171,7 @@ namespace Game20
             {
                 _clickDuringTime = -1.0f;
             }
-            else
+            else if (_enButtonStatus != ButtonStatus.CanNotClick)
             {
                 _OnFinishClick();
             }
@@ -212,7 +211,7 @@ namespace Game20
         private void _OnFinishClick()
         {
             // With auto-spin on, a tap on the SPIN face does nothing; taps still reach the root in
-            // the STOP states and in CanNotClick when the press began before the lock.
+            // the STOP states (OnPointerUp sends none in CanNotClick).
             if (_enClickStatus == ClickStatus.LongStatus && _enButtonStatus == ButtonStatus.Defalut)
             {
                 return;

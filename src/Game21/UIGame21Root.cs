@@ -895,10 +895,11 @@ namespace Game21
 		{
 			if (a.levelPlayerId.CompareTo(Singleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
 			{
+				// Owner first, as on entering, so that ChangeGameStatus shows the spin buttons.
+				this.SetOwner(true);
 				this.OnPlayerEnter(PlayerState.enPlayerState_Init, string.Empty);
 				m_UIScp.SetTotalBet(0);
 				m_UIScp.SetCurrentBet(this._curBetCount);
-				this.SetOwner(true);
 				return;
 			}
 

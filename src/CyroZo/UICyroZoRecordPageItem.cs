@@ -118,7 +118,7 @@ namespace CyroZo
                 var _ret = ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
 
                 StringBuilder _sb = new StringBuilder();
-                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), _ret));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");
@@ -253,7 +253,7 @@ namespace CyroZo
                 var _ret = ShowScrollResult(record.LineBets, record.WinOdds, symbolSprites, out _lineNums);
 
                 StringBuilder _sb = new StringBuilder();
-                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), record.Time));
+                _sb.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), _ret));
                 for (int i = 0; i < _lineNums.Length; i++)
                 {
                     _sb.Append(", ");

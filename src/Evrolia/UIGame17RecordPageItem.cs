@@ -136,7 +136,7 @@ namespace Evrolia
                 int[] winLine = null;
                 long total_win = Show_ScrollIcons_WinLine(baseGameRecord.LineBets, baseGameRecord.WinOdds, iconSpriteDict, out winLine);
                 System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-                stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), baseGameRecord.Time));
+                stringBuilder.Append(string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), total_win));
                 // winLine is never null here because both paths of Show_ScrollIcons_WinLine assign
                 // it.
                 for (int i = 0; i < winLine.Length; i++)

@@ -115,7 +115,7 @@ namespace Program.Tests
                 Assert.Equal(stopped, account.Rounds.Count);
 
                 // The won spin's record page, from the room page's transactions: its bet a line, its
-                // total bet, the player's name, the balance it ended on and each line it paid.
+                // total bet, the player's name, the balance it ended on, its win and each line it paid.
                 ClientRun.Click(Root + "m_GameButtonScpV/m_LeaveButton");
                 Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
                 ClientRun.Click("MessageBoxPageVertical/mOkButton");
@@ -130,12 +130,12 @@ namespace Program.Tests
                 Assert.Contains("UIGame17RecordPage/m_BetTextV  Text \"1 coin\"", ClientRun.Screen());
                 Assert.Contains("UIGame17RecordPage/m_TotalBetTextV  Text \"30 coin\"", ClientRun.Screen());
                 Assert.Contains("UIGame17RecordPage/m_EndBalanceTextV  Text \"" + balance + "\"", ClientRun.Screen());
-                string lines = string.Empty;
+                string lines = string.Format(LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_BASEGAME_WIN), win);
                 foreach (string line in JsonUtility.FromJson<Dragons5Proto.BaseGameRecord>(account.Rounds[rounds].History).WinOdds)
                 {
                     lines += ", " + string.Format(LocManager.GetInstance().GetText(LocKey.KEY_EVROLIA_RECORDS_WIN_APPEND_LINE), line.Split('-')[0]);
                 }
-                Assert.Contains(lines + "\"", ClientRun.Screen());
+                Assert.Contains("\"" + lines + "\"", ClientRun.Screen());
                 return;
             }
             Assert.Fail("no winning spin in ten");

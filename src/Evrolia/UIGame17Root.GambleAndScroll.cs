@@ -881,8 +881,8 @@ namespace Evrolia
 
         private void ApplyGambleScene(string json)
         {
-            // Restores a gamble scene. With the scaled amount at 20, iad gets 20, iaf gets 80 and
-            // iah gets 40.
+            // Restores a gamble scene. With the scaled amount at 20, the amount shows 20, the
+            // colour guess 40 and the suit guess 80.
             Dragons5Proto.Gamble_Scene scene = UnityEngine.JsonUtility.FromJson<Dragons5Proto.Gamble_Scene>(json);
             if (null != m_GambleScp)
             {
@@ -891,8 +891,8 @@ namespace Evrolia
                 long gambleValue = oj.bhsx(scene.GambleAmount / GetRoomTypeValue());
                 m_GambleScp.setGambleAmount(gambleValue);
 
-                m_GambleScp.setColortoWinNum(gambleValue * 4);
-                m_GambleScp.setLandFlatToWinNumbyGuess(gambleValue * 2);
+                m_GambleScp.setColortoWinNum(gambleValue * 2);
+                m_GambleScp.setLandFlatToWinNumbyGuess(gambleValue * 4);
             }
             m_PlayerInfoScp.ReduceChips(scene.GambleAmount);
             _lGambleAmount = scene.GambleAmount;

@@ -110,10 +110,14 @@ namespace Evrolia
 		{
 			_clickStartTime = -1f;
 			// A duration at or above the limit means Update already fired the hold action, so the
-			// release only resets the duration instead of also acting as a short press.
+			// release only resets the duration instead of also acting as a short press; a release
+			// while the button cannot be clicked is ignored, as its press was.
 			if (!(_clickDuringTime >= ConstDefine.SLOT_SPIN_LONG_PRESS_TIME))
 			{
-				triggerStopScroll();
+				if (_enButtonStatus != ButtonStatus.CanNotClick)
+				{
+					triggerStopScroll();
+				}
 			}
 			else
 			{

@@ -946,12 +946,12 @@ namespace CyroZo
                 m_GambleScp.CollectHistoryData(a.cardColorHistory);
                 m_GambleScp.PlayAllCardAni(a.haveShowCard);
                 // The gamble amount is divided by ixm() for display. Example: if ixm() returns
-                // 100, an amount of 5000 shows as 50. The two options show four and two times that
-                // amount.
+                // 100, an amount of 5000 shows as 50. The colour and suit options show two and four
+                // times that amount.
                 long amount = oj.bhsx((a.GambleAmount / GetRoomType()));
                 m_GambleScp.SetGambleAmountNoAni(amount);
-                m_GambleScp.SetGambleColorToWinNoAni(amount * 4);
-                m_GambleScp.CollectWinCoinSuitToGamble(amount * 2);
+                m_GambleScp.SetGambleColorToWinNoAni(amount * 2);
+                m_GambleScp.CollectWinCoinSuitToGamble(amount * 4);
                
             }
             // The player panel and the stored amount keep the raw server value, not the scaled

@@ -1028,8 +1028,8 @@ namespace CyroZo
                 m_GambleScp.PlayAllCardAni(response.haveShowCard);
                 var getTemp = oj.bhsx(response.GambleAmount / GetRoomType());
                 m_GambleScp.SetGambleAmountNoAni(getTemp);
-                m_GambleScp.SetGambleColorToWinNoAni(getTemp * 4);
-                m_GambleScp.CollectWinCoinSuitToGamble(getTemp * 2);
+                m_GambleScp.SetGambleColorToWinNoAni(getTemp * 2);
+                m_GambleScp.CollectWinCoinSuitToGamble(getTemp * 4);
             }
             m_PlayerInfoScp.ReduceChips(response.GambleAmount);
             _lGambleAmount = response.GambleAmount;

@@ -1115,8 +1115,8 @@ namespace Game20
         }
 
         /// <summary>
-        /// Same body as OnMusicBtnClick. The new state passed to SetMute matches the state IsMute
-        /// already reported, so the mute state stays as it was when clicked.
+        /// Same body as OnMusicBtnClick. Music that plays is muted and muted music plays again,
+        /// and the icon takes the new mute state.
         /// </summary>
         private void OnMusicButtonClick()
         {

@@ -29,28 +29,8 @@ namespace Program.Tests
         [Fact]
         public void RoundPlayedToTheShowdownPaysThePot()
         {
-            ClientRun.Login("domino1");
-            // A tap on the item brings it to the carousel's centre; a tap there opens it.
-            Assert.True(PlayerLoop.RunUntil(() =>
-            {
-                ClientRun.Click("GameList/5");
-                PlayerLoop.RunFor(1);
-                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
-            }, 10), ClientRun.Screen());
-            // A hand an earlier test left at the table is played out before the player looks on.
-            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
-            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
-            ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
-            Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
-
-            // The last free chair: seated there, the player's chair is past the number seated, and
-            // the history reads its member by chair. Seat N is chair N until the player sits.
+            SitAtTable201("domino1", out _);
             server::GameServer.Account account = server::GameServer.Accounts.Find("domino1");
-            int seat = Array.LastIndexOf(room.Chairs, null);
-            ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
             // Seated, the table turns so that the player's own seat comes first.
             Assert.True(ClientRun.WaitFor("/PokerGame/mNickName  Text \"domino1\"", 10), ClientRun.Screen());
             ClientRun.Click("mGame4BuyJackpot/m1000Button");
@@ -112,22 +92,8 @@ namespace Program.Tests
         [Fact]
         public void ShortStackBetsAllItsChips()
         {
-            ClientRun.Login("domino2");
-            Assert.True(PlayerLoop.RunUntil(() =>
-            {
-                ClientRun.Click("GameList/5");
-                PlayerLoop.RunFor(1);
-                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
-            }, 10), ClientRun.Screen());
-            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
-            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
-            ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
-            Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
-            int seat = Array.LastIndexOf(room.Chairs, null);
-            ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
-            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            int seat;
+            server::GameServer.Room room = SitAtTable201("domino2", out seat);
             // Between hands the player's table chips are set to one short of the ante and the least
             // bet (a big blind); a hand where a stand-in bets first is folded.
             long chips = room.Big - 1;
@@ -153,6 +119,36 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("Game5ConfirmPage/mTotalText  Text \"" + CoinFormat.Grouped(chips) + "\"", 5), ClientRun.Screen());
             ClientRun.Click("Game5ConfirmPage/mConfirmButton");
             Assert.True(PlayerLoop.RunUntil(() => room.Jettons[seat] == 0, 5), ClientRun.Screen());
+        }
+
+        /// <summary>
+        /// Logs in as user, opens Domino's table 201 once no hand is played there and sits at its last
+        /// free chair with the chips the take-coin page offers; gives the table and the seat.
+        /// </summary>
+        private static server::GameServer.Room SitAtTable201(string user, out int seat)
+        {
+            ClientRun.Login(user);
+            // A tap on the item brings it to the carousel's centre; a tap there opens it.
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                ClientRun.Click("GameList/5");
+                PlayerLoop.RunFor(1);
+                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
+            }, 10), ClientRun.Screen());
+            // A hand an earlier test left at the table is played out before the player looks on.
+            server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
+            Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());
+            ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
+
+            // The last free chair: seated there, the player's chair is past the number seated, and
+            // the history reads its member by chair. Seat N is chair N until the player sits.
+            seat = Array.LastIndexOf(room.Chairs, null);
+            ClientRun.Click("mGame4PlayerArray/PlayerInfo_0 (" + seat + ")/mSitdownButton");
+            Assert.True(ClientRun.WaitFor("TakeCoinPageForVertical/mBuyBtn  Button", 10), ClientRun.Screen());
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("TakeCoinPageForVertical/mBuyBtn");
+            return room;
         }
     }
 }

@@ -29,17 +29,7 @@ namespace Program.Tests
             PlayerPrefs.SetInt("Screen", 1);
             try
             {
-                ClientRun.Login("lottery1");
-                Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
-                // A tap on an item off the centre scrolls it there; the next one opens it.
-                PlayerLoop.RunFor(1);
-                ClientRun.Click("GameList/40");
-                PlayerLoop.RunFor(1);
-                ClientRun.Click("GameList/40");
-                Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
-                ClientRun.Click("LotteryPage/setting");
-                ClientRun.Click("LotteryPage/countryBtnS[1]");
-                Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
+                OpenFirstCountry("lottery1");
 
                 // The 4D/3D/2D page (named after the room type, 1); the last two digits are the 2D rear.
                 // A stake tapped first, with the digit boxes empty, leaves Add slip off.
@@ -169,15 +159,7 @@ namespace Program.Tests
         public void AChangedPickIsTheOneBet()
         {
             PlayerPrefs.SetInt("Screen", 1);
-            ClientRun.Login("lottery3");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
-            ClientRun.Click("LotteryPage/setting");
-            ClientRun.Click("LotteryPage/countryBtnS[1]");
-            Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
+            OpenFirstCountry("lottery3");
 
             // KOMBINASI (room type 13): AS big, KOP big, then AS small; a stake of 1 and Add slip.
             ClientRun.Click("UIGame40Root/smallGamePageS/13");
@@ -222,15 +204,7 @@ namespace Program.Tests
         public void AnEmptyStakeGetsTheLimitTip()
         {
             PlayerPrefs.SetInt("Screen", 1);
-            ClientRun.Login("lottery4");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            PlayerLoop.RunFor(1);
-            ClientRun.Click("GameList/40");
-            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
-            ClientRun.Click("LotteryPage/setting");
-            ClientRun.Click("LotteryPage/countryBtnS[1]");
-            Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
+            OpenFirstCountry("lottery4");
             string tip = "TipsPageVertical/mContentText  Text \"The bet Number must be";
 
             ClientRun.Click("UIGame40Root/smallGamePageS/3");
@@ -255,6 +229,24 @@ namespace Program.Tests
             ClientRun.Click("UIGame40Root/keysObjS/luckly");
             ClientRun.Click("UIGame40Root/imageMaskS");
             Assert.True(ClientRun.WaitFor(tip, 2), ClientRun.Screen());
+        }
+
+        /// <summary>
+        /// Logs in as user and opens the lottery from the lobby, then its first country's game page.
+        /// </summary>
+        private static void OpenFirstCountry(string user)
+        {
+            ClientRun.Login(user);
+            Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000) + "\"", 30), ClientRun.Screen());
+            // A tap on an item off the centre scrolls it there; the next one opens it.
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            PlayerLoop.RunFor(1);
+            ClientRun.Click("GameList/40");
+            Assert.True(ClientRun.WaitFor("LotteryPage/countryBtnS[1]/Image/TextTotal  Text \"PERIODE", 10), ClientRun.Screen());
+            ClientRun.Click("LotteryPage/setting");
+            ClientRun.Click("LotteryPage/countryBtnS[1]");
+            Assert.True(ClientRun.WaitFor("UIGame40Root/gamePageS/GameM/TitleData/TextPool  Text \"INDOLOTERE 11.30\"", 15), ClientRun.Screen());
         }
     }
 }

@@ -95,7 +95,10 @@ namespace Program.Tests
             int seat;
             server::GameServer.Room room = SitAtTable201("domino2", out seat);
             // Between hands the player's table chips are set to one short of the ante and the least
-            // bet (a big blind); a hand where a stand-in bets first is folded.
+            // bet (a big blind); a hand where a stand-in bets first is left to the turn's time. The
+            // turn bar shows all its buttons until the first turn sets them and keeps the last
+            // turn's after it (a tap on them would reach the next turn), so the player's turn to bet
+            // is the one whose bar offers no call.
             long chips = room.Big - 1;
             Assert.True(PlayerLoop.RunUntil(() =>
             {
@@ -104,16 +107,7 @@ namespace Program.Tests
                     room.Jettons[seat] = chips + room.Small;
                 }
                 string screen = ClientRun.Screen();
-                if (screen.Contains("mTurnOperTapArray/BetButton  Clickable") && room.Jettons[seat] == chips)
-                {
-                    return true;
-                }
-                if (screen.Contains("mTurnOperTapArray/FoldButton  Clickable"))
-                {
-                    ClientRun.Click("mTurnOperTapArray/FoldButton");
-                    PlayerLoop.RunFor(1);
-                }
-                return false;
+                return screen.Contains("mTurnOperTapArray/BetButton  Clickable") && !screen.Contains("mTurnOperTapArray/CallButton  Clickable") && room.Jettons[seat] == chips;
             }, 120), ClientRun.Screen());
             ClientRun.Click("mTurnOperTapArray/BetButton");
             Assert.True(ClientRun.WaitFor("Game5ConfirmPage/mTotalText  Text \"" + CoinFormat.Grouped(chips) + "\"", 5), ClientRun.Screen());

@@ -630,8 +630,7 @@ public class UIGame40HisBetList : MonoBehaviour
     /// <summary>
     /// Fills both dropdowns from the map and selects its first key. Values and Keys of one
     /// unchanged Dictionary enumerate in matching order, so option i goes with cnType[i]. A null
-    /// map leaves everything unchanged. An empty one would fail at cnType[0] if cnType were still
-    /// empty.
+    /// map leaves everything unchanged. An empty one fails at cnType[0].
     /// </summary>
     public void gno(Dictionary<int, string> a = null)
     {
@@ -643,9 +642,10 @@ public class UIGame40HisBetList : MonoBehaviour
                 strs.Add(item);
             }
 
+            // Keys of an earlier map are dropped so option i goes with this map's key i.
+            cnType.Clear();
             foreach (var item in a.Keys)
             {
-                // Keys are appended without clearing, so cnType grows with every call.
                 cnType.Add(item);
             }
 
@@ -670,6 +670,7 @@ public class UIGame40HisBetList : MonoBehaviour
                 names.Add(item);
             }
 
+            cnType.Clear();
             foreach (var item in olg.Keys)
             {
                 cnType.Add(item);

@@ -216,6 +216,8 @@ public class UIGame40LotteryNumber : MonoBehaviour
                 a.Add(item);
             }
 
+            // Keys of an earlier map are dropped so option i goes with this map's key i.
+            cnType.Clear();
             foreach (var item1 in data.Keys)
             {
                 cnType.Add(item1);

@@ -893,9 +893,8 @@ public partial class UIGame5Root : MonoBehaviour
             }
             if (m >= 0)
             {
-                // A slot index above mMaxTableNum is mapped to mMaxTableNum - m, which is
-                // negative; equal to mMaxTableNum it is used as it is.
-                m = m > mMaxTableNum ? mMaxTableNum - m : m;
+                // Each seat slot has its own number label, as on the history page: a one-seat
+                // table uses slot 2, past mMaxTableNum.
                 mTableNum[m].gameObject.SetActive(true);
                 mTableNum[m].text = (j + 1).ToString();
             }

@@ -400,10 +400,8 @@ public partial class UIGame5Root : MonoBehaviour
 
             if (index >= 0)
             {
-                // An index above mMaxTableNum is folded back as mMaxTableNum - index, which is
-                // negative, so mTableNum must be sized so that every found seat index stays within
-                // 0..mMaxTableNum-1.
-                index = index > mMaxTableNum ? mMaxTableNum - index : index;
+                // Each seat slot has its own number label, as on the history page: a one-seat
+                // table uses slot 2, past mMaxTableNum.
                 mTableNum[index].gameObject.SetActive(true);
                 mTableNum[index].text = (i + 1).ToString();
             }

@@ -575,11 +575,10 @@ public partial class UIGame5Root : MonoBehaviour
         // Only the latest tween is kept in mTablePotChange; starting another does not kill the
         // earlier one.
         mTablePotChange = DOTween.To(
-            (value) => {
-                // The tweened value is cast to int for display, so totals above int range will
-                // show wrapped values.
-                toText.text = CoinFormat.Grouped((int)value);
-            }, beginValue, p, mTime).OnComplete(delegate () {
+            () => beginValue, (long value) => {
+                // Tweened as a long, so any total ends on its exact amount.
+                toText.text = CoinFormat.Grouped(value);
+            }, p, mTime).OnComplete(delegate () {
                 if (end != null) {
                     end();
                 }

@@ -68,8 +68,8 @@ public class UILotteryDetailsPage : MonoBehaviour
     private string betStatusWord = "Pending";
 
     /// <summary>
-    /// Anchored y of each row in creation order. It is appended to and never cleared, so a second
-    /// Recv call adds rows after the existing ones.
+    /// Anchored y of each row in creation order. Each Recv call clears it with the row lists
+    /// (ReleaseRows) before adding its own rows.
     /// </summary>
     private List<int> itemY = new List<int>();
     private List<int> itemIndex = new List<int>();
@@ -102,6 +102,7 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxt.text = "Transaction Details";
         titleTxtS.text = "Transaction Details";
         itemPool.Init();
+        ReleaseRows();
 
         gameMsgS = recvInfo;
 
@@ -261,6 +262,30 @@ public class UILotteryDetailsPage : MonoBehaviour
 
     public virtual void RecvTrendsHistory(ClientProto.oneMoveListHistory_Lottery recvInfo, bool isBs, bool isGamef)
     {
+    }
+
+    /// <summary>
+    /// Gives the rows of an earlier message back to the pool (just reset) and empties the row
+    /// lists and itemY, so a new message's rows start from the top.
+    /// </summary>
+    private void ReleaseRows()
+    {
+        for (int i = 0; i < itemBetList.Count; i++)
+        {
+            if (itemBetList[i].ob != null)
+            {
+                itemBetList[i].ob.SetActive(false);
+                itemPool.DelItemPool(itemBetList[i].ob, itemBetList[i].ItemType);
+            }
+            if (itemBetListV[i].ob != null)
+            {
+                itemBetListV[i].ob.SetActive(false);
+                itemPool.DelItemPool(itemBetListV[i].ob, itemBetListV[i].ItemType);
+            }
+        }
+        itemBetList.Clear();
+        itemBetListV.Clear();
+        itemY.Clear();
     }
 
     private void closeGame()
@@ -850,11 +875,13 @@ public class UILotteryDetailsPage : MonoBehaviour
         titleTxtS.text = "Details of Bet";
         isBet = false;
         itemPool.Init();
+        ReleaseRows();
 
         strf = recvInfo.strRef;
         // Assigned to the field before the loop so the win total below is only accumulated when
         // this flag is set.
         this.isGamef = isGamef;
+        total = 0;
         int y = -62;
         float x = 0;
         itemY.Add(y);
@@ -893,8 +920,7 @@ public class UILotteryDetailsPage : MonoBehaviour
             if (this.isGamef && recvInfo.betDetail[i].win > 0)
             {
                 // Only positive wins are counted, and each is integer-divided by 10000 before
-                // summing: a win of 25000 adds 2 and a win of 9999 adds 0. total is not reset
-                // here, so it carries over between calls.
+                // summing: a win of 25000 adds 2 and a win of 9999 adds 0.
                 total += recvInfo.betDetail[i].win / 10000;
             }
         }

@@ -341,6 +341,10 @@ namespace PointGame
 						stacks[i][j].name = i + "-" + j;
 					}
 				}
+				for (int i = meshes.Length; i < stacks.Count; i++)
+				{
+					HideChipColumn(stacks[i]);
+				}
 			}
 		}
 
@@ -825,8 +829,8 @@ namespace PointGame
 
 		/// <summary>
 		/// Grows each column with new chips or hides the extra ones so that the column matches
-		/// meshes[i]. Positions are cached in _chipsPstLst per column, so repeated refreshes do not
-		/// re-jitter chips that already exist.
+		/// meshes[i], and hides the columns past meshes.Length. Positions are cached in _chipsPstLst
+		/// per column, so repeated refreshes do not re-jitter chips that already exist.
 		/// </summary>
 		private void BuildChipStacks(Mesh[][] meshes, List<List<MeshFilter>> stacks)
 		{
@@ -888,6 +892,10 @@ namespace PointGame
 						stacks[i][j].mesh = meshes[i][j];
 						stacks[i][j].name = i + "-" + j;
 					}
+				}
+				for (int i = meshes.Length; i < stacks.Count; i++)
+				{
+					HideChipColumn(stacks[i]);
 				}
 			}
 		}

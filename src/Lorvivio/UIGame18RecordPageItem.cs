@@ -159,9 +159,9 @@ namespace Lorvivio {
                     var betCntInt = (int) (betCnt / 25f);
                     var singleWinCostCnt = betCntInt != 0 ? oneRecord.te / betCntInt : 0;
                     sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_BASEGAME_WIN), singleWinCostCnt, betCntInt, oneRecord.te));
-                    // scrollStrs is null when _ScrollShowInfo failed, so this throws after the
-                    // item was already hidden.
-                    for (int i = 0; i < scrollStrs.Length; ++i) {
+                    // scrollStrs is null when _ScrollShowInfo failed and hid the item, so no
+                    // symbols are listed then.
+                    for (int i = 0; scrollStrs != null && i < scrollStrs.Length; ++i) {
                         sb.Append (", ");
                         sb.Append (scrollStrs[i]);
                     }
@@ -204,7 +204,7 @@ namespace Lorvivio {
                     var roundWinCnt = oneRecord.tw / oneRecord.rts;
                     freeGameWin = oneRecord.tw;
                     sb.Append (string.Format (Singleton<LocManager>.GetInstance ().GetText (LocKey.KEY_LORVIVIO_RECORDS_FREEGAME_WIN), roundWinCnt, oneRecord.rts, oneRecord.tw));
-                    for (int i = 0; i < scrollStrs.Length; ++i) {
+                    for (int i = 0; scrollStrs != null && i < scrollStrs.Length; ++i) {
                         sb.Append (", ");
                         sb.Append (scrollStrs[i]);
                     }

@@ -993,14 +993,13 @@ namespace Lorvivio
                 // FillScrollItems fills from index 3 up to itemCnt and leaves the last three to
                 // the final result.
                 itemCnt = itemCnt + 6;
-                CreateScrlItem(tItems, itemCnt);
-                CreateScrlItem(tItemsV, itemCnt);
+                CreateScrlItem(ref tItems, itemCnt);
+                CreateScrlItem(ref tItemsV, itemCnt);
                 itemCnt = itemCnt - 3;
                 FillScrollItems(tItems, tItemsV, itemCnt, tIt, _iKey);
 
                 // This loop hides items between the filled range and the last three. It uses the
-                // array from before CreateScrlItem, because the clone is only assigned to that
-                // method's own parameter.
+                // array CreateScrlItem handed back, grown to the needed count.
                 for (int i = itemCnt; i < tItems.Length - 3; i++)
                 {
                     tItems[i].gameObject.SetActive(false);
@@ -1155,7 +1154,7 @@ namespace Lorvivio
             StopWhirlMove(m_ScrollV[4], 4 * timeClip, DoThingsForWin);
         }
 
-        private void CreateScrlItem(UIGame18ScrollWhirlItem[] tItems, int itemCnt)
+        private void CreateScrlItem(ref UIGame18ScrollWhirlItem[] tItems, int itemCnt)
         {
             if (itemCnt > tItems.Length)
             {
@@ -1174,9 +1173,9 @@ namespace Lorvivio
                     tmpArr[i] = tmpGo.GetComponent<UIGame18ScrollWhirlItem>();
                 }
 
-                // The clone is assigned only to the local parameter, so the caller's array stays
-                // the same.
-                tItems = tmpArr.Clone() as UIGame18ScrollWhirlItem[];
+                // The grown array goes back to the caller through the ref parameter, read again
+                // from the content so it follows the children's order, the result slots last.
+                tItems = tmpArr[0].transform.parent.GetComponentsInChildren<UIGame18ScrollWhirlItem>(true);
             }
         }
 

@@ -103,17 +103,19 @@ namespace Game21
 		{
 			if (m_CloseButton != null)
 			{
+				m_CloseButton.onClick.RemoveListener(OnCloseButtonClicked);
 				m_CloseButton.onClick.AddListener(OnCloseButtonClicked);
 			}
 			if (m_CloseButtonV != null)
 			{
+				m_CloseButtonV.onClick.RemoveListener(OnCloseButtonClicked);
 				m_CloseButtonV.onClick.AddListener(OnCloseButtonClicked);
 			}
 			ClearTexts();
-			// Listening starts before the request is sent so the reply cannot be missed. Each call
-			// to Init or Open adds another listener and close handler, while OnDestroy removes
-			// them once.
-			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
+			// Listening starts before the request is sent so the reply cannot be missed. Init and
+			// Open drop the page's earlier listener and close handler before adding them, so the
+			// page holds one of each, which OnDestroy removes.
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, new SlotEventHandler(OnGlobalEvent)).Subscribe(9, new SlotEventHandler(OnGlobalEvent));
 			CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
 			{
 				cmd = 17,
@@ -182,14 +184,16 @@ namespace Game21
 		{
 			if (m_CloseButton != null)
 			{
+				m_CloseButton.onClick.RemoveListener(OnCloseButtonClicked);
 				m_CloseButton.onClick.AddListener(OnCloseButtonClicked);
 			}
 			if (m_CloseButtonV != null)
 			{
+				m_CloseButtonV.onClick.RemoveListener(OnCloseButtonClicked);
 				m_CloseButtonV.onClick.AddListener(OnCloseButtonClicked);
 			}
 			ClearTexts();
-			Singleton<GlobalEventNotify>.GetInstance().Subscribe(9, new SlotEventHandler(OnGlobalEvent));
+			Singleton<GlobalEventNotify>.GetInstance().Unsubscribe(9, new SlotEventHandler(OnGlobalEvent)).Subscribe(9, new SlotEventHandler(OnGlobalEvent));
 			CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
 			{
 				cmd = 17,

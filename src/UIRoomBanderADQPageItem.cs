@@ -67,8 +67,8 @@ public class UIRoomBanderADQPageItem : MonoBehaviour
         
 
             mBounderText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
-            mMinText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
-            mMaxText.text = CoinFormat.Kmb2(fixInfo.maxMoney);
+            mMinText.text = CoinFormat.Kmb2(fixInfo.bbMin);
+            mMaxText.text = CoinFormat.Kmb2(fixInfo.bbMax);
         //设置金额字体大小
         if (fixInfo.maxMoney > 10000000)
         {

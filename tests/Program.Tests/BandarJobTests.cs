@@ -108,6 +108,20 @@ namespace Program.Tests
             Assert.Contains(stakesPage + "/curStakes  Text \"10K\"", ClientRun.Screen());
         }
 
+        /// <summary>
+        /// ADU Q's room list shows each room's banker stake, then its small and big blind as its
+        /// minimum and maximum: 100 and 200 in the first tier's rooms.
+        /// </summary>
+        [Fact]
+        public void AduQRoomListShowsTheBlinds()
+        {
+            OpenRoomPage("aduqlist", "10", "BandarADuQRoomPage/AA0201");
+            string screen = ClientRun.Screen();
+            Assert.Contains("BandarADuQRoomPage/AA0201[0]/mBounderText  Text \"40K\"", screen);
+            Assert.Contains("BandarADuQRoomPage/AA0201[0]/mMinText  Text \"100\"", screen);
+            Assert.Contains("BandarADuQRoomPage/AA0201[0]/mMaxText  Text \"200\"", screen);
+        }
+
         private static void OpenRoomPage(string login, string gameId, string room)
         {
             ClientRun.Login(login);

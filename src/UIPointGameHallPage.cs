@@ -168,9 +168,12 @@ public class UIPointGameHallPage : MonoBehaviour
 			}
 		}
 
-		// The game id is taken from the reply before HandleQueryRoomList, which compares against
-		// it.
-		mGameID = cmd.body.gameid;
+		// The room-list event is shared by every game's page: a list for another game leaves
+		// this page's game, rooms, tab and sort as they are.
+		if (mGameID != cmd.body.gameid)
+		{
+			return;
+		}
         HandleQueryRoomList( cmd );
         if( mRoomList != null )
         {

@@ -604,9 +604,12 @@ public class UIRoomDuominoPage : MonoBehaviour
                 }
             }
         }
-        // mGameID is overwritten before HandleRoomListEvent, so the game-id check there always
-        // passes for this response.
-        mGameID = mdata.roomlist.body.gameid;
+        // The room-list event is shared by every game's page: a list for another game leaves
+        // this page's game, rooms, tab and sort as they are.
+        if (mGameID != response.body.gameid)
+        {
+            return;
+        }
 
         HandleRoomListEvent(response);
         if (this.mRoomList != null)

@@ -206,9 +206,12 @@ public class UIRoomPage : MonoBehaviour
             }
         }
 
-        // mGameID must be set before MakeRoomListCache, which only parses a response whose gameid
-        // matches it.
-        mGameID = resp0.roomlist.body.gameid;
+        // The room-list event is shared by every game's page: a list for another game leaves
+        // this page's game, rooms, tab and sort as they are.
+        if (mGameID != resp0.roomlist.body.gameid)
+        {
+            return;
+        }
         MakeRoomListCache(respBody);
 
         // mRoomList stays null when the response had no room list or no room ids. The jackpot,

@@ -116,6 +116,26 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A room list for another game, on the event all room pages share, leaves Domino's room
+        /// page on Domino: its table 201 still opens Domino's table.
+        /// </summary>
+        [Fact]
+        public void AnotherGamesRoomListLeavesTheRoomPageOnDomino()
+        {
+            ClientRun.Login("domino3");
+            Assert.True(PlayerLoop.RunUntil(() =>
+            {
+                ClientRun.Click("GameList/5");
+                PlayerLoop.RunFor(1);
+                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
+            }, 10), ClientRun.Screen());
+            LobbyManager.GetInstance().RequestRoomList("4", 2);
+            PlayerLoop.RunFor(2);
+            ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame5Root/mBackButton  Button", 10), ClientRun.Screen());
+        }
+
+        /// <summary>
         /// Logs in as user, opens Domino's table 201 once no hand is played there and sits at its last
         /// free chair with the chips the take-coin page offers; gives the table and the seat.
         /// </summary>

@@ -98,6 +98,20 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A room list for another game, on the event all room pages share, leaves the Texas room
+        /// page on Texas: its table 201 still opens the Texas table.
+        /// </summary>
+        [Fact]
+        public void AnotherGamesRoomListLeavesTheRoomPageOnTexas()
+        {
+            Login("texasother");
+            LobbyManager.GetInstance().RequestRoomList("5", 2);
+            PlayerLoop.RunFor(2);
+            ClientRun.Click("RoomPageVertical/201/mRoomPageItemButton");
+            Assert.True(ClientRun.WaitFor("UIGame4Root/mBackButton  Button", 10), ClientRun.Screen());
+        }
+
+        /// <summary>
         /// Logs in a new account and opens the Texas room page from the lobby's game item 4.
         /// </summary>
         private static void Login(string name)

@@ -54,18 +54,17 @@ namespace CyroZo
         }
 
         /// <summary>
-        /// Returns false without refreshing when this row already shows the same index, since the
-        /// GameObject name doubles as the cached index; the object is activated either way.
+        /// Returns false without refreshing when this row already shows the same index; the page
+        /// sets Index to -1 whenever its list changes, so a changed room at the same index is
+        /// redrawn. The object is activated either way.
         /// </summary>
         internal bool SetData(int index, UIRoomDragonNewPage.RoomInfo data)
         {
             this.gameObject.SetActive(true);
-            if (this.gameObject.name.CompareTo(index.ToString()) == 0)
+            if (this._index == index)
             {
                 return false;
             }
-            // The name must be set here because the early return above compares against it on the
-            // next call.
             this.name = index.ToString();
             // Background shows on even rows only, so rows 0, 2, 4 are shaded and 1, 3, 5 are not.
             this.m_BkgImage.enabled = ((index % 2 == 0) ? true : false);

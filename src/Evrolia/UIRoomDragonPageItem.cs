@@ -96,13 +96,14 @@ namespace Evrolia
 		}
 
 		/// <summary>
-		/// Returns false without touching any field when this row's object name already equals the
-		/// index, so a row that is reused for the same index keeps its old room data.
+		/// Returns false without touching any field when this row already shows the index; the
+		/// page sets Index to -1 whenever its list changes, so a changed room at the same index is
+		/// redrawn.
 		/// </summary>
 		internal bool Refresh(int index, UIRoomDragonPage.RoomInfo roomInfo)
 		{
 			base.gameObject.SetActive(true);
-			if (base.gameObject.name.CompareTo(index.ToString()) == 0)
+			if (_index == index)
 			{
 				return false;
 			}

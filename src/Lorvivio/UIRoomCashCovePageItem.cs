@@ -29,10 +29,9 @@ namespace Lorvivio
         internal bool Init(int index, UIRoomCashCovePage.RoomInfo data)
         {
             gameObject.SetActive(true);
-            // The GameObject name doubles as a cache key: when it already equals the index, the
-            // row is assumed to show this data and nothing is rewritten, so a changed room at the
-            // same index is not redrawn.
-            if (gameObject.name.CompareTo(index.ToString()) == 0)
+            // When the row already shows this index it is left as is; the page sets index to -1
+            // whenever its list changes, so a changed room at the same index is redrawn.
+            if (_index == index)
             {
                 // no need to refresh
                 return false;

@@ -117,11 +117,7 @@ public sealed class UIWhirlScp : MonoBehaviour {
 
     void Awake()
     {
-        // m_MustWhirl is forced off before it is read, so the branch below runs only when
-        // LoginManager.IsVerticalMode is set, and the AutoRotation case always takes its else path
-        // here. A value passed through Init before Awake does not survive this line.
-        m_MustWhirl = false;
-
+        // The branch below runs when LoginManager.IsVerticalMode or the must-whirl option is set.
         if (LoginManager.IsVerticalMode || m_MustWhirl)
         {
             switch (m_enScreenOrientation)

@@ -102,6 +102,8 @@ public partial class LobbyManager : Singleton<LobbyManager>
 		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
+		cS_CMD_QUERY_TRANS_ALL.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
+		cS_CMD_QUERY_TRANS_ALL.body.hal = page;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
 		NetWorkManager.Send(data, false);
 	}
@@ -111,6 +113,8 @@ public partial class LobbyManager : Singleton<LobbyManager>
 		PageManager.bax(PageManager.sn, false);
 		ClientProto.CS_CMD_QUERY_TRANS_ALL cS_CMD_QUERY_TRANS_ALL = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
 		cS_CMD_QUERY_TRANS_ALL.cmd = 88;
+		cS_CMD_QUERY_TRANS_ALL.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
+		cS_CMD_QUERY_TRANS_ALL.body.hal = page;
 		string data = JsonUtility.ToJson(cS_CMD_QUERY_TRANS_ALL);
 		NetWorkManager.Send(data, false);
 	}

@@ -498,6 +498,8 @@ public partial class LobbyManager : Singleton<LobbyManager>
         PageManager.bax(PageManager.sn, false);
         ClientProto.CS_CMD_QUERY_TRANS_ALL body = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
         body.cmd = 67;
+        body.body = new ClientProto.CS_CMD_QUERY_TRANS_ALL_body();
+        body.body.hal = page;
         string msg = JsonUtility.ToJson(body);
         NetWorkManager.Send(msg, false);
     }

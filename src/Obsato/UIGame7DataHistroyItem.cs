@@ -239,7 +239,7 @@ namespace Obsato
                 if (this.IsShowWinValue)
                 {
                     //获取赢钱。在得到当期开奖后显示
-                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
+                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number[0]);
                 }
                 else
                 {
@@ -301,7 +301,7 @@ namespace Obsato
                 if (this.IsShowWinValue)
                 {
                     //获取赢钱。在得到当期开奖后显示
-                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number);
+                    this.mTitleText.text = string.Format(Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_OBSATO_HISTORY_DETAIL_WINTITLE), number[0]);
                 }
                 else
                 {

@@ -139,10 +139,10 @@ public class UIGame30RecordPage : MonoBehaviour
                         // of a win line.
                         if (winScore < 0)
                         {
-                            m_WinScoreText.text = CoinFormat.Grouped(winScore * -1);
+                            m_WinScoreText.text = CoinFormat.Grouped(winScore * -1 / 100) + " Coin";
                             m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
 
-                            m_WinScoreTextV.text = CoinFormat.Grouped(winScore * -1);
+                            m_WinScoreTextV.text = CoinFormat.Grouped(winScore * -1 / 100) + " Coin";
                             m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                         }
                         else

@@ -199,8 +199,8 @@ public partial class UIGame30Root : MonoBehaviour
 
     private void OnUpdateJackpot(int a, int b)
     {
-        JokerpotBoun.SetLocalBonus(b);
-        JokerpotBoun.SetOnlineBouns(a);
+        JokerpotBoun.SetLocalBonus(a);
+        JokerpotBoun.SetOnlineBouns(b);
 
         localStart = a;
         onlineStart = b;

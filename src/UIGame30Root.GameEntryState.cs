@@ -350,10 +350,12 @@ public partial class UIGame30Root : MonoBehaviour {
                         Debug.Log("我输钱了  HHHHHHHH" + mCardR);
                         StartCoroutine(MaskShowRoutine(false));
                     }
-                    // This indexes by winCardType - 1, so winCardType must be at least 1 even on
-                    // the losing path, or the index falls out of range.
-                    cardTypeOdds[recive.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-                    cardTypeOddsS[recive.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                    // This indexes by winCardType - 1, so a losing hand (winCardType 0) has no
+                    // row and is skipped.
+                    if (recive.winCardType > 0) {
+                        cardTypeOdds[recive.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        cardTypeOddsS[recive.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                    }
                 } else {  //各不相等应该是重连方式
 
                     UIGame30SitchFruits.GetInstance().switchTab();

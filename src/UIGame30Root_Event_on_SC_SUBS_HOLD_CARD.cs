@@ -527,9 +527,12 @@ public partial class UIGame30Root : MonoBehaviour
                         StartCoroutine(MaskShowRoutine(false));
                     }
                     // The odds row for the winning hand is set to "0". It uses winCardType minus
-                    // 1, so a winCardType of 0 on a losing hand gives index -1 and throws.
-                    cardTypeOdds[holdCards.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
-                    cardTypeOddsS[holdCards.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                    // 1, so a losing hand (winCardType 0) has no row and is skipped.
+                    if (holdCards.winCardType > 0)
+                    {
+                        cardTypeOdds[holdCards.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                        cardTypeOddsS[holdCards.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";
+                    }
 
 
                 }

@@ -122,13 +122,7 @@ namespace Program.Tests
         [Fact]
         public void AnotherGamesRoomListLeavesTheRoomPageOnDomino()
         {
-            ClientRun.Login("domino3");
-            Assert.True(PlayerLoop.RunUntil(() =>
-            {
-                ClientRun.Click("GameList/5");
-                PlayerLoop.RunFor(1);
-                return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
-            }, 10), ClientRun.Screen());
+            OpenRoomPage("domino3");
             LobbyManager.GetInstance().RequestRoomList("4", 2);
             PlayerLoop.RunFor(2);
             ClientRun.Click("DuominoRoomPageVertical/201/mRoomPageItemButton");
@@ -136,10 +130,9 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Logs in as user, opens Domino's table 201 once no hand is played there and sits at its last
-        /// free chair with the chips the take-coin page offers; gives the table and the seat.
+        /// Logs in as user and opens Domino's room page from the lobby's game item 5.
         /// </summary>
-        private static server::GameServer.Room SitAtTable201(string user, out int seat)
+        private static void OpenRoomPage(string user)
         {
             ClientRun.Login(user);
             // A tap on the item brings it to the carousel's centre; a tap there opens it.
@@ -149,6 +142,15 @@ namespace Program.Tests
                 PlayerLoop.RunFor(1);
                 return ClientRun.Screen().Contains("DuominoRoomPageVertical/201/mIndexText  Text \"201\"");
             }, 10), ClientRun.Screen());
+        }
+
+        /// <summary>
+        /// Logs in as user, opens Domino's table 201 once no hand is played there and sits at its last
+        /// free chair with the chips the take-coin page offers; gives the table and the seat.
+        /// </summary>
+        private static server::GameServer.Room SitAtTable201(string user, out int seat)
+        {
+            OpenRoomPage(user);
             // A hand an earlier test left at the table is played out before the player looks on.
             server::GameServer.Room room = server::GameServer.RoomHandlers.RoomsOf("5", 2).Find(table => table.Id == "201");
             Assert.True(PlayerLoop.RunUntil(() => !room.Playing, 60), ClientRun.Screen());

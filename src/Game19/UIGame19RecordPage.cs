@@ -306,8 +306,8 @@ namespace Game19
                 m_PlayerNameTextV.text = record.pe;
             }
 
-            // The row argument carries the room id from the server packet, and it is shown in the
-            // end balance field.
+            // The row argument carries the packet's roomId field, which holds the round's end
+            // balance, and it is shown in the end balance field.
             if (m_EndBalanceText != null)
             {
                 m_EndBalanceText.text = row.ToString();

@@ -232,14 +232,15 @@ namespace GameServer
         /// <summary>
         /// The record page of one round (302): the periode it asks for is the round's number in the
         /// player's transaction list (BankHandlers), counted from 1; a spin's record is kept with
-        /// its round.
+        /// its round. The page reads the round's end balance from the reply's roomId.
         /// </summary>
         private static void RoundRecord(Session session, string json)
         {
             CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
             GameRecord record = SlotRooms.Record<GameRecord>(session.Account, GameId, query.body.periode);
-            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = query.body.roomId, periode = query.body.periode, recode = record } });
+            int endBalance = record == null ? 0 : (int)session.Account.Rounds[(int)query.body.periode - 1].CoinAfter;
+            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = endBalance, periode = query.body.periode, recode = record } });
         }
 
         /// <summary>

@@ -111,6 +111,30 @@ namespace Program.Tests
             Assert.Fail("no winning spin in " + Spins);
         }
 
+        /// <summary>
+        /// A Super Dragon Deluxe round's row in the lobby's transactions opens its record,
+        /// which shows the balance the round ended on.
+        /// </summary>
+        [Fact]
+        public void SuperDragonDeluxeRecordShowsTheEndBalance()
+        {
+            const string Root = "Game20.UIGame20Root/";
+            server::GameServer.Account account = Enter("sdd3", "20", "UIRoomSuperDragonDeluxeForVertical/0[1]/m_PlayButton", Root + "m_PlayerInfoScp/m_PlayerChipsTextV");
+            server::GameServer.RoundRecord round = Spin(account, Root + "m_SpinButton");
+            ClientRun.Click(Root + "m_SpinButton");
+            Assert.True(ClientRun.WaitFor(Root + "m_SpinButtonV/m_BotDesText  Text \"EN KEY_EVROLIA_BUTTON_SPIN_SORT\"", 15), ClientRun.Screen());
+            ClientRun.Click(Root + "m_GameButtonScpV/m_LeaveButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
+            ClientRun.Click("MessageBoxPageVertical/mOkButton");
+            Assert.True(ClientRun.WaitFor("UIRoomSuperDragonDeluxeForVertical/m_TranButtonV  Button", 10), ClientRun.Screen());
+            ClientRun.Click("mTransactionButtonV");
+            Assert.True(ClientRun.WaitFor("mTransItemTemplate(Clone)/winlose  Clickable", 10), ClientRun.Screen());
+            ClientRun.Click("mTransItemTemplate(Clone)/winlose");
+            Assert.True(ClientRun.WaitFor("mWlItemTemplate(Clone)/change  Text \"" + (round.Win - round.Bet) + "\"", 10), ClientRun.Screen());
+            ClientRun.Click("mWlItemTemplate(Clone)");
+            Assert.True(ClientRun.WaitFor("UIGame20RecordPage/m_EndBalanceTextV  Text \"" + round.CoinAfter + "\"", 10), ClientRun.Screen());
+        }
+
         [Fact]
         public void BirdsPartyPaysTheBirdsItClears()
         {

@@ -847,12 +847,16 @@ namespace Game19
         }
 
         /// <summary>
-        /// Skipping clears everything and still reports the win through FinishWhirl.
+        /// Skipping clears everything and still reports the win through FinishWhirl, unless the
+        /// spin has already finished and reported it.
         /// </summary>
         private void OnSkipButtonClick()
         {
             StopAll();
-            FinishWhirl();
+            if (CurWhirlStatus != WhirlStatus.None)
+            {
+                FinishWhirl();
+            }
         }
 
         private void PlayWinTypeAni(int winType)

@@ -622,7 +622,7 @@ namespace Lorvivio
             StopWhirlMove(m_ScrollV[1], 1 * timeClip);
             StopWhirlMove(m_ScrollV[2], 2 * timeClip);
             StopWhirlMove(m_ScrollV[3], 3 * timeClip);
-            StopWhirlMove(m_ScrollV[4], 4 * timeClip, DoThingsForWin);
+            StopWhirlMove(m_ScrollV[4], 4 * timeClip);
         }
 
         private static void MyReverse(List<int> arr)
@@ -1151,7 +1151,7 @@ namespace Lorvivio
             StopWhirlMove(m_ScrollV[1], 1 * timeClip);
             StopWhirlMove(m_ScrollV[2], 2 * timeClip);
             StopWhirlMove(m_ScrollV[3], 3 * timeClip);
-            StopWhirlMove(m_ScrollV[4], 4 * timeClip, DoThingsForWin);
+            StopWhirlMove(m_ScrollV[4], 4 * timeClip);
         }
 
         private void CreateScrlItem(ref UIGame18ScrollWhirlItem[] tItems, int itemCnt)

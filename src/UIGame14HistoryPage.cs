@@ -163,7 +163,9 @@ public class UIGame14HistoryPage : MonoBehaviour {
 
 
 	/// <summary>
-	/// These lambdas are new instances, so RemoveListener does not find the ones added in OnEnable.
+	/// Called on disable, so the listeners OnEnable adds do not stack when the page is shown again.
+	/// The item lambdas added in OnEnable cannot be found again by RemoveListener, so each item
+	/// button drops its runtime listeners, which only OnEnable adds.
 	/// </summary>
 	private void removeEvent()
 	{
@@ -172,13 +174,14 @@ public class UIGame14HistoryPage : MonoBehaviour {
 
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++) {
 			int index1 = i;
-			mHistoryPageItemArray [index1].gameObject.GetComponent<Button> ().onClick.RemoveListener (() => {
-				this.historyItemClick (this.mHistoryPageItemArray [index1].gameObject);
-			});
-			mHistoryPageItemArrayS [index1].gameObject.GetComponent<Button> ().onClick.RemoveListener (() => {
-				this.historyItemClick (this.mHistoryPageItemArrayS [index1].gameObject);
-			});
+			mHistoryPageItemArray [index1].gameObject.GetComponent<Button> ().onClick.RemoveAllListeners ();
+			mHistoryPageItemArrayS [index1].gameObject.GetComponent<Button> ().onClick.RemoveAllListeners ();
 		}
+	}
+
+	void OnDisable()
+	{
+		removeEvent ();
 	}
 
 	void Start () {

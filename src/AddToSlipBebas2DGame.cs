@@ -849,9 +849,9 @@ public class AddToSlipBebas2DGame : GameIDManager
         {
             if (objSlip[i].gameObject.activeSelf == false)
             {
-                // Same limit check as AddBetData, but here curBet times multiple is long times
-                // int, which widens to long without an explicit cast.
-                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
+                // Same limit check as AddBetData, empty curBet included, but here curBet times
+                // multiple is long times int, which widens to long without an explicit cast.
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string msg = string.Format("The bet Number must be >= {0} and <= {1}", minCoin, maxCoin);
                     UIGame40Root.GetInstance().hko(msg);

@@ -615,7 +615,7 @@ public class AddToSlipJituGame : GameIDManager
         {
             if (!objSlip[i].gameObject.activeSelf)
             {
-                if (long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
+                if (curBet == string.Empty || long.Parse(curBet) * multiple < minCoin || long.Parse(curBet) * multiple > maxCoin)
                 {
                     string _str = "The bet Number must be >= " + minCoin + " and <= " + maxCoin;
                     UIGame40Root.GetInstance().hko(_str);

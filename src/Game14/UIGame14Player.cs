@@ -247,7 +247,7 @@ public class UIGame14Player : MonoBehaviour {
 		if (go != null) {
 			UIGame14BuyIn uIGameBuyIn = go.GetComponent<UIGame14BuyIn> ();
 			if (uIGameBuyIn != null) {
-				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, mRoomId.ToString (), mCurPosition);
+				uIGameBuyIn.meb_VisbleSelf (mCurMoney, fixPrivate.smallStake, LobbyBody.roomid, mCurPosition);
 			}
 			// The server is told the buy-in panel opened for this seat only when the panel window
 			// was created.

@@ -167,10 +167,10 @@ public class Game3Combinations : GameIDManager
             aa.betJetton = (long.Parse(curBetNum) * multiple);
             oneBet.Add(aa);
         }
-        GameObject messageBox = PageManager.bax(PageManager.zt(), false);
+        // The confirm box is opened only for a non-empty list: opened for an empty one, it would
+        // stay open with no handler attached.
+        GameObject messageBox = oneBet.Count != 0 ? PageManager.bax(PageManager.zt(), false) : null;
 
-        // The confirm box is shown before this check, so with an empty list it is left open with
-        // no handler attached.
         if (oneBet.Count != 0 && messageBox != null)
         {
             UIMessageBoxPage messageBoxPage = messageBox.GetComponent<UIMessageBoxPage>();

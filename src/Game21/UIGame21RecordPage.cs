@@ -97,6 +97,21 @@ namespace Game21
 			m_TimeTextV.text = string.Empty;
 			m_DataItemPrefabGo.SetActive(false);
 			m_DataItemPrefabGoV.SetActive(false);
+			// Rows of an earlier record go; only the templates stay.
+			for (int i = m_DataItemPrefabGo.transform.parent.childCount - 1; i >= 0; i--)
+			{
+				if (m_DataItemPrefabGo.transform.parent.GetChild(i).gameObject != m_DataItemPrefabGo)
+				{
+					UnityEngine.Object.Destroy(m_DataItemPrefabGo.transform.parent.GetChild(i).gameObject);
+				}
+			}
+			for (int i = m_DataItemPrefabGoV.transform.parent.childCount - 1; i >= 0; i--)
+			{
+				if (m_DataItemPrefabGoV.transform.parent.GetChild(i).gameObject != m_DataItemPrefabGoV)
+				{
+					UnityEngine.Object.Destroy(m_DataItemPrefabGoV.transform.parent.GetChild(i).gameObject);
+				}
+			}
 		}
 
 		internal void Init(string roomId, string unique)

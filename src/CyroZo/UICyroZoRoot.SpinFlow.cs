@@ -808,7 +808,7 @@ namespace CyroZo
 
         private IEnumerator WaitForSettlementRoutine()
         {
-            var currenttime = Time.time - CyroZoConst.settlementWaitTime;
+            var currenttime = Time.time;
             while (Time.time - currenttime < CyroZoConst.settlementWaitTime)
             {
                 yield return null;

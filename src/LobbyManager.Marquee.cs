@@ -573,7 +573,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 						text = text.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
 						text = text.Replace("{MONEY}", gameMessage.body.szParamList[2]);
 					}
-					else if (gameMessage.body.gameid == "30")
+					else if (gameMessage.body.gameid == "30" && gameMessage.body.szParamList.Length > 4)
 					{
 						text = Singleton<LocManager>.GetInstance().GetText(LocKey.KEY_MARQUEE_MSG_JACKPOT);
 						text = text.Replace("{NAME}", gameMessage.body.szParamList[0]);

@@ -727,8 +727,8 @@ namespace PointGame
 
         /// <summary>
         /// Splits money into up to three heaps and picks chip meshes for each heap. It returns the
-        /// total chip count, or 0 on non-positive input or when no heap has a remainder. Example:
-        /// 100000 leaves remainder 0 on the first ceiling, so it logs an error and returns 0.
+        /// total chip count, or 0 on non-positive input or when no chip is picked. Example: 100000
+        /// leaves remainder 0 on the first ceiling, so the first heap takes the full 100000.
         /// </summary>
         internal int GetHeapCount(long money, out long[] packArry, out Mesh[][] results)
         {
@@ -748,16 +748,13 @@ namespace PointGame
                 if (leftMoney > 0)
                 {
                     // A heap takes the remainder against its ceiling. A zero remainder takes the
-                    // full ceiling instead, and that does not count as a used heap.
+                    // full ceiling instead; either way the heap counts as used.
                     packArry[i] = leftMoney % _CHIPS_HEAP_CLIP_[i];
                     if (packArry[i] <= 0)
                     {
                         packArry[i] = _CHIPS_HEAP_CLIP_[i];
                     }
-                    else
-                    {
-                        tmpChipCount = i + 1;
-                    }
+                    tmpChipCount = i + 1;
                 }
                 else
                 {
@@ -772,8 +769,8 @@ namespace PointGame
                 results = new Mesh[0][];
                 return 0;
             }
-            // Sized by the highest heap with a non-zero remainder. The loop below runs over every
-            // heap, so a heap at or beyond that size must end with index 0.
+            // Sized by the highest heap used. The loop below runs over every heap, so a heap at or
+            // beyond that size must end with index 0.
             results = new Mesh[tmpChipCount][];
             int index = 0;
             long m_ChipAutoCount = 0;

@@ -769,8 +769,8 @@ namespace PointGame
                 results = new Mesh[0][];
                 return 0;
             }
-            // Sized by the highest heap used. The loop below runs over every heap, so a heap at or
-            // beyond that size must end with index 0.
+            // Sized by the highest heap used. The loop below fills every heap below that size, one
+            // with no chip to pick (an amount of 1) with an empty list.
             results = new Mesh[tmpChipCount][];
             int index = 0;
             long m_ChipAutoCount = 0;
@@ -794,7 +794,7 @@ namespace PointGame
                     }
                 }
 
-                if (index != 0)
+                if (j < results.Length)
                 {
                     if (index > 0)
                     {

@@ -471,8 +471,8 @@ namespace PointGame
 		}
 
 		/// <summary>
-		/// Returns one world point per requested target. An empty pile yields a single Vector3.zero
-		/// whatever the count.
+		/// Returns one world point per requested target. A pile with no chip objects yields a single
+		/// Vector3.zero whatever the count; a cleared pile gives every point from its base chip.
 		/// </summary>
 		internal Vector3[] GetStackPositions(int count)
 		{
@@ -487,12 +487,16 @@ namespace PointGame
 			int index = 0;
 			Vector3 oldPst = Vector3.zero;
 			Vector3 newPst = Vector3.zero;
-			for (int i = Mathf.Min(count, _chipsGoLst.Count), j = 0; j < i; j++)
+			for (int i = Mathf.Min(count, _topGoIndex + 1), j = 0; j < i; j++)
 			{
 				if (_chipsGoLst[j].Count > 0)
 				{
-					// Uses the top chip of each column, moved by one collect offset.
+					// Uses the top shown chip of each shown column, moved by one collect offset.
 					index = _chipsGoLst[j].Count - 1;
+					while (index > 0 && !_chipsGoLst[j][index].gameObject.activeSelf)
+					{
+						index--;
+					}
 					oldPst = _chipsGoLst[j][index].transform.localPosition;
 					// The chip is moved only long enough to read its world position and is
 					// restored straight after.
@@ -613,11 +617,15 @@ namespace PointGame
 			int index = 0;
 			Vector3 oldPst = Vector3.zero;
 			Vector3 newPst = Vector3.zero;
-			for (int i = Mathf.Min(count, _chipsGoLst.Count), j = 0; j < i; j++)
+			for (int i = Mathf.Min(count, _topGoIndex + 1), j = 0; j < i; j++)
 			{
 				if (_chipsGoLst[j].Count > 0)
 				{
 					index = _chipsGoLst[j].Count - 1;
+					while (index > 0 && !_chipsGoLst[j][index].gameObject.activeSelf)
+					{
+						index--;
+					}
 					oldPst = _chipsGoLst[j][index].transform.localPosition;
 					_chipsGoLst[j][index].transform.localPosition += GetCollectOffset();
 					newPst = _chipsGoLst[j][index].transform.position;

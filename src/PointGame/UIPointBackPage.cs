@@ -37,15 +37,12 @@ namespace PointGame
         [SerializeField]
         Text mStandOprText;
         /// <summary>
-        /// The scene switch and the client parameter are set before the confirmation is shown. They
-        /// take effect even if the player cancels.
+        /// The scene switch and the client parameter are set only once the player confirms.
         /// </summary>
         void OnBackLobbyEventHandleBackRoomEvent()
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-            GameManager.GetInstance().bfm(RootForPointGame.GetInstance().mGameID);
             ShowConfirmBack();
         }
 
@@ -73,11 +70,13 @@ namespace PointGame
         }
         private void onMsgConfirmReturn(MessageBoxResult _enType)
         {
-            // The message box is closed for every answer. Only OK opens the main page and sends
-            // the back-lobby command.
+            // The message box is closed for every answer. Only OK sets the page to go back to,
+            // opens the main page and sends the back-lobby command.
             PageManager.bas(PageManager.zt());
             if (_enType == MessageBoxResult.OK)
             {
+                GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
+                GameManager.GetInstance().bfm(RootForPointGame.GetInstance().mGameID);
                 PageManager.bax(PageManager.sn, false);
                 CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
                 // The command field is set explicitly because the server reads it from the

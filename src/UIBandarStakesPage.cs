@@ -131,9 +131,9 @@ public class UIBandarStakesPage : MonoBehaviour
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
-		if (curCoin >= maxCoin)
+		if (curCoin >= curLimit)
 		{
-			curCoin = maxCoin;
+			curCoin = curLimit;
 		}
 		curStakes.text = CoinFormat.Kmb2(curCoin);
 		curStakes_v.text = CoinFormat.Kmb2(curCoin);
@@ -697,15 +697,15 @@ public class UIBandarStakesPage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds one step and caps at maxCoin. The scrollbars are not moved.
+	/// Adds one step and caps at curLimit. The scrollbars are not moved.
 	/// </summary>
 	private void HandleAddEvent()
 	{
 		Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetPungtngSFX(SFXPungtng.BANDERDADU_UICLICK));
 		curCoin += mStepMinMoney;
-		if (curCoin >= maxCoin)
+		if (curCoin >= curLimit)
 		{
-			curCoin = maxCoin;
+			curCoin = curLimit;
 		}
 		curStakes.text = CoinFormat.Kmb2(curCoin);
 		curStakes_v.text = CoinFormat.Kmb2(curCoin);

@@ -76,6 +76,7 @@ namespace Program.Tests
         /// it leaves from the round tests' tables.
         /// </summary>
         [Theory]
+        [InlineData("8", "BandarDaDuRoomPage/AD0203", "UIGame8Root/tab8", "BandarBuy", "BandarStakes")]
         [InlineData("9", "BandarQRoomPage/AQ0203", "UIGame9Root/tab9", "BandarQBuy", "BandarQStakes")]
         [InlineData("10", "BandarADuQRoomPage/AA0203", "UIGame10Root/tab9", "BandarADuQBuy", "BandarADuQStakes")]
         public void TheStakeStepsUpToTheChipsAtMost(string gameId, string room, string seats, string buyPage, string stakesPage)

@@ -624,10 +624,9 @@ public class UIBankPageForVertical : UnityEngine.MonoBehaviour
         }
         if (_ErrStr == null)
         {
-            // The date is read from the horizontal picker only; the two pickers are set together
-            // when the page is filled, but a date changed on the vertical picker is not copied
-            // across here.
-            Singleton<LobbyManager>.GetInstance().SendBankDeposit(GetInputLong(m_DepositAmountH.text), mDepositDateH.GetTime().ToString("yyyy-MM-dd"));
+            // The date is read from the picker of the layout shown: the two pickers are set
+            // together when the page is filled, but a date changed on one is not copied to the other.
+            Singleton<LobbyManager>.GetInstance().SendBankDeposit(GetInputLong(m_DepositAmountH.text), (m_BankRootV.activeSelf ? mDepositDateV : mDepositDateH).GetTime().ToString("yyyy-MM-dd"));
         }
         else
         {

@@ -239,8 +239,7 @@ namespace GameServer
             CS_CMD_SINGLG_GAME_GLOBAL_MSG request = JsonUtility.FromJson<CS_CMD_SINGLG_GAME_GLOBAL_MSG>(json);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL query = JsonUtility.FromJson<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(request.body.subMsg);
             GameRecord record = SlotRooms.Record<GameRecord>(session.Account, GameId, query.body.periode);
-            int endBalance = record == null ? 0 : (int)session.Account.Rounds[(int)query.body.periode - 1].CoinAfter;
-            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = endBalance, periode = query.body.periode, recode = record } });
+            SlotRooms.SendRecord(session, GameId, request, new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = query.cmd, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = SlotRooms.EndBalance(session.Account, query.body.periode, record), periode = query.body.periode, recode = record } });
         }
 
         /// <summary>

@@ -142,6 +142,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The player's balance after round periode (counted from 1), which the record pages read
+        /// from the reply's roomId; 0 when the round has no record kept (record is null).
+        /// </summary>
+        public static int EndBalance(Account account, long periode, object record)
+        {
+            return record == null ? 0 : (int)account.Rounds[(int)periode - 1].CoinAfter;
+        }
+
+        /// <summary>
         /// Answers a record page request (302) of gameId with subMsg, the game's reply to it.
         /// </summary>
         public static void SendRecord(Session session, string gameId, CS_CMD_SINGLG_GAME_GLOBAL_MSG request, object subMsg)

@@ -98,18 +98,14 @@ namespace Game21
 			m_DataItemPrefabGo.SetActive(false);
 			m_DataItemPrefabGoV.SetActive(false);
 			// Rows of an earlier record go; only the templates stay.
-			for (int i = m_DataItemPrefabGo.transform.parent.childCount - 1; i >= 0; i--)
+			foreach (GameObject template in new GameObject[] { m_DataItemPrefabGo, m_DataItemPrefabGoV })
 			{
-				if (m_DataItemPrefabGo.transform.parent.GetChild(i).gameObject != m_DataItemPrefabGo)
+				for (int i = template.transform.parent.childCount - 1; i >= 0; i--)
 				{
-					UnityEngine.Object.Destroy(m_DataItemPrefabGo.transform.parent.GetChild(i).gameObject);
-				}
-			}
-			for (int i = m_DataItemPrefabGoV.transform.parent.childCount - 1; i >= 0; i--)
-			{
-				if (m_DataItemPrefabGoV.transform.parent.GetChild(i).gameObject != m_DataItemPrefabGoV)
-				{
-					UnityEngine.Object.Destroy(m_DataItemPrefabGoV.transform.parent.GetChild(i).gameObject);
+					if (template.transform.parent.GetChild(i).gameObject != template)
+					{
+						UnityEngine.Object.Destroy(template.transform.parent.GetChild(i).gameObject);
+					}
 				}
 			}
 		}

@@ -8,7 +8,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 	/// <summary>
 	/// Turns a marquee packet into one queued string: game id (or "0" when null), then the text,
 	/// then a suffix that always starts with "^". For example, game "6" with text "X" and parameter
-	/// 4 "abc" queues "6X^abc". tmpId 209 and 208 fill a localized template. A negative tmpId takes
+	/// 4 "abc" queues "6X^abc". tmpId 209 and 208 fill a localized template (two parameters or fewer queue nothing). A negative tmpId takes
 	/// parameter 0 as given. Any other tmpId queues nothing.
 	/// </summary>
 	private void HandleMarqueeMessage(NetPacket packet)
@@ -129,7 +129,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else if (gameMessage.body.gameid == "17")
@@ -187,7 +187,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 			}
@@ -281,7 +281,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else if (gameMessage.body.gameid == "30")
@@ -307,12 +307,12 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else
 				{
-					text = text.Replace("{CARDTYPE}", string.Empty);
+					text = text?.Replace("{CARDTYPE}", string.Empty);
 				}
 			}
 			else if (gameMessage.body.tmpId < 0 && gameMessage.body.szParamList.Length > 0)
@@ -661,7 +661,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else if (gameMessage.body.gameid == "17")
@@ -710,7 +710,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 			}
@@ -802,7 +802,7 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else if (gameMessage.body.gameid == "30")
@@ -828,12 +828,12 @@ public partial class LobbyManager : Singleton<LobbyManager>
 					}
 					else
 					{
-						text = text.Replace("{CARDTYPE}", string.Empty);
+						text = text?.Replace("{CARDTYPE}", string.Empty);
 					}
 				}
 				else
 				{
-					text = text.Replace("{CARDTYPE}", string.Empty);
+					text = text?.Replace("{CARDTYPE}", string.Empty);
 				}
 			}
 			else if (gameMessage.body.tmpId < 0 && gameMessage.body.szParamList.Length > 0)

@@ -607,7 +607,7 @@ public partial class PageManager{
 	}
 
 	/// <summary>
-	/// Same as bas: closes the lowest tracked page whose name equals pageName or ends it.
+	/// Same as bas: closes the lowest tracked page whose name equals pageName or the last part of its path.
 	/// </summary>
 	public static void uyo(string pageName)
 	{
@@ -615,7 +615,7 @@ public partial class PageManager{
 		int index = -1;
 		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (PageManager.openedPages[i] != null && (PageManager.openedPages[i].name.Equals(pageName) || pageName.EndsWith(PageManager.openedPages[i].name)))
+			if (PageManager.openedPages[i] != null && (PageManager.openedPages[i].name.Equals(pageName) || pageName.EndsWith("/" + PageManager.openedPages[i].name)))
 			{
 				index = i;
 				break;

@@ -717,13 +717,13 @@ public partial class PageManager{
 
 	/// <summary>
 	/// Exact name match only, unlike bas, which also accepts a suffix. A destroyed entry left in
-	/// the list throws here, because its name is read without a null check.
+	/// the list is passed over.
 	/// </summary>
 	public static bool bat(string pageName)
 	{
 		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (PageManager.openedPages[i].name.Equals(pageName))
+			if (PageManager.openedPages[i] != null && PageManager.openedPages[i].name.Equals(pageName))
 			{
 				return true;
 			}
@@ -957,13 +957,13 @@ public partial class PageManager{
 	}
 
 	/// <summary>
-	/// Same as bat: exact name match only, and it throws on a destroyed entry still in the list.
+	/// Same as bat: exact name match only, and a destroyed entry still in the list is passed over.
 	/// </summary>
 	public static bool uyp(string pageName)
 	{
 		for (int i = 0; i < PageManager.openedPages.Count; i++)
 		{
-			if (PageManager.openedPages[i].name.Equals(pageName))
+			if (PageManager.openedPages[i] != null && PageManager.openedPages[i].name.Equals(pageName))
 			{
 				return true;
 			}

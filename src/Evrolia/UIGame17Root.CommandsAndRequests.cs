@@ -665,7 +665,7 @@ namespace Evrolia
             SwitchGameState(GameState.enGameState_In_CommonGame);
             UpdateJackpotPool(ret.GrandScore, ret.MajorScore, ret.MinorScore, ret.MiniScore, true);
             m_GameTextScp.ShowGameTotalBet(Convert.ToInt64(_iBetCount * _iLineCount));
-            // The player panel win score is set to the total bet including the score rate here.
+            // The player panel balance is lowered by the total bet including the score rate here.
             m_PlayerInfoScp.ReduceChips(Convert.ToInt64(_iBetCount * _iLineCount * GetRoomTypeValue()));
             string[,] grid = BuildSymbolGrid(ret.iLineBolck);
             m_ScrollWhirlScp.iii(grid, false);

@@ -379,6 +379,7 @@ public class Game13Item : MonoBehaviour
 	{
 		UIGame40Root.GetInstance().btnData = UIGame40Root.b.bet;
 		this.ButtonChage(btn);
+		this.index = -1;
 		this.curBtn = btn.gameObject;
 		if (this.curBet != string.Empty)
 		{

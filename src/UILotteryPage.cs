@@ -565,6 +565,7 @@ public class UILotteryPage : MonoBehaviour
                     }
                     else if (gameMsg1[index].timeVedioTime.Length > 1)
                     {
+                        indoImage.transform.Find("Image1").gameObject.SetActive(true);
                         indoImage.transform.Find("Image1/Text1").GetComponent<Text>().text = gameMsg1[index].timeVedioTime[0];
                         indoImage.transform.Find("Image2/Text2").GetComponent<Text>().text = gameMsg1[index].timeVedioTime[1];
                     }
@@ -612,6 +613,7 @@ public class UILotteryPage : MonoBehaviour
                     }
                     else if (gameMsg1[index].timeVedioTime.Length > 1)
                     {//都有
+                        indoImageS.transform.Find("Image1").gameObject.SetActive(true);
                         indoImageS.transform.Find("Image1/Text1").GetComponent<Text>().text = gameMsg1[index].timeVedioTime[0];
                         indoImageS.transform.Find("Image2/Text2").GetComponent<Text>().text = gameMsg1[index].timeVedioTime[1];
                     }

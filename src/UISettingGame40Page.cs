@@ -209,9 +209,10 @@ public class UISettingGame40Page : MonoBehaviour
         // 语言切换
         string tempLanguage = PlayerPrefs.GetString(ConstDefine.PLAYER_PREFS_LANGUAGE, "EN");
         List<LocalizationItem> tempLocalizationItemArray = Singleton<LocManager>.GetInstance().GetAllLocalizationItem();
-        // Options are appended on each call, so calling this more than once adds the list to the
-        // dropdown again.
+        // The options are cleared first, so calling this more than once does not add the list to
+        // the dropdown again.
         mSettingDropdown.onItemEvent = OnValueChanged;
+        mSettingDropdown.ClearAllList();
         
         for(int idx = 0; idx < tempLocalizationItemArray.Count; idx++ )
         {

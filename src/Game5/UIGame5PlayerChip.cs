@@ -312,8 +312,9 @@ namespace Game5
             // order.
             mTypeArray[(int)type].gameObject.SetActive(true);
             mPlayerChipRootImage.transform.localScale = new Vector3(1, 1, 1);
-            // The tag shows, but the chip image stays off for other players' actions.
-            mPlayerChipRootImage.enabled = false;
+            // The tag shows, but the chip image is kept almost invisible for other players'
+            // actions, as HideLocal does, so a later bet's alpha of 1 shows it again.
+            mPlayerChipRootImage.color = new Color(1, 1, 1, 1 / 255f);
         }
         /// <summary>
         /// 动画显示筹码变化

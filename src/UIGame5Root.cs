@@ -407,7 +407,11 @@ public partial class UIGame5Root : MonoBehaviour
                 return mGame5AllinChipsText[i];
             }
         }
-        // Returns null when every stack is already active, or when the array is empty.
+        // When every stack is already active, the last one is the newest; with isAdd there is no
+        // free stack left and null is returned, as it is when the array is empty.
+        if (!isAdd && mGame5AllinChipsRoot.Length > 0) {
+            return mGame5AllinChipsText[mGame5AllinChipsRoot.Length - 1];
+        }
         return null;
     }
     #endregion

@@ -36,6 +36,8 @@ namespace Game5
 		private Image mStandOprDownImage;
 		[SerializeField]
 		private Text mStandOprText;
+		// True while the confirmation shown is back-to-lobby's, false while it is back-to-room's.
+		private bool mConfirmToLobby;
 
 		private void FixStandOprButtonStatue()
 		{
@@ -195,12 +197,11 @@ namespace Game5
 
 		private void UIGame5BackPageHandleBackRoomEvent()
 		{
-			// Before asking for confirmation, the domino page and the current game id are stored
-			// so the game manager knows where to return after leaving the room.
+			// Once the player confirms, the domino page and the current game id are stored so the
+			// game manager knows where to return after leaving the room.
 			Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-			Singleton<GameManager>.GetInstance().bfm(UIGame5Root.GetInstance().mGameID);
+			mConfirmToLobby = false;
 			ShowPopUp();
 		}
 
@@ -302,11 +303,13 @@ namespace Game5
 
 		private void BackAnimFinishedHandle(MessageBoxResult selection)
 		{
-			// The message box is closed whatever the answer; only OK shows the waiting UI and
-			// sends the back-to-lobby command 32.
+			// The message box is closed whatever the answer; only OK sets the page to go back to,
+			// shows the waiting UI and sends the back-to-lobby command 32.
 			PageManager.bas(PageManager.zt());
 			if (selection == MessageBoxResult.OK)
 			{
+				Singleton<GameManager>.GetInstance().bfo(mConfirmToLobby ? eFuncEnterNames.enFunc_Default : eFuncEnterNames.enFunc_DominoPage);
+				Singleton<GameManager>.GetInstance().bfm(mConfirmToLobby ? string.Empty : UIGame5Root.GetInstance().mGameID);
 				PageManager.bax(PageManager.sn, false);
 				string data = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
 				{
@@ -327,15 +330,14 @@ namespace Game5
 		}
 
 		/// <summary>
-		/// Unlike the back-to-room handler, this clears the return target and game id before the
-		/// same confirmation popup.
+		/// Unlike the back-to-room handler, this clears the return target and game id once the
+		/// same confirmation popup is confirmed.
 		/// </summary>
 		private void BackLobbyEvent()
 		{
 			Debug.LogError("BackLobbyEvent");
 			Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-			Singleton<GameManager>.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
-			Singleton<GameManager>.GetInstance().bfm(string.Empty);
+			mConfirmToLobby = true;
 			ShowPopUp();
 		}
 

@@ -36,6 +36,8 @@ namespace PointGame
         Image mStandOprDownImage;
         [SerializeField]
         Text mStandOprText;
+        // True while the confirmation shown is back-to-lobby's, false while it is back-to-room's.
+        bool mConfirmToLobby;
         /// <summary>
         /// The scene switch and the client parameter are set only once the player confirms.
         /// </summary>
@@ -43,6 +45,7 @@ namespace PointGame
         {
             Debug.LogError("BackLobbyEventHandleBackRoomEvent");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
+            mConfirmToLobby = false;
             ShowConfirmBack();
         }
 
@@ -75,8 +78,8 @@ namespace PointGame
             PageManager.bas(PageManager.zt());
             if (_enType == MessageBoxResult.OK)
             {
-                GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_DominoPage);
-                GameManager.GetInstance().bfm(RootForPointGame.GetInstance().mGameID);
+                GameManager.GetInstance().bfo(mConfirmToLobby ? eFuncEnterNames.enFunc_Default : eFuncEnterNames.enFunc_DominoPage);
+                GameManager.GetInstance().bfm(mConfirmToLobby ? string.Empty : RootForPointGame.GetInstance().mGameID);
                 PageManager.bax(PageManager.sn, false);
                 CS_CMD_ROOM_BACKLOBBY backLobby = new CS_CMD_ROOM_BACKLOBBY();
                 // The command field is set explicitly because the server reads it from the
@@ -510,10 +513,9 @@ namespace PointGame
         {
             Debug.LogError("BackLobbyEvent");
             SoundManager.GetInstance().playSoundBasedOnVolume(LocManager.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLICK));
-            // Same order as the room variant, but with the default scene and an empty client
+            // Same as the room variant, but OK sets the default scene and an empty client
             // parameter.
-            GameManager.GetInstance().bfo(eFuncEnterNames.enFunc_Default);
-            GameManager.GetInstance().bfm(string.Empty);
+            mConfirmToLobby = true;
             ShowConfirmBack();
         }
         void BackToLobby()

@@ -80,6 +80,11 @@ namespace Program.Tests
             Assert.True(ClientRun.WaitFor("Game5BackPageForVertical/mBackToRoomButton  Button", 10), ClientRun.Screen());
             PlayerLoop.RunFor(1);
             ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
+            Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mCancelButton  Button", 10), ClientRun.Screen());
+            // Cancelled, it leaves the page the lobby goes back to as it was.
+            ClientRun.Click("MessageBoxPageVertical/mCancelButton");
+            Assert.Equal(eFuncEnterNames.enFunc_Default, GameManager.GetInstance().GetGoBackName());
+            ClientRun.Click("Game5BackPageForVertical/mBackToRoomButton");
             Assert.True(ClientRun.WaitFor("MessageBoxPageVertical/mOkButton  Button", 10), ClientRun.Screen());
             ClientRun.Click("MessageBoxPageVertical/mOkButton");
             Assert.True(ClientRun.WaitFor("UIPlayerInfo/mChipsText  Text \"" + CoinFormat.Grouped(100000 - 200 - round.Bet + round.Win + jackpotWin) + "\"", 15), ClientRun.Screen());

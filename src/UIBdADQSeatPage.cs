@@ -226,16 +226,9 @@ public class UIBdADQSeatPage : MonoBehaviour
             {
                 mNextShowSearchButtonTime = -1.0f;
               
-                // Only the button of the layout currently shown is re-enabled; if the scale is
-                // neither 1 nor 0 at that moment, both stay disabled.
-                if (RenRoom.transform.localScale.y == 1.0f)
-                {
-                    mSearchBtn.enabled = true;
-                }
-                if (RenRoom.transform.localScale.y == 0)
-                {
-                    mSearchBtn_v.enabled = true;
-                }
+                // Both layouts' buttons were disabled, so both come back, whichever layout is shown.
+                mSearchBtn.enabled = true;
+                mSearchBtn_v.enabled = true;
             }
         }
         // The layout is chosen from the y scale of the object named TableButton: 1 shows the

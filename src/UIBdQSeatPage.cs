@@ -224,18 +224,12 @@ public class UIBdQSeatPage : MonoBehaviour
 		if (this.mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > this.mNextShowSearchButtonTime)
 		{
 			this.mNextShowSearchButtonTime = -1f;
-			// The y scale of "TableButton" selects the layout: 1 means horizontal and 0 means
-			// vertical, and only the button in the active layout is re-enabled.
-			if (this.RenRoom.transform.localScale.y == 1f)
-			{
-				this.mSearchBtn.enabled = true;
-			}
-			if (this.RenRoom.transform.localScale.y == 0f)
-			{
-				this.mSearchBtn_v.enabled = true;
-			}
+			// Both layouts' buttons were disabled, so both come back, whichever layout is shown now.
+			this.mSearchBtn.enabled = true;
+			this.mSearchBtn_v.enabled = true;
 		}
-		// Any other scale leaves both roots as they are.
+		// The y scale of "TableButton" selects the layout: 1 means horizontal and 0 means
+		// vertical; any other scale leaves both roots as they are.
 		if (this.RenRoom.transform.localScale.y == 1f)
 		{
 			this.Root_h.SetActive(true);

@@ -274,15 +274,13 @@ public class UIBdSKSeatPage : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Re-enables the search button after the one-second cooldown, but only the one of the
-		// active layout; -1 means no cooldown pending.
+		// Re-enables both layouts' search buttons after the one-second cooldown; -1 means no
+		// cooldown pending.
 		if (mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup>mNextShowSearchButtonTime)
 		{
 			mNextShowSearchButtonTime = -1;
-			if(RenRoom.transform.localScale.y == 1f)
-				mSearchBtn.enabled = true;
-			if(RenRoom.transform.localScale.y == 0f)
-				mSearchBtn_v.enabled = true;
+			mSearchBtn.enabled = true;
+			mSearchBtn_v.enabled = true;
 		}
 
 		if(RenRoom.transform.localScale.y==1f)

@@ -71,6 +71,26 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A quick seat the stand-in refuses (too few coins) leaves Bandar Q's seat page open; after
+        /// the cooldown both layouts' search buttons are back, not only the one of the shown layout.
+        /// </summary>
+        [Fact]
+        public void BandarQSearchComesBackAfterARefusedQuickSeat()
+        {
+            OpenRoomPage("bandarqsearch", "9", "BandarQRoomPage/AQ0201");
+            lock (server::GameServer.Server.Lock)
+            {
+                server::GameServer.Accounts.Find("bandarqsearch").Coin = 1000;
+            }
+            ClientRun.Click("BandarQRoomPage/mQuickStartButton_v");
+            Assert.True(ClientRun.WaitFor("BandarQSeat/mSearchBtn_v  Button", 10), ClientRun.Screen());
+            ClientRun.Click("BandarQSeat/mSearchBtn_v");
+            PlayerLoop.RunFor(2);
+            Assert.Contains("BandarQSeat/mSearchBtn_v  Button", ClientRun.Screen());
+            Assert.Contains("BandarQSeat/mSearchBtn  Button", ClientRun.Screen());
+        }
+
+        /// <summary>
         /// Seated with less than the table's most, the player steps the stake up (the add button,
         /// its whole range of 200 steps): it stops at the chips. A room of its own keeps the seat
         /// it leaves from the round tests' tables.

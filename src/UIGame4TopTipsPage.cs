@@ -52,8 +52,9 @@ public class UIGame4TopTipsPage : MonoBehaviour
     private void OnNewBtnClicked()
     {
         Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(mt.xs);
-        // The request runs only after the slide-out finishes, so a second click during the 0.5s
-        // starts another tween and another request.
+        // The request runs only after the slide-out finishes; a second click during the 0.5s kills
+        // the first slide, so only one request goes.
+        mRootImage.rectTransform.DOKill();
         Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic);
         if (sNewBtnOverCallBack == null) {
             sNewBtnOverCallBack = onNewBtnDisappearOverCallBack;

@@ -43,7 +43,8 @@ namespace Game5
             Singleton<SoundManager>.GetInstance().playSoundBasedOnVolume(Singleton<LocManager>.GetInstance().GetDominoSFX(SFXDomino.DOMINO_CLOSE));
             DG.Tweening.TweenCallback tweenCallback;
             // Slides the banner up to y 368 (hidden) and only switches tables once it is fully out
-            // of view.
+            // of view; a second click during the slide kills the first, so only one switch runs.
+            mRootImage.rectTransform.DOKill();
             DG.Tweening.Tweener tweener = mRootImage.rectTransform.DOLocalMoveY(368, 0.4f, false).SetDelay(0.1f).SetEase(Ease.InOutQuad).OnComplete(tweenCallback =   () =>
             {
                 SwitchTable();

@@ -48,8 +48,9 @@ namespace Game4
 		private IEnumerator JumpRoutine()
 		{
 			long current = this.mCurJumpValue;
-			char[] target = this.mToJumpValue.ToString().PadLeft(9, '0').ToCharArray();
-			char[] start = this.mCurJumpValue.ToString().PadLeft(9, '0').ToCharArray();
+			int width = Math.Max(9, Math.Max(this.mToJumpValue.ToString().Length, this.mCurJumpValue.ToString().Length));
+			char[] target = this.mToJumpValue.ToString().PadLeft(width, '0').ToCharArray();
+			char[] start = this.mCurJumpValue.ToString().PadLeft(width, '0').ToCharArray();
 			int doneCount = 0;
 			int[] states = new int[target.Length];
 			for (int i = 0; i < states.Length && current != 0L; i++)
@@ -63,7 +64,7 @@ namespace Game4
 			}
 			while (doneCount < target.Length)
 			{
-				char[] digits = current.ToString().PadLeft(9, '0').ToCharArray();
+				char[] digits = current.ToString().PadLeft(width, '0').ToCharArray();
 				if (this.mJumpTemp)
 				{
 					for (int j = 0; j < digits.Length; j++)
@@ -114,7 +115,7 @@ namespace Game4
 					}
 				}
 				this.ShowDigits(digits, true);
-				current = int.Parse(new string(digits));
+				current = long.Parse(new string(digits));
 				yield return new WaitForSeconds(this.mJumpTime);
 			}
 			this.mCurJumpValue = this.mToJumpValue;

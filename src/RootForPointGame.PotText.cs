@@ -78,8 +78,9 @@ public partial class RootForPointGame : MonoBehaviour
             if (previousState == 0)
             {
                 this.currentValue = this.owner.mCurJumpValue;
-                this.targetDigits = this.owner.mToJumpValue.ToString().PadLeft(9, '0').ToCharArray();
-                this.startDigits = this.owner.mCurJumpValue.ToString().PadLeft(9, '0').ToCharArray();
+                int width = Math.Max(9, Math.Max(this.owner.mToJumpValue.ToString().Length, this.owner.mCurJumpValue.ToString().Length));
+                this.targetDigits = this.owner.mToJumpValue.ToString().PadLeft(width, '0').ToCharArray();
+                this.startDigits = this.owner.mCurJumpValue.ToString().PadLeft(width, '0').ToCharArray();
                 this.matchCount = 0;
                 this.matchStates = new int[this.targetDigits.Length];
 
@@ -113,7 +114,7 @@ public partial class RootForPointGame : MonoBehaviour
                 return false;
             }
 
-            this.digits = this.currentValue.ToString().PadLeft(9, '0').ToCharArray();
+            this.digits = this.currentValue.ToString().PadLeft(this.targetDigits.Length, '0').ToCharArray();
 
             // In this mode only the digit at matchCount can change state, so digits lock strictly
             // left to right. In the other branch each digit locks on its own.
@@ -182,9 +183,8 @@ public partial class RootForPointGame : MonoBehaviour
             }
 
             this.owner.SetMyChipsCount(this.digits, true);
-            // Nine digits fit in an int (at most 999,999,999). This value is the base for the next
-            // step.
-            this.currentValue = int.Parse(new string(this.digits));
+            // This value is the base for the next step.
+            this.currentValue = long.Parse(new string(this.digits));
             // One step every mJumpTime seconds.
             this.current = new WaitForSeconds(this.owner.mJumpTime);
 

@@ -115,13 +115,14 @@ public class TextAnimation : MonoBehaviour
 
 
     /// <summary>
-    /// 数值变化， 9位
+    /// 数值变化， 至少9位
     /// </summary>
     IEnumerator ChangeData()
     {
         long jump = mCurJumpValue;
-        char[] strTo = mToJumpValue.ToString().PadLeft(9, '0').ToCharArray();
-        char[] strFrom = mCurJumpValue.ToString().PadLeft(9, '0').ToCharArray();
+        int width = System.Math.Max(9, System.Math.Max(mToJumpValue.ToString().Length, mCurJumpValue.ToString().Length));
+        char[] strTo = mToJumpValue.ToString().PadLeft(width, '0').ToCharArray();
+        char[] strFrom = mCurJumpValue.ToString().PadLeft(width, '0').ToCharArray();
         int setCount = 0;
         // The states are: 0 means the digit has not yet returned to its start, 1 means it has come
         // round once, 2 means it is settled. A rolling digit therefore makes a full turn before
@@ -143,7 +144,7 @@ public class TextAnimation : MonoBehaviour
         }
         while (setCount < strTo.Length)
         {
-            char[] str = jump.ToString().PadLeft(9, '0').ToCharArray();
+            char[] str = jump.ToString().PadLeft(width, '0').ToCharArray();
             if (mJumpTemp)
             {
                 jump = (int)Mathf.Min(jump + mJumpSpeed, mToJumpValue);
@@ -194,7 +195,7 @@ public class TextAnimation : MonoBehaviour
             }
             ChangeText(str, true);
             // The next tick continues from the digits just shown.
-            jump = int.Parse(new string(str));
+            jump = long.Parse(new string(str));
             yield return new WaitForSeconds(mJumpTime);
         }
 

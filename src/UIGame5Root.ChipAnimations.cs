@@ -168,8 +168,9 @@ public partial class UIGame5Root : MonoBehaviour
     IEnumerator JumpNumberAnmi_2(long newJump)
     {
         long newJumpTemp = this.mCurJumpValue;
-        char[] test2 = this.mToJumpValue.ToString().PadLeft(9, '0').ToCharArray();
-        char[] test1 = this.mCurJumpValue.ToString().PadLeft(9, '0').ToCharArray();
+        int width = System.Math.Max(9, System.Math.Max(this.mToJumpValue.ToString().Length, this.mCurJumpValue.ToString().Length));
+        char[] test2 = this.mToJumpValue.ToString().PadLeft(width, '0').ToCharArray();
+        char[] test1 = this.mCurJumpValue.ToString().PadLeft(width, '0').ToCharArray();
         int same = 0;
         int[] sameArray = new int[test2.Length];
         // Leading digits that already match are marked 2 (settled) and never roll. If the current
@@ -193,7 +194,7 @@ public partial class UIGame5Root : MonoBehaviour
         }
         while (same < test2.Length)
         {
-            char[] test3 = newJumpTemp.ToString().PadLeft(9, '0').ToCharArray();
+            char[] test3 = newJumpTemp.ToString().PadLeft(width, '0').ToCharArray();
             if (this.mJumpTemp)
             {
                 // Only the digit at index same can settle here, so digits lock left to right while
@@ -255,9 +256,8 @@ public partial class UIGame5Root : MonoBehaviour
 
 
             this.ShowJumpNumber(test3, true);
-            // Nine digits top out at 999,999,999, which fits in an int. Both values must fit in
-            // nine digits, because test3 is padded to nine and indexed up to the length of test2.
-            newJumpTemp = int.Parse(new string(test3));
+            // test3 is padded to the width of test2, at least nine digits, and read back as a long.
+            newJumpTemp = long.Parse(new string(test3));
             yield return new WaitForSeconds(this.mJumpTime);
         }
         // The rolled digits have all stopped on the target, so the value matches it. mJumpCor is

@@ -539,9 +539,9 @@ namespace CyroZo
         {
             var getIsPlaying = false;
 
-            if (m_FrameAniScpV != null)
+            if (m_FrameAniScp != null)
             {
-                getIsPlaying = m_FrameAniScpV.PlayAni_ScrollAni(index, aniType);
+                getIsPlaying = m_FrameAniScp.PlayAni_ScrollAni(index, aniType);
             }
             return getIsPlaying;
         }

@@ -1363,23 +1363,17 @@ namespace Game21
 				list.Add(sList[0]);
 				int x = sList[0].posx;
 
-				for (int last = sList.Length - 1, i = 1; i <= last; i++)
+				for (int last = sList.Length - 1, i = 1; i <= last + 1; i++)
 				{
-					sInfo = sList[i];
-					// The final element is always appended to the current group before flushing,
-					// so when it starts a new column it is written under that column through its
-					// own posx, while the flush still sizes iResultss[x] from the last list entry.
-					if (sInfo.posx == x && i < last)
+					// One step past the last element flushes the final group, so a last column of
+					// a single symbol is sized and written like any other.
+					sInfo = sList[Math.Min(i, last)];
+					if (sInfo.posx == x && i <= last)
 					{
 						list.Add(sInfo);
 					}
 					else
 					{
-						if (i == last)
-						{
-							list.Add(sInfo);
-						}
-
 						iResultss[x] = new int[list[list.Count - 1].posy + 1];
 						list.ForEach((BirdsPartyProto.SymbolInfo sInfo2) =>
 						{

@@ -83,6 +83,11 @@ namespace Program.Tests
             Assert.Equal(new[] { 1, 2 }, columns[0]);
             Assert.Equal(new[] { 3, 4 }, columns[1]);
             Assert.Null(columns[2]);
+            // A last column of one bird is a column of its own.
+            SymbolInfo[] two = { new SymbolInfo { posx = 0, symbol = 1 }, new SymbolInfo { posx = 1, symbol = 5 } };
+            columns = (int[][])Call(root, "GetSymbolsScatters", new object[] { two });
+            Assert.Equal(new[] { 1 }, columns[0]);
+            Assert.Equal(new[] { 5 }, columns[1]);
 
             // On the top level the first of its six columns is drawn last, and the cleared places
             // move left with it.
